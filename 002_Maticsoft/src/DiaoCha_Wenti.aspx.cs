@@ -1,0 +1,125 @@
+using System;
+using System.Data;
+using System.Web;
+using Wuqi.Webdiyer;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Text;
+using Maticsoft.Web.PageIndex;
+
+public partial class WebPage_DiaoCha_Wenti : Maticsoft.Web.SystemBBasePage
+{
+    int text = Convert.ToInt32(PageIndex.pageIndex);
+    string sql = "";
+    Maticsoft.BLL.vote_question voqu = new Maticsoft.BLL.vote_question();
+    protected override void OnLoad(EventArgs e)
+    {
+        base.OnLoad(e);
+        HeaderControl1.Select = "diaocha";
+        this.DiaoCha1.Select = "Wenti";
+
+        if (Request.QueryString["del"] != null)
+        {
+            this.delWenti(int.Parse(Request.QueryString["del"].ToString()));
+        }
+        if (Request.QueryString["change_show"] != null)
+        {
+            setShow(int.Parse(Request.QueryString["change_show"].ToString()), int.Parse(Request.QueryString["show"].ToString()));
+        }
+        wenTi();
+    }
+    private void setShow(int id, int id1)
+    {
+        Maticsoft.BLL.vote_question bll = new Maticsoft.BLL.vote_question();
+        Maticsoft.Model.vote_question model = new Maticsoft.Model.vote_question();
+        model = bll.GetModel(id1);
+        model.is_show = id;
+        bll.Update(model);
+
+    }
+
+    private void wenTi()
+    {
+        StringBuilder tableHeader = new StringBuilder();
+        tableHeader.Append("<tr>");
+        tableHeader.Append("<th width='40'>ID</th>");
+        tableHeader.Append("<th width='500'>标题</th>");
+        tableHeader.Append("<th width='50'>状态</th>");
+        tableHeader.Append("<th width='100'>排序</th>");
+        tableHeader.Append("<th width='200'>操作</th>");
+        tableHeader.Append("</tr>");
+        StringBuilder mystr = new StringBuilder();
+        Maticsoft.BLL.vote_question wenti = new Maticsoft.BLL.vote_question();
+
+        Maticsoft.DBUtility.Pagers pagers = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("*", "", "Id desc", AspNetPager1.CurrentPageIndex, AspNetPager1.PageSize, "vote_question", "", "");
+        if (pagers != null)
+            if (pagers.MyData.Rows.Count > 0)
+            {
+                AspNetPager1.RecordCount = pagers.TotalRecords;
+                for (int i = 0; i < pagers.MyData.Rows.Count; i++)
+                {
+                    DataRow row = pagers.MyData.Rows[i];
+                    if (i % 2 != 0)
+                        mystr.Append("<tr>");
+                    else
+                        mystr.Append("<tr class='alt'>");
+                    mystr.Append("<td>" + row["Id"] + "</td>");
+                    mystr.Append("<td>" + row["Title"] + "</td>");     
+                    if (Convert.ToInt32(row["is_show"].ToString()) == 1)
+                    {
+                        mystr.Append("<td>显示</td>");
+                    }
+                    else
+                    {
+                        mystr.Append("<td>隐藏</td>");
+                    }
+                    mystr.Append("<td>" + row[order] + "</td>");
+                    mystr.Append("<td class='op'>");
+
+                    if (Convert.ToInt32(row["is_show"].ToString()) == 1)
+                    {
+                        mystr.Append("<a href='DiaoCha_Wenti.aspx?change_show=0&show=" + row["Id"] + "'>隐藏</a>｜\t");
+                    }
+                    else
+                    {
+                        mystr.Append("<a href='DiaoCha_Wenti.aspx?change_show=1&show=" + row["Id"] + "'>显示</a>｜\t");
+                    }
+                    mystr.Append("<a href='DiaoCha_Wenti_Xuanxiang.aspx?id=" + row["Id"] + "'>选项</a>｜\t");
+                    mystr.Append("<a href='DiaoCha_Wenti_Bianji.aspx?edit=" + row["Id"] + "'>编辑</a>｜\t");
+                    mystr.Append("<a class=\"remove-record\" href='DiaoCha_Wenti.aspx?del=" + row["Id"] + "''>删除</a>");
+
+                    mystr.Append("</td>");
+                    mystr.Append("</tr>");
+                }
+            }
+
+        this.Literal1.Text = tableHeader.ToString();
+        this.Literal2.Text = mystr.ToString();
+    }
+
+    private void updateWenti(int id)
+    {
+        Maticsoft.Model.vote_question model = new Maticsoft.Model.vote_question();
+        foreach (Maticsoft.Model.vote_question modela in voqu.GetModelList("id=" + id))
+        {
+            model.id = modela.id;
+            model.is_show = int.Parse(Request.QueryString["change_show"].ToString());
+            model.order = modela.order;
+            model.Title = modela.Title;
+            model.Type = modela.Type;
+        }
+        voqu.Update(model);
+        this.SetSuccess("更新成功！");
+    }
+
+    private void delWenti(int id)
+    {
+        voqu.Delete(id);
+        this.SetSuccess("删除成功!");
+    }
+
+    protected void AspNetPager1_PageChanged(object sender, EventArgs e)
+    {
+        wenTi();
+    }
+}

@@ -1,0 +1,125 @@
+using System;
+using System.Data;
+using System.Text;
+using Maticsoft.Web.PageIndex;
+using Maticsoft.BLL;
+using Maticsoft.DBUtility;
+
+namespace Maticsoft.Web
+{
+    public partial class WebPage_Type_Chengshi : Maticsoft.Web.SystemBBasePage
+    {
+        protected System.Web.UI.HtmlControls.HtmlForm form1;
+        protected UserControls_HeaderControl HeaderControl1;
+        protected Maticsoft.Web.WebPage.UserControls.Type Type1;
+        protected System.Web.UI.WebControls.Literal Literal1;
+        protected System.Web.UI.WebControls.Literal Literal2;
+        protected Wuqi.Webdiyer.AspNetPager AspNetPager1;
+        protected UserControls_FooterControl FooterControl1;
+
+
+        int text = Convert.ToInt32(PageIndex.PageIndex.pageIndex);
+        string sql = "";
+        Category cate = new Category();
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+
+            sql = " 1=1 and Zone='city' ";
+            HeaderControl1.Select = "leibie";
+
+            if (!IsPostBack)
+            {
+                if (Request.QueryString["remove"] != null && Request.QueryString["remove"].ToString() != "")
+                {
+                    cate.Delete(Convert.ToInt32(Request.QueryString["remove"].ToString()));
+                    SetSuccess("删除成功");
+
+                    if (Request.QueryString["pageIndex"] != null && Request.QueryString["pageIndex"].ToString() != "")
+                        AspNetPager1.CurrentPageIndex = Convert.ToInt32(Request.QueryString["pageIndex"].ToString());
+
+                }
+            }
+            getCity();
+
+        }
+
+
+
+        void getCity()
+        {
+            StringBuilder strTitle = new StringBuilder();
+            strTitle.Append("<tr>");
+            strTitle.Append("<th width='50'>ID</th>");
+            strTitle.Append("<th width='250'>中文名称</th>");
+            strTitle.Append("<th width='250'>英文名称</th>");
+            strTitle.Append("<th width='60'>首字母</th>");
+            strTitle.Append("<th width='150'>自定义分组</th>");
+            strTitle.Append("<th width='40' nowrap>导航</th>");
+            strTitle.Append("<th width='40' nowrap>排序</th><th width='100'>操作</th>");
+            strTitle.Append("</tr>");
+
+            int num;    //总条数
+            int pID = 0;
+
+            StringBuilder str = new StringBuilder();
+
+            //设置每页显示大小
+            AspNetPager1.PageSize = text;
+            DataSet ds = DbHelperSQL.Page(text, AspNetPager1.CurrentPageIndex, "Category", sql, "Sort_order desc, Id desc", "*", out num);
+
+            //总数绑定到分页控件
+            AspNetPager1.RecordCount = num;
+
+            if (ds.Tables.Count > 0)
+            {
+                if (ds.Tables[0].Rows.Count > 0)
+                {
+                    for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
+                    {
+                        DataRow dr = ds.Tables[0].Rows[i];
+
+                        if (pID % 2 != 0)
+                        {
+                            str.Append("<tr>");
+                        }
+                        else
+                        {
+                            str.Append("<tr class='alt'>");
+                        }
+                        pID += 1;
+
+
+                        str.Append("<td>" + dr["Id"] + "</td>");
+                        str.Append("<td>" + dr["Name"] + "</td>");
+                        str.Append("<td>" + dr["Ename"] + "</td>");
+                        str.Append("<td>" + dr["Letter"] + "</td>");
+                        str.Append("<td>" + dr["Czone"] + "</td>");
+
+                        if (dr["Display"].ToString().ToUpper() == "Y")
+                        { str.Append("<td>显示</td>"); }
+                        else
+                        { str.Append("<td>隐藏</td>"); }
+                        
+                        str.Append("<td>" + dr["Sort_order"] + "</td>");
+                        str.Append("<td class='op'>");
+                        str.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=categoryedit&zone=" + dr["Zone"] + "&update=" + dr["Id"] + "'>编辑</a>｜");
+                        str.Append("<a class=\"remove-record\" href='Type_Chengshi.aspx?remove=" + dr["Id"] + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "&where=" + DESEncrypt.Encrypt(sql, "type") + "' >删除</a>");
+                        str.Append("</td>");
+                        str.Append("</tr>");
+
+                    }
+
+                }
+
+            }
+
+            Literal1.Text = strTitle.ToString();
+            Literal2.Text = str.ToString();
+        }
+        protected void AspNetPager1_PageChanged(object sender, EventArgs e)
+        {
+            getCity();
+        }
+    }
+}

@@ -1,0 +1,104 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using Maticsoft.Model;
+using Maticsoft.BLL;
+using System.Text;
+using Maticsoft.Common;
+
+namespace Maticsoft.Web.WebPage
+{
+    public partial class DiaoCha_Wenti_Bianji : SystemBBasePage
+    {
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            HeaderControl1.Select = "diaocha";
+            DiaoCha1.Select = "Wenti";
+            if (Request.HttpMethod == "POST")
+            {
+                setValue();
+            }
+            if (!IsPostBack)
+            {
+                if (Request.QueryString["edit"]!=null)
+                {
+                    getValue(int.Parse(Request.QueryString["edit"].ToString()));
+                }
+            }
+        }
+
+
+        private void getValue(int id)
+        {
+
+            Maticsoft.Model.vote_question m = new Maticsoft.Model.vote_question();
+            Maticsoft.BLL.vote_question b = new Maticsoft.BLL.vote_question();
+            StringBuilder strType = new StringBuilder();
+            StringBuilder strType1 = new StringBuilder();
+
+            foreach (Maticsoft.Model.vote_question mm in b.GetModelList("id="+id.ToString()))
+            {
+                title1.Value = mm.Title;
+                if (mm.Type == "radio")
+                {
+                    strType.Append("  <input type='radio' name='type' value='radio' checked/>单选");
+                    strType.Append(" <input type='radio' name='type' value='checkbox' />多选");
+                }
+                else if (mm.Type=="checkbox")
+                {
+                    strType.Append("  <input type='radio' name='type' value='radio' />单选");
+                    strType.Append(" <input type='radio' name='type' value='checkbox' checked />多选");
+                }
+
+
+                if (mm.is_show==1)
+                {
+                    strType1.Append("<input type='radio' name='is_show' value='1' checked/>显示 ");
+                    strType1.Append("<input type='radio' name='is_show' value='0' />隐藏");
+                }
+                else if (mm.is_show==0)
+                {
+                    strType1.Append("<input type='radio' name='is_show' value='1' />显示 ");
+                    strType1.Append("<input type='radio' name='is_show' value='0' checked/>隐藏");
+                }
+                order_name.Value = mm.order.ToString();
+                update.Value = mm.id.ToString();
+
+            }
+
+
+
+
+            Literal1.Text = strType.ToString();
+            Literal2.Text = strType1.ToString();
+        }
+
+
+        private void setValue()
+        {
+            Maticsoft.Model.vote_question m = new Maticsoft.Model.vote_question();
+            Maticsoft.BLL.vote_question b = new Maticsoft.BLL.vote_question();
+
+            m.id =  int.Parse(update.Value);
+            m.is_show = int.Parse(Request.Form["is_show"].ToString());
+            try
+            {
+                m.order = int.Parse(order_name.Value);
+            }
+            catch (Exception)
+            {
+            }
+            m.Title = title1.Value;
+            m.Type = Request.Form["type"].ToString();
+            b.Update(m);
+            Response.Redirect("DiaoCha_Wenti.aspx");
+        }
+
+    }
+}

@@ -1,0 +1,23 @@
+namespace Maticsoft.Web.WebPage
+{
+    public partial class DiaoCha_Wenti_Bianji
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::UserControls_HeaderControl HeaderControl1;
+
+        protected global::Maticsoft.Web.WebPage.UserControls.DiaoCha DiaoCha1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlInputText title1;
+
+        protected global::System.Web.UI.WebControls.Literal Literal1;
+
+        protected global::System.Web.UI.WebControls.Literal Literal2;
+
+        protected global::System.Web.UI.HtmlControls.HtmlInputText order_name;
+
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden update;
+
+        protected global::UserControls_FooterControl FooterControl1;
+    }
+}

@@ -1,0 +1,127 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Text;
+
+namespace Maticsoft.Web.WebPage
+{
+    /// <summary>
+    /// Lists the survey answers of users who picked one option of one question. The question comes
+    /// from query key xiangqing and the option from content.
+    /// </summary>
+    public class Diaocha_Fankui_Xiangqing_Content : SystemBBasePage
+    {
+        protected System.Web.UI.HtmlControls.HtmlForm form1;
+        protected UserControls_HeaderControl HeaderControl1;
+        protected Maticsoft.Web.WebPage.UserControls.DiaoCha DiaoCha1;
+        protected System.Web.UI.WebControls.Literal Literal1;
+        protected System.Web.UI.WebControls.Literal Literal2;
+        protected System.Web.UI.WebControls.Literal Literal4;
+        protected System.Web.UI.WebControls.Literal Literal5;
+        protected Wuqi.Webdiyer.AspNetPager AspNetPager1;
+        protected UserControls_FooterControl FooterControl1;
+
+        Maticsoft.BLL.vote_question voqs = new Maticsoft.BLL.vote_question();
+        Maticsoft.BLL.vote_options vops = new Maticsoft.BLL.vote_options();
+        Maticsoft.BLL.vote_feedback_input vfbs = new Maticsoft.BLL.vote_feedback_input();
+        Maticsoft.Model.vote_question voq = new Maticsoft.Model.vote_question();
+        Maticsoft.Model.vote_options vop = new Maticsoft.Model.vote_options();
+        Maticsoft.BLL.vote_feedback_question vfq = new Maticsoft.BLL.vote_feedback_question();
+        Maticsoft.Model.UserInfo usermodel = new Maticsoft.Model.UserInfo();
+        Maticsoft.BLL.UserInfo userbll = new Maticsoft.BLL.UserInfo();
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            HeaderControl1.Select = "diaocha";
+            DiaoCha1.Select = "Fankui";
+            // This runs on every load, including postbacks, so a page change renders twice: once
+            // here and again in the PageChanged handler.
+            getContent();
+        }
+
+        private void getValue()
+        {
+            StringBuilder top = new StringBuilder();
+            StringBuilder bottom = new StringBuilder();
+            // A missing or non-numeric query value throws on int.Parse.
+            voq = voqs.GetModel(int.Parse(Request.QueryString["xiangqing"].ToString()));
+            vop = vops.GetModel(int.Parse(Request.QueryString["content"].ToString()));
+            if (voq != null)
+            {
+                // The question title and the option name are written into the page without HTML
+                // encoding.
+                top.Append("<h2>”" + voq.Title + "“</h2>");
+            }
+            if (vop != null)
+            {
+                bottom.Append("<h3>" + vop.name + "</h3>");
+            }
+            Literal1.Text = top.ToString();
+            Literal2.Text = bottom.ToString();
+        }
+
+        private void getTitle()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append("<tr>");
+            sb.Append("<th style='width:100px;'>ID</th>");
+            sb.Append("<th style='width:300px;'>用户名</th>");
+            sb.Append("<th style='width:400px;'>提交的内容</th>");
+            sb.Append("</tr>");
+            Literal4.Text = sb.ToString();
+        }
+
+        private void getContent()
+        {
+            getValue();
+            getTitle();
+            // These are loaded again after getValue already loaded them. A null question or option
+            // throws on .id here, even though getValue tolerated it.
+            voq = voqs.GetModel(int.Parse(Request.QueryString["xiangqing"].ToString()));
+            vop = vops.GetModel(int.Parse(Request.QueryString["content"].ToString()));
+
+            // This picks the feedback entries whose answers chose this option for this question.
+            string strWhere = "feedback_id in (select feedback_id from vote_feedback_question where options_id=" + vop.id + " and question_id=" + voq.id + ")";
+            Maticsoft.DBUtility.Pagers pages = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("*", strWhere, "Id desc", AspNetPager1.CurrentPageIndex, AspNetPager1.PageSize, "vote_feedback_input", "", "");
+            // With no rows, RecordCount is left unchanged and Literal5 keeps whatever it held
+            // before.
+            if (pages != null && pages.MyData.Rows.Count > 0)
+            {
+                AspNetPager1.RecordCount = pages.TotalRecords;
+                StringBuilder bottom = new StringBuilder();
+                for (int i = 0; i < pages.MyData.Rows.Count; i++)
+                {
+                    DataRow dr = pages.MyData.Rows[i];
+                    if (i % 2 != 0)
+                    {
+                        bottom.Append("<tr>");
+                    }
+                    else
+                    {
+                        bottom.Append("<tr class='alt'>");
+                    }
+                    bottom.Append("<td>" + dr["Id"] + "</td>");
+                    // The user is looked up by feedback_id, so the name shown depends on feedback
+                    // ids matching user ids.
+                    usermodel = userbll.GetModel(Convert.ToInt32(dr["feedback_id"].ToString()));
+                    if (usermodel != null)
+                        bottom.Append("<td>" + HttpUtility.HtmlEncode(usermodel.Username) + "</td>");
+                    else
+                        bottom.Append("<td>&nbsp;</td>");
+                    bottom.Append("<td>" + HttpUtility.HtmlEncode(Convert.ToString(dr["value"])) + "</td>");
+                    bottom.Append("</tr>");
+                }
+                Literal5.Text = bottom.ToString();
+            }
+        }
+        protected void AspNetPager1_PageChanged(object sender, EventArgs e)
+        {
+            getContent();
+        }
+    }
+}

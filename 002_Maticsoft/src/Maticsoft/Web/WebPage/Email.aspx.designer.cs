@@ -1,0 +1,11 @@
+namespace Maticsoft.Web.WebPage
+{
+    public partial class YingXiao_ShujuXiazai_Email
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::UserControls_HeaderControl HeaderControl1;
+        protected global::DallaVan.Web.WebPage.UserControls.YingXiao YingXiao1;
+        protected global::System.Web.UI.WebControls.Literal Literal1;
+        protected global::UserControls_FooterControl FooterControl1;
+    }
+}

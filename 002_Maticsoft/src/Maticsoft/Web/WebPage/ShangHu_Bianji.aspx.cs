@@ -1,0 +1,361 @@
+using System;
+using System.Text;
+using System.Data.SqlClient;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+
+namespace Maticsoft.Web.WebPage
+{
+    using password;
+	public class ShangHu_Bianji : SystemBBasePage
+	{
+		#region 控件申明
+		protected UserControls_HeaderControl HeaderControl1;
+		protected Maticsoft.Web.WebPage.UserControls.ShangHu ShangHu1;
+		protected System.Web.UI.HtmlControls.HtmlForm form1;
+		protected System.Web.UI.HtmlControls.HtmlInputText username;
+		protected System.Web.UI.HtmlControls.HtmlInputText pwd;
+		protected System.Web.UI.HtmlControls.HtmlGenericControl H3_1;
+		protected System.Web.UI.WebControls.DropDownList SelectOne;
+		protected System.Web.UI.WebControls.DropDownList SelectTwo;
+		protected System.Web.UI.HtmlControls.HtmlInputText shangwuxiu;
+		protected System.Web.UI.WebControls.FileUpload FileUpload1;
+		protected System.Web.UI.HtmlControls.HtmlGenericControl ImageSet;
+		protected System.Web.UI.WebControls.FileUpload FileUpload2;
+		protected System.Web.UI.HtmlControls.HtmlGenericControl lblImg1;
+		protected System.Web.UI.WebControls.FileUpload FileUpload3;
+		protected System.Web.UI.HtmlControls.HtmlGenericControl lblImg2;
+		protected System.Web.UI.HtmlControls.HtmlInputText shangwuMingcheng;
+		protected System.Web.UI.HtmlControls.HtmlInputText homepage;
+		protected System.Web.UI.HtmlControls.HtmlInputText contact;
+		protected System.Web.UI.HtmlControls.HtmlInputText phone;
+		protected System.Web.UI.HtmlControls.HtmlInputText address;
+		protected System.Web.UI.HtmlControls.HtmlInputText mobile;
+		protected System.Web.UI.HtmlControls.HtmlTextArea location;
+		protected System.Web.UI.HtmlControls.HtmlTextArea other;
+		protected System.Web.UI.HtmlControls.HtmlInputText bankname;
+		protected System.Web.UI.HtmlControls.HtmlInputText bankuser;
+		protected System.Web.UI.HtmlControls.HtmlInputText bankno;
+		protected System.Web.UI.HtmlControls.HtmlInputHidden Hidden1;
+		protected System.Web.UI.HtmlControls.HtmlInputHidden hdPwd;
+		protected System.Web.UI.HtmlControls.HtmlInputHidden hdUID;
+		protected System.Web.UI.HtmlControls.HtmlInputHidden hdHead;
+		protected System.Web.UI.HtmlControls.HtmlInputSubmit submit;
+		protected System.Web.UI.WebControls.HiddenField hfimg1;
+		protected System.Web.UI.WebControls.HiddenField hfimg2;
+		protected UserControls_FooterControl FooterControl1;
+		#endregion
+
+		#region 页面加载
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			//导航栏高亮代码
+			HeaderControl1.Select = "shanghu";
+			//结束
+
+			if (Request.HttpMethod != "POST")
+			{
+				if (Request.QueryString["Id"] != null)
+				{
+					getContent(int.Parse(Request.QueryString["Id"].ToString()));
+				}
+				if (Request.QueryString["del"] != null && Request.QueryString["image"] != null)
+				{
+					int id = int.Parse(Request.QueryString["del"].ToString());
+					int image = int.Parse(Request.QueryString["image"].ToString());
+					partner.UpdateImg(id, image);
+					SetSuccess("删除成功!");
+					Response.Redirect("ShangHu_Bianji.aspx?id=" + id);
+				}
+			}
+		}
+		#endregion
+		#region 共有变量
+
+		bool result = false;
+		Model.Partner patn = new Model.Partner();//实例化商户
+		BLL.Partner partner = new BLL.Partner();
+		BLL.Category category = new BLL.Category();
+		Model.Category categorymodel = new Model.Category();
+
+		#endregion
+
+		#region 根据传回的id填充  修改表单内容
+		/// <summary>
+		/// 根据传回的id填充  修改表单内容
+		/// </summary>
+		/// <param name="id">id</param>
+		private void getContent(int id)
+		{
+			StringBuilder select = new StringBuilder();
+			StringBuilder group = new StringBuilder();
+
+			//定义变量
+			patn = partner.GetModel(id);
+			if (patn != null)
+			{
+				categorymodel = category.GetModel(patn.City_id);
+				if (categorymodel == null)
+				{
+					ListItem list = new ListItem();
+					list.Value = "0";
+					list.Text = "全部城市";
+					list.Selected = true;
+
+					this.SelectOne.Items.Add(list);
+				}
+				else
+				{
+					ListItem list = new ListItem();
+					list.Value = "0";
+					list.Text = "全部城市";
+					this.SelectOne.Items.Add(list);
+				}
+
+				foreach (Model.Category cat in category.GetModelList("Zone='city'"))
+				{
+
+					Model.Category model = cat;
+
+					ListItem item = new ListItem();
+					if (patn.City_id == model.Id)
+					{
+						item.Value = model.Id.ToString();
+						item.Text = model.Name.ToString();
+						item.Selected = true;
+					}
+					else
+					{
+						item.Value = model.Id.ToString();
+						item.Text = model.Name.ToString();
+
+					}
+					this.SelectOne.Items.Add(item);
+				}
+
+				//二级联动填充
+				ListItem NullItem = new ListItem();
+				NullItem.Value = "";
+				NullItem.Text = "----选择分类----";
+				this.SelectTwo.Items.Add(NullItem);
+
+				foreach (Model.Category cat in category.GetModelList("Zone='partner'"))
+				{
+
+					Model.Category model = cat;
+
+					ListItem newitem = new ListItem();
+					if (patn.Group_id == model.Id)
+					{
+						newitem.Value = model.Id.ToString();
+						newitem.Text = model.Name;
+						newitem.Selected = true;
+					}
+					else
+					{
+						newitem.Value = model.Id.ToString();
+						newitem.Text = model.Name;
+						
+					}
+					this.SelectTwo.Items.Add(newitem);
+				}
+
+			
+
+
+				SelectOne.DataBind();
+				SelectTwo.DataBind();
+
+				Hidden1.Value = patn.Id.ToString();//传回ID
+				username.Value = patn.Username;
+				shangwuxiu.Value = patn.Open;
+				ImageSet.InnerText = patn.Image;
+
+				if (patn.Image1 != "")
+				{
+					hfimg1.Value = patn.Image1;
+					this.lblImg1.InnerHtml = patn.Image1 + "<span>&nbsp;&nbsp;</span><a href='ShangHu_Bianji.aspx?del=" + patn.Id + "&image=1'>删除</a>";
+				}
+				if (patn.Image2 != "")
+				{
+					hfimg2.Value = patn.Image2;
+					this.lblImg2.InnerHtml = patn.Image2 + "<span>&nbsp;&nbsp;</span><a href='ShangHu_Bianji.aspx?del=" + patn.Id + "&image=2'>删除</a>";
+				}
+				shangwuMingcheng.Value = patn.Title;
+				homepage.Value = patn.Homepage;
+				contact.Value = patn.Contact;
+				phone.Value = patn.Phone;
+				address.Value = patn.Address;
+				mobile.Value = patn.Mobile;
+				location.Value = patn.Location;
+				other.Value = patn.Other;
+				bankname.Value = patn.Bank_name;
+				bankno.Value = patn.Bank_no;
+				bankuser.Value = patn.Bank_user;
+				hdPwd.Value = patn.Password;
+				hdUID.Value = patn.User_id.ToString();
+				hdHead.Value = patn.Head.ToString();
+			}
+
+		}
+		#endregion
+
+		#region 处理POST请求
+		protected void submit_ServerClick(object sender, System.EventArgs e)
+		{
+			//定义一个实体类
+			Model.Partner model = new Model.Partner();
+
+			model.Id = int.Parse(Hidden1.Value);
+
+			if (SelectOne.SelectedItem.Value != "")
+			{
+				model.City_id = Convert.ToInt32(SelectOne.SelectedItem.Value);
+			}
+			if (SelectTwo.SelectedItem.Value != "")
+			{
+				model.Group_id = Convert.ToInt32(SelectTwo.SelectedItem.Value);
+			}
+			model.Username = username.Value; //登录账户名;
+
+			if (pwd.Value != "")
+			{
+				model.Password = PassWord.MD5(pwd.Value);
+			}
+			else
+			{
+				model.Password = hdPwd.Value;//密码 md5加密;
+			}
+			
+			if (shangwuxiu.Value != string.Empty)
+				model.Open = shangwuxiu.Value.ToUpper(); //是否已开通商务通
+			else
+				model.Open = "N";
+
+			model.Title = shangwuMingcheng.Value;   //公司名称
+			model.Homepage = homepage.Value; //公司主页url
+			model.Contact = contact.Value; //联系人姓名
+			model.Phone = phone.Value; //联系人电话
+			model.Address = address.Value; //公司地址
+			model.Mobile = mobile.Value;//手机号
+			model.Location = location.Value;  //详细地理位置
+			model.Other = other.Value; //其他说明
+			model.Bank_name = bankname.Value;//银行名称
+			model.Bank_no = bankno.Value; //银行卡号
+			model.Bank_user = bankuser.Value;//银行卡户名
+			model.User_id = int.Parse(hdUID.Value); //所属用户id
+			model.Head = int.Parse(hdHead.Value);   //是否通过审核
+			string uploadUrl, filename;
+			if (FileUpload1.FileName != null && FileUpload1.FileName.ToString() != "")
+			{
+				//只能上传指定大小的图片
+				if (FileUpload1.PostedFile.ContentLength > 1024 * 500)
+				{
+					SetError("请上传 512KB 以内的个人肖像图片!");
+					return;
+				}
+				string source_File = FileUpload1.FileName;
+				string type = "";
+				if (FileUpload1.FileName != "")
+				{
+					int i = source_File.LastIndexOf(".");
+					string filename1 = source_File.Substring(i);
+					type = System.DateTime.Now.Ticks.ToString() + 1 + filename1;
+				}
+				try
+				{
+					if (source_File != "")
+					{
+						uploadUrl = Server.MapPath("~/upfile/user/");//这里是图片的存储位置
+						FileUpload1.PostedFile.SaveAs(uploadUrl + type);  //将图片保存到指定目录
+					}
+				}
+				catch (System.Exception ex)
+				{
+					Response.Write(ex);   //捕捉异常
+				}
+				model.Image = "/upfile/user/" + type; ;//头像	
+			}
+			else
+			{
+				model.Image = ImageSet.InnerText;
+			}
+			if (FileUpload2.FileName != null && FileUpload2.FileName.ToString() != "")
+			{
+				//只能上传指定大小的图片
+				if (FileUpload2.PostedFile.ContentLength > 1024 * 500)
+				{
+					SetError("请上传 512KB 以内的个人肖像图片!");
+					return;
+				}
+				string source_File = FileUpload2.FileName;
+				string type = "";
+				if (FileUpload2.FileName != "")
+				{
+					int i = source_File.LastIndexOf(".");
+					string filename1 = source_File.Substring(i);
+					type = System.DateTime.Now.Ticks.ToString() + 2 + filename1;
+				}
+				try
+				{
+					if (source_File != "")
+					{
+						uploadUrl = Server.MapPath("~/upfile/user/");//这里是图片的存储位置
+						FileUpload2.PostedFile.SaveAs(uploadUrl + type);  //将图片保存到指定目录
+					}
+				}
+				catch (System.Exception ex)
+				{
+					Response.Write(ex);   //捕捉异常
+				}
+				model.Image1 = "/upfile/user/" + type; ;//头像	
+			}
+			else
+			{
+				model.Image1 = hfimg1.Value;
+			}
+			if (FileUpload3.FileName != null && FileUpload3.FileName.ToString() != "")
+			{
+				//只能上传指定大小的图片
+				if (FileUpload3.PostedFile.ContentLength > 1024 * 500)
+				{
+					SetError("请上传 512KB 以内的个人肖像图片!");
+					return;
+				}
+				string source_File = FileUpload3.FileName;
+				string type = "";
+				if (FileUpload3.FileName != "")
+				{
+					int i = source_File.LastIndexOf(".");
+					string filename1 = source_File.Substring(i);
+					type = System.DateTime.Now.Ticks.ToString() + 3 + filename1;
+				}
+				try
+				{
+					if (source_File != "")
+					{
+						uploadUrl = Server.MapPath("~/upfile/user/");//这里是图片的存储位置
+						FileUpload3.PostedFile.SaveAs(uploadUrl + type);  //将图片保存到指定目录
+					}
+				}
+				catch (System.Exception ex)
+				{
+					Response.Write(ex);   //捕捉异常
+				}
+				model.Image2 = "/upfile/user/" + type; ;//头像	
+			}
+			else
+			{
+				model.Image2 = hfimg2.Value;
+			}
+			partner.Update(model);
+			SetSuccess("更新成功！");
+			Response.Redirect("ShangHu_Bianji.aspx?Id=" + Request.QueryString["Id"].ToString(),true);
+		}
+		#endregion
+	}
+}

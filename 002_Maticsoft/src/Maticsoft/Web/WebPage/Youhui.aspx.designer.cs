@@ -1,0 +1,10 @@
+namespace Maticsoft.Web.WebPage
+{
+    public partial class YingXiao_ShujuXiazai_Youhui
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::UserControls_HeaderControl HeaderControl1;
+        protected global::DallaVan.Web.WebPage.UserControls.YingXiao YingXiao1;
+        protected global::UserControls_FooterControl FooterControl1;
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Web.Security;
+namespace Maticsoft.Web.WebPage
+{
+    public class logout : System.Web.UI.Page
+	{        
+        protected System.Web.UI.HtmlControls.HtmlForm form1;
+        
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            FormsAuthentication.SignOut();
+            Response.Redirect("~/index.aspx");
+            Response.End();
+
+        }
+	}
+}

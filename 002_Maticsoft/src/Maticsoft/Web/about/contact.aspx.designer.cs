@@ -1,0 +1,9 @@
+namespace Maticsoft.Web.about
+{
+    public partial class contact
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::UserControls_CHeaderControl CHeaderControl1;
+        protected global::UserControls_CFooterControl CFooterControl1;
+    }
+}

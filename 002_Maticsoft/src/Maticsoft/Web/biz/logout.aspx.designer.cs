@@ -1,0 +1,7 @@
+namespace Maticsoft.Web.biz
+{
+    public partial class logout
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Maticsoft.Web
+{
+    public partial class install
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

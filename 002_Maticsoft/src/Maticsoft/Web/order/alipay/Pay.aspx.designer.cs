@@ -1,0 +1,7 @@
+namespace Maticsoft.Web.order.alipay
+{
+    public partial class pay
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

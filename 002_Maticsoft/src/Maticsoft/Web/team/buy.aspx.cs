@@ -1,0 +1,567 @@
+using System;
+using System.Text;
+using System.Collections.Generic;
+using System.Data;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using Maticsoft.Web;
+using Maticsoft.BLL;
+using System.Collections.Specialized;
+using Utils;
+using Maticsoft.Web.Components;
+
+namespace Maticsoft.Web.team
+{
+    public class buy : FBasePage
+    {
+        protected System.Web.UI.HtmlControls.HtmlForm form1;
+        protected UserControls_CHeaderControl CHeaderControl1;
+        public string strFarefree = "";
+        public string strDelivery = "";
+        public string strExpress = "";
+        public string strPrice = "";
+        public string strFee = "";
+        public string strOrigin = "";
+        public string strTitle = "";//标题
+        public string strQuantity = "";
+        public string strPer_number = "";
+        public string strCurrency = "";//货币单位
+        public string strToTal = "";//总额
+        public string strMoney = "";
+        protected int Farefree = 0; //包邮件数
+        public List<Maticsoft.Model.Order> orderlist = new List<Maticsoft.Model.Order>();
+        public Order orderbll = new Order();
+        public Maticsoft.Model.Team teammodel = new Maticsoft.Model.Team();
+        public Maticsoft.BLL.Team teambll = new Maticsoft.BLL.Team();
+        protected NameValueCollection teamarr = new NameValueCollection();
+        public Maticsoft.Model.UserInfo usermodel = new Maticsoft.Model.UserInfo();
+        public Maticsoft.BLL.UserInfo userbll = new Maticsoft.BLL.UserInfo();
+
+        protected System.Web.UI.WebControls.Literal ltPro;
+        protected System.Web.UI.WebControls.Literal ltExpress;
+        protected System.Web.UI.WebControls.Literal ltTotal;
+        protected System.Web.UI.WebControls.Panel pExpress;
+        protected System.Web.UI.HtmlControls.HtmlInputText settingsrealname;
+        protected System.Web.UI.HtmlControls.HtmlInputText settingsmobile;
+        protected System.Web.UI.HtmlControls.HtmlInputText settingsaddress;
+        protected System.Web.UI.HtmlControls.HtmlInputText settingszipcode;
+        protected System.Web.UI.HtmlControls.HtmlTextArea txtremark;
+        protected UserControls_CFooterControl CFooterControl1;
+
+        /// <summary>
+        /// 初始化加载
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (!Page.IsPostBack)
+            {
+                if (!Page.User.Identity.IsAuthenticated || Page.User.Identity.Name == "")
+                {
+                    Response.Redirect("~/account/Login.aspx");
+                    Response.End();
+                    return;
+                }
+                if (Request["id"] != null)
+                {
+                    if (!Utility.IsNum(Request["id"].ToString()))
+                    {
+                        SetError("参数错误！");
+                        Response.Redirect("/index.aspx");
+                        return;
+                    }
+                    Judge(Convert.ToInt32(Request["id"].ToString()));
+                }
+                initPostInfo();
+                initPage();
+            }
+
+        }
+        /// <summary>
+        /// 判断参加团购的数量。
+        /// </summary>
+        /// <param name="teamid"></param>
+        public void Judge(int teamid)
+        {
+            orderlist = orderbll.GetByUserid(userbll.Getuserid(UserName), teamid);
+            teammodel = teambll.GetModel(teamid);
+            if (teammodel == null)
+            {
+                SetError("没有该项目");
+                Response.Redirect("/index.aspx");
+                Response.End();
+            }
+            else
+            {
+                int flag = 0;
+                bool check = false;
+                int orderId = 0;
+                for (int i = 0; i < orderlist.Count; i++)
+                {
+                    if (orderlist[i].State == "unpay")
+                    {
+                        check = true;
+                        orderId = orderlist[i].Id;
+                        break;
+                    }
+                    flag++;
+                }
+                if (check)
+                {
+                    Response.Redirect("~/order/check.aspx?orderid=" + orderId);
+                    Response.End();
+                }
+                TeamState ts = GetState(teammodel);
+                if (ts != TeamState.begin && ts != TeamState.successbuy)
+                {
+                    SetError("该项目不能购买");
+                    Response.Redirect("/index.aspx");
+                    Response.End();
+                }
+
+                if (teammodel.Buyonce == "Y")
+                {
+                    if (flag > 0)
+                    {
+                        SetError("您已经购买过此项目，当前项目只允许购买一次");
+                        Response.Redirect("~/team.aspx?id=" + teamid);
+                        Response.End();
+                        return;
+                    }
+                }
+
+            }
+        }
+        /// <summary>
+        /// 初始化buy页面
+        /// </summary>
+        private void initPage()
+        {
+            string id = "";
+            string quantity = "0";
+            if (Request.Form["quantity"] == null || Request.Form["quantity"].ToString() == "")
+            {
+                quantity = "1";
+            }
+            else
+            {
+                quantity = Request.Form["quantity"].ToString();
+            }
+            StringBuilder strProShow = new StringBuilder();
+            if (Request["id"] == null || Request["id"].ToString() == "")
+            {
+                if (Request["orderid"] != null && Request["orderid"].ToString() != "")
+                {
+                    if (!Utility.IsNum(Request["orderid"].ToString()))
+                    {
+                        SetError("参数错误！");
+                        Response.Redirect("/index.aspx");
+                        return;
+                    }
+                    Maticsoft.BLL.Order model1 = new Maticsoft.BLL.Order();
+                    Maticsoft.Model.Order model = model1.GetModel(int.Parse(Request["orderid"].ToString()));
+                    if (model != null)
+                    {
+                        quantity = model.Quantity.ToString();
+                        id = model.Team_id.ToString();
+                        txtremark.Value = model.Remark;
+                        settingsmobile.Value = model.Mobile;
+                        settingsaddress.Value = model.Address;
+                        settingsrealname.Value = model.Realname;
+                        settingszipcode.Value = model.Zipcode;
+                    }
+                    else
+                    {
+                        SetError("没有该订单！");
+                        Response.Redirect("/index.aspx");
+                        return;
+                    }
+                }
+                else
+                {
+                    Response.Redirect("/index.aspx");
+                    Response.End();
+                    return;
+                }
+
+            }
+            else
+                id = Request["id"].ToString();
+            Maticsoft.BLL.Team bll = new Maticsoft.BLL.Team();
+            Maticsoft.Model.Team model2 = bll.GetModel(int.Parse(id));
+            if (model2 == null)
+            {
+                SetError("没有该项目信息");
+                Response.Redirect("/index.aspx");
+                Response.End();
+            }
+            else
+            {
+                TeamState ts = GetState(model2);
+                if (ts != TeamState.begin && ts != TeamState.successbuy)
+                {
+                    SetError("该项目不能购买");
+                    Response.Redirect("/index.aspx");
+                    Response.End();
+                    return;
+                }
+
+                //初始化数据
+                strFarefree = model2.Farefree.ToString();
+                Farefree = model2.Farefree;
+                strDelivery = model2.Delivery;
+                this.strExpress = model2.Express;
+                strPrice = model2.Team_price.ToString();
+                if (strDelivery == "express")
+                {
+                    pExpress.Visible = true;
+                }
+                if (int.Parse(quantity) < int.Parse(strFarefree))
+                {
+                    // 不满足包邮件数
+                    strFee = model2.Fare.ToString();
+                }
+                else
+                {
+                    if (quantity == "1")
+                    {
+                        strFee = model2.Fare.ToString();
+                    }
+                    else
+                    {
+                        strFee = "0";
+                    }
+                }
+                strPer_number = model2.Per_number.ToString();
+                strCurrency = this.GetCurrency();
+                //初始化团购网数据
+                float FlagPriceTotal = float.Parse(quantity) * float.Parse(model2.Team_price.ToString());
+
+                if (int.Parse(quantity) < int.Parse(strFarefree))
+                {
+                    // 不满足包邮件数
+                    strOrigin = (FlagPriceTotal + float.Parse(strFee)).ToString();
+                }
+                else
+                {
+                    if (quantity == "1")
+                    {
+                        strOrigin = (FlagPriceTotal + float.Parse(strFee)).ToString();
+                    }
+                    else
+                    {
+                        strOrigin = FlagPriceTotal.ToString();
+                    }
+                }
+
+                this.strToTal = FlagPriceTotal.ToString();
+                strPrice = model2.Team_price.ToString();
+
+                teamarr = Helper.GetObjectProtery(model2);
+                strProShow.Append("<tr>");
+                strProShow.Append(" <td class=\"deal-buy-desc\">" + model2.Title + "</td>");
+                strProShow.Append("<td class=\"deal-buy-quantity\">");
+                string flag = model2.Per_number == 1 ? "readonly" : "";
+                strProShow.Append(" <input type=\"text\" runat=\"server\" id='deal-buy-quantity-input'   class=\"input-text f-input\" maxlength=\"4\" name=\"quantity\" value=\"" + quantity + "\" ff=\"" + model2.Farefree + "\" " + flag + " />");
+                strProShow.Append("<br /><span style=\"font-size:12px;color:gray;\">");
+                if (model2.Per_number == 0)
+                {
+                    strProShow.Append("最多9999件");
+                }
+                else
+                {
+                    strProShow.Append("最多" + model2.Per_number.ToString() + "件" + "<input id=\"num\" type=\"hidden\" value='" + model2.Per_number.ToString() + "' />");
+                }
+                strProShow.Append("</span></td>");
+                strProShow.Append("<td class=\"deal-buy-multi\">x</td>");
+                strProShow.Append("<td class=\"deal-buy-price\"><span class=\"money\">" + this.GetCurrency() + "</span><span id=\"deal-buy-price\">" + model2.Team_price.ToString() + "</span></td>");
+                strProShow.Append("<td class=\"deal-buy-equal\">=</td>");
+                strProShow.Append("<td class=\"deal-buy-total\"><span class=\"money\">" + this.GetCurrency() + "</span><span id=\"deal-buy-total\">" + FlagPriceTotal.ToString() + "</span></td>");
+                strProShow.Append("</tr> ");
+                ltPro.Text = strProShow.ToString();
+                //快递
+                string FlagExpressFee = "0";
+                StringBuilder strExpress = new StringBuilder();
+                if (int.Parse(quantity) < int.Parse(strFarefree))
+                {// 不满足包邮件数
+                    FlagExpressFee = model2.Fare.ToString();
+                }
+                else
+                {
+                    if (quantity == "1" && strFarefree != "1")
+                    {
+                        FlagExpressFee = model2.Fare.ToString();
+                    }
+                    else
+                    {
+                        FlagExpressFee = "0";
+                    }
+                }
+                if (model2.Delivery == "express")
+                {
+                    strExpress.Append("<tr>");
+                    strExpress.Append("<td class=\"deal-buy-desc\">快递</td>");
+                    strExpress.Append("<td class=\"deal-buy-quantity\"></td>");
+                    strExpress.Append("<td class=\"deal-buy-multi\"></td>");
+                    strExpress.Append("<td class=\"deal-buy-price\"><span class=\"money\">" + GetCurrency() + "</span><span id=\"deal-express-price\" v=\"" + strFee + "\">" + FlagExpressFee + "</span></td>"); //团购价格
+                    strExpress.Append("<td class=\"deal-buy-equal\">=</td>");
+                    strExpress.Append("<td class=\"deal-buy-total\"><span class=\"money\">" + GetCurrency() + "</span><span id=\"deal-express-total\" v=\"" + strFee + "\">" + FlagExpressFee + "</span></td>");
+                    strExpress.Append("</tr>");
+                }
+                ltExpress.Text = strExpress.ToString();
+                //总额
+                StringBuilder strToTal = new StringBuilder();
+                strToTal.Append("<tr class=\"order-total\">");
+                strToTal.Append("<td class=\"deal-buy-desc\"><strong>订单总额：</strong></td>");
+                strToTal.Append("<td class=\"deal-buy-quantity\"></td>");
+                strToTal.Append("<td class=\"deal-buy-multi\"></td>");
+                strToTal.Append("<td class=\"deal-buy-price\"></td>");
+                strToTal.Append("<td class=\"deal-buy-equal\">=</td>");
+                if (model2.Delivery == "express")
+                {
+                    strToTal.Append("<td class=\"deal-buy-total\"><span class=\"money\">" + GetCurrency() + "</span><strong id=\"deal-buy-total-t\">" + (FlagPriceTotal + float.Parse(FlagExpressFee)).ToString() + "</strong></td>");
+                }
+                else
+                {
+                    strToTal.Append("<td class=\"deal-buy-total\"><span class=\"money\">" + GetCurrency() + "</span><strong id=\"deal-buy-total-t\">" + FlagPriceTotal.ToString() + "</strong></td>");
+                }
+                strToTal.Append("</tr>");
+                ltTotal.Text = strToTal.ToString();
+            }
+        }
+        private void initPostInfo()
+        {
+            if (!Page.User.Identity.IsAuthenticated)
+            {
+                Response.Redirect("~/account/Login.aspx");
+                Response.End();
+            }
+            else
+            {
+                string username = Page.User.Identity.Name;
+                Maticsoft.BLL.UserInfo bll = new Maticsoft.BLL.UserInfo();
+                string strwhere = "";
+                strwhere = string.Format(" Username='{0}'", username.Replace("'", "''"));
+                DataSet ds = bll.GetList(strwhere);
+                if (ds.Tables.Count > 0)
+                {
+                    if (ds.Tables[0].Rows.Count > 0)
+                    {
+                        settingszipcode.Value = ds.Tables[0].Rows[0]["Zipcode"].ToString();
+                        settingsrealname.Value = ds.Tables[0].Rows[0]["Realname"].ToString();
+                        settingsmobile.Value = ds.Tables[0].Rows[0]["Mobile"].ToString();
+                        settingsaddress.Value = ds.Tables[0].Rows[0]["Address"].ToString();
+                        strMoney = ds.Tables[0].Rows[0]["Money"].ToString();
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// 获取货币单位
+        /// </summary>
+        /// <returns></returns>
+        private string GetCurrency()
+        {
+            string strCurrency = "";
+            Maticsoft.BLL.System bll = new Maticsoft.BLL.System();
+            DataSet ds = bll.GetList("");
+            if (ds != null)
+            {
+                if (ds.Tables.Count > 0)
+                {
+                    if (ds.Tables[0].Rows.Count > 0)
+                    {
+                        strCurrency = ds.Tables[0].Rows[0]["Currency"].ToString();
+                    }
+                }
+            }
+            return strCurrency; ;
+        }
+
+
+        /// <summary>
+        /// 提交事件处理
+        /// </summary>
+        protected void submit_ServerClick(object sender, EventArgs e)
+        {
+            string team_id = "";
+            if (Request["orderid"] != null && Request["orderid"].ToString() != "")
+            {
+                if (!Utility.IsNum(Request["orderid"].ToString()))
+                {
+                    SetError("参数错误！");
+                    Response.Redirect("/index.aspx");
+                    return;
+                }
+                string orderid = Request["orderid"].ToString();
+                Maticsoft.BLL.Order model1 = new Maticsoft.BLL.Order();
+                Maticsoft.Model.Order model = model1.GetModel(int.Parse(orderid));
+                if (model != null)
+                {
+                    team_id = model.Team_id.ToString();
+                }
+
+            }
+            else
+            {
+                if (!Utility.IsNum(Request["id"].ToString()))
+                {
+                    SetError("参数错误！");
+                    Response.Redirect("/index.aspx");
+                    return;
+                }
+                team_id = Request["id"].ToString();
+                Judge(Convert.ToInt32(Request["id"].ToString()));
+            }
+            Maticsoft.BLL.Team bll = new Maticsoft.BLL.Team();
+            Maticsoft.Model.Team model2 = bll.GetModel(int.Parse(team_id));
+            if (model2 == null)
+            {
+                SetError("没有该项目信息！");
+            }
+            else
+            {
+                //初始化数据
+                this.strFarefree = model2.Farefree.ToString();
+                this.strDelivery = model2.Delivery;
+                this.strExpress = model2.Express;
+                this.strPrice = model2.Team_price.ToString();
+                this.strFee = model2.Fare.ToString();
+                float FlagPriceTotal = int.Parse(Request.Form["quantity"].ToString()) * float.Parse(model2.Team_price.ToString());
+                if (model2.Delivery == "express")
+                {
+                    if (int.Parse(Request.Form["quantity"].ToString()) < int.Parse(strFarefree))
+                    {
+                        strOrigin = (FlagPriceTotal + model2.Fare).ToString();
+                    }
+                    else
+                    {
+                        if (Request["quantity"] == "1" && strFarefree != "1")
+                        {
+                            strOrigin = (FlagPriceTotal + model2.Fare).ToString();
+                        }
+                        else
+                        {
+                            if (strFarefree == "0")
+                            {
+                                strOrigin = (FlagPriceTotal + model2.Fare).ToString();
+                            }
+                            else
+                                strOrigin = FlagPriceTotal.ToString();
+                        }
+                    }
+                }
+                else
+                {
+                    strFee = "0";
+                    strOrigin = FlagPriceTotal.ToString();
+                }
+
+                //新增order入库
+                int order_id = 0;
+                if (Convert.ToInt32(Request["quantity"]) < 0) SetError("友情提示：请输入正确的数字");
+                else
+                {
+                    if (Request["orderid"] != null && Request["orderid"].ToString() != "")
+                    {
+                        if (!Utility.IsNum(Request["orderid"].ToString()))
+                        {
+                            SetError("参数错误！");
+                            Response.Redirect("/index.aspx");
+                            return;
+                        }
+                        order_id = int.Parse(Request["orderid"].ToString());
+                        UpdateOrder(order_id, strOrigin);
+                    }
+                    else
+                    {
+                        Maticsoft.BLL.Order model1 = new Maticsoft.BLL.Order();
+                        Maticsoft.Model.Order model = new Maticsoft.Model.Order();
+                        model.Address = settingsaddress.Value;
+                        model.Quantity = int.Parse(Request.Form["quantity"].ToString());
+                        model.Create_time = DateTime.Now;
+                        model.Zipcode = settingszipcode.Value;
+                        if (strDelivery == "express")
+                        {
+                            model.Express = "Y";
+                        }
+                        else
+                        {
+                            model.Express = "N";
+                        }
+                        model.Price = decimal.Parse(strPrice);
+                        model.Fare = decimal.Parse(strFee);
+                        model.Mobile = settingsmobile.Value;
+                        model.Origin = decimal.Parse(strOrigin);
+                        model.Realname = settingsrealname.Value;
+                        string remark = txtremark.Value;
+                        if (remark.IndexOf("\\") > 0) remark = remark.Replace("\\", "\\\\");
+                        model.Remark = remark;
+                        model.State = "unpay";
+                        model.Team_id = int.Parse(team_id);
+                        string username = Page.User.Identity.Name;
+                        Maticsoft.BLL.UserInfo bll = new Maticsoft.BLL.UserInfo();
+                        string strwhere = "";
+                        strwhere = string.Format(" Username='{0}'", username.Replace("'", "''"));
+                        System.Data.DataSet ds = bll.GetList(strwhere);
+                        if (ds != null)
+                        {
+                            if (ds.Tables.Count > 0)
+                            {
+                                if (ds.Tables[0].Rows.Count > 0)
+                                {
+                                    model.User_id = int.Parse(ds.Tables[0].Rows[0]["id"].ToString());
+                                }
+                            }
+                        }
+                        int numl = 0;//每人限购数量
+                        if (model2.Per_number == 0)
+                        {
+                            numl = 9999;
+                        }
+                        else
+                        {
+                            numl = int.Parse(model2.Per_number.ToString());
+                        }
+                        if (numl<model.Quantity)
+                        {
+                            SetError("每人限购数量"+numl.ToString());
+                            Response.Redirect("buy.aspx?id="+team_id);
+                            Response.End();
+                            return;
+                        }
+                        if (CurrentCity != null)
+                        {
+                            model.City_id = CurrentCity.Id;
+                        }
+                        model.Ip_Address = CookieHelper.GetCookieValue("gourl");
+                        model1.Add(model);
+                        order_id = model1.GetMaxId();//赋值订单id
+                    }
+
+                    Response.Redirect("~/order/check.aspx?orderid=" + order_id);
+                    Response.End();
+                }
+            }
+
+        }
+        /// <summary>
+        /// 修改订单
+        /// </summary>
+        /// <param name="orderid"></param>
+        /// <param name="strOrigin"></param>
+        private void UpdateOrder(int orderid, string strOrigin)
+        {
+            Maticsoft.BLL.Order bll = new Maticsoft.BLL.Order();
+            int Quantity = int.Parse(Request.Form["quantity"].ToString());
+            string Remark = txtremark.Value;
+            string Realname = settingsrealname.Value;
+            string Mobile = settingsmobile.Value;
+            string Address = settingsaddress.Value;
+            string Zipcode = settingszipcode.Value;
+            bll.UpdateOrder(orderid, Quantity, Realname, Mobile, Zipcode, Address, Remark, strOrigin);
+        }
+
+    }
+}

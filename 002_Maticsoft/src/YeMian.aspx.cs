@@ -1,0 +1,135 @@
+using System;
+using System.Web.UI.WebControls;
+
+public partial class WebPage_SheZhi_YeMian : Maticsoft.Web.SystemBBasePage
+{
+    private Maticsoft.BLL.Page pages = new Maticsoft.BLL.Page();
+
+    protected override void OnLoad(EventArgs e)
+    {
+        base.OnLoad(e);
+        HeaderControl1.Select = "shezhi";
+        if (!IsPostBack)
+        {
+            this.setPage();
+        }
+
+    }
+    private void setPage()
+    {
+        DropDownList1.Items.Clear();
+        div1.Visible = false;
+        ListItem l2 = new ListItem();
+        l2.Text = "-----";
+        l2.Value = "-1";
+        DropDownList1.Items.Add(l2);
+        Maticsoft.BLL.System sysBll = new Maticsoft.BLL.System();
+        Maticsoft.Model.System sysModel = new Maticsoft.Model.System();
+        foreach (Maticsoft.Model.Page model in pages.GetModelList(""))
+        {
+            sysModel = sysBll.GetModel(1);
+            ListItem l = new ListItem();
+            if (model.Id == "help_tour")
+            {
+                if (sysModel != null)
+                {
+                    l.Text = "玩转" + sysModel.abbreviation;
+                }
+                else
+                {
+                    l.Text = "玩转";
+                }
+                l.Value = model.Id;
+            }
+            if (model.Id == "help_faqs")
+            {
+                l.Value = model.Id;
+                l.Text = "常见问题";
+            }
+            if (model.Id == "help_dallavan")
+            {
+                if (sysModel != null)
+                {
+                    l.Text = "什么是" + sysModel.abbreviation;
+                }
+                else
+                {
+                    l.Text = "什么是";
+                }
+                l.Value = model.Id;
+            }
+            if (model.Id == "help_api")
+            {
+                l.Value = model.Id;
+                l.Text = "开发API";
+            }
+            if (model.Id == "about_contact")
+            {
+                l.Value = model.Id;
+                l.Text = "联系方式";
+            }
+            if (model.Id == "about_job")
+            {
+                l.Value = model.Id;
+                l.Text = "工作机会";
+            }
+            if (model.Id == "about_us")
+            {
+                if (sysModel != null)
+                {
+                    l.Text = "关于" + sysModel.abbreviation;
+                }
+                else
+                {
+                    l.Text = "关于";
+                }
+                l.Value = model.Id;
+            }
+            if (model.Id == "about_terms")
+            {
+                l.Value = model.Id;
+                l.Text = "用户协议";
+            }
+            if (model.Id == "about_privacy")
+            {
+                l.Value = model.Id;
+                l.Text = "隐私声明";
+            }
+            DropDownList1.Items.Add(l);
+
+        }
+        DropDownList1.DataBind();
+    }
+    protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
+    {
+        div1.Visible = true;
+        foreach (Maticsoft.Model.Page Page in pages.GetModelList("Id='" + DropDownList1.SelectedItem.Value.Replace("'", "''") + "'"))
+        {
+            pageContent.Value = Page.Value;
+
+        }
+    }
+    private void updatePage(string id)
+    {
+        if (id == "-1")
+        {
+            SetError("您没有选择项，请选择!");
+        }
+        else
+        {
+            Maticsoft.Model.Page pagemodel = new Maticsoft.Model.Page();
+            pagemodel.Id = DropDownList1.SelectedItem.Value;
+            pagemodel.Value = pageContent.Value;
+            pages.Update(pagemodel);
+            SetSuccess("设置成功");
+        }
+    }
+    protected void submit_Click1(object sender, EventArgs e)
+    {
+        if (DropDownList1.SelectedItem != null && div1.Visible == true)
+        {
+            this.updatePage(DropDownList1.SelectedItem.Value);
+        }
+        this.setPage();
+    }
+}

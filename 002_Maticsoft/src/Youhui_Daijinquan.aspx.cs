@@ -1,0 +1,277 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using Utils;
+using Maticsoft.Web.PageIndex;
+using DallaVan.Web.WebPage.UserControls;
+using System.Text;
+using Wuqi.Webdiyer;
+
+using Maticsoft.DBUtility;
+using Maticsoft.BLL;
+using Maticsoft.Model;
+
+public class WebPage_Youhui_Daijinquan : Maticsoft.Web.SystemBBasePage
+{
+    protected HtmlForm form1;
+    protected UserControls_HeaderControl HeaderControl1;
+    protected DallaVan.Web.WebPage.UserControls.Youhui Youhui1;
+    protected TextBox txtteamid;
+    protected TextBox txtparent;
+    protected TextBox txtcode;
+    protected DropDownList ddlstate;
+    protected Literal Literal1;
+    protected Literal Literal2;
+    protected AspNetPager AspNetPager1;
+    protected UserControls_FooterControl FooterControl1;
+
+    private int pageIndex = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
+    private string sql = " 1=1 ";
+    private Maticsoft.BLL.Card card = new Maticsoft.BLL.Card();
+
+    private Maticsoft.BLL.Partner part = new Maticsoft.BLL.Partner();
+    private Maticsoft.Model.Partner item1 = new Maticsoft.Model.Partner();
+
+    /// <summary>
+    /// 页面起始
+    /// </summary>
+    /// <param name="e"></param>
+    protected override void OnLoad(EventArgs e)
+    {
+        base.OnLoad(e);
+        this.HeaderControl1.Select = "youhuiquan";
+        if (!IsPostBack)
+        {
+            //删除
+            if (Request.QueryString["cardremove"] != null)
+            {
+                cardremove(Request.QueryString["cardremove"].ToString());
+                if (Request.QueryString["pageIndex"] != null && Request.QueryString["pageIndex"].ToString() != "") AspNetPager1.CurrentPageIndex = Convert.ToInt32(Request.QueryString["pageIndex"].ToString());
+                if (Request.QueryString["where"] != null && Request.QueryString["where"].ToString() != "") sql = Maticsoft.DBUtility.DESEncrypt.Decrypt(Request.QueryString["where"].ToString(), "type");
+            }
+        }
+        if (Request.HttpMethod == "POST")
+        {
+            if (Request.Form["buttontype"].ToString() == "筛选")//筛选按钮
+            {
+                if (txtteamid.Text != "" || txtparent.Text != "" || txtcode.Text != "" || ddlstate.SelectedValue != "")
+                {
+                    if (txtteamid.Text != "")
+                    {
+                        sql = sql + " and Team_id=" + Helper.GetInt(txtteamid.Text, 0) + " ";
+                    }
+                    if (txtparent.Text != "")
+                    {
+                        sql = sql + " and Partner_id=" + Helper.GetInt(txtparent.Text, 0) + " ";
+                    }
+                    if (txtcode.Text != "")
+                    {
+                        sql = sql + " and  code='" + txtcode.Text.Replace("'", "''") + "' ";
+                    }
+                    if (ddlstate.SelectedValue != "")
+                    {
+                        sql = sql + " and consume='" + ddlstate.SelectedValue.Replace("'", "''") + "' ";
+                    }
+                }
+                else
+                {
+                    sql = " 1=1 ";
+                }
+            }
+            if (Request.Form["buttontype"].ToString() == "下载")
+            {
+                string teamid = txtteamid.Text;
+                string partnerid = txtparent.Text;
+                string code = txtcode.Text;
+                string state = ddlstate.SelectedValue;
+                downCard(teamid, partnerid, code, state);
+            }
+        }
+        getZhuangtai();
+    }
+
+    /// <summary>
+    /// 绑定table
+    /// </summary>
+    private void getZhuangtai()
+    {
+        StringBuilder strhder = new StringBuilder(), strtble = new StringBuilder();
+        strhder.Append("<tr >");
+        strhder.Append("<th width='120'>ID</th>");
+        strhder.Append("<th width='40'>面额</th>");
+        strhder.Append("<th width='120'>代号</th>");
+        strhder.Append("<th width='80'>有效期限</th>");
+        strhder.Append("<th width='100'>状态</th>");
+        strhder.Append("<th width='380'>商户名称</th>");
+        strhder.Append("<th width='40'>操作</th>");
+        strhder.Append("</tr>");
+        int recordCount = 0;
+        DataTable dt = DbHelperSQL.GetDataTableByPager(pageIndex, AspNetPager1.CurrentPageIndex, "Begin_time desc", sql, "card", out recordCount);
+        if (dt.Rows.Count > 0)
+        {
+            AspNetPager1.RecordCount = recordCount;
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                if (i % 2 != 0)
+                {
+                    strtble.Append("<tr>");
+                }
+                else
+                {
+                    strtble.Append("<tr class='alt'>");
+                }
+                strtble.Append("<td>" + dt.Rows[i]["Id"] + "</td>");
+                strtble.Append("<td nowrap>" + dt.Rows[i]["Credit"] + "</td>");
+                strtble.Append("<td nowrap>" + dt.Rows[i]["Code"] + "</td>");
+                strtble.Append("<td nowrap>" + dt.Rows[i]["Begin_time"] + "<br/>" + dt.Rows[i]["End_time"] + "</td>");
+                string str = dt.Rows[i]["consume"].ToString();
+                switch (str)
+                {
+                    case "Y": strtble.Append("<td nowrap>已用</td>"); break;
+                    case "N": strtble.Append("<td nowrap>未用</td>"); break;
+                    default: strtble.Append("<td nowrap></td>"); break;
+                }
+                if (dt.Rows[i]["Partner_id"] != null && dt.Rows[i]["Partner_id"].ToString() != "")
+                {
+                    item1 = part.GetModel(Convert.ToInt32(dt.Rows[i]["Partner_id"].ToString()));
+                    if (item1 != null)
+                    {
+                        strtble.Append("<td>" + item1.Username + "</td>");
+                    }
+                    else
+                    {
+                        strtble.Append("<td>暂未商户</td>");
+                    }
+                }
+                else
+                {
+                    strtble.Append("<td>暂未商户</td>");
+                }
+
+
+                strtble.Append("<td class='op' nowrap>");
+                strtble.Append("<a class=\"remove-record\" href='Youhui_Daijinquan.aspx?cardremove=" + dt.Rows[i]["Id"] + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "&where=" + Maticsoft.DBUtility.DESEncrypt.Encrypt(sql, "type") + "'>删除</a>");
+                strtble.Append("</td>");
+                strtble.Append("</tr>");
+            }
+        }
+        this.Literal1.Text = strhder.ToString();
+        this.Literal2.Text = strtble.ToString();
+    }
+
+    /// <summary>
+    /// 删除
+    /// </summary>
+    /// <param name="id">团购券Id</param>
+    private void cardremove(string id)
+    {
+        card.Delete(id);
+        this.SetSuccess("删除成功!");
+        Response.Redirect("Youhui_Daijinquan.aspx", true);
+    }
+
+    /// <summary>
+    /// 分页代码
+    /// </summary>
+    /// <param name="sender"></param>
+    /// <param name="e"></param>
+    protected void AspNetPager1_PageChanged(object sender, EventArgs e)
+    {
+      
+            getZhuangtai();
+    }
+
+    /// <summary>
+    /// 下载
+    /// </summary>
+    /// <param name="teamid">团购id</param>
+    /// <param name="partnerid">商户id</param>
+    /// <param name="code">代号</param>
+    /// <param name="state">状态</param>
+    private void downCard(string teamid, string partnerid, string code, string state)
+    {
+        StringBuilder sb = new StringBuilder();
+        sb.Append("<html>");
+        sb.Append("<meta http-equiv=content-type content=\"text/html; charset=UTF-8\">");
+        sb.Append("<body><table border='1'>");
+        sb.Append("<tr>");
+        sb.Append("<td>ID</td>");
+        sb.Append("<td>编号</td>");
+        sb.Append("<td>代号</td>");
+        sb.Append("<td>面额</td>");
+        sb.Append("<td>实际抵用金额</td>");
+        sb.Append("</tr>");
+        string strsql = " 1=1 ";
+        if (teamid != "")
+        {
+            strsql = strsql + " and Team_id=" + Helper.GetInt(teamid, 0);
+        }
+        if (partnerid != "")
+        {
+            strsql = strsql + " and Partner_id=" + Helper.GetInt(partnerid, 0);
+        }
+        if (code != "")
+        {
+            strsql = strsql + " and Code='" + code.Replace("'", "''") + "'";
+        }
+        if (state != "")
+        {
+            strsql = strsql + " and consume='" + state.Replace("'", "''") + "'";
+        }
+
+        Maticsoft.BLL.Card cardBll = new Maticsoft.BLL.Card();
+        DataSet ds = cardBll.GetList(strsql);
+        if (ds.Tables.Count > 0)
+        {
+            if (ds.Tables[0].Rows.Count > 0)
+            {
+                for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
+                {
+                    DataRow item = ds.Tables[0].Rows[i];
+                    sb.Append("<tr>");
+                    sb.Append("<td>" + (i + 1).ToString() + "</td>");
+                    sb.Append("<td>" + item["id"].ToString() + "</td>");
+                    sb.Append("<td>" + item["Code"].ToString() + "</td>");
+                    sb.Append("<td>" + item["Credit"].ToString() + "</td>");
+                    Maticsoft.BLL.Order order = new Maticsoft.BLL.Order();
+                    if (item["Order_id"] == null || item["Order_id"].ToString() == "" || int.Parse(item["Order_id"].ToString()) == 0)
+                    {
+                        sb.Append("<td>未使用</td>");
+                    }
+                    else
+                    {
+                        Maticsoft.Model.Order ordermodel = order.GetModel(int.Parse(item["Order_id"].ToString()));
+                        float creditFloat = float.Parse(item["Credit"].ToString());
+                        float priceFloat = float.Parse(ordermodel.Price.ToString());
+                        if (priceFloat >= creditFloat)
+                        {
+                            sb.Append("<td>" + creditFloat + "</td>");
+                        }
+                        else
+                        {
+                            sb.Append("<td>" + (creditFloat - priceFloat).ToString() + "</td>");
+                        }
+                    }
+                    sb.Append("</tr>");
+                }
+            }
+        }
+
+        sb.Append("</table></body></html>");
+        Response.ClearHeaders();
+        Response.Clear();
+        Response.Expires = 0;
+        Response.Buffer = true;
+        Response.AddHeader("Accept-Language", "zh-tw");
+        Response.AddHeader("content-disposition", "attachment; filename=" + HttpUtility.UrlEncode("card_" + DateTime.Now.ToString("yyyy-MM-dd") + ".xls", System.Text.Encoding.UTF8));
+        Response.ContentType = "Application/octet-stream";
+        Response.Write(sb.ToString());
+        Response.End();
+    }
+}
