@@ -1,11 +1,11 @@
 namespace Maticsoft.BLL
 {
-	using System;
-	using System.Data;
-	using System.Collections.Generic;
+	using global::System;
+	using global::System.Data;
+	using global::System.Collections.Generic;
 	using Maticsoft.Model;
-    using System.Text;
-    using System.Net;
+    using global::System.Text;
+    using global::System.Net;
     using Utils;
 	///<summary>
 	///账户流水记录

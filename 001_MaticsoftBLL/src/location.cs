@@ -1,8 +1,8 @@
 namespace Maticsoft.BLL
 {
-	using System;
-	using System.Data;
-	using System.Collections.Generic;
+	using global::System;
+	using global::System.Data;
+	using global::System.Collections.Generic;
 	using Maticsoft.Model;
     using Maticsoft.DBUtility;
 	///<summary>

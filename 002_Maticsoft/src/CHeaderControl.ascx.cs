@@ -135,7 +135,7 @@ public class UserControls_CHeaderControl : BaseUserControl
             }
 
             couponname = ASSystem.Couponname;
-            invitecredit = Maticsoft.Utils.Helper.GetInt(Math.Floor(ASSystem.Invitecredit), 0);
+            invitecredit = Utils.Helper.GetInt(Math.Floor(ASSystem.Invitecredit), 0);
             abbreviation = ASSystem.abbreviation;
         }
         if (ASSystem.GouwuChe > 0)

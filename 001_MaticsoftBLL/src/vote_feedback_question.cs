@@ -1,0 +1,57 @@
+using System;
+using System.Data;
+using System.Collections.Generic;
+using Maticsoft.Model;
+namespace Maticsoft.BLL
+{
+	/// <summary>
+	/// vote_feedback_question
+	/// </summary>
+	public class vote_feedback_question
+	{
+		private readonly Maticsoft.DAL.vote_feedback_question dal=new Maticsoft.DAL.vote_feedback_question();
+		public vote_feedback_question()
+		{}
+		#region  BasicMethod
+
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public void Add(Maticsoft.Model.vote_feedback_question model)
+		{
+			dal.Add(model);
+		}
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public List<Maticsoft.Model.vote_feedback_question> GetModelList(string strWhere)
+		{
+			DataSet ds = dal.GetList(strWhere);
+			return DataTableToList(ds.Tables[0]);
+		}
+		/// <summary>
+		/// 把查询结果填充到结果列表中
+		/// </summary>
+		private List<Maticsoft.Model.vote_feedback_question> DataTableToList(DataTable dt)
+		{
+			List<Maticsoft.Model.vote_feedback_question> modelList = new List<Maticsoft.Model.vote_feedback_question>();
+			int rowsCount = dt.Rows.Count;
+			if (rowsCount > 0)
+			{
+				Maticsoft.Model.vote_feedback_question model;
+				for (int n = 0; n < rowsCount; n++)
+				{
+					model = dal.DataRowToModel(dt.Rows[n]);
+					if (model != null)
+					{
+						modelList.Add(model);
+					}
+				}
+			}
+			return modelList;
+		}
+
+		#endregion  BasicMethod
+	}
+}
