@@ -5,6 +5,7 @@ using System.Collections.Generic;
 
 namespace Maticsoft.Web.UserControls
 {
+    using Team = Maticsoft.Model.Team;
     /// <summary>
     /// 显示咨询侧边板块
     /// </summary>

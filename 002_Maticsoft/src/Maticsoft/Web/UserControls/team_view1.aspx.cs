@@ -8,6 +8,7 @@ using Utils;
 
 namespace Maticsoft.Web.UserControls
 {
+    using Team = Maticsoft.Model.Team;
     /// <summary>
     /// 团购视图页面(2013.10.29为多对象)
     /// </summary>
@@ -19,7 +20,7 @@ namespace Maticsoft.Web.UserControls
         protected blockshare blockshare1;
         protected blockothers blockothers1;
         protected blockinvite blockinvite1;
-        protected blockbulletin blockbulletin1;
+        protected blocksidebulletin blockbulletin1;
         protected blockflv blockflv1;
         protected blockask blockask1;
         protected blockvote blockvote1;

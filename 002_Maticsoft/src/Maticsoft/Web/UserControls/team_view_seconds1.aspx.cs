@@ -18,7 +18,7 @@ namespace Maticsoft.Web.UserControls{
         protected UserControls_CHeaderControl CHeaderControl1;
         protected blockshare blockshare1;
         protected blockinvite blockinvite1;
-        protected blockbulletin blockbulletin1;
+        protected blocksidebulletin blockbulletin1;
         protected blockflv blockflv1;
         protected blockothersseconds blockothersseconds1;
         protected blockask blockask1;

@@ -8,6 +8,7 @@ using Utils;
 
 namespace Maticsoft.Web.UserControls
 {
+    using Team = Maticsoft.Model.Team;
     /// <summary>
     /// 团购视图页面
     /// </summary>
@@ -17,7 +18,7 @@ namespace Maticsoft.Web.UserControls
         protected System.Web.UI.HtmlControls.HtmlForm form1;
         protected UserControls_CHeaderControl CHeaderControl1;
         protected blockinvite blockinvite1;
-        protected blockbulletin blockbulletin1;
+        protected blocksidebulletin blockbulletin1;
         protected blockflv blockflv1;
         protected blockask blockask1;
         protected blockvote blockvote1;

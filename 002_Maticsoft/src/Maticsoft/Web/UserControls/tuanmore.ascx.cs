@@ -10,7 +10,7 @@ namespace Maticsoft.Web.UserControls
         protected DallaVan.Web.UserControls.uc_Location uc_Location1;
         protected blockshare blockshare1;
         protected blockinvite blockinvite1;
-        protected blockbulletin blockbulletin1;
+        protected blocksidebulletin blockbulletin1;
         protected blockflv blockflv1;
         protected blockask blockask1;
         protected blockvote blockvote1;

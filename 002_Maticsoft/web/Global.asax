@@ -1,0 +1,1 @@
+<%@ Application Inherits="DallaVan.Web.Global" Language="C#" %>
