@@ -17,8 +17,10 @@ fi
 # The SQL Server stand-in
 mkdir -p "$DATA/sql" "$DATA/apache"
 mono "$sqlserver" "$SQL_PORT" "$DATA/sql" &
+sqlpid=$!
 trap 'kill $(jobs -p) 2>/dev/null' EXIT
 for i in $(seq 50); do (echo > "/dev/tcp/127.0.0.1/$SQL_PORT") 2>/dev/null && break; sleep 0.2; done
+kill -0 $sqlpid 2>/dev/null || { echo "The SQL Server stand-in did not start on port $SQL_PORT"; exit 1; }
 
 # Apache runs the site as www-data: the folders and files the site writes are its own
 mkdir -p "$WEB/upfile" "$WEB/backup"

@@ -111,7 +111,7 @@ namespace Maticsoft.DBUtility
 		public static Pagers SelectByPager(string fields, string strWhere, string strOrder, int pageIndex, int pageSize, string table)
 		{
 			int total;
-			DataTable dt = GetPage(pageSize, pageIndex, table, strWhere, strOrder, fields, out total);
+			DataTable dt = GetPage(pageSize, pageIndex, table, strWhere, strOrder, fields, out total).Tables[0];
 			return new Pagers { MyData = dt, TotalRecords = total };
 		}
 		/// <summary>
@@ -126,9 +126,7 @@ namespace Maticsoft.DBUtility
 		/// </summary>
 		public static DataSet Page(int pageSize, int pageIndex, string table, string strWhere, string strOrder, string fields, out int total)
 		{
-			DataSet ds = new DataSet();
-			ds.Tables.Add(GetPage(pageSize, pageIndex, table, strWhere, strOrder, fields, out total));
-			return ds;
+			return GetPage(pageSize, pageIndex, table, strWhere, strOrder, fields, out total);
 		}
 		/// <summary>
 		/// 同上, 供以 ref 传入总数的调用者使用
@@ -142,7 +140,7 @@ namespace Maticsoft.DBUtility
 		/// </summary>
 		public static DataTable GetDataTableByPager(int pageSize, int pageIndex, string strOrder, string strWhere, string table, out int total)
 		{
-			return GetPage(pageSize, pageIndex, table, strWhere, strOrder, "*", out total);
+			return GetPage(pageSize, pageIndex, table, strWhere, strOrder, "*", out total).Tables[0];
 		}
 		/// <summary>
 		/// 同上, 供以 ref 传入总数的调用者使用
@@ -151,13 +149,13 @@ namespace Maticsoft.DBUtility
 		{
 			return GetDataTableByPager(pageSize, pageIndex, strOrder, strWhere, table, out total);
 		}
-		private static DataTable GetPage(int pageSize, int pageIndex, string table, string strWhere, string strOrder, string fields, out int total)
+		private static DataSet GetPage(int pageSize, int pageIndex, string table, string strWhere, string strOrder, string fields, out int total)
 		{
 			if (pageIndex < 1) pageIndex = 1;
 			total = Convert.ToInt32(GetSingle("select count(*) from " + table + Where(strWhere)));
 			string sql = "select * from (select " + fields + ",ROW_NUMBER() over(" + OrderBy(strOrder, "(select 0)") + ") as RowNumber from " + table + Where(strWhere)
 				+ ") as PageTable where RowNumber between " + ((pageIndex - 1) * pageSize + 1) + " and " + (pageIndex * pageSize) + " order by RowNumber";
-			return Query(sql).Tables[0];
+			return Query(sql);
 		}
 		private static string Where(string strWhere)
 		{

@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="false" Inherits="DallaVan.Web.UserControls.uc_Location" %><%= html %>
