@@ -21,7 +21,7 @@ public class WebPage_Type_ShanghuFenlei : Maticsoft.Web.SystemBBasePage
 
 
     string sql = "";
-    int text = Convert.ToInt32(PageIndex.PageIndex.pageIndex);
+    int text = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
     Category cate = new Category();
 
     protected override void OnLoad(EventArgs e)

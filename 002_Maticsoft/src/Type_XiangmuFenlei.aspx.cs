@@ -18,7 +18,7 @@ public class WebPage_Type_XiangmuFenlei : Maticsoft.Web.SystemBBasePage
     protected Wuqi.Webdiyer.AspNetPager AspNetPager1;
     protected UserControls_FooterControl FooterControl1;
 
-    int text = Convert.ToInt32(PageIndex.PageIndex.pageIndex);
+    int text = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
     string sql = "";
     Category cate = new Category();
 

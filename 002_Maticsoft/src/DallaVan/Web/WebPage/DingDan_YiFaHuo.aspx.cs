@@ -311,7 +311,7 @@ namespace DallaVan.Web.WebPage
 
                                     memberMobile.Add(usermodel.Mobile);
 
-                                    string sms = DallaVan.Model.ASSystem.abbreviation + "项目：" + teammodel.Product + "，编号：" + coupmodel.Id + "，密码：" + coupmodel.Secret + "，有效期至：" + coupmodel.Expire_time.ToString("yyyy年MM月dd日");
+                                    string sms = ASSystem.abbreviation + "项目：" + teammodel.Product + "，编号：" + coupmodel.Id + "，密码：" + coupmodel.Secret + "，有效期至：" + coupmodel.Expire_time.ToString("yyyy年MM月dd日");
 
                                     Maticsoft.BLL.Order.SendSMS(memberMobile, sms);
                                 }

@@ -67,7 +67,7 @@ namespace Maticsoft.Web.UserControls
 
             _system = sysmodel.GetSystem();
 
-            teamid = Maticsoft.Utils.Helper.GetInt(Request["id"], 0);
+            teamid = Utils.Helper.GetInt(Request["id"], 0);
             if (teamid > 0)
             {
                 var bg = new Maticsoft.BLL.Team();
@@ -116,12 +116,12 @@ namespace Maticsoft.Web.UserControls
             twoline = ASSystem.teamwhole == 0 ? 1 : 0;
 
             Maticsoft.BLL.Partner partnerBLL = new Maticsoft.BLL.Partner();
-            curtimefix = Maticsoft.Utils.Helper.GetTimeFix(DateTime.Now) * 1000;
-            difftimefix = Maticsoft.Utils.Helper.GetTimeFix(CurrentTeam.End_time) * 1000;
+            curtimefix = Utils.Helper.GetTimeFix(DateTime.Now) * 1000;
+            difftimefix = Utils.Helper.GetTimeFix(CurrentTeam.End_time) * 1000;
             difftimefix -= curtimefix;
 
             part = partnerBLL.GetModel(CurrentTeam.Partner_id);
-            partner = Maticsoft.Utils.Helper.GetObjectProtery(part);
+            partner = Utils.Helper.GetObjectProtery(part);
             state = GetState(CurrentTeam);
             if (state == TeamState.fail || state == TeamState.successtimeover)
             {
@@ -172,11 +172,11 @@ namespace Maticsoft.Web.UserControls
                 List<Maticsoft.Model.Order> orders = orderBLL.GetModelList("Team_id=" + CurrentTeam.Id + " and User_id=" + this.AsUser.Id + " and State='unpay'");
 
                 if (orders.Count > 0)
-                    order = Maticsoft.Utils.Helper.GetObjectProtery(orders[0]);
+                    order = Utils.Helper.GetObjectProtery(orders[0]);
 
 
             }
-            team = Maticsoft.Utils.Helper.GetObjectProtery(CurrentTeam);
+            team = Utils.Helper.GetObjectProtery(CurrentTeam);
 
             if (CurrentTeam.Min_number > 0)
             {

@@ -14,7 +14,7 @@ using Maticsoft.Model;
 
 namespace Maticsoft.Web.WebPage
 {
-    public partial class YingXiao_ShujuXiazai_Team : WebPage.MarketBBasePage
+    public partial class YingXiao_ShujuXiazai_Team : Maticsoft.Web.MarketBBasePage
     {
         public List<Maticsoft.Model.orderdetail> detaillist = new List<Maticsoft.Model.orderdetail>();
         public Maticsoft.BLL.orderdetail detailbll = new Maticsoft.BLL.orderdetail();

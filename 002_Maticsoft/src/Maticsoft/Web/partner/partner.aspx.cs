@@ -5,6 +5,7 @@ namespace Maticsoft.Web.partner
     using Maticsoft.DBUtility;
     using Maticsoft.Model;
     using System;
+    using System = global::System;
     using System.Data;
     using System.Text;
     using System.Web.UI.HtmlControls;
