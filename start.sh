@@ -2,11 +2,13 @@
 # Starts the site: builds it if needed, starts the SQL Server stand-in, then Apache with mod_mono in
 # the foreground, serving the web root on 127.0.0.1.
 # Settings: PORT (8080), SQL_PORT (14330), DATA (./data: databases, Apache's config and logs),
-# WEB (the web root, 002_Maticsoft/web).
+# WEB (the web root, 002_Maticsoft/web), OUTSIDE_PORT (18080: the site's outbound HTTP goes through
+# this proxy port on the machine, never to the outside hosts the code names).
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
 PORT=${PORT:-8080}
 SQL_PORT=${SQL_PORT:-14330}
+OUTSIDE_PORT=${OUTSIDE_PORT:-18080}
 DATA=$(mkdir -p "${DATA:-$here/data}" && cd "${DATA:-$here/data}" && pwd)
 WEB=${WEB:-$here/002_Maticsoft/web}
 sqlserver=$here/stubs/SqlServer/bin/Debug/net48/SqlServer.exe
@@ -50,7 +52,7 @@ DirectoryIndex index.aspx
 MonoServerPath default /usr/bin/mod-mono-server4
 MonoUnixSocket default $DATA/apache/mod_mono
 MonoApplications default "/:$WEB"
-MonoSetEnv default MONO_IOMAP=all;HOME=$DATA/apache
+MonoSetEnv default MONO_IOMAP=all;HOME=$DATA/apache;http_proxy=http://127.0.0.1:$OUTSIDE_PORT;no_proxy=127.0.0.1,localhost
 <Location />
     MonoSetServerAlias default
     SetHandler mono

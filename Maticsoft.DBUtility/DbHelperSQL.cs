@@ -2,6 +2,8 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
+using System.IO;
+using System.Xml;
 
 namespace Maticsoft.DBUtility
 {
@@ -10,12 +12,28 @@ namespace Maticsoft.DBUtility
 	/// </summary>
 	public abstract class DbHelperSQL
 	{
+		private static string configText;
+		private static DateTime configTime;
 		/// <summary>
-		/// 数据库连接字符串, appSettings 的 ConnectionString (~/database.config, 安装页写入)
+		/// 数据库连接字符串, appSettings 的 ConnectionString (~/database.config).
+		/// 安装页在站点运行时改写 database.config, 而 Mono 不会因此重启站点, 所以文件变了就重新读取
 		/// </summary>
 		public static string connectionString
 		{
-			get { return ConfigurationManager.AppSettings["ConnectionString"]; }
+			get
+			{
+				string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "database.config");
+				if (!File.Exists(file)) return ConfigurationManager.AppSettings["ConnectionString"];
+				DateTime time = File.GetLastWriteTimeUtc(file);
+				if (configText == null || time != configTime)
+				{
+					XmlDocument xml = new XmlDocument();
+					xml.Load(file);
+					configText = xml.SelectSingleNode("//add[@key='ConnectionString']").Attributes["value"].Value;
+					configTime = time;
+				}
+				return configText;
+			}
 		}
 
 		#region 公用方法

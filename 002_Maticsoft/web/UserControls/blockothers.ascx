@@ -7,7 +7,7 @@
         <li>
             <%= i++ %>.
             <% if (display) { %><a href="<%= ResolveUrl("~/team.aspx?id=" + ot.Id) %>"><%= ot.Title %></a><br /><% } %>
-            <% if (!string.IsNullOrEmpty(ot.Image)) { %><a href="<%= ResolveUrl("~/team.aspx?id=" + ot.Id) %>"><img src="<%= ResolveUrl("~/" + ot.Image.TrimStart('/')) %>" width="200" alt="" /></a><br /><% } %>
+            <% if (!string.IsNullOrEmpty(ot.Image)) { %><a href="<%= ResolveUrl("~/team.aspx?id=" + ot.Id) %>"><img src="<%= ot.Image %>" width="200" alt="" /></a><br /><% } %>
             原价 <del><%= Currency %><%= ot.Market_price.ToString("0.##") %></del>
             现价 <strong><%= Currency %><%= ot.Team_price.ToString("0.##") %></strong>
             <%= ot.Now_number %>人已购买

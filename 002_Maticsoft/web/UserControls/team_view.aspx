@@ -59,13 +59,13 @@
     <% if (ordercount + detailcount > 0) { %><p>您已成功购买过本单</p><% } %>
     </div>
     <uc:blockshare ID="blockshare1" runat="server" />
-    <% if (team["Image"] != "") { %><p><img src="<%= ResolveUrl("~/" + team["Image"].TrimStart('/')) %>" alt="" style="max-width:440px" /></p><% } %>
+    <% if (team["Image"] != "") { %><p><img src="<%= team["Image"] %>" alt="" style="max-width:440px" /></p><% } %>
     <div class="deal-summary"><%= team["Summary"] %></div>
     <% if (team["Notice"] != "") { %><h3>特别提示</h3><div><%= team["Notice"] %></div><% } %>
     <h3>本单详情</h3>
     <div class="deal-detail"><%= team["Detail"] %></div>
-    <% if (team["Image1"] != "") { %><p><img src="<%= ResolveUrl("~/" + team["Image1"].TrimStart('/')) %>" alt="" style="max-width:440px" /></p><% } %>
-    <% if (team["Image2"] != "") { %><p><img src="<%= ResolveUrl("~/" + team["Image2"].TrimStart('/')) %>" alt="" style="max-width:440px" /></p><% } %>
+    <% if (team["Image1"] != "") { %><p><img src="<%= team["Image1"] %>" alt="" style="max-width:440px" /></p><% } %>
+    <% if (team["Image2"] != "") { %><p><img src="<%= team["Image2"] %>" alt="" style="max-width:440px" /></p><% } %>
     <% if (team["Userreview"] != "") { %><h3>他们说</h3><div><%= team["Userreview"] %></div><% } %>
     <% if (team["Systemreview"] != "") { %><h3><%= ASSystem.abbreviation %>说</h3><div><%= team["Systemreview"] %></div><% } %>
     <div class="deal-partner">

@@ -56,13 +56,13 @@
     <% if (orderlist.Count > 0) { %><p>您已购买过本单</p><% } %>
     </div>
     <uc:blockshare ID="blockshare1" runat="server" />
-    <% if (team["Image"] != "") { %><p><img src="<%= ResolveUrl("~/" + team["Image"].TrimStart('/')) %>" alt="" style="max-width:440px" /></p><% } %>
+    <% if (team["Image"] != "") { %><p><img src="<%= team["Image"] %>" alt="" style="max-width:440px" /></p><% } %>
     <div class="deal-summary"><%= team["Summary"] %></div>
     <% if (team["Notice"] != "") { %><h3>特别提示</h3><div><%= team["Notice"] %></div><% } %>
     <h3>本单详情</h3>
     <div class="deal-detail"><%= team["Detail"] %></div>
-    <% if (team["Image1"] != "") { %><p><img src="<%= ResolveUrl("~/" + team["Image1"].TrimStart('/')) %>" alt="" style="max-width:440px" /></p><% } %>
-    <% if (team["Image2"] != "") { %><p><img src="<%= ResolveUrl("~/" + team["Image2"].TrimStart('/')) %>" alt="" style="max-width:440px" /></p><% } %>
+    <% if (team["Image1"] != "") { %><p><img src="<%= team["Image1"] %>" alt="" style="max-width:440px" /></p><% } %>
+    <% if (team["Image2"] != "") { %><p><img src="<%= team["Image2"] %>" alt="" style="max-width:440px" /></p><% } %>
     <% if (team["Userreview"] != "") { %><h3>他们说</h3><div><%= team["Userreview"] %></div><% } %>
     <% if (team["Systemreview"] != "") { %><h3><%= ASSystem.abbreviation %>说</h3><div><%= team["Systemreview"] %></div><% } %>
     <div class="deal-partner">
@@ -79,7 +79,7 @@
     <% foreach (Maticsoft.Model.Team t in otherteams) { %>
     <div class="other-deal">
         <h3><%= GetTeamTypeName(t) %>：<a href="<%= ResolveUrl("~/team.aspx?id=" + t.Id) %>"><%= t.Title %></a></h3>
-        <% if (!string.IsNullOrEmpty(t.Image)) { %><p><a href="<%= ResolveUrl("~/team.aspx?id=" + t.Id) %>"><img src="<%= ResolveUrl("~/" + t.Image.TrimStart('/')) %>" alt="" style="max-width:300px" /></a></p><% } %>
+        <% if (!string.IsNullOrEmpty(t.Image)) { %><p><a href="<%= ResolveUrl("~/team.aspx?id=" + t.Id) %>"><img src="<%= t.Image %>" alt="" style="max-width:300px" /></a></p><% } %>
         <p>团购价 <strong><%= ASSystem.Currency %><%= GetMoney(t.Team_price) %></strong>
            原价 <del><%= ASSystem.Currency %><%= GetMoney(t.Market_price) %></del>
            <%= Utils.WebSiteHelper.GetDiscount(t.Market_price, t.Team_price) %>
