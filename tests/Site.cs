@@ -65,6 +65,18 @@ namespace Maticsoft.Tests
             return b;
         }
 
+        /// <summary>
+        /// Runs a statement on the site's own database, for data that no page of the site creates yet.
+        /// </summary>
+        public object Sql(string sql)
+        {
+            using (System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection("server=127.0.0.1," + SqlPort + ";database=tuan;uid=sa;pwd=x"))
+            {
+                conn.Open();
+                return new System.Data.SqlClient.SqlCommand(sql, conn).ExecuteScalar();
+            }
+        }
+
         public void Dispose()
         {
             Process.Start("kill", "-TERM -- -" + process.Id).WaitForExit();

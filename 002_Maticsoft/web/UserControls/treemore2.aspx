@@ -23,7 +23,7 @@
 <div id="deals" style="float:left;width:70%">
 <% List<Maticsoft.Model.Team> deals = otherteams.Count > 0 ? otherteams : new List<Maticsoft.Model.Team> { CurrentTeam };
    foreach (Maticsoft.Model.Team t in deals) {
-       over = false; isover(t); %>
+       isover(t); %>
     <div class="deal" style="border-bottom:1px solid #ccc;margin-bottom:1em">
         <h2><%= type(t) %>：<a href="<%= ResolveUrl("~/team.aspx?id=" + t.Id) %>"><%= t.Title %></a></h2>
         <% if (!string.IsNullOrEmpty(t.Image)) { %><p><a href="<%= ResolveUrl("~/team.aspx?id=" + t.Id) %>"><img src="<%= t.Image %>" alt="" style="max-width:440px" /></a></p><% } %>

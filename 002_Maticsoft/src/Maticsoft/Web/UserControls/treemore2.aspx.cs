@@ -266,6 +266,7 @@ namespace Maticsoft.Web.UserControls
         public bool isover(Team model)
         {
             state = this.GetState(model);
+            over = false;
             if (state == TeamState.fail || state == TeamState.successtimeover)
             {
                 over = true;

@@ -10,6 +10,7 @@ namespace Maticsoft.Web.WebPage
         {
             base.OnLoad(e);
             FormsAuthentication.SignOut();
+            Session.Remove(BasePage.admin);
             Response.Redirect("~/index.aspx");
             Response.End();
 

@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace Maticsoft.Tests
+{
+    /// <summary>
+    /// Install, sign-up, sign-in, the home page and the admin dashboard, driven over HTTP as a user does.
+    /// </summary>
+    [Collection("site")]
+    public class SiteTests
+    {
+        private readonly Site site;
+        private static Browser admin;
+
+        public SiteTests(Site site)
+        {
+            this.site = site;
+            lock (typeof(SiteTests))
+            {
+                if (admin == null) admin = SignUp("boss", "boss@x.test", "secret1");
+            }
+        }
+
+        private Browser SignUp(string username, string email, string password)
+        {
+            Browser b = new Browser(site);
+            string form = b.Get("account/signup.aspx");
+            b.Post("account/signup.aspx", form, "email=" + email + "&username=" + username + "&password=" + password
+                + "&passwordconfirm=" + password + "&mobile=13800000000&city=0&loginsubmit=" + Uri.EscapeDataString("注册"));
+            return b;
+        }
+
+        [Fact]
+        public void InstallWroteTheConnectionAndLocksItself()
+        {
+            Assert.Contains("server=127.0.0.1," + Site.SqlPort + ";database=tuan", File.ReadAllText(Path.Combine(site.Root, "web/database.config")));
+            Assert.Contains("install.ok", new Browser(site).Get("install.aspx"));
+        }
+
+        [Fact]
+        public void FirstAccountIsTheAdministratorAndSeesTheDashboard()
+        {
+            Assert.Equal("Y", site.Sql("select Manager from [User] where Username='boss'"));
+            string page = admin.Get("webpage/Index.aspx");
+            Assert.Equal("/webpage/Index.aspx", admin.Location);
+            Assert.Contains("本周统计", page);
+            Assert.Matches("[1-9][0-9]*个", page);
+        }
+
+        [Fact]
+        public void LaterAccountsAreNotAdministratorsAndAreSentToSignIn()
+        {
+            Browser b = SignUp("buyer1", "buyer1@x.test", "pass123");
+            Assert.Equal("N", site.Sql("select isnull(Manager,'N') from [User] where Username='buyer1'"));
+            b.Get("webpage/Index.aspx");
+            Assert.Equal("/account/Login.aspx", b.Location);
+            Browser anonymous = new Browser(site);
+            anonymous.Get("webpage/Index.aspx");
+            Assert.Equal("/account/Login.aspx", anonymous.Location);
+        }
+
+        [Fact]
+        public void SignInChecksThePasswordAndReturnsToTheSavedPage()
+        {
+            SignUp("buyer2", "buyer2@x.test", "pass123");
+            Browser b = new Browser(site);
+            string form = b.Get("webpage/Index.aspx");
+            Assert.Equal("/account/Login.aspx", b.Location);
+            string page = b.Post("account/Login.aspx", form, "username=buyer2&password=wrong");
+            Assert.Contains("用户名或密码错误", page);
+            b.Post("account/Login.aspx", page, "username=boss@x.test&password=secret1");
+            Assert.Equal("/webpage/Index.aspx", b.Location);
+        }
+
+        [Fact]
+        public void HomePageShowsTodaysDealOrTheSubscribePage()
+        {
+            Browser b = new Browser(site);
+            Assert.Contains("sub_email", b.Get("index.aspx"));
+            site.Sql("insert into Team(Title,Summary,Detail,Image,Team_type,City_id,Partner_id,Team_price,Market_price,Min_number,Max_number,Now_number,Per_number,Delivery,Begin_time,End_time,Expire_time,State,Buyonce,Conduser)"
+                + " values('今日测试团购','s','d','','normal',0,0,9.9,40,10,100,3,1,'coupon','" + DateTime.Now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss") + "','"
+                + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss") + "','" + DateTime.Now.AddDays(30).ToString("yyyy-MM-dd HH:mm:ss") + "','none','N','N')");
+            string page = b.Get("index.aspx");
+            Assert.Contains("今日测试团购", page);
+            Assert.Contains("ajax/car.aspx?id=", page);
+        }
+    }
+}
