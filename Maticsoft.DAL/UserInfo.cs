@@ -342,16 +342,24 @@ namespace Maticsoft.DAL
 		}
 
 		/// <summary>
+		/// 修改一个文本列 (列名由本类给出, 值为参数)
+		/// </summary>
+		private void UpdateColumn(int id,string column,string value)
+		{
+			SqlParameter[] parameters = {
+					new SqlParameter("@Value", SqlDbType.NVarChar,128),
+					new SqlParameter("@Id", SqlDbType.Int,4)};
+			parameters[0].Value = value;
+			parameters[1].Value = id;
+			DbHelperSQL.ExecuteSql("update [User] set " + column + "=@Value where Id=@Id", parameters);
+		}
+
+		/// <summary>
 		/// 修改启用状态 (Y/N)
 		/// </summary>
 		public void UpdateEnable(int id,string enable)
 		{
-			SqlParameter[] parameters = {
-					new SqlParameter("@Enable", SqlDbType.NVarChar,1),
-					new SqlParameter("@Id", SqlDbType.Int,4)};
-			parameters[0].Value = enable;
-			parameters[1].Value = id;
-			DbHelperSQL.ExecuteSql("update [User] set Enable=@Enable where Id=@Id", parameters);
+			UpdateColumn(id, "Enable", enable);
 		}
 
 		/// <summary>
@@ -359,12 +367,7 @@ namespace Maticsoft.DAL
 		/// </summary>
 		public void UpdateSecret(int id,string secret)
 		{
-			SqlParameter[] parameters = {
-					new SqlParameter("@Secret", SqlDbType.NVarChar,128),
-					new SqlParameter("@Id", SqlDbType.Int,4)};
-			parameters[0].Value = secret;
-			parameters[1].Value = id;
-			DbHelperSQL.ExecuteSql("update [User] set Secret=@Secret where Id=@Id", parameters);
+			UpdateColumn(id, "Secret", secret);
 		}
 
 		/// <summary>
@@ -372,12 +375,7 @@ namespace Maticsoft.DAL
 		/// </summary>
 		public void updatestate(int id,string newbie)
 		{
-			SqlParameter[] parameters = {
-					new SqlParameter("@Newbie", SqlDbType.NVarChar,1),
-					new SqlParameter("@Id", SqlDbType.Int,4)};
-			parameters[0].Value = newbie;
-			parameters[1].Value = id;
-			DbHelperSQL.ExecuteSql("update [User] set Newbie=@Newbie where Id=@Id", parameters);
+			UpdateColumn(id, "Newbie", newbie);
 		}
 
 		/// <summary>
