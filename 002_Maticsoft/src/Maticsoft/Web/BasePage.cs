@@ -33,6 +33,8 @@ namespace Maticsoft.Web
         private Maticsoft.Model.Team _team;
         private bool _teamLoaded;
         private DataTable _citys;
+        private Maticsoft.Model.Partner _partner;
+        private bool _partnerLoaded;
 
         #region 提示信息
         /// <summary>
@@ -177,8 +179,13 @@ namespace Maticsoft.Web
         {
             get
             {
-                int id = Helper.GetInt(GetCookie("partnerid"), 0);
-                return id > 0 ? new Maticsoft.BLL.Partner().GetModel(id) : null;
+                if (!_partnerLoaded)
+                {
+                    _partnerLoaded = true;
+                    int id = Helper.GetInt(GetCookie("partnerid"), 0);
+                    if (id > 0) _partner = new Maticsoft.BLL.Partner().GetModel(id);
+                }
+                return _partner;
             }
         }
         public bool IsPartner

@@ -45,7 +45,8 @@
         };
         x.send(null);
     }
-    window.X = { get: ajaxGet, dialog: showDialog, close: closeDialog, handle: handle };
+    // eval answers call X.boxClose() (ajax/sms.aspx)
+    window.X = { boxClose: closeDialog };
 
     document.addEventListener('click', function (e) {
         var a = e.target;
