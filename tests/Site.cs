@@ -81,6 +81,8 @@ namespace Maticsoft.Tests
         {
             Process.Start("kill", "-TERM -- -" + process.Id).WaitForExit();
             process.WaitForExit(10000);
+            // mod-mono-server leaves Apache's process group; its command line names the data folder
+            Process.Start("pkill", "-f " + Root).WaitForExit();
             try { Directory.Delete(Root, true); } catch (IOException) { }
         }
 
