@@ -12,7 +12,8 @@ OUTSIDE_PORT=${OUTSIDE_PORT:-18080}
 DATA=$(mkdir -p "${DATA:-$here/data}" && cd "${DATA:-$here/data}" && pwd)
 WEB=${WEB:-$here/002_Maticsoft/web}
 sqlserver=$here/stubs/SqlServer/bin/Debug/net48/SqlServer.exe
-if [ ! -f "$WEB/bin/Maticsoft.Web.dll" ] || [ ! -f "$sqlserver" ]; then
+outside=$here/stubs/Outside/bin/Debug/net48/Outside.exe
+if [ ! -f "$WEB/bin/Maticsoft.Web.dll" ] || [ ! -f "$sqlserver" ] || [ ! -f "$outside" ]; then
     dotnet build "$here/Maticsoft.sln"
 fi
 
@@ -23,6 +24,9 @@ sqlpid=$!
 trap 'kill $(jobs -p) 2>/dev/null' EXIT
 for i in $(seq 50); do (echo > "/dev/tcp/127.0.0.1/$SQL_PORT") 2>/dev/null && break; sleep 0.2; done
 kill -0 $sqlpid 2>/dev/null || { echo "The SQL Server stand-in did not start on port $SQL_PORT"; exit 1; }
+
+# The outside servers' stand-in, the site's http_proxy
+mono "$outside" "$OUTSIDE_PORT" &
 
 # Apache runs the site as www-data: the folders and files the site writes are its own
 mkdir -p "$WEB/upfile" "$WEB/backup"

@@ -15,16 +15,22 @@ namespace Maticsoft.Tests
     /// </summary>
     public class Site : IDisposable
     {
-        public const int SqlPort = 14339;
+        public static readonly int SqlPort = FreePort();
+        public static readonly int OutsidePort = FreePort();
         public readonly string Url;
         public readonly string Root;
         private readonly Process process;
+        private readonly Process smtp;
+        private readonly StringBuilder mails = new StringBuilder();
 
         public Site()
         {
             string repo = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
             Root = Path.Combine(Path.GetTempPath(), "tuan-test-" + Guid.NewGuid().ToString("N"));
             Copy(Path.Combine(repo, "002_Maticsoft/web"), Path.Combine(Root, "web"));
+            // the data-layer tests use their own database on the same stand-in, named where DbHelperSQL looks
+            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "database.config"), "<appSettings><add key=\"ConnectionString\" value=\"server=127.0.0.1,"
+                + SqlPort + ";database=dltest;uid=sa;pwd=x\" /></appSettings>");
             int port = FreePort();
             Url = "http://127.0.0.1:" + port + "/";
             ProcessStartInfo start = new ProcessStartInfo("setsid", "bash " + Path.Combine(repo, "start.sh"));
@@ -32,6 +38,7 @@ namespace Maticsoft.Tests
             start.RedirectStandardOutput = true;
             start.EnvironmentVariables["PORT"] = port.ToString();
             start.EnvironmentVariables["SQL_PORT"] = SqlPort.ToString();
+            start.EnvironmentVariables["OUTSIDE_PORT"] = OutsidePort.ToString();
             start.EnvironmentVariables["DATA"] = Path.Combine(Root, "data");
             start.EnvironmentVariables["WEB"] = Path.Combine(Root, "web");
             process = Process.Start(start);
@@ -41,6 +48,15 @@ namespace Maticsoft.Tests
                 while ((line = process.StandardOutput.ReadLine()) != null && !line.StartsWith("The site")) { }
                 if (line == null) throw new Exception("the site did not start");
                 Install("tuan");
+                // the mail goes to a local SMTP sink, as design.md sets it up for runs
+                int smtpPort = FreePort();
+                ProcessStartInfo sink = new ProcessStartInfo("python3", "-u -m aiosmtpd -n -l 127.0.0.1:" + smtpPort);
+                sink.UseShellExecute = false;
+                sink.RedirectStandardOutput = true;
+                smtp = Process.Start(sink);
+                smtp.OutputDataReceived += (o, e) => { lock (mails) mails.AppendLine(e.Data); };
+                smtp.BeginOutputReadLine();
+                Sql("update [system] set mailhost='127.0.0.1', mailport='" + smtpPort + "', mailfrom='shop@x.test'");
             }
             catch
             {
@@ -77,8 +93,17 @@ namespace Maticsoft.Tests
             }
         }
 
+        /// <summary>
+        /// Everything the SMTP sink has received so far, as it printed it.
+        /// </summary>
+        public string Mails
+        {
+            get { lock (mails) return mails.ToString(); }
+        }
+
         public void Dispose()
         {
+            if (smtp != null && !smtp.HasExited) smtp.Kill();
             Process.Start("kill", "-TERM -- -" + process.Id).WaitForExit();
             process.WaitForExit(10000);
             // mod-mono-server leaves Apache's process group; its command line names the data folder
