@@ -9,6 +9,7 @@ using Maticsoft.Web.Advert;
 using Utils;
 
 namespace Maticsoft.Web.UserControls{
+    using Team = Maticsoft.Model.Team;
 	/// <summary>
 	/// 秒杀视图页面(2013.10.29为多对象)
 	/// </summary>
