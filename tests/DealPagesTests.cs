@@ -13,7 +13,7 @@ namespace Maticsoft.Tests
     public class DealPagesData : IDisposable
     {
         public Site Site;
-        public int CityA, CityB, Partner, DealA, DealA2, DealB, Ended, Failed, Unstarted, Seconds, Goods;
+        public int CityA, CityB, Partner, DealA, DealA2, DealB, Ended, Failed, Unstarted, Seconds, SecondsLater, Goods;
 
         public void Load(Site site)
         {
@@ -33,6 +33,7 @@ namespace Maticsoft.Tests
             Unstarted = Deal("dp7未开始", CityA, 20, 40, 5, 0, "normal", 0, 48, 120);
             Seconds = Deal("dp7秒杀手机", CityA, 1, 999, 1, 2, "seconds", 0, -1, 24);
             Deal("dp7秒杀电视", CityA, 1, 999, 1, 0, "seconds", 0, -1, 24);
+            SecondsLater = Deal("dp7秒杀未开始", CityA, 1, 999, 1, 0, "seconds", 0, 24, 48);
             Goods = Deal("dp7热销茶叶", CityA, 88, 128, 1, 9, "goods", 0, -1, 240);
             for (int i = 1; i <= 11; i++) Deal("dp7往期" + i, CityA, 10, 20, 1, 3, "normal", 0, -24 * (i + 3), -24 * (i + 1));
         }
@@ -135,6 +136,7 @@ namespace Maticsoft.Tests
             page = b.Get("team.aspx?id=" + d.Seconds);
             Assert.Contains("今日秒杀", page);
             Assert.Contains("/team/buy.aspx?id=" + d.Seconds, page);
+            Assert.Contains("javascript: alert('秒杀还未开始...')", b.Get("team.aspx?id=" + d.SecondsLater));
             page = b.Get("team.aspx?id=" + d.Goods);
             Assert.Contains("今日热销", page);
             Assert.Contains("dp7秒杀手机", page);
@@ -249,9 +251,9 @@ namespace Maticsoft.Tests
             page = b.Get("partner.aspx?id=" + d.Partner);
             Assert.Contains("<h2>七号老店</h2>", page);
             Assert.Contains("010-70707", page);
-            Assert.Contains("共20条 1/5页", page);
+            Assert.Contains("共21条 1/6页", page);
             string second = PageTo(b, "partner.aspx?id=" + d.Partner, page, 2);
-            Assert.Contains("共20条 2/5页", second);
+            Assert.Contains("共21条 2/6页", second);
             Assert.Contains("/team.aspx?id=", second);
         }
 

@@ -30,7 +30,7 @@
     </table>
     <div class="deal-buy">
     <% if (state == Maticsoft.Web.TeamState.none) { %>
-        <p>团购尚未开始，开始时间：<%= team["Begin_time"] %></p>
+        <p>尚未开始，开始时间：<%= team["Begin_time"] %> <a class="buy" href="<%= buyUrl %>">抢购</a></p>
     <% } else if (over) { %>
         <p>团购已结束（<%= overtime.ToString("yyyy-MM-dd HH:mm") %>）：<%= teamstatestring == "failure" ? "团购失败，未达到最低团购人数" : "团购成功" %></p>
     <% } else if (teamstatestring == "soldout") { %>
