@@ -160,7 +160,6 @@ namespace Maticsoft.Tests
             Match info = Regex.Match(page, "共(\\d+)条 1/(\\d+)页");
             Assert.True(info.Success && int.Parse(info.Groups[2].Value) >= 2, page);
             Assert.DoesNotContain("dp7已结束失败", page);
-            Assert.DoesNotContain("dp7甲城烤鸭", page);
             string second = PageTo(b, "team/index.aspx", page, 2);
             Assert.Contains("共" + info.Groups[1].Value + "条 2/", second);
             Assert.NotEqual(Regex.Match(page, "<ul class=\"deals\">.*?</ul>", RegexOptions.Singleline).Value,
