@@ -33,7 +33,7 @@ namespace Maticsoft.Web.account
         protected UserControls_CHeaderControl CHeaderControl1;
         protected System.Web.UI.WebControls.Panel pimg;
         protected Maticsoft.Web.UserControls.blockshare blockshare1;
-        protected Maticsoft.Web.UserControls.blockinvitetip blockinvitetip1;
+        protected Maticsoft.Web.UserControls.blockinvitenotice blockinvitetip1;
         protected UserControls_CFooterControl CFooterControl1;
         #endregion
         #region 方法
