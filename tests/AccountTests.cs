@@ -1,0 +1,239 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Maticsoft.Tests
+{
+    /// <summary>
+    /// The customer account: activation by e-mail, sign-up field checks, forgotten password, profile and avatar,
+    /// invitations and referrals, credit history; driven over HTTP as a user does.
+    /// </summary>
+    [Collection("site")]
+    public class AccountTests
+    {
+        private readonly Site site;
+
+        public AccountTests(Site site)
+        {
+            this.site = site;
+            new SiteTests(site); // the first account is the administrator: let its own tests make it first
+        }
+
+        public static Browser SignUp(Site site, string username, string password)
+        {
+            Browser b = new Browser(site);
+            SignUp(b, username, password);
+            return b;
+        }
+
+        private static string SignUp(Browser b, string username, string password)
+        {
+            string form = b.Get("account/signup.aspx");
+            return b.Post("account/signup.aspx", form, "email=" + username + "@x.test&username=" + username + "&password=" + password
+                + "&passwordconfirm=" + password + "&mobile=13800000000&city=0&loginsubmit=" + Uri.EscapeDataString("注册"));
+        }
+
+        private string SignIn(Browser b, string username, string password)
+        {
+            string form = b.Get("account/Login.aspx");
+            return b.Post("account/Login.aspx", form, "username=" + username + "&password=" + password);
+        }
+
+        /// <summary>
+        /// The body of the last mail the sink received for this address (decoded), waiting a little for it.
+        /// </summary>
+        private string MailTo(string address)
+        {
+            for (int i = 0; i < 50; i++)
+            {
+                string[] messages = site.Mails.Split(new[] { "---------- MESSAGE FOLLOWS ----------" }, StringSplitOptions.None);
+                for (int m = messages.Length - 1; m > 0; m--)
+                {
+                    string msg = messages[m];
+                    if (!Regex.IsMatch(msg, "^To: .*" + Regex.Escape(address), RegexOptions.Multiline) || !msg.Contains("END MESSAGE")) continue;
+                    string body = Regex.Match(msg, "\r?\n\r?\n(.*?)------------ END MESSAGE", RegexOptions.Singleline).Groups[1].Value;
+                    return msg.Contains("base64") ? Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Replace(body, "\\s", ""))) : body;
+                }
+                System.Threading.Thread.Sleep(100);
+            }
+            return null;
+        }
+
+        [Fact]
+        public void SignUpWithEmailVerificationSendsALinkThatEnablesTheAccount()
+        {
+            site.Sql("update [system] set Emailverify=1");
+            Browser b = new Browser(site);
+            try
+            {
+                SignUp(b, "h8verify", "pass123");
+            }
+            finally
+            {
+                site.Sql("update [system] set Emailverify=0");
+            }
+            Assert.Equal("/account/signuped.aspx", b.Location);
+            Assert.Equal("N", site.Sql("select Enable from [User] where Username='h8verify'"));
+            string mail = MailTo("h8verify@x.test");
+            string link = Regex.Match(mail, "href=\"(http://[^\"]*/account/verify.aspx\\?code=\\w+)\"").Groups[1].Value;
+            Assert.EndsWith("code=" + site.Sql("select Recode from [User] where Username='h8verify'"), link);
+            string page = b.Get(link.Substring(link.IndexOf("/account/") + 1));
+            Assert.Equal("/index.aspx", b.Location);
+            Assert.Contains("欢迎您, <b>h8verify</b>", page);
+            Assert.Equal("Y", site.Sql("select Enable from [User] where Username='h8verify'"));
+        }
+
+        [Fact]
+        public void FieldCheckTellsTakenUsernamesAndEmails()
+        {
+            SignUp(site, "h8taken", "pass123");
+            Browser b = new Browser(site);
+            Assert.Contains("\"error\":1", b.Get("ajax/user.aspx?n=signupusername&v=h8taken"));
+            Assert.Contains("\"error\":1", b.Get("ajax/user.aspx?n=signupemail&v=h8taken@x.test"));
+            Assert.Contains("\"error\":0", b.Get("ajax/user.aspx?n=signupusername&v=h8free"));
+            Assert.Contains("\"error\":0", b.Get("ajax/user.aspx?n=signupemail&v=h8free@x.test"));
+        }
+
+        [Fact]
+        public void ForgottenPasswordMailsAKnownAddressAndRefusesAnUnknownOne()
+        {
+            SignUp(site, "h8forgot", "pass123");
+            Browser b = new Browser(site);
+            string form = b.Get("account/repass.aspx");
+            string page = b.Post("account/repass.aspx", form, "resetemail=h8forgot@x.test&submit=x");
+            Assert.Contains("邮件发送成功", page);
+            Assert.Contains((string)site.Sql("select Secret from [User] where Username='h8forgot'"), MailTo("h8forgot@x.test"));
+            page = b.Post("account/repass.aspx", page, "resetemail=h8nobody@x.test&submit=x");
+            Assert.Contains("此用户不存在", page);
+            Assert.Null(MailTo("h8nobody@x.test"));
+        }
+
+        [Fact]
+        public void ProfileSavesDetailsAndAvatarAndChangesThePassword()
+        {
+            Browser b = SignUp(site, "h8prof", "pass123");
+            string form = b.Get("account/settings.aspx");
+            string page = PostSettings(b, form, "13911112222", "", true);
+            Assert.Contains("修改成功", page);
+            Assert.Equal("张三|13911112222|1 Road|100000", site.Sql("select Realname+'|'+Mobile+'|'+Address+'|'+Zipcode from [User] where Username='h8prof'"));
+            string avatar = Regex.Match(page, "<img src=\"(/upfile/headphoto/\\d+\\.gif)\" id=\"avatar\"").Groups[1].Value;
+            Assert.NotEqual("", avatar);
+            Assert.StartsWith("GIF89a", b.Get(avatar.Substring(1)));
+
+            page = PostSettings(b, page, "not-a-number", "", false);
+            Assert.Contains("手机号码格式不正确", page);
+            page = PostSettings(b, page, "13911112222", "newpass9", false);
+            Assert.Contains("修改成功", page);
+            Browser other = new Browser(site);
+            Assert.Contains("用户名或密码错误", SignIn(other, "h8prof", "pass123"));
+            SignIn(other, "h8prof", "newpass9");
+            Assert.Equal("/index.aspx", other.Location);
+        }
+
+        /// <summary>
+        /// Posts the settings form as multipart/form-data, with the browser's cookies, as a browser uploads a file.
+        /// </summary>
+        private static string PostSettings(Browser b, string form, string mobile, string password, bool withAvatar)
+        {
+            CookieContainer cookies = (CookieContainer)typeof(Browser).GetField("cookies", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(b);
+            string boundary = "----h8" + Guid.NewGuid().ToString("N");
+            MemoryStream body = new MemoryStream();
+            Action<string> write = s => { byte[] d = Encoding.UTF8.GetBytes(s); body.Write(d, 0, d.Length); };
+            foreach (Match m in Regex.Matches(form, "<input type=\"hidden\" (?:name|id)=\"(\\w+)\" (?:name|id)=\"\\w+\" value=\"([^\"]*)\""))
+            {
+                write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + m.Groups[1].Value + "\"\r\n\r\n" + WebUtility.HtmlDecode(m.Groups[2].Value) + "\r\n");
+            }
+            string[] fields = { "emails", "h8prof@x.test", "username", "h8prof", "password", password, "passwordconfirm", password, "realname", "张三",
+                "gender", "M", "mobile", mobile, "qq", "", "city", "0", "address", "1 Road", "zipcode", "100000", "submit", "更改" };
+            for (int i = 0; i < fields.Length; i += 2)
+            {
+                write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fields[i] + "\"\r\n\r\n" + fields[i + 1] + "\r\n");
+            }
+            write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"upload_image\"; filename=\"" + (withAvatar ? "me.gif" : "") + "\"\r\nContent-Type: image/gif\r\n\r\n");
+            if (withAvatar) write("GIF89a\u0001\u0000\u0001\u0000\u0000\u0000\u0000;");
+            write("\r\n--" + boundary + "--\r\n");
+
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(site_url(b)), "account/settings.aspx"));
+            request.CookieContainer = cookies;
+            request.Method = "POST";
+            request.ContentType = "multipart/form-data; boundary=" + boundary;
+            byte[] data = body.ToArray();
+            using (Stream s = request.GetRequestStream()) s.Write(data, 0, data.Length);
+            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+            using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        private static string site_url(Browser b)
+        {
+            return ((Site)typeof(Browser).GetField("site", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(b)).Url;
+        }
+
+        [Fact]
+        public void InviteLinkIsRememberedAndTheFriendMovesFromPendingToDone()
+        {
+            Browser inviter = SignUp(site, "h8inviter", "pass123");
+            object inviterId = site.Sql("select Id from [User] where Username='h8inviter'");
+            Browser friend = new Browser(site);
+            friend.Get("?r=" + inviterId);
+            SignUp(friend, "h8friend", "pass123");
+            Assert.Contains("<td class=\"style1\">h8friend</td>", inviter.Get("account/referpending.aspx"));
+            Assert.DoesNotContain("h8friend", inviter.Get("account/refer-done.aspx"));
+
+            // the friend's first order is paid (BLL Order.AddFlow marks the Invite) and an admin rebates it (Index-YaoqingFanli)
+            object friendId = site.Sql("select Id from [User] where Username='h8friend'");
+            site.Sql("insert into Team(Title,Team_type,City_id,Partner_id,Team_price,Market_price,Min_number,Now_number,Bonus,Delivery,Begin_time,End_time,Expire_time)"
+                + " values('h8 invite deal','normal',0,0,10,20,1,1,5,'coupon','2026-01-01','2026-01-02','2026-02-01')");
+            object teamId = site.Sql("select Id from Team where Title='h8 invite deal'");
+            site.Sql("insert into [Order](Pay_id,Service,User_id,Team_id,State,Quantity,Price,Money,Origin,Create_time,Pay_time) values('h8-inv-1','alipay'," + friendId + "," + teamId + ",'pay',1,10,10,10,getdate(),getdate())");
+            site.Sql("update Invite set Pay='Y',Team_id=" + teamId + ",Buy_time=getdate(),Credit=5,Admin_id=1 where Other_user_id=" + friendId);
+            string done = inviter.Get("account/refer-done.aspx");
+            Assert.Matches("<td class=\"style1\">h8friend</td><td>h8 invite deal</td><td>[^<]+</td><td>5</td>", done);
+            Assert.DoesNotContain("h8friend", inviter.Get("account/referpending.aspx"));
+        }
+
+        [Fact]
+        public void InviteByEmailSendsTheInviteMailWithTheLink()
+        {
+            Browser b = SignUp(site, "h8mailer", "pass123");
+            object id = site.Sql("select Id from [User] where Username='h8mailer'");
+            string page = b.Get("account/invite.aspx");
+            Assert.Contains("/?r=" + id, page);
+            page = b.Post("account/invite.aspx", page, "recipients=h8pal1@x.test%0D%0Ah8pal2@x.test&invitation_content=h8+come+along");
+            Assert.Contains("邮件发送成功", page);
+            string mail = MailTo("h8pal2@x.test");
+            Assert.Contains("h8 come along", mail);
+            Assert.Contains("/?r=" + id + "\"", mail);
+        }
+
+        [Fact]
+        public void CreditHistoryShowsTheBalanceAndTheFlowsPaged()
+        {
+            Browser b = SignUp(site, "h8credit", "pass123");
+            object id = site.Sql("select Id from [User] where Username='h8credit'");
+            site.Sql("insert into Team(Title,Team_type,City_id,Partner_id,Team_price,Market_price,Min_number,Delivery,Begin_time,End_time,Expire_time)"
+                + " values('h8 credit deal','normal',0,0,10,20,1,'coupon','2026-01-01','2026-01-02','2026-02-01')");
+            object teamId = site.Sql("select Id from Team where Title='h8 credit deal'");
+            site.Sql("insert into [Order](Pay_id,Service,User_id,Team_id,State,Quantity,Price,Money,Credit,Origin,Create_time) values('h8-cr-1','credit'," + id + "," + teamId + ",'pay',1,10,0,10,10,getdate())");
+            StringBuilder sql = new StringBuilder("insert into Flow(User_id,Detail_id,Direction,Money,Action,Create_time) values(" + id + ",'h8-cr-1','expense',10,'buy','2026-06-01 10:00:00')");
+            for (int i = 0; i < 30; i++) sql.Append(";insert into Flow(User_id,Detail_id,Direction,Money,Action,Create_time) values(" + id + ",'0','income',1,'store','2026-05-01 10:00:00')");
+            site.Sql(sql.ToString());
+            site.Sql("update [User] set Money=20.5 where Id=" + id);
+
+            string page = b.Get("credit/index.aspx");
+            Assert.Contains("<b id=\"credit-balance\">20.5</b>", page);
+            Assert.Equal(30, Regex.Matches(page, "<td>(收入|支出)</td>").Count);
+            Assert.Contains("h8 credit deal", page);
+            Assert.Contains("pgnum=2", page);
+            page = b.Get("credit/index.aspx?pgnum=2");
+            Assert.Single(Regex.Matches(page, "<td>(收入|支出)</td>"));
+            Assert.Contains("线下充值", page);
+        }
+    }
+}
