@@ -6,7 +6,7 @@
         <tr><td width="80"><b>项目名称：</b></td><td><b><%= team["Title"] %></b></td></tr>
         <tr><td><b>起止时间：</b></td><td><%= teamm.Begin_time.ToString("yyyy-MM-dd") %> - <%= teamm.End_time.ToString("yyyy-MM-dd") %></td></tr>
         <tr><td><b>成团人数：</b></td><td>最低 <%= teamm.Min_number %> 人, 当前 <%= teamm.Now_number %> 人</td></tr>
-        <tr><td><b>项目状态：</b></td><td id="teamdetail-state"><%= state %></td></tr>
+        <tr><td><b>项目状态：</b></td><td id="teamdetail-state"><%= state == Maticsoft.Web.TeamState.none ? "未开始" : state == Maticsoft.Web.TeamState.begin ? "进行中" : state == Maticsoft.Web.TeamState.fail ? "失败" : "成功" %></td></tr>
         <tr><td><b>购买数量：</b></td><td>共 <b id="teamdetail-buycount"><%= buycount %></b> 份, 付款订单 <b id="teamdetail-paycount"><%= paycount %></b> 个</td></tr>
         <tr><td><b>付款明细：</b></td><td>在线支付 <b id="teamdetail-onlinepay"><%= onlinepay.ToString("0.##") %></b>, 余额支付 <b id="teamdetail-creditpay"><%= creditpay.ToString("0.##") %></b>, 代金券抵用 <b><%= cardpay.ToString("0.##") %></b></td></tr>
         <% if (couponno) { %>

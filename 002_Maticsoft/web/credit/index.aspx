@@ -29,7 +29,9 @@
     </table>
     <div class="pager"><%= strpage %></div>
     <h3>充值</h3>
-    <p>金额: <input type="text" name="fee" id="charge-fee" /> <input type="button" value="充值" onclick="location.href='/order/charge.aspx?fee='+encodeURIComponent(document.getElementById('charge-fee').value)" /></p>
+    <p>金额: <input type="text" name="fee" id="charge-fee" />
+    <select id="charge-paytype"><option value="alipay">支付宝</option><option value="tenpay">财付通</option><option value="yeepay">易宝</option><option value="chinabank">网银在线</option></select>
+    <input type="button" value="充值" onclick="location.href='/order/charge.aspx?fee='+encodeURIComponent(document.getElementById('charge-fee').value)+'&amp;paytype='+document.getElementById('charge-paytype').value" /></p>
     <uc:blockcredit ID="blockcredit1" runat="server" />
     <uc:blockcredittip ID="blockcredittip1" runat="server" />
     <uc:CFooterControl ID="CFooterControl1" runat="server" />
