@@ -68,9 +68,10 @@ namespace Maticsoft.Tests
         {
             site.Sql("update [system] set Emailverify=1");
             Browser b = new Browser(site);
+            string page;
             try
             {
-                SignUp(b, "h8verify", "pass123");
+                page = SignUp(b, "h8verify", "pass123");
             }
             finally
             {
@@ -78,10 +79,12 @@ namespace Maticsoft.Tests
             }
             Assert.Equal("/account/signuped.aspx", b.Location);
             Assert.Equal("N", site.Sql("select Enable from [User] where Username='h8verify'"));
+            Assert.Contains("用户名或密码错误", SignIn(new Browser(site), "h8verify", "pass123"));
+            Assert.Contains("邮件发送成功", b.Get("account/verify.aspx?email=h8verify%40x.test"));
             string mail = MailTo("h8verify@x.test");
             string link = Regex.Match(mail, "href=\"(http://[^\"]*/account/verify.aspx\\?code=\\w+)\"").Groups[1].Value;
             Assert.EndsWith("code=" + site.Sql("select Recode from [User] where Username='h8verify'"), link);
-            string page = b.Get(link.Substring(link.IndexOf("/account/") + 1));
+            page = b.Get(link.Substring(link.IndexOf("/account/") + 1));
             Assert.Equal("/index.aspx", b.Location);
             Assert.Contains("欢迎您, <b>h8verify</b>", page);
             Assert.Equal("Y", site.Sql("select Enable from [User] where Username='h8verify'"));
