@@ -501,10 +501,10 @@ namespace Maticsoft.Web.team
                         model.State = "unpay";
                         model.Team_id = int.Parse(team_id);
                         string username = Page.User.Identity.Name;
-                        Maticsoft.BLL.UserInfo bll = new Maticsoft.BLL.UserInfo();
+                        Maticsoft.BLL.UserInfo userbll = new Maticsoft.BLL.UserInfo();
                         string strwhere = "";
                         strwhere = string.Format(" Username='{0}'", username.Replace("'", "''"));
-                        System.Data.DataSet ds = bll.GetList(strwhere);
+                        System.Data.DataSet ds = userbll.GetList(strwhere);
                         if (ds != null)
                         {
                             if (ds.Tables.Count > 0)
