@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="DallaVan.Web.order.tenpay.calbackUrl" %>
