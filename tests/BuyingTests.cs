@@ -37,7 +37,7 @@ namespace Maticsoft.Tests
 
         private Browser Customer(decimal money, out string name)
         {
-            name = "h9buyer" + System.Threading.Interlocked.Increment(ref users) + DateTime.Now.ToString("HHmmssfff");
+            name = "h9u" + System.Threading.Interlocked.Increment(ref users) + DateTime.Now.ToString("mmssfff");
             Browser b = new Browser(site);
             string form = b.Get("account/signup.aspx");
             b.Post("account/signup.aspx", form, "email=" + name + "@x.test&username=" + name + "&password=pass123&passwordconfirm=pass123&mobile=13800000009&city=0&loginsubmit="
@@ -204,8 +204,8 @@ namespace Maticsoft.Tests
             Assert.Equal("/alipay/gateway.do", b.Location);
             Assert.Equal(payId, Received(gateway, "out_trade_no"));
             Assert.Equal("25.00", Received(gateway, "total_fee"));
-            string signed = string.Join("&", new[] { "_input_charset", "defaultbank", "notify_url", "out_trade_no", "partner", "payment_type", "paymethod", "return_url",
-                "seller_email", "service", "subject", "total_fee" }.Select(n => n + "=" + Received(gateway, n)));
+            string signed = string.Join("&", Regex.Matches(gateway, "<td id=\"f-(\\w+)\">([^<]+)<").Cast<Match>().Select(m => m.Groups[1].Value)
+                .Where(n => n != "sign" && n != "sign_type").OrderBy(n => n, StringComparer.Ordinal).Select(n => n + "=" + Received(gateway, n)));
             Assert.Equal(Md5(signed + AlipayKey), Received(gateway, "sign"));
             Assert.Equal("unpay", Order(order, "State"));
 
