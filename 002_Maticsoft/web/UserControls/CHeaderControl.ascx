@@ -15,10 +15,12 @@
             <a href="/account/Login.aspx">登录</a> | <a href="/account/signup.aspx">注册</a>
         <% } %>
         <% if (invitecredit > 0) { %>| <a href="/account/invite.aspx">邀请有奖(返利<%= invitecredit %>元)</a><% } %>
+        | <a href="/subscribe.aspx">邮件订阅</a>
         <% if (opensmssubscribe) { %>| <a href="/ajax/sms.aspx?action=subscribe" class="ajaxlink">短信订阅</a><% } %>
         </span>
     </div>
     <ul id="menu" style="list-style:none;padding:0"><%= menuhtml %></ul>
+    <script type="text/javascript" src="/upfile/js/site.js"></script>
     <style type="text/css">#menu li,.citys li{display:inline;margin-right:10px}#menu li.dangqian a,.citys li.dangqian a{font-weight:bold;color:red}</style>
 </div>
 <% string error = Maticsoft.Web.BasePage.GetMessage("error"), success = Maticsoft.Web.BasePage.GetMessage("success"); %>

@@ -48,7 +48,7 @@ namespace Maticsoft.Web.forum
         {
             string name = "";
             Maticsoft.BLL.Category cb = new Maticsoft.BLL.Category();
-            name = cb.Get_name(Session["ename"].ToString());
+            name = cb.Get_name(ename);
             return name;
         }
         public string Gettype(string id)

@@ -49,7 +49,7 @@ namespace Maticsoft.Web.forum
         {
             string Query_string = "";
             Maticsoft.BLL.Category bllCategory = new Maticsoft.BLL.Category();
-            Query_string = bllCategory.Get_name(Session["ename"].ToString());
+            Query_string = bllCategory.Get_name(ename);
             return Query_string;
 
         }

@@ -123,7 +123,7 @@ namespace Maticsoft.Web.forum
         {
             string partname="";
             Maticsoft.BLL.Category cbll = new Maticsoft.BLL.Category();
-            partname = cbll.Get_name(Session["ename"].ToString());
+            partname = cbll.Get_name(ename);
             return partname;
         }
 
