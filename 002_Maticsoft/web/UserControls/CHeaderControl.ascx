@@ -20,7 +20,6 @@
         </span>
     </div>
     <ul id="menu" style="list-style:none;padding:0"><%= menuhtml %></ul>
-    <script type="text/javascript" src="/upfile/js/site.js"></script>
     <style type="text/css">#menu li,.citys li{display:inline;margin-right:10px}#menu li.dangqian a,.citys li.dangqian a{font-weight:bold;color:red}</style>
 </div>
 <% string error = Maticsoft.Web.BasePage.GetMessage("error"), success = Maticsoft.Web.BasePage.GetMessage("success"); %>

@@ -175,12 +175,12 @@ namespace Maticsoft.Web.vote
                        f_bll.Add(f_model);
 
                        this.SetSuccess("您的调查结果已提交！");
-                       Response.Redirect("index.aspx");
+                       Response.Redirect("index.aspx", false);
                    }
                    else
                    {
                        this.SetError("您已经参与过调查!");
-                       Response.Redirect("index.aspx");
+                       Response.Redirect("index.aspx", false);
                    }
                }
            }

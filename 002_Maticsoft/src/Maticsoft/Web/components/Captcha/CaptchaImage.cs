@@ -43,7 +43,7 @@ namespace Maticsoft.Web.components.Captcha
                 }
                 for (int i = 0; i < code.Length; i++)
                 {
-                    g.DrawString(code[i].ToString(), font, Brushes.Black, 5 + i * 20, 5);
+                    g.DrawString(code[i].ToString(), font, Brushes.Black, 5 + i * 20, 3);
                 }
                 image.Save(ms, ImageFormat.Png);
                 Response.ClearContent();
