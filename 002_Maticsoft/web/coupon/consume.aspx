@@ -1,6 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Maticsoft.Web.coupon.consume" %>
-<%@ Register Src="~/UserControls/CHeaderControl.ascx" TagName="CHeaderControl" TagPrefix="uc" %>
-<%@ Register Src="~/UserControls/CFooterControl.ascx" TagName="CFooterControl" TagPrefix="uc" %>
+<%-- consume is a plain Page, not a BasePage: the site's header and footer controls need a BasePage, so plain links stand here --%>
 <!DOCTYPE html>
 <html>
 <head runat="server">
@@ -9,7 +8,7 @@
 </head>
 <body>
 <form id="form1" runat="server">
-<uc:CHeaderControl ID="CHeaderControl1" runat="server" />
+<p><a href="/index.aspx">首页</a> | <a href="/coupon/index.aspx">我的团购券</a></p>
 <div id="consume">
     <h2>如何使用团购券</h2>
     <ol>
@@ -19,7 +18,6 @@
     </ol>
     <p><a href="/coupon/index.aspx">查看我的团购券</a></p>
 </div>
-<uc:CFooterControl ID="CFooterControl1" runat="server" />
 </form>
 </body>
 </html>

@@ -184,6 +184,7 @@ namespace Maticsoft.Web.vote
                    }
                }
            }
+           if (Response.RedirectLocation != null) Response.End();
        }
     }
 }
