@@ -40,8 +40,14 @@ namespace Maticsoft.Tests
         private int Deal(string title)
         {
             site.Sql("insert into Team(Title,Summary,City_id,Team_price,Market_price,Min_number,Max_number,Per_number,Delivery,Team_type,Begin_time,End_time,Expire_time)"
-                + " values('" + title + "','" + title + " summary',0,10,30,1,100,5,'coupon','normal',getdate()-1,getdate()+10,getdate()+30)");
+                + " values('" + title + "','" + title + " summary',0,10,30,1,100,5,'coupon','normal'," + Day(-1) + "," + Day(10) + "," + Day(30) + ")");
             return Id("select max(Id) from Team where Title='" + title + "'");
+        }
+
+        /// <summary>The date so many days from now, as an SQL literal.</summary>
+        private static string Day(int days)
+        {
+            return "'" + DateTime.Now.AddDays(days).ToString("yyyy-MM-dd HH:mm:ss") + "'";
         }
 
         [Fact]
@@ -53,9 +59,9 @@ namespace Maticsoft.Tests
             site.Sql("insert into [Order](User_id,Team_id,State,Quantity,Price,Origin,Money,Pay_time) values(" + user + "," + team + ",'pay',3,10,30,30,getdate())");
             int order = Id("select max(Id) from [Order] where User_id=" + user);
             string coupons = "insert into Coupon(Id,User_id,Team_id,Order_id,Secret,Consume,Consume_time,Expire_time,Create_time) values";
-            site.Sql(coupons + "('h10c" + order + "1'," + user + "," + team + "," + order + ",'s3cr3tA','N',null,getdate()+30,getdate())");
-            site.Sql(coupons + "('h10c" + order + "2'," + user + "," + team + "," + order + ",'s3cr3tB','Y',getdate(),getdate()+30,getdate())");
-            site.Sql(coupons + "('h10c" + order + "3'," + user + "," + team + "," + order + ",'s3cr3tC','N',null,getdate()-1,getdate()-40)");
+            site.Sql(coupons + "('h10c" + order + "1'," + user + "," + team + "," + order + ",'s3cr3tA','N',null," + Day(30) + ",getdate())");
+            site.Sql(coupons + "('h10c" + order + "2'," + user + "," + team + "," + order + ",'s3cr3tB','Y',getdate()," + Day(30) + ",getdate())");
+            site.Sql(coupons + "('h10c" + order + "3'," + user + "," + team + "," + order + ",'s3cr3tC','N',null," + Day(-1) + "," + Day(-40) + ")");
 
             string unused = b.Get("coupon/index.aspx");
             Assert.Contains("h10 coupon deal", unused);
