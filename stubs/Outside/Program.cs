@@ -16,6 +16,7 @@ namespace OutsideStandIn
         {
             Gateway.Handle,
             Express.Handle,
+            Sms.Handle,
         };
 
         public static void Main(string[] args)

@@ -15,6 +15,7 @@
             <a href="/account/Login.aspx">登录</a> | <a href="/account/signup.aspx">注册</a>
         <% } %>
         <% if (invitecredit > 0) { %>| <a href="/account/invite.aspx">邀请有奖(返利<%= invitecredit %>元)</a><% } %>
+        | <a href="/subscribe.aspx">邮件订阅</a>
         <% if (opensmssubscribe) { %>| <a href="/ajax/sms.aspx?action=subscribe" class="ajaxlink">短信订阅</a><% } %>
         </span>
     </div>
