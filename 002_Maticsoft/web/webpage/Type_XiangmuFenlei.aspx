@@ -1,0 +1,27 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="WebPage_Type_XiangmuFenlei" %>
+<%@ Register Src="~/UserControls/HeaderControl.ascx" TagName="HeaderControl" TagPrefix="uc" %>
+<%@ Register Src="~/UserControls/FooterControl.ascx" TagName="FooterControl" TagPrefix="uc" %>
+<%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
+<%@ Register Src="~/webpage/UserControls/Type.ascx" TagName="Type" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>管理后台 - 项目分类</title>
+</head>
+<body>
+<form id="form1" runat="server">
+    <uc:HeaderControl ID="HeaderControl1" runat="server" />
+    <uc:Type ID="Type1" runat="server" />
+    <h2>项目分类</h2>
+    <p><a class="ajaxlink" href="/ajax/manage.aspx?action=categoryedit&zone=group">新建项目分类</a></p>
+    <table class="grid" id="list">
+        <asp:Literal ID="Literal1" runat="server" />
+        <asp:Literal ID="Literal2" runat="server" />
+    </table>
+    <webdiyer:AspNetPager ID="AspNetPager1" runat="server" OnPageChanged="AspNetPager1_PageChanged" />
+
+    <uc:FooterControl ID="FooterControl1" runat="server" />
+</form>
+</body>
+</html>

@@ -1,0 +1,4 @@
+<%@ Control Language="C#" AutoEventWireup="false" Inherits="Maticsoft.Web.WebPage.UserControls.ShangHu" %>
+<ul class="submenu">
+    <li><a href="/partner/index.aspx">商户列表</a></li>
+</ul>
