@@ -211,5 +211,24 @@ namespace Maticsoft.DAL
 		}
 
 		#endregion  ExtensionMethod
+	
+		/// <summary>
+		/// 增加一条数据 (新建商户: 其余字段由随后的 Update 写入)
+		/// </summary>
+		public int Add(Maticsoft.Model.Partner model)
+		{
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("insert into Partner(");
+			strSql.Append("Username)");
+			strSql.Append(" values (");
+			strSql.Append("@Username)");
+			strSql.Append(";select @@IDENTITY");
+			SqlParameter[] parameters = {
+					new SqlParameter("@Username", SqlDbType.NVarChar,50)};
+			parameters[0].Value = model.Username;
+
+			object obj = DbHelperSQL.GetSingle(strSql.ToString(),parameters);
+			return obj == null ? 0 : Convert.ToInt32(obj);
+		}
 	}
 }

@@ -450,5 +450,26 @@ namespace Maticsoft.DAL
 		}
 
 		#endregion  ExtensionMethod
+	
+		/// <summary>
+		/// 增加一条数据 (新建项目: 其余字段由随后的 Update 写入)
+		/// </summary>
+		public int Add(Maticsoft.Model.Team model)
+		{
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("insert into Team(");
+			strSql.Append("User_id,Title)");
+			strSql.Append(" values (");
+			strSql.Append("@User_id,@Title)");
+			strSql.Append(";select @@IDENTITY");
+			SqlParameter[] parameters = {
+					new SqlParameter("@User_id", SqlDbType.Int,4),
+					new SqlParameter("@Title", SqlDbType.NVarChar,500)};
+			parameters[0].Value = model.User_id;
+			parameters[1].Value = model.Title;
+
+			object obj = DbHelperSQL.GetSingle(strSql.ToString(),parameters);
+			return obj == null ? 0 : Convert.ToInt32(obj);
+		}
 	}
 }

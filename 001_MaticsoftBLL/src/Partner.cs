@@ -73,5 +73,13 @@ namespace Maticsoft.BLL
 		}
 
 		#endregion  ExtensionMethod
+	
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public int Add(Maticsoft.Model.Partner model)
+		{
+			return dal.Add(model);
+		}
 	}
 }

@@ -144,5 +144,13 @@ namespace Maticsoft.BLL
 		}
 
 		#endregion  ExtensionMethod
+	
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public int Add(Maticsoft.Model.Team model)
+		{
+			return dal.Add(model);
+		}
 	}
 }

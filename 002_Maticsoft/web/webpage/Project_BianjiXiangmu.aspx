@@ -23,8 +23,8 @@
         <tr><th>项目标题</th><td><input type="text" id="title" runat="server" size="80" /></td></tr>
         <tr><th>市场价</th><td><input type="text" id="market_price" runat="server" /> 团购价 <input type="text" id="teamPrice" runat="server" /></td></tr>
         <tr><th>最低数量</th><td><input type="text" id="minnumber" runat="server" /> 最高数量 <input type="text" id="maxnumber" runat="server" /> 每人限购 <input type="text" id="pernumber" runat="server" /></td></tr>
-        <tr><th>开始时间</th><td><input type="text" id="begintime" runat="server" class="<%= beginCss %>" /><%= begin %></td></tr>
-        <tr><th>结束时间</th><td><input type="text" id="endtime" runat="server" class="<%= endCss %>" /><%= end %></td></tr>
+        <tr><th>开始时间</th><td><input type="text" id="begintime" runat="server" /><%= begin %></td></tr>
+        <tr><th>结束时间</th><td><input type="text" id="endtime" runat="server" /><%= end %></td></tr>
         <tr><th>优惠券有效期</th><td><input type="text" id="expiretime" runat="server" class="date" /> <span id="SPAN1" runat="server"></span></td></tr>
         <tr><th>成团时间</th><td><input type="text" id="Reach_time" runat="server" /> <span id="SPAN3" runat="server"></span></td></tr>
         <tr><th>手动更新人数</th><td><input type="checkbox" name="manualupdate" value="1" <%= headYes %> /> 已购人数 <input type="text" name="now_number" value="<%= headSum %>" /></td></tr>

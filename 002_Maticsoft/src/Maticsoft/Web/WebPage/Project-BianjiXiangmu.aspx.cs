@@ -80,7 +80,7 @@ namespace Maticsoft.Web.WebPage
         /// </summary>
         private void getContent()
         {
-            Maticsoft.Model.Team model = teams.GetModel(Convert.ToInt32(Request.QueryString["id"].ToString()));
+            Maticsoft.Model.Team model = teams.GetModel(Convert.ToInt32(Request.QueryString["id"].ToString())) ?? new Maticsoft.Model.Team { Summary = "" };//id=0: 新建项目
             if (model != null)
             {
                 this.Literal1.Text = model.Title;
@@ -312,7 +312,7 @@ namespace Maticsoft.Web.WebPage
         {
             Maticsoft.Web.upLoad.Upload up = new Maticsoft.Web.upLoad.Upload();
             string strSeahPath = "";
-            Maticsoft.Model.Team item = teams.GetModel(Convert.ToInt32(HiddenField1.Value));
+            Maticsoft.Model.Team item = teams.GetModel(Convert.ToInt32(HiddenField1.Value)) ?? new Maticsoft.Model.Team();
             item.Id = int.Parse(HiddenField1.Value);
             item.User_id = Convert.ToInt32(GetCookie(admin).ToString());
             if (projectType.SelectedItem.Value != "")
@@ -646,6 +646,7 @@ namespace Maticsoft.Web.WebPage
                     }
                 }
             }
+            if (item.Id == 0) item.Id = teams.Add(item);
             teams.Update(item);
             SetSuccess("更新成功");
             Response.Redirect("Project_BianjiXiangmu.aspx?id=" + item.Id);

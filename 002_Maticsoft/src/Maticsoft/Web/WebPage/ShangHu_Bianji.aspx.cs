@@ -95,7 +95,7 @@ namespace Maticsoft.Web.WebPage
 			StringBuilder group = new StringBuilder();
 
 			//定义变量
-			patn = partner.GetModel(id);
+			patn = partner.GetModel(id) ?? new Model.Partner();//Id=0: 新建商户
 			if (patn != null)
 			{
 				categorymodel = category.GetModel(patn.City_id);
@@ -352,6 +352,7 @@ namespace Maticsoft.Web.WebPage
 			{
 				model.Image2 = hfimg2.Value;
 			}
+			if (model.Id == 0) model.Id = partner.Add(model);
 			partner.Update(model);
 			SetSuccess("更新成功！");
 			Response.Redirect("ShangHu_Bianji.aspx?Id=" + Request.QueryString["Id"].ToString(),true);
