@@ -80,7 +80,7 @@ namespace Maticsoft.Web.WebPage
         /// </summary>
         private void getContent()
         {
-            Maticsoft.Model.Team model = teams.GetModel(Convert.ToInt32(Request.QueryString["id"].ToString())) ?? new Maticsoft.Model.Team { Summary = "" };//id=0: 新建项目
+            Maticsoft.Model.Team model = teams.GetModel(Convert.ToInt32(Request.QueryString["id"].ToString())) ?? new Maticsoft.Model.Team { Summary = "", Begin_time = DateTime.Today, End_time = DateTime.Today.AddDays(1), Expire_time = DateTime.Today.AddDays(1) };//id=0: 新建项目
             if (model != null)
             {
                 this.Literal1.Text = model.Title;
