@@ -12,7 +12,7 @@
         <li id="order" runat="server"><a href="/webpage/Dingdan_DangqiDingdan.aspx">订单</a></li>
         <li id="youhuiquan" runat="server"><a href="/webpage/Youhui_Weixiaofei.aspx">优惠券</a></li>
         <li id="user" runat="server"><a href="/webpage/Users.aspx">用户</a></li>
-        <li id="shanghu" runat="server"><a href="/partner/index.aspx">商户</a></li>
+        <li id="shanghu" runat="server"><a href="/webpage/ShangHu_Bianji.aspx?Id=0">商户</a></li>
         <li id="yingxiao" runat="server"><a href="/webpage/YingXiao_YoujianYingxiao.aspx">营销</a></li>
         <li id="leibie" runat="server"><a href="/webpage/Type_XiangmuFenlei.aspx">类别</a></li>
         <li id="diaocha" runat="server"><a href="/webpage/DiaoCha.aspx">调查</a></li>
