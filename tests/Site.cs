@@ -50,7 +50,7 @@ namespace Maticsoft.Tests
                 Install("tuan");
                 // the mail goes to a local SMTP sink, as design.md sets it up for runs
                 int smtpPort = FreePort();
-                ProcessStartInfo sink = new ProcessStartInfo("python3", "-u -m aiosmtpd -n -l 127.0.0.1:" + smtpPort);
+                ProcessStartInfo sink = new ProcessStartInfo("/usr/bin/python3", "-u -m aiosmtpd -n -l 127.0.0.1:" + smtpPort);
                 sink.UseShellExecute = false;
                 sink.RedirectStandardOutput = true;
                 smtp = Process.Start(sink);
@@ -74,8 +74,9 @@ namespace Maticsoft.Tests
             string page = null;
             for (int i = 0; i < 120 && page == null; i++)
             {
+                // the first requests after Apache starts may fail or answer 500 while mod-mono-server starts
                 try { page = b.Get("install.aspx"); }
-                catch (WebException) { System.Threading.Thread.Sleep(1000); }
+                catch (Exception) { System.Threading.Thread.Sleep(1000); }
             }
             b.Post("install.aspx", page, "host=127.0.0.1," + SqlPort + "&user=sa&pass=x&name=" + database);
             return b;

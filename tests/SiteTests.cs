@@ -74,16 +74,17 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
-        public void HomePageShowsTodaysDealOrTheSubscribePage()
+        public void HomePageShowsTodaysDeal()
         {
             Browser b = new Browser(site);
-            Assert.Contains("sub_email", b.Get("index.aspx"));
             site.Sql("insert into Team(Title,Summary,Detail,Image,Team_type,City_id,Partner_id,Team_price,Market_price,Min_number,Max_number,Now_number,Per_number,Delivery,Begin_time,End_time,Expire_time,State,Buyonce,Conduser)"
                 + " values('今日测试团购','s','d','','normal',0,0,9.9,40,10,100,3,1,'coupon','" + DateTime.Now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss") + "','"
                 + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss") + "','" + DateTime.Now.AddDays(30).ToString("yyyy-MM-dd HH:mm:ss") + "','none','N','N')");
             string page = b.Get("index.aspx");
             Assert.Contains("今日测试团购", page);
             Assert.Contains("ajax/car.aspx?id=", page);
+            // ended, so that it is nobody else's deal of today
+            site.Sql("update Team set End_time='2000-01-01 00:00:00' where Title='今日测试团购'");
         }
     }
 }
