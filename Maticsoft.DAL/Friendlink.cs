@@ -67,5 +67,58 @@ namespace Maticsoft.DAL
 		}
 
 		#endregion  BasicMethod
+
+		#region  友情链接对话框
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public int Add(Maticsoft.Model.Friendlink model)
+		{
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("insert into Friendlink(");
+			strSql.Append("Title,url,Logo,Sort_order)");
+			strSql.Append(" values (");
+			strSql.Append("@Title,@url,@Logo,@Sort_order)");
+			strSql.Append(";select @@IDENTITY");
+			SqlParameter[] parameters = {
+					new SqlParameter("@Title", SqlDbType.NVarChar,100),
+					new SqlParameter("@url", SqlDbType.NVarChar,255),
+					new SqlParameter("@Logo", SqlDbType.NVarChar,255),
+					new SqlParameter("@Sort_order", SqlDbType.Int,4)};
+			parameters[0].Value = model.Title;
+			parameters[1].Value = model.url;
+			parameters[2].Value = model.Logo;
+			parameters[3].Value = model.Sort_order;
+
+			object obj = DbHelperSQL.GetSingle(strSql.ToString(),parameters);
+			return obj == null ? 0 : Convert.ToInt32(obj);
+		}
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public bool Update(Maticsoft.Model.Friendlink model)
+		{
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("update Friendlink set ");
+			strSql.Append("Title=@Title,");
+			strSql.Append("url=@url,");
+			strSql.Append("Logo=@Logo,");
+			strSql.Append("Sort_order=@Sort_order");
+			strSql.Append(" where Id=@Id");
+			SqlParameter[] parameters = {
+					new SqlParameter("@Title", SqlDbType.NVarChar,100),
+					new SqlParameter("@url", SqlDbType.NVarChar,255),
+					new SqlParameter("@Logo", SqlDbType.NVarChar,255),
+					new SqlParameter("@Sort_order", SqlDbType.Int,4),
+					new SqlParameter("@Id", SqlDbType.Int,4)};
+			parameters[0].Value = model.Title;
+			parameters[1].Value = model.url;
+			parameters[2].Value = model.Logo;
+			parameters[3].Value = model.Sort_order;
+			parameters[4].Value = model.Id;
+
+			return DbHelperSQL.ExecuteSql(strSql.ToString(),parameters) > 0;
+		}
+		#endregion
 	}
 }

@@ -53,5 +53,22 @@ namespace Maticsoft.BLL
 		}
 
 		#endregion  BasicMethod
+
+		#region  友情链接对话框
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public int Add(Maticsoft.Model.Friendlink model)
+		{
+			return dal.Add(model);
+		}
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public bool Update(Maticsoft.Model.Friendlink model)
+		{
+			return dal.Update(model);
+		}
+		#endregion
 	}
 }

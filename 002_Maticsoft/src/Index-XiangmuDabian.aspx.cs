@@ -22,7 +22,7 @@ public partial class WebPage_Index_XiangmuDabian : HelpBBasePage
 {
     int text = Convert.ToInt32(PageIndex.pageIndex);
     string sql = " 1=1 ";
-    Team team = new Team();
+    Maticsoft.BLL.Team team = new Maticsoft.BLL.Team();
     Ask ask = new Ask();
     protected override void OnLoad(EventArgs e)
     {

@@ -17,7 +17,7 @@ public class WebPage_User_Bianji : Maticsoft.Web.SystemBBasePage
 {
     protected System.Web.UI.HtmlControls.HtmlForm form1;
     protected UserControls_HeaderControl HeaderControl1;
-    protected DallaVan.Web.WebPage.UserControls.YongHu1 YongHu11;
+    protected DallaVan.Web.WebPage.UserControls.YongHu YongHu11;
     protected System.Web.UI.HtmlControls.HtmlInputHidden Hidden1;
     protected System.Web.UI.HtmlControls.HtmlInputText email;
     protected System.Web.UI.HtmlControls.HtmlInputText username;

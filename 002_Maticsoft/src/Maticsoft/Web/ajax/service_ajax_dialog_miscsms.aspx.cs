@@ -50,7 +50,7 @@ namespace Maticsoft.Web.ajax
                 }
                 else if ("link"==vAction)
                 {
-                    if (!CheckUserAuth(BasePage.help))
+                    if (!CheckUserAuth(BasePage.help) && !IsSupper)
                     {
                         Response.Write(WebSiteHelper.GetJson("您不具备客服管理员权限", "alert"));
                     }
