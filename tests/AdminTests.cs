@@ -68,10 +68,9 @@ namespace Maticsoft.Tests
             string home = admin.Get("webpage/Index.aspx");
             Assert.Contains("href=\"/webpage/Users.aspx\"", home);
             Assert.Contains("href=\"/webpage/Tongji.aspx\"", home);
-            string ledger = admin.Get("webpage/Index_CaiwuJilu.aspx");
-            foreach (string page in new[] { "Index-YaoqingFanli.aspx", "Index-XiangmuDabian.aspx", "Index_FankuiYijian.aspx", "Index-youjiandingyue.aspx", "Index_DuanxinDingyue.aspx", "Index-YouqingLianjie.aspx" })
+            foreach (string page in new[] { "Index_CaiwuJilu.aspx", "Index-YaoqingFanli.aspx", "Index-XiangmuDabian.aspx", "Index_FankuiYijian.aspx", "Index-youjiandingyue.aspx", "Index_DuanxinDingyue.aspx", "Index-YouqingLianjie.aspx" })
             {
-                Assert.Contains("/webpage/" + page, ledger);
+                Assert.Contains("/webpage/" + page, home);
                 Assert.DoesNotContain("sysmsg-error", admin.Get("webpage/" + page));
                 Assert.Equal("/webpage/" + page, admin.Location);
             }
@@ -175,10 +174,11 @@ namespace Maticsoft.Tests
             string form = Dialog(admin.Get("ajax/manage.aspx?action=categoryedit&zone=grade"));
             Assert.Contains("zone", form);
             admin.Get("webpage/Type_YonghuDengji.aspx");
-            admin.Post("webpage/ajaxPage/NewType.aspx?zone=grade", null, "id=0&zone=grade&name=" + Uri.EscapeDataString("H12金牌") + "&ename=h12gold&letter=H&czone=&display=Y&sort_order=1&buttontype=" + Uri.EscapeDataString("确定"));
+            admin.Post("webpage/ajaxPage/NewType.aspx?zone=grade", form, "id=&zone=grade&name=" + Uri.EscapeDataString("H12金牌") + "&ename=h12gold&letter=H&czone=&display=Y&sort_order=1&buttontype=" + Uri.EscapeDataString("确定"));
             string id = site.Sql("select max(Id) from Category where Zone='grade' and Ename='h12gold'").ToString();
             Assert.Contains("H12金牌", admin.Get("webpage/Type_YonghuDengji.aspx"));
-            admin.Post("webpage/ajaxPage/NewType.aspx?zone=grade&update=" + id, null, "id=" + id + "&zone=grade&name=" + Uri.EscapeDataString("H12银牌") + "&ename=h12gold&letter=H&czone=&display=Y&sort_order=1&buttontype=" + Uri.EscapeDataString("确定"));
+            form = Dialog(admin.Get("ajax/manage.aspx?action=categoryedit&zone=grade&update=" + id));
+            admin.Post("webpage/ajaxPage/NewType.aspx?zone=grade&update=" + id, form, "id=" + id + "&zone=grade&name=" + Uri.EscapeDataString("H12银牌") + "&ename=h12gold&letter=H&czone=&display=Y&sort_order=1&buttontype=" + Uri.EscapeDataString("确定"));
             Assert.Contains("H12银牌", admin.Get("webpage/Type_YonghuDengji.aspx"));
             admin.Get("webpage/Type_YonghuDengji.aspx?remove=" + id);
             Assert.Equal(0, Convert.ToInt32(site.Sql("select count(*) from Category where Id=" + id)));

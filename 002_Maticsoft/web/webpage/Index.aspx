@@ -1,6 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="WebPage_Index_Index" %>
 <%@ Register Src="~/UserControls/HeaderControl.ascx" TagName="HeaderControl" TagPrefix="uc" %>
 <%@ Register Src="~/UserControls/FooterControl.ascx" TagName="FooterControl" TagPrefix="uc" %>
+<%@ Register Src="~/webpage/UserControls/indexNav.ascx" TagName="Index" TagPrefix="uc" %>
 <!DOCTYPE html>
 <html>
 <head runat="server">
@@ -10,6 +11,7 @@
 <body>
 <form id="form1" runat="server">
     <uc:HeaderControl ID="HeaderControl1" runat="server" />
+    <uc:Index ID="Index1" runat="server" />
     <h2>本周统计</h2>
 <%
     string[] days = { "周一", "周二", "周三", "周四", "周五", "周六", "周日" };
