@@ -221,6 +221,17 @@ namespace Maticsoft.Tests
             admin.Get("webpage/Index-YaoqingFanli.aspx?del=" + cancel);
             Assert.Equal("C", site.Sql("select Pay from Invite where Id=" + cancel));
             Assert.Equal(5m, Convert.ToDecimal(site.Sql("select Money from [User] where Id=" + inviter)));
+
+            // a deal without a rebate pays nothing and says so
+            int other = SignUp("h12invitee0");
+            int plain = NewTeam("H12无返利团购", 0);
+            site.Sql("insert into [Order](Pay_id,User_id,Team_id,State,Quantity,Price,Origin,Create_time,Pay_time) values('h12pay0'," + other + "," + plain + ",'pay',1,9.9,9.9,getdate(),getdate())");
+            site.Sql("insert into Invite(User_id,Admin_id,User_ip,Other_user_id,Other_user_ip,Team_id,Pay,Credit,Buy_time,Create_time) values(" + inviter + ",0,'',"
+                + other + ",''," + plain + ",'Y',0,getdate(),getdate())");
+            string none = site.Sql("select max(Id) from Invite where Other_user_id=" + other).ToString();
+            Assert.Contains("没有邀请返利", admin.Get("webpage/Index-YaoqingFanli.aspx?confir=" + none));
+            Assert.Equal(0, Convert.ToInt32(site.Sql("select Credit from Invite where Id=" + none)));
+            Assert.Equal(5m, Convert.ToDecimal(site.Sql("select Money from [User] where Id=" + inviter)));
         }
 
         [Fact]
