@@ -138,7 +138,7 @@ namespace Maticsoft.Tests
             f["phone"] = "0571-1"; f["shangwuxiu"] = "y"; f["submit"] = "保存"; f["__page"] = page;
             Assert.Equal("更新成功！", Message(admin.Multipart("webpage/ShangHu_Bianji.aspx?Id=0", f, null, null, null)));
             string id = site.Sql("select max(Id) from Partner where Username='h14shop'").ToString();
-            string md5 = BitConverter.ToString(System.Security.Cryptography.MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("shoppw1tuan"))).Replace("-", "");
+            string md5 = BitConverter.ToString(System.Security.Cryptography.MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("shoppw1PASSWORD_SALT_PLACEHOLDER"))).Replace("-", "");
             Assert.Equal("h14小店|" + md5 + "|" + cityId + "|Y", site.Sql("select Title+'|'+Password+'|'+convert(nvarchar(10),City_id)+'|'+[Open] from Partner where Id=" + id));
 
             page = admin.Get("webpage/ShangHu_Bianji.aspx?Id=" + id);

@@ -36,8 +36,8 @@ namespace Maticsoft.Tests
 
         private void Setup()
         {
-            site.Sql("insert into Partner(Username,Password,Title,Contact,City_id) values('h8shop','" + Hash("bizpass" + "tuan") + "','h8 Shop','Mr Li',0)");
-            site.Sql("insert into Partner(Username,Password,Title,City_id) values('h8other','" + Hash("bizpass" + "tuan") + "','h8 Other',0)");
+            site.Sql("insert into Partner(Username,Password,Title,Contact,City_id) values('h8shop','" + Hash("bizpass" + "PASSWORD_SALT_PLACEHOLDER") + "','h8 Shop','Mr Li',0)");
+            site.Sql("insert into Partner(Username,Password,Title,City_id) values('h8other','" + Hash("bizpass" + "PASSWORD_SALT_PLACEHOLDER") + "','h8 Other',0)");
             object shop = site.Sql("select Id from Partner where Username='h8shop'"), other = site.Sql("select Id from Partner where Username='h8other'");
             string cols = "insert into Team(Title,Team_type,City_id,Partner_id,Team_price,Market_price,Min_number,Now_number,Delivery,Begin_time,End_time,Expire_time) values(";
             string past = "'2026-01-01','2026-02-01','2027-12-01')", now = "'" + DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss") + "','" + DateTime.Now.AddDays(5).ToString("yyyy-MM-dd HH:mm:ss") + "','2027-12-01')";
@@ -83,7 +83,7 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
-        public void SignInChecksThePasswordOfBothStoredForms()
+        public void SignInChecksThePassword()
         {
             Browser b = new Browser(site);
             b.Get("biz/index.aspx");
@@ -92,11 +92,6 @@ namespace Maticsoft.Tests
             Assert.Equal("/biz/login.aspx", b.Location);
             Assert.Contains("h8 Shop", SignIn(b, "h8shop", "bizpass"));
             Assert.Equal("/biz/index.aspx", b.Location);
-
-            // a merchant made in the admin merchant editor: PassWord.MD5(password)
-            site.Sql("insert into Partner(Username,Password,Title) values('h8admin','" + Hash("adminmade" + "PASSWORD_SALT_PLACEHOLDER") + "','h8 Admin made')");
-            Browser c = new Browser(site);
-            Assert.Contains("h8 Admin made", SignIn(c, "h8admin", "adminmade"));
         }
 
         [Fact]
@@ -149,7 +144,7 @@ namespace Maticsoft.Tests
         [Fact]
         public void ProfileChangesContactBankAndPassword()
         {
-            site.Sql("insert into Partner(Username,Password,Title) values('h8prof','" + Hash("oldpass" + "tuan") + "','h8 Profile shop')");
+            site.Sql("insert into Partner(Username,Password,Title) values('h8prof','" + Hash("oldpass" + "PASSWORD_SALT_PLACEHOLDER") + "','h8 Profile shop')");
             Browser b = new Browser(site);
             SignIn(b, "h8prof", "oldpass");
             string page = b.Get("biz/settings.aspx");

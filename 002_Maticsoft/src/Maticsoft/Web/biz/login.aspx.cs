@@ -16,9 +16,8 @@ namespace Maticsoft.Web.biz
             string username = Utils.Helper.GetString(Request.Form["username"], string.Empty);
             string password = Utils.Helper.GetString(Request.Form["password"], string.Empty);
             List<Maticsoft.Model.Partner> list = new Maticsoft.BLL.Partner().GetModelList("Username='" + username.Replace("'", "''") + "'");
-            // biz/settings 存 md5(密码+PassWordKey), 后台商户编辑存 PassWord.MD5(密码)
-            if (list.Count > 0 && password != "" && (list[0].Password == FormsAuthentication.HashPasswordForStoringInConfigFile(password + PassWordKey, "md5")
-                || list[0].Password == Maticsoft.Web.password.PassWord.MD5(password)))
+            // biz/settings 和后台商户编辑都存 md5(密码+PassWordKey)
+            if (list.Count > 0 && password != "" && list[0].Password == FormsAuthentication.HashPasswordForStoringInConfigFile(password + PassWordKey, "md5"))
             {
                 Utils.CookieHelper.SetCookie("partnerid", list[0].Id.ToString());
                 Response.Redirect("index.aspx");

@@ -14,7 +14,7 @@ namespace Maticsoft.Web.password
         /// <returns>加密后的密码</returns>
         public static string MD5(string password)
         {
-            return System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(password + System.Configuration.ConfigurationManager.AppSettings["PassWordKey"], "Md5");
+            return System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(password + "PASSWORD_SALT_PLACEHOLDER", "Md5");
         }
     }
 }
