@@ -112,6 +112,8 @@ namespace Maticsoft.Tests
             Team("h14未开始", "normal", DateTime.Now.AddDays(2), DateTime.Now.AddDays(5), 0, 5);
             Team("h14成功", "normal", DateTime.Now.AddDays(-5), DateTime.Now.AddDays(-1), 6, 5);
             Team("h14失败", "normal", DateTime.Now.AddDays(-5), DateTime.Now.AddDays(-1), 1, 5);
+            // first on the lists' first pages, whatever deals the other tests left
+            site.Sql("update Team set Sort_order=999 where Title in('h14当前','h14未开始','h14成功','h14失败')");
             string current = admin.Get("webpage/Project_DangqianXiangmu.aspx?team_type=normal");
             string later = admin.Get("webpage/Project_WeiKaishixiangmu.aspx");
             string success = admin.Get("webpage/Project_ChenggongXiangmu.aspx");
