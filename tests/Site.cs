@@ -78,7 +78,12 @@ namespace Maticsoft.Tests
                 try { page = b.Get("install.aspx"); }
                 catch (Exception) { System.Threading.Thread.Sleep(1000); }
             }
-            b.Post("install.aspx", page, "host=127.0.0.1," + SqlPort + "&user=sa&pass=x&name=" + database);
+            try { b.Post("install.aspx", page, "host=127.0.0.1," + SqlPort + "&user=sa&pass=x&name=" + database); }
+            catch (Exception)
+            {
+                // the installer touches bin/, and the site may answer 500 while it starts again
+                if (!File.Exists(Path.Combine(Root, "web/db/install.ok"))) throw;
+            }
             return b;
         }
 
