@@ -34,5 +34,9 @@ namespace Maticsoft.Model
 		public string Username { set; get; }
 		public string Zipcode { set; get; }
 		#endregion Model
+		/// <summary>
+		/// MSN (the admin order dialog shows it; no column or page stores it, so it stays empty)
+		/// </summary>
+		public string MSN { set; get; }
 	}
 }

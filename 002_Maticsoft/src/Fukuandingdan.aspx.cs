@@ -8,6 +8,7 @@ using Maticsoft.Web;
 using Utils;
 using Maticsoft.Model;
 using BLL = Maticsoft.BLL;
+using Team = Maticsoft.Model.Team;
 
 public partial class WebPage_Dingdan_Fukuandingdan : OrderBBasePage
 {
