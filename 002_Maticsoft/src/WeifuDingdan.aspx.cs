@@ -251,11 +251,11 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
         
             if (Request.Form["time"] != null && Request.Form["time"].ToString() != "")
             {
-                str += " and (create_time BETWEEN '" + SqlText(firstTime.Text) + " " + SqlText(Request.Form["time"].ToString()) + ":00:00'" + " and " + "'" + SqlText(endTime.Text) + " "+SqlText(Request.Form["time"].ToString())+":59:59' " + " ) ";
+                str += " and ([order].create_time BETWEEN '" + SqlText(firstTime.Text) + " " + SqlText(Request.Form["time"].ToString()) + ":00:00'" + " and " + "'" + SqlText(endTime.Text) + " "+SqlText(Request.Form["time"].ToString())+":59:59' " + " ) ";
             }
             else
             {
-                str += " and (create_time BETWEEN '" + SqlText(firstTime.Text) + " 00:00:00'" + " and " + "'" + SqlText(endTime.Text) + " 23:59:59' " + " ) ";
+                str += " and ([order].create_time BETWEEN '" + SqlText(firstTime.Text) + " 00:00:00'" + " and " + "'" + SqlText(endTime.Text) + " 23:59:59' " + " ) ";
             }
         }
         SqlWhere = str;
