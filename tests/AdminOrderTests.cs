@@ -221,6 +221,7 @@ namespace Maticsoft.Tests
             Assert.Equal(1, Convert.ToInt32(site.Sql("select count(*) from [Flow] where Action='cash' and Direction='expense' and Detail_id='" + cash + "' and Money=100")));
             Assert.Equal(2, Convert.ToInt32(site.Sql("select count(*) from [Coupon] where Order_id=" + cash + " and Consume='N'")));
             Assert.Equal(2, Convert.ToInt32(site.Sql("select Now_number from [Team] where Id=" + team)));
+            Assert.True(ListsRow(admin.Get("webpage/Dingdan_Fukuandingdan.aspx"), cash));
 
             string page = admin.Get("webpage/Dingdan_WeifuDingdan.aspx?delete=" + gone + "&teamid=" + team);
             Assert.Contains("删除成功", page);
