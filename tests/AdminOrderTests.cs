@@ -230,6 +230,45 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void MasterListPaysInCashOnceAndDeletesOnlyUnpaidOrders()
+        {
+            string name = Unique("master");
+            int u = User(name, "1", 0), team = Team("coupon");
+            int o = Order(u, team, "1", false), paid = Order(u, team, "1", false);
+            Pay(paid, "alipay");
+            admin.Get("webpage/Dingdan_DangqiDingdan.aspx?key=3&selecttype=1&searchcontent=" + name);
+
+            string page = admin.Get("webpage/Dingdan_DangqiDingdan.aspx?id=" + o);
+            Assert.Contains("更改为已付款成功", page);
+            string payId = (string)site.Sql("select Pay_id from [Order] where Id=" + o);
+            Assert.Equal("pay", site.Sql("select State from [Order] where Id=" + o));
+            Assert.Equal(1, Convert.ToInt32(site.Sql("select count(*) from [Flow] where Action='cash' and Detail_id='" + payId + "'")));
+            Assert.Equal(2, Convert.ToInt32(site.Sql("select count(*) from [Coupon] where Order_id=" + o)));
+            // paying it again is refused and issues nothing more
+            Assert.Contains("该订单已付款", admin.Get("webpage/Dingdan_DangqiDingdan.aspx?id=" + o));
+            Assert.Equal(2, Convert.ToInt32(site.Sql("select count(*) from [Coupon] where Order_id=" + o)));
+            // a paid order is not deleted
+            Assert.Contains("只能删除未付款或已取消的订单", admin.Get("webpage/Dingdan_DangqiDingdan.aspx?delete=" + paid));
+            Assert.Equal(1, Convert.ToInt32(site.Sql("select count(*) from [Order] where Id=" + paid)));
+        }
+
+        [Fact]
+        public void DialogWithoutACourierOrARefundMethodChangesNothing()
+        {
+            int u = User(Unique("nochange"), "1", 0);
+            int o = Order(u, Team("express"), "1", true);
+            Pay(o, "alipay");
+            admin.Get("webpage/Dingdan_DangqiDingdan.aspx?key=9");
+            string dialog = Dialog(admin.Get("ajax/manage.aspx?action=orderview&orderview=" + o));
+            admin.Post("webpage/ajaxPage/WebForm1.aspx", dialog, "hid=" + o + "&pagenum=&express_id=0&express_no=X1&buttontype=" + Uri.EscapeDataString("修改"));
+            Assert.Equal(0, Convert.ToInt32(site.Sql("select Express_id from [Order] where Id=" + o)));
+            Assert.Equal(DBNull.Value, Row("select Express_no from [Order] where Id=" + o)[0]);
+            string page = admin.Post("webpage/ajaxPage/WebForm1.aspx", dialog, "hid=" + o + "&refund=0&buttontype=" + Uri.EscapeDataString("确定"));
+            Assert.Contains("请选择退款方式", page);
+            Assert.Equal("pay", site.Sql("select State from [Order] where Id=" + o));
+        }
+
+        [Fact]
         public void CourierAndTrackingNumberSetInTheDialogMoveAnOrderToShipped()
         {
             string name = Unique("ship");
