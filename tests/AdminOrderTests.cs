@@ -389,6 +389,8 @@ namespace Maticsoft.Tests
         [Fact]
         public void SmsToTheBuyerOfAnOrderRow()
         {
+            // the SMS account the site sends with, as the SMS settings page stores it, unless a test has set one
+            site.Sql("update [system] set smsuser='shop', smspass='sms-pass' where isnull(smsuser,'')='' or isnull(smspass,'')=''");
             string mobile = "138" + new Random().Next(10000000, 99999999);
             int u = User(Unique("sms"), mobile, 0);
             int o = Order(u, Team("coupon"), mobile, false);
@@ -399,7 +401,8 @@ namespace Maticsoft.Tests
             Assert.Contains(mobile, Dialog(admin.Get(link.Substring(1))));
             string text = Unique("hello");
             Assert.Contains("call_succ", admin.Get("ajax/misc.aspx?action=smssend&v=" + mobile + "&content=" + text));
-            Assert.Contains(mobile + "\t" + text, new WebClient().DownloadString("http://127.0.0.1:" + Site.OutsidePort + "/sms/sent"));
+            using (WebClient w = new WebClient { Proxy = null, Encoding = Encoding.UTF8 })
+                Assert.Contains(mobile + "\t" + text, w.DownloadString("http://127.0.0.1:" + Site.OutsidePort + "/sms/sent"));
         }
     }
 
