@@ -46,11 +46,28 @@ namespace Maticsoft.Tests
                 + "@x.test','" + name + "','x','" + mobile + "'," + money + ",'N','Y',getdate())");
         }
 
+        private static int couponTeam, expressTeam;
+
+        /// <summary>
+        /// One coupon deal and one express deal for all these tests (few rows in the deal lists others read).
+        /// They have ended, so they are nobody's deal of the day; their coupons are valid until 2030.
+        /// </summary>
         private int Team(string delivery)
         {
-            return Id("insert into [Team](Title,Product,Team_price,Market_price,Min_number,Max_number,Now_number,Per_number,Delivery,State,"
-                + "Conduser,Buyonce,Team_type,Expire_time,Begin_time,End_time) values('" + Unique("deal") + "','" + Unique("product")
-                + "',50,100,1,1000,0,0,'" + delivery + "','none','N','N','normal','2030-01-01','2020-01-01','2030-01-01')");
+            lock (typeof(AdminOrderTests))
+            {
+                ref int id = ref (delivery == "coupon" ? ref couponTeam : ref expressTeam);
+                if (id == 0)
+                    id = Id("insert into [Team](Title,Product,Team_price,Market_price,Min_number,Max_number,Now_number,Per_number,Delivery,State,"
+                        + "Conduser,Buyonce,Team_type,Expire_time,Begin_time,End_time) values('" + Unique("h13deal") + "','" + Unique("product")
+                        + "',50,100,1,100000,0,0,'" + delivery + "','none','N','N','normal','2030-01-01','2019-01-01','2019-12-31')");
+                return id;
+            }
+        }
+
+        private int Sold(int team)
+        {
+            return Convert.ToInt32(site.Sql("select Now_number from [Team] where Id=" + team));
         }
 
         /// <summary>An order as buy.aspx adds it: unpaid, no pay id yet.</summary>
@@ -175,7 +192,7 @@ namespace Maticsoft.Tests
                 string page = admin.Get("webpage/Dingdan_DangqiDingdan.aspx?key=1&selecttype=" + s);
                 Assert.True(Lists(page, mine) && !Lists(page, theirs), s);
             }
-            string byTeam = admin.Get("webpage/Dingdan_DangqiDingdan.aspx?key=1&selecttype=4&searchcontent=" + team);
+            string byTeam = admin.Get("webpage/Dingdan_DangqiDingdan.aspx?key=1&date=1&firstTime=2019-03-05&endTime=2019-03-05&selecttype=4&searchcontent=" + team);
             Assert.True(Lists(byTeam, mine) && Lists(byTeam, theirs));
 
             // created 2019-03-05 in the hour 10 only; a POST of the search form comes back as a GET with the same search
@@ -210,7 +227,7 @@ namespace Maticsoft.Tests
         public void UnpaidOrderPaidInCashGetsAFlowRowAndCouponsAndAnotherIsDeleted()
         {
             int u = User(Unique("cash"), "13912345678", 0), team = Team("coupon");
-            int cash = Order(u, team, "13912345678", false), gone = Order(u, team, "1", false);
+            int cash = Order(u, team, "13912345678", false), gone = Order(u, team, "1", false), sold = Sold(team);
             Assert.True(ListsRow(admin.Get("webpage/Dingdan_WeifuDingdan.aspx"), cash));
 
             admin.Get("webpage/Dingdan_WeifuDingdan.aspx?id=" + cash);
@@ -220,7 +237,7 @@ namespace Maticsoft.Tests
             Assert.NotEqual(DBNull.Value, o[2]);
             Assert.Equal(1, Convert.ToInt32(site.Sql("select count(*) from [Flow] where Action='cash' and Direction='expense' and Detail_id='" + cash + "' and Money=100")));
             Assert.Equal(2, Convert.ToInt32(site.Sql("select count(*) from [Coupon] where Order_id=" + cash + " and Consume='N'")));
-            Assert.Equal(2, Convert.ToInt32(site.Sql("select Now_number from [Team] where Id=" + team)));
+            Assert.Equal(sold + 2, Sold(team));
             Assert.True(ListsRow(admin.Get("webpage/Dingdan_Fukuandingdan.aspx"), cash));
 
             string page = admin.Get("webpage/Dingdan_WeifuDingdan.aspx?delete=" + gone + "&teamid=" + team);
@@ -304,6 +321,7 @@ namespace Maticsoft.Tests
             int u = User(name, "1", 300), team = Team("coupon");
             int o = Order(u, team, "1", false);
             Pay(o, "credit");
+            int sold = Sold(team);
             // one of the two coupons was used: the refund is the order's 100 less its price 50
             site.Sql("update [Coupon] set Consume='Y' where Id in (select top 1 Id from [Coupon] where Order_id=" + o + ")");
             admin.Get("webpage/Dingdan_DangqiDingdan.aspx?key=2");
@@ -315,7 +333,7 @@ namespace Maticsoft.Tests
             Assert.Equal(250m, Convert.ToDecimal(site.Sql("select Money from [User] where Id=" + u)));
             Assert.Equal(1, Convert.ToInt32(site.Sql("select count(*) from [Flow] where Action='refund' and Direction='income' and Money=50 and Detail_id='" + o + "'")));
             Assert.Equal(2, Convert.ToInt32(site.Sql("select count(*) from [Coupon] where Order_id=" + o)));
-            Assert.Equal(0, Convert.ToInt32(site.Sql("select Now_number from [Team] where Id=" + team)));
+            Assert.Equal(sold - 2, Sold(team));
             Assert.True(Lists(admin.Get("webpage/Dingdan_DangqiDingdan.aspx?key=5&selecttype=1&searchcontent=" + name), o));
             Assert.True(ListsRow(admin.Get("webpage/Dingdan_refund.aspx"), o));
 
