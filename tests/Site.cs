@@ -83,6 +83,11 @@ namespace Maticsoft.Tests
             {
                 // the installer touches bin/, and the site may answer 500 while it starts again
                 if (!File.Exists(Path.Combine(Root, "web/db/install.ok"))) throw;
+                for (int i = 0; i < 60; i++)
+                {
+                    try { b.Get("index.aspx"); break; }
+                    catch (Exception) { System.Threading.Thread.Sleep(1000); }
+                }
             }
             return b;
         }
