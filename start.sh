@@ -29,9 +29,9 @@ kill -0 $sqlpid 2>/dev/null || { echo "The SQL Server stand-in did not start on 
 mono "$outside" "$OUTSIDE_PORT" &
 
 # Apache runs the site as www-data: the folders and files the site writes are its own
-mkdir -p "$WEB/upfile" "$WEB/backup"
+mkdir -p "$WEB/upfile" "$WEB/backup" "$WEB/apitemplate"
 chown www-data "$WEB" "$WEB/bin" "$WEB/database.config" "$DATA/apache"
-chown -R www-data "$WEB/db" "$WEB/config" "$WEB/upfile" "$WEB/backup"
+chown -R www-data "$WEB/db" "$WEB/config" "$WEB/upfile" "$WEB/backup" "$WEB/apitemplate"
 
 cat > "$DATA/apache/httpd.conf" <<CONF
 ServerRoot /etc/apache2

@@ -82,8 +82,8 @@ public class WebPage_SheZhi_Pifu : Maticsoft.Web.SystemBBasePage
             for (int i = 0; i < fileNames.Count; i++)
             {
                 string b = fileNames[i];
-                // The theme name is the last segment of the full path, split on backslashes.
-                string[] fileDir = b.Split('\\');
+                // The theme name is the last segment of the full path, split on either path separator.
+                string[] fileDir = b.Split('\\', '/');
                 // This compares ASSystem.skintheme with the full directory path, while the stored
                 // value is only the folder name. When they match, the option is written with no
                 // selected mark and with a trailing space inside its value.

@@ -14,6 +14,7 @@ namespace OutsideStandIn
         /// <summary>The services, asked in turn; the first that answers true has written the reply.</summary>
         private static readonly Func<HttpListenerContext, bool>[] services =
         {
+            Update.Handle,
         };
 
         public static void Main(string[] args)

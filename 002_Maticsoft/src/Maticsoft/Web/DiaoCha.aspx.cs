@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Maticsoft.Model;
 using Utils;
 using Maticsoft.BLL;
 

@@ -1,0 +1,22 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Maticsoft.Web.WebPage.DiaoCha_SumPage" %>
+<%@ Register Src="~/UserControls/HeaderControl.ascx" TagName="HeaderControl" TagPrefix="uc" %>
+<%@ Register Src="~/UserControls/FooterControl.ascx" TagName="FooterControl" TagPrefix="uc" %>
+<%@ Register Src="~/webpage/UserControls/diaocha.ascx" TagName="DiaoCha" TagPrefix="uc" %>
+<%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>管理后台 - 调查问题</title>
+</head>
+<body>
+<form id="form1" runat="server">
+    <uc:HeaderControl ID="CHeaderControl1" runat="server" />
+    <uc:DiaoCha ID="DiaoCha1" runat="server" />
+    <h2>调查问题</h2>
+    <table class="grid"><asp:Literal ID="Literal1" runat="server" /><asp:Literal ID="Literal2" runat="server" /></table>
+    <webdiyer:AspNetPager ID="AspNetPager1" runat="server" />
+    <uc:FooterControl ID="FooterControl2" runat="server" />
+</form>
+</body>
+</html>
