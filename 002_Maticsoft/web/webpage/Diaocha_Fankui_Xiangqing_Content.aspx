@@ -13,8 +13,8 @@
 <form id="form1" runat="server">
     <uc:HeaderControl ID="HeaderControl1" runat="server" />
     <uc:DiaoCha ID="DiaoCha1" runat="server" />
-    <h2>问题: <asp:Literal ID="Literal1" runat="server" /></h2>
-    <h3>选项: <asp:Literal ID="Literal2" runat="server" /></h3>
+    <asp:Literal ID="Literal1" runat="server" />
+    <asp:Literal ID="Literal2" runat="server" />
     <table class="grid"><asp:Literal ID="Literal4" runat="server" /><asp:Literal ID="Literal5" runat="server" /></table>
     <webdiyer:AspNetPager ID="AspNetPager1" runat="server" OnPageChanged="AspNetPager1_PageChanged" />
     <uc:FooterControl ID="FooterControl1" runat="server" />

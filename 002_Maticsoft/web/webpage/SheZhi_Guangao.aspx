@@ -16,12 +16,16 @@
     <table class="grid">
         <tr><th>标题</th><td><asp:TextBox ID="txttitle" runat="server" /></td></tr>
         <tr><th>内容</th><td><textarea id="locationname" runat="server" cols="60" rows="6"></textarea></td></tr>
-        <tr><th>开始日期</th><td><input type="text" name="txtstart" value="<%= strStartTime %>" /></td></tr>
-        <tr><th>结束日期</th><td><input type="text" name="txtend" value="<%= strEndTime %>" /></td></tr>
+        <tr><th>开始日期</th><td><asp:TextBox ID="txtstart" runat="server" /></td></tr>
+        <tr><th>结束日期</th><td><asp:TextBox ID="txtend" runat="server" /></td></tr>
         <tr><th>位置</th><td><asp:DropDownList ID="ddllocation" runat="server"><asp:ListItem Value="1">首页显示</asp:ListItem><asp:ListItem Value="2">右侧显示</asp:ListItem></asp:DropDownList></td></tr>
         <tr><th>高度</th><td><asp:TextBox ID="txtheight" runat="server" Text="0" /></td></tr>
         <tr><th>显示</th><td><asp:DropDownList ID="ddldisplay" runat="server"><asp:ListItem Value="1">显示</asp:ListItem><asp:ListItem Value="0">隐藏</asp:ListItem></asp:DropDownList></td></tr>
     </table>
+    <script type="text/javascript">
+        if (!document.getElementById("txtstart").value) document.getElementById("txtstart").value = "<%= strStartTime %>";
+        if (!document.getElementById("txtend").value) document.getElementById("txtend").value = "<%= strEndTime %>";
+    </script>
     <asp:Button ID="Button2" runat="server" Text="确定" OnClick="Button1_Click" />
     <uc:FooterControl ID="FooterControl1" runat="server" />
 </form>
