@@ -9,7 +9,7 @@
     <title>管理后台 - 编辑问题</title>
 </head>
 <body>
-<form id="form1" runat="server">
+<form id="form1" runat="server" action="Diaocha_Bianji.aspx">
     <uc:HeaderControl ID="HeaderControl1" runat="server" />
     <uc:DiaoCha ID="DiaoCha1" runat="server" />
     <h2>编辑问题</h2>
