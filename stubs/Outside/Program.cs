@@ -17,6 +17,7 @@ namespace OutsideStandIn
             Gateway.Handle,
             Express.Handle,
             Sms.Handle,
+            Update.Handle,
         };
 
         public static void Main(string[] args)
