@@ -1,7 +1,5 @@
 using System;
-using System.IO;
-using System.Net;
-using System.Reflection;
+using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -138,44 +136,14 @@ namespace Maticsoft.Tests
         }
 
         /// <summary>
-        /// Posts the settings form as multipart/form-data, with the browser's cookies, as a browser uploads a file.
+        /// Posts the settings form as multipart/form-data, as a browser uploads a file.
         /// </summary>
         private static string PostSettings(Browser b, string form, string mobile, string password, bool withAvatar)
         {
-            CookieContainer cookies = (CookieContainer)typeof(Browser).GetField("cookies", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(b);
-            string boundary = "----h8" + Guid.NewGuid().ToString("N");
-            MemoryStream body = new MemoryStream();
-            Action<string> write = s => { byte[] d = Encoding.UTF8.GetBytes(s); body.Write(d, 0, d.Length); };
-            foreach (Match m in Regex.Matches(form, "<input type=\"hidden\" (?:name|id)=\"(\\w+)\" (?:name|id)=\"\\w+\" value=\"([^\"]*)\""))
-            {
-                write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + m.Groups[1].Value + "\"\r\n\r\n" + WebUtility.HtmlDecode(m.Groups[2].Value) + "\r\n");
-            }
-            string[] fields = { "emails", "h8prof@x.test", "username", "h8prof", "password", password, "passwordconfirm", password, "realname", "张三",
-                "gender", "M", "mobile", mobile, "qq", "", "city", "0", "address", "1 Road", "zipcode", "100000", "submit", "更改" };
-            for (int i = 0; i < fields.Length; i += 2)
-            {
-                write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fields[i] + "\"\r\n\r\n" + fields[i + 1] + "\r\n");
-            }
-            write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"upload_image\"; filename=\"" + (withAvatar ? "me.gif" : "") + "\"\r\nContent-Type: image/gif\r\n\r\n");
-            if (withAvatar) write("GIF89a\u0001\u0000\u0001\u0000\u0000\u0000\u0000;");
-            write("\r\n--" + boundary + "--\r\n");
-
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(site_url(b)), "account/settings.aspx"));
-            request.CookieContainer = cookies;
-            request.Method = "POST";
-            request.ContentType = "multipart/form-data; boundary=" + boundary;
-            byte[] data = body.ToArray();
-            using (Stream s = request.GetRequestStream()) s.Write(data, 0, data.Length);
-            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
-            using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
-            {
-                return reader.ReadToEnd();
-            }
-        }
-
-        private static string site_url(Browser b)
-        {
-            return ((Site)typeof(Browser).GetField("site", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(b)).Url;
+            Dictionary<string, string> fields = new Dictionary<string, string> { { "__page", form }, { "emails", "h8prof@x.test" }, { "username", "h8prof" },
+                { "password", password }, { "passwordconfirm", password }, { "realname", "张三" }, { "gender", "M" }, { "mobile", mobile }, { "qq", "" },
+                { "city", "0" }, { "address", "1 Road" }, { "zipcode", "100000" }, { "submit", "更改" } };
+            return b.Multipart("account/settings.aspx", fields, "upload_image", withAvatar ? "me.gif" : "", Encoding.UTF8.GetBytes(withAvatar ? "GIF89a\u0001\u0000\u0001\u0000\u0000\u0000\u0000;" : ""));
         }
 
         [Fact]

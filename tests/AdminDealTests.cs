@@ -16,7 +16,7 @@ namespace Maticsoft.Tests
     public class AdminDealTests
     {
         private readonly Site site;
-        private static Form admin;
+        private static Browser admin;
         private static string cityId;
 
         public AdminDealTests(Site site)
@@ -25,7 +25,7 @@ namespace Maticsoft.Tests
             lock (typeof(AdminDealTests))
             {
                 if (admin != null) return;
-                admin = new Form(site);
+                admin = new Browser(site);
                 string form = admin.Get("account/signup.aspx");
                 admin.Post("account/signup.aspx", form, "email=h14boss@x.test&username=h14boss&password=secret14&passwordconfirm=secret14&mobile=13800000014&city=0&loginsubmit=" + Uri.EscapeDataString("注册"));
                 site.Sql("update [User] set Manager='Y', Auth=null where Username='h14boss'");
@@ -50,10 +50,40 @@ namespace Maticsoft.Tests
             return m.Success ? m.Groups[1].Value : "";
         }
 
+        /// <summary>
+        /// The values a browser would post from the page's form: text and hidden inputs, checked boxes,
+        /// the selected option of each select and each textarea (not the ASP.NET fields, not buttons).
+        /// </summary>
+        private static Dictionary<string, string> Fields(string page)
+        {
+            Dictionary<string, string> f = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(page, "<input([^>]*)>"))
+            {
+                string a = m.Groups[1].Value;
+                string name = Regex.Match(a, "name=\"([^\"]*)\"").Groups[1].Value;
+                string type = Regex.Match(a, "type=\"([^\"]*)\"").Groups[1].Value;
+                if (name == "" || name.StartsWith("__") || type == "submit" || type == "file") continue;
+                if ((type == "radio" || type == "checkbox") && !a.Contains("checked")) continue;
+                Match v = Regex.Match(a, "value=\"([^\"]*)\"");
+                f[WebUtility.HtmlDecode(name)] = v.Success ? WebUtility.HtmlDecode(v.Groups[1].Value) : "";
+            }
+            foreach (Match m in Regex.Matches(page, "<select name=\"([^\"]*)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
+            {
+                Match o = Regex.Match(m.Groups[2].Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
+                if (!o.Success) o = Regex.Match(m.Groups[2].Value, "<option value=\"([^\"]*)\"");
+                f[m.Groups[1].Value] = o.Success ? WebUtility.HtmlDecode(o.Groups[1].Value) : "";
+            }
+            foreach (Match m in Regex.Matches(page, "<textarea name=\"([^\"]*)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
+            {
+                f[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value).TrimStart('\r', '\n');
+            }
+            return f;
+        }
+
         private Dictionary<string, string> NewDeal(string title, string type, string delivery, string begin, string end)
         {
             string page = admin.Get("webpage/Project_BianjiXiangmu.aspx?id=0");
-            Dictionary<string, string> f = Form.Fields(page);
+            Dictionary<string, string> f = Fields(page);
             f["projectType"] = type; f["city"] = cityId; f["title"] = title; f["market_price"] = "100"; f["teamPrice"] = "49.5";
             f["minnumber"] = "2"; f["maxnumber"] = "50"; f["pernumber"] = "3"; f["begintime"] = begin; f["endtime"] = end;
             f["radio"] = delivery; f["createfare"] = "8"; f["__page"] = page;
@@ -68,7 +98,7 @@ namespace Maticsoft.Tests
             byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4z8AAAAMBAQDJ/pLvAAAAAElFTkSuQmCC");
             string page = admin.Multipart("webpage/Project_BianjiXiangmu.aspx?id=0", f, "Image", "boat.png", png);
             Assert.Equal("更新成功", Message(page));
-            string id = Regex.Match(admin.Location, "id=(\\d+)").Groups[1].Value;
+            string id = Regex.Match(admin.Page.Query, "id=(\\d+)").Groups[1].Value;
             Assert.Equal("h14游船|normal|coupon|" + cityId + "|49.5|2|50|3", site.Sql("select Title+'|'+Team_type+'|'+Delivery+'|'+convert(nvarchar(10),City_id)+'|'+convert(nvarchar(20),Team_price)+'|'+convert(nvarchar(10),Min_number)+'|'+convert(nvarchar(10),Max_number)+'|'+convert(nvarchar(10),Per_number) from Team where Id=" + id));
             string image = site.Sql("select Image from Team where Id=" + id).ToString();
             Assert.StartsWith("/upfile/team/", image);
@@ -90,7 +120,7 @@ namespace Maticsoft.Tests
         {
             string id = Team("h14待改", "normal", DateTime.Today.AddDays(-1), DateTime.Today.AddDays(9), 0, 1);
             string page = admin.Get("webpage/Project_BianjiXiangmu.aspx?id=" + id);
-            Dictionary<string, string> f = Form.Fields(page);
+            Dictionary<string, string> f = Fields(page);
             Assert.Equal("h14待改", f["title"]);
             f["title"] = "h14已改"; f["teamPrice"] = "19.9"; f["projectType"] = "seconds"; f["__page"] = page;
             Assert.Equal("更新成功", Message(admin.Multipart("webpage/Project_BianjiXiangmu.aspx?id=" + id, f, null, null, null)));
@@ -135,7 +165,7 @@ namespace Maticsoft.Tests
         public void AMerchantIsAddedWithItsPasswordHashedAsSignInDoesAndEdited()
         {
             string page = admin.Get("webpage/ShangHu_Bianji.aspx?Id=0");
-            Dictionary<string, string> f = Form.Fields(page);
+            Dictionary<string, string> f = Fields(page);
             f["username"] = "h14shop"; f["pwd"] = "shoppw1"; f["SelectOne"] = cityId; f["shangwuMingcheng"] = "h14小店";
             f["phone"] = "0571-1"; f["shangwuxiu"] = "y"; f["submit"] = "保存"; f["__page"] = page;
             Assert.Equal("更新成功！", Message(admin.Multipart("webpage/ShangHu_Bianji.aspx?Id=0", f, null, null, null)));
@@ -144,7 +174,7 @@ namespace Maticsoft.Tests
             Assert.Equal("h14小店|" + md5 + "|" + cityId + "|Y", site.Sql("select Title+'|'+Password+'|'+convert(nvarchar(10),City_id)+'|'+[Open] from Partner where Id=" + id));
 
             page = admin.Get("webpage/ShangHu_Bianji.aspx?Id=" + id);
-            f = Form.Fields(page);
+            f = Fields(page);
             Assert.Equal("h14小店", f["shangwuMingcheng"]);
             f["shangwuMingcheng"] = "h14大店"; f["submit"] = "保存"; f["__page"] = page;
             admin.Multipart("webpage/ShangHu_Bianji.aspx?Id=" + id, f, null, null, null);
@@ -163,18 +193,14 @@ namespace Maticsoft.Tests
                 string dialog = Regex.Match(admin.Get("ajax/manage.aspx?action=categoryedit&zone=" + z[0]), "\"data\":\"(.*)\",\"type\":\"dialog\"").Groups[1].Value;
                 dialog = Regex.Unescape(dialog);
                 string fields = "id=&zone=" + z[0] + "&name=h14" + z[0] + "&ename=e" + z[0] + "&letter=x&czone=&display=Y&sort_order=3&buttontype=" + Uri.EscapeDataString("确定");
-                admin.Referer = site.Url + list;
                 string page = admin.Post("webpage/ajaxPage/NewType.aspx", dialog, fields);
-                admin.Referer = null;
                 Assert.Equal("/" + list, admin.Location);
                 string id = site.Sql("select max(Id) from Category where Zone='" + z[0] + "' and Name='h14" + z[0] + "'").ToString();
                 Assert.Contains("<td>" + id + "</td><td>h14" + z[0] + "</td><td>e" + z[0] + "</td><td>X</td>", page);
 
                 dialog = Regex.Unescape(Regex.Match(admin.Get("ajax/manage.aspx?action=categoryedit&zone=" + z[0] + "&update=" + id), "\"data\":\"(.*)\",\"type\"").Groups[1].Value);
                 Assert.Contains("value=\"h14" + z[0] + "\"", dialog);
-                admin.Referer = site.Url + list;
                 admin.Post("webpage/ajaxPage/NewType.aspx", dialog, fields.Replace("id=&", "id=" + id + "&").Replace("name=h14", "name=h14改"));
-                admin.Referer = null;
                 Assert.Equal("h14改" + z[0], site.Sql("select Name from Category where Id=" + id));
 
                 Assert.Equal("删除成功", Message(admin.Get(list + "?remove=" + id)));
@@ -275,138 +301,6 @@ namespace Maticsoft.Tests
             foreach (Match m in Regex.Matches(page, "<td>(H14K\\d+)</td>")) ids.Add(m.Groups[1].Value);
             ids.Sort();
             return string.Join(" ", ids);
-        }
-    }
-
-    /// <summary>
-    /// A browser for forms: keeps cookies, follows redirects, posts a page's own hidden fields unless the
-    /// caller gives them, and posts multipart forms with a file.
-    /// </summary>
-    public class Form
-    {
-        private readonly Site site;
-        private readonly CookieContainer cookies = new CookieContainer();
-        public string Location, Referer, Disposition;
-
-        public Form(Site site)
-        {
-            this.site = site;
-        }
-
-        public string Get(string path)
-        {
-            return Send(path, null, null);
-        }
-
-        public string Post(string path, string formPage, string fields)
-        {
-            StringBuilder body = new StringBuilder(fields);
-            foreach (KeyValuePair<string, string> h in Hidden(formPage))
-            {
-                if (!Regex.IsMatch(fields, "(^|&)" + h.Key + "=")) body.Append("&" + h.Key + "=" + Uri.EscapeDataString(h.Value));
-            }
-            return Send(path, Encoding.UTF8.GetBytes(body.ToString()), "application/x-www-form-urlencoded");
-        }
-
-        /// <summary>
-        /// Posts the fields (key "__page" names the page the form is on) as multipart/form-data.
-        /// </summary>
-        public string Multipart(string path, Dictionary<string, string> fields, string fileField, string fileName, byte[] file)
-        {
-            string boundary = Guid.NewGuid().ToString("N");
-            MemoryStream body = new MemoryStream();
-            Dictionary<string, string> all = new Dictionary<string, string>(fields);
-            all.Remove("__page");
-            foreach (KeyValuePair<string, string> h in Hidden(fields["__page"])) if (!all.ContainsKey(h.Key)) all[h.Key] = h.Value;
-            foreach (KeyValuePair<string, string> f in all)
-            {
-                Write(body, "--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\n\r\n" + f.Value + "\r\n");
-            }
-            if (fileField != null)
-            {
-                Write(body, "--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fileField + "\"; filename=\"" + fileName + "\"\r\nContent-Type: image/png\r\n\r\n");
-                body.Write(file, 0, file.Length);
-                Write(body, "\r\n");
-            }
-            Write(body, "--" + boundary + "--\r\n");
-            return Send(path, body.ToArray(), "multipart/form-data; boundary=" + boundary);
-        }
-
-        private static void Write(Stream s, string text)
-        {
-            byte[] b = Encoding.UTF8.GetBytes(text);
-            s.Write(b, 0, b.Length);
-        }
-
-        private static Dictionary<string, string> Hidden(string page)
-        {
-            Dictionary<string, string> h = new Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(page ?? "", "<input type=\"hidden\" name=\"(__\\w+)\" id=\"\\w+\" value=\"([^\"]*)\""))
-            {
-                h[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
-            }
-            return h;
-        }
-
-        /// <summary>
-        /// The values a browser would post from the page's form: text and hidden inputs, checked boxes,
-        /// the selected option of each select and each textarea (not the ASP.NET fields, not buttons).
-        /// </summary>
-        public static Dictionary<string, string> Fields(string page)
-        {
-            Dictionary<string, string> f = new Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(page, "<input([^>]*)>"))
-            {
-                string a = m.Groups[1].Value;
-                string name = Regex.Match(a, "name=\"([^\"]*)\"").Groups[1].Value;
-                string type = Regex.Match(a, "type=\"([^\"]*)\"").Groups[1].Value;
-                if (name == "" || name.StartsWith("__") || type == "submit" || type == "file") continue;
-                if ((type == "radio" || type == "checkbox") && !a.Contains("checked")) continue;
-                Match v = Regex.Match(a, "value=\"([^\"]*)\"");
-                f[WebUtility.HtmlDecode(name)] = v.Success ? WebUtility.HtmlDecode(v.Groups[1].Value) : "";
-            }
-            foreach (Match m in Regex.Matches(page, "<select name=\"([^\"]*)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
-            {
-                Match o = Regex.Match(m.Groups[2].Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
-                if (!o.Success) o = Regex.Match(m.Groups[2].Value, "<option value=\"([^\"]*)\"");
-                f[m.Groups[1].Value] = o.Success ? WebUtility.HtmlDecode(o.Groups[1].Value) : "";
-            }
-            foreach (Match m in Regex.Matches(page, "<textarea name=\"([^\"]*)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
-            {
-                f[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value).TrimStart('\r', '\n');
-            }
-            return f;
-        }
-
-        private string Send(string path, byte[] body, string contentType)
-        {
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(site.Url), path));
-            request.CookieContainer = cookies;
-            request.Timeout = 120000;
-            if (Referer != null) request.Referer = Referer;
-            if (body != null)
-            {
-                request.Method = "POST";
-                request.ContentType = contentType;
-                using (Stream s = request.GetRequestStream()) s.Write(body, 0, body.Length);
-            }
-            try
-            {
-                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
-                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
-                {
-                    Location = response.ResponseUri.PathAndQuery;
-                    Disposition = response.Headers["content-disposition"] ?? "";
-                    return reader.ReadToEnd();
-                }
-            }
-            catch (WebException e) when (e.Response != null)
-            {
-                using (StreamReader reader = new StreamReader(e.Response.GetResponseStream(), Encoding.UTF8))
-                {
-                    throw new Exception(((HttpWebResponse)e.Response).StatusCode + ": " + reader.ReadToEnd());
-                }
-            }
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -16,7 +15,7 @@ namespace Maticsoft.Tests
     public class AdminOrderTests
     {
         private readonly Site site;
-        private static AdminBrowser admin;
+        private static Browser admin;
         private static int seq;
 
         public AdminOrderTests(Site site)
@@ -24,8 +23,24 @@ namespace Maticsoft.Tests
             this.site = site;
             lock (typeof(AdminOrderTests))
             {
-                if (admin == null) admin = new AdminBrowser(site, "h13boss");
+                if (admin == null) admin = SignIn(site, "h13boss");
             }
+        }
+
+        /// <summary>
+        /// A signed-in administrator's browser; it sends the page it comes from as the Referer, to which the
+        /// order dialog returns after saving.
+        /// </summary>
+        private static Browser SignIn(Site site, string name)
+        {
+            Browser b = new Browser(site);
+            string form = b.Get("account/signup.aspx");
+            b.Post("account/signup.aspx", form, "email=" + name + "@x.test&username=" + name + "&password=secret9&passwordconfirm=secret9"
+                + "&mobile=13800000009&city=0&loginsubmit=" + Uri.EscapeDataString("注册"));
+            site.Sql("update [User] set Manager='Y',Auth=null where Username='" + name + "'");
+            form = b.Get("account/Login.aspx");
+            b.Post("account/Login.aspx", form, "username=" + name + "&password=secret9");
+            return b;
         }
 
         // ---- data, as team/buy.aspx, order/pay.aspx and BLL.Order.Updateorder write it ----
@@ -421,72 +436,6 @@ namespace Maticsoft.Tests
             Assert.Contains("call_succ", admin.Get("ajax/misc.aspx?action=smssend&v=" + mobile + "&content=" + text));
             using (WebClient w = new WebClient { Proxy = null, Encoding = Encoding.UTF8 })
                 Assert.Contains(mobile + "\t" + text, w.DownloadString("http://127.0.0.1:" + Site.OutsidePort + "/sms/sent"));
-        }
-    }
-
-    /// <summary>
-    /// A signed-in administrator's browser that, like a real one, sends the page it comes from as the Referer
-    /// (the order dialog returns there after saving).
-    /// </summary>
-    public class AdminBrowser
-    {
-        private readonly Site site;
-        private readonly CookieContainer cookies = new CookieContainer();
-        private string referer;
-        public string Location;
-
-        public AdminBrowser(Site site, string name)
-        {
-            this.site = site;
-            string form = Get("account/signup.aspx");
-            Post("account/signup.aspx", form, "email=" + name + "@x.test&username=" + name + "&password=secret9&passwordconfirm=secret9"
-                + "&mobile=13800000009&city=0&loginsubmit=" + Uri.EscapeDataString("注册"));
-            site.Sql("update [User] set Manager='Y',Auth=null where Username='" + name + "'");
-            form = Get("account/Login.aspx");
-            Post("account/Login.aspx", form, "username=" + name + "&password=secret9");
-        }
-
-        public string Get(string path)
-        {
-            return Send(path, null);
-        }
-
-        public string Post(string path, string formPage, string fields)
-        {
-            StringBuilder body = new StringBuilder(fields);
-            foreach (Match m in Regex.Matches(formPage ?? "", "<input type=\"hidden\" name=\"(__\\w+)\" id=\"\\w+\" value=\"([^\"]*)\""))
-                body.Append("&" + m.Groups[1].Value + "=" + Uri.EscapeDataString(WebUtility.HtmlDecode(m.Groups[2].Value)));
-            return Send(path, body.ToString());
-        }
-
-        private string Send(string path, string body)
-        {
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(site.Url), path));
-            request.CookieContainer = cookies;
-            request.Timeout = 120000;
-            if (referer != null) request.Referer = referer;
-            if (body != null)
-            {
-                request.Method = "POST";
-                request.ContentType = "application/x-www-form-urlencoded";
-                byte[] data = Encoding.UTF8.GetBytes(body);
-                using (Stream s = request.GetRequestStream()) s.Write(data, 0, data.Length);
-            }
-            try
-            {
-                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
-                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
-                {
-                    Location = response.ResponseUri.AbsolutePath;
-                    if (!path.StartsWith("ajax/")) referer = response.ResponseUri.AbsoluteUri;
-                    return reader.ReadToEnd();
-                }
-            }
-            catch (WebException e) when (e.Response != null)
-            {
-                using (StreamReader reader = new StreamReader(e.Response.GetResponseStream(), Encoding.UTF8))
-                    throw new Exception(((HttpWebResponse)e.Response).StatusCode + ": " + reader.ReadToEnd());
-            }
         }
     }
 }

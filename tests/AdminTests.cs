@@ -1,7 +1,4 @@
 using System;
-using System.IO;
-using System.Net;
-using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -15,7 +12,7 @@ namespace Maticsoft.Tests
     public class AdminTests
     {
         private readonly Site site;
-        private static Client admin;
+        private static Browser admin;
 
         public AdminTests(Site site)
         {
@@ -33,16 +30,16 @@ namespace Maticsoft.Tests
 
         private int SignUp(string username)
         {
-            Client b = new Client(site);
+            Browser b = new Browser(site);
             string form = b.Get("account/signup.aspx");
             b.Post("account/signup.aspx", form, "email=" + username + "@x.test&username=" + username + "&password=secret12&passwordconfirm=secret12&mobile=139" + username.Length.ToString("00000000")
                 + "&city=0&loginsubmit=" + Uri.EscapeDataString("注册"));
             return Convert.ToInt32(site.Sql("select Id from [User] where Username='" + username + "'"));
         }
 
-        private Client SignIn(string username, string password)
+        private Browser SignIn(string username, string password)
         {
-            Client b = new Client(site);
+            Browser b = new Browser(site);
             string form = b.Get("account/Login.aspx");
             b.Post("account/Login.aspx", form, "username=" + username + "&password=" + password);
             return b;
@@ -78,7 +75,7 @@ namespace Maticsoft.Tests
             Assert.Contains("/webpage/Tongji_User.aspx", admin.Get("webpage/Tongji.aspx"));
 
             SignUp("h12cust");
-            Client customer = SignIn("h12cust", "secret12");
+            Browser customer = SignIn("h12cust", "secret12");
             string page2 = customer.Get("webpage/Users.aspx");
             Assert.Equal("/account/Login.aspx", customer.Location);
             Assert.Contains("请先以管理员身份登录", page2);
@@ -142,7 +139,7 @@ namespace Maticsoft.Tests
                 + "&qq=123&password=newpass9&zipcode=100000&address=addr&mobile=13912345678&secret=&manager=Y&submit=" + Uri.EscapeDataString("保存"));
             Assert.Equal("张三", site.Sql("select Realname from [User] where Id=" + id));
             Assert.Equal("Y", site.Sql("select Manager from [User] where Id=" + id));
-            Client edited = SignIn("h12edit", "newpass9");
+            Browser edited = SignIn("h12edit", "newpass9");
             edited.Get("webpage/Users.aspx");
             Assert.Equal("/webpage/Users.aspx", edited.Location);
         }
@@ -159,7 +156,7 @@ namespace Maticsoft.Tests
             Assert.Equal("{order}{team}", site.Sql("select Auth from [User] where Id=" + id));
 
             // order and team only: the help section and the super administrator's pages send it away
-            Client staff = SignIn("h12staff", "secret12");
+            Browser staff = SignIn("h12staff", "secret12");
             staff.Get("webpage/Index.aspx");
             Assert.Contains("没有权限进行此操作", staff.Get("webpage/Index_CaiwuJilu.aspx"));
             Assert.NotEqual("/webpage/Index_CaiwuJilu.aspx", staff.Location);
@@ -246,7 +243,7 @@ namespace Maticsoft.Tests
             Assert.Contains("h12 什么时候发货", form);
             admin.Post("webpage/Index-XiangmuDabianEdit.aspx?id=" + id, form, "comment=" + Uri.EscapeDataString("h12 明天发货"));
             Assert.Equal("h12 明天发货", site.Sql("select Comment from ask where Id=" + id));
-            Assert.Contains("h12 明天发货", new Client(site).Get("team.aspx?id=" + team));
+            Assert.Contains("h12 明天发货", new Browser(site).Get("team.aspx?id=" + team));
 
             // an empty answer is saved as empty, the question stays
             admin.Post("webpage/Index-XiangmuDabianEdit.aspx?id=" + id, form, "comment=");
@@ -300,7 +297,7 @@ namespace Maticsoft.Tests
             Assert.Contains("value=\"H12Link\"", Dialog(admin.Get("ajax/misc.aspx?action=link&id=" + id)));
             admin.Post("webpage/ajaxPage/YouqingLianjie.aspx?id=" + id, null, "title=H12Link2&url=http://h12.example/&logo=&sort_order=1&buttontype=" + Uri.EscapeDataString("确定"));
             Assert.Contains("H12Link2", admin.Get("webpage/Index-YouqingLianjie.aspx"));
-            Assert.Contains("H12Link2", new Client(site).Get("subscribe.aspx"));
+            Assert.Contains("H12Link2", new Browser(site).Get("subscribe.aspx"));
             admin.Get("webpage/Index-YouqingLianjie.aspx?del=" + id);
             Assert.Equal(0, Convert.ToInt32(site.Sql("select count(*) from Friendlink where Id=" + id)));
         }
@@ -318,69 +315,6 @@ namespace Maticsoft.Tests
             Assert.DoesNotContain("h12-order.example", admin.Post("webpage/Tongji.aspx", form, "before=2001-01-01&last=2001-01-02&search=1"));
             form = admin.Get("webpage/Tongji_User.aspx");
             Assert.Contains("h12-reg.example", admin.Post("webpage/Tongji_User.aspx", form, "before=" + day + "&last=" + day + "&search=1"));
-        }
-
-        /// <summary>
-        /// A browser that also sends the Referer, as the admin dialogs' forms need (they go back to it).
-        /// </summary>
-        private class Client
-        {
-            private readonly Site site;
-            private readonly CookieContainer cookies = new CookieContainer();
-            private Uri last;
-            public string Location;
-
-            public Client(Site site)
-            {
-                this.site = site;
-            }
-
-            public string Get(string path)
-            {
-                return Send(path, null);
-            }
-
-            public string Post(string path, string formPage, string fields)
-            {
-                StringBuilder body = new StringBuilder(fields);
-                foreach (Match m in Regex.Matches(formPage ?? "", "<input type=\"hidden\" name=\"(__\\w+)\" id=\"\\w+\" value=\"([^\"]*)\""))
-                {
-                    body.Append("&" + m.Groups[1].Value + "=" + Uri.EscapeDataString(WebUtility.HtmlDecode(m.Groups[2].Value)));
-                }
-                return Send(path, body.ToString());
-            }
-
-            private string Send(string path, string body)
-            {
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(site.Url), path));
-                request.CookieContainer = cookies;
-                request.Timeout = 120000;
-                if (last != null) request.Referer = last.AbsoluteUri;
-                if (body != null)
-                {
-                    request.Method = "POST";
-                    request.ContentType = "application/x-www-form-urlencoded";
-                    byte[] data = Encoding.UTF8.GetBytes(body);
-                    using (Stream s = request.GetRequestStream()) s.Write(data, 0, data.Length);
-                }
-                try
-                {
-                    using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
-                    using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
-                    {
-                        Location = response.ResponseUri.AbsolutePath;
-                        if (!path.StartsWith("ajax/")) last = response.ResponseUri;
-                        return reader.ReadToEnd();
-                    }
-                }
-                catch (WebException e) when (e.Response != null)
-                {
-                    using (StreamReader reader = new StreamReader(e.Response.GetResponseStream(), Encoding.UTF8))
-                    {
-                        throw new Exception(((HttpWebResponse)e.Response).StatusCode + ": " + reader.ReadToEnd());
-                    }
-                }
-            }
         }
     }
 }

@@ -182,7 +182,7 @@ namespace Maticsoft.Tests
         {
             SmsAccount();
             const string mobile = "13910000001";
-            Client c = new Client(site);
+            Browser c = new Browser(site);
             Assert.Contains("sms-captcha", c.Get("ajax/sms.aspx?action=subscribe"));
             string answer = c.Get("ajax/sms.aspx?action=subscribecheck&mobile=" + mobile + "&city_id=0&verifycode=" + ReadCaptcha(c.Bytes("ajax/captcha.aspx")));
             Assert.Contains("\"type\":\"dialog\"", answer);
@@ -205,7 +205,7 @@ namespace Maticsoft.Tests
         {
             SmsAccount();
             const string mobile = "13910000002";
-            Client c = new Client(site);
+            Browser c = new Browser(site);
             c.Get("ajax/sms.aspx?action=subscribe");
             string captcha = ReadCaptcha(c.Bytes("ajax/captcha.aspx"));
             string wrong = captcha == "2222" ? "3333" : "2222";
@@ -339,35 +339,6 @@ namespace Maticsoft.Tests
         private static bool Dark(Color c)
         {
             return c.A > 128 && c.R + c.G + c.B < 384;
-        }
-
-        /// <summary>A browser for the SMS dialogs: keeps the session, and reads the captcha image as bytes.</summary>
-        private class Client
-        {
-            private readonly Site site;
-            private readonly CookieContainer cookies = new CookieContainer();
-
-            public Client(Site site)
-            {
-                this.site = site;
-            }
-
-            public byte[] Bytes(string path)
-            {
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(site.Url), path));
-                request.CookieContainer = cookies;
-                using (WebResponse response = request.GetResponse())
-                using (MemoryStream ms = new MemoryStream())
-                {
-                    response.GetResponseStream().CopyTo(ms);
-                    return ms.ToArray();
-                }
-            }
-
-            public string Get(string path)
-            {
-                return Encoding.UTF8.GetString(Bytes(path));
-            }
         }
     }
 }

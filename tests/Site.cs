@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -143,13 +144,16 @@ namespace Maticsoft.Tests
     public class SiteCollection : ICollectionFixture<Site> { }
 
     /// <summary>
-    /// One user's browser: keeps cookies, follows redirects, posts forms with their view state.
+    /// One user's browser: keeps cookies, follows redirects, sends the page it is on as the Referer, posts
+    /// forms with their view state.
     /// </summary>
     public class Browser
     {
         private readonly Site site;
         private readonly CookieContainer cookies = new CookieContainer();
-        public string Location;
+        public string Location, Disposition;
+        /// <summary>The page the browser is on (ajax calls leave it), sent as the Referer.</summary>
+        public Uri Page;
 
         public Browser(Site site)
         {
@@ -158,42 +162,84 @@ namespace Maticsoft.Tests
 
         public string Get(string path)
         {
-            return Send(path, null);
+            return Text(Bytes(path));
+        }
+
+        public byte[] Bytes(string path)
+        {
+            return Send(path, null, null);
         }
 
         /// <summary>
-        /// Posts fields together with the hidden ASP.NET fields of the page the form is on.
+        /// Posts fields together with the hidden ASP.NET fields of the page the form is on, unless the fields give them.
         /// </summary>
         public string Post(string path, string formPage, string fields)
         {
             StringBuilder body = new StringBuilder(fields);
-            foreach (Match m in Regex.Matches(formPage ?? "", "<input type=\"hidden\" name=\"(__\\w+)\" id=\"\\w+\" value=\"([^\"]*)\""))
+            foreach (Match m in Hidden(formPage))
             {
-                body.Append("&" + m.Groups[1].Value + "=" + Uri.EscapeDataString(WebUtility.HtmlDecode(m.Groups[2].Value)));
+                string name = m.Groups[1].Value;
+                if (name.StartsWith("__") && !Regex.IsMatch(fields, "(^|&)" + name + "=")) body.Append("&" + name + "=" + Uri.EscapeDataString(WebUtility.HtmlDecode(m.Groups[2].Value)));
             }
-            return Send(path, body.ToString());
+            return Text(Send(path, Encoding.UTF8.GetBytes(body.ToString()), "application/x-www-form-urlencoded"));
         }
 
-        private string Send(string path, string body)
+        /// <summary>
+        /// Posts the fields as multipart/form-data with the hidden inputs they don't give of the page the form is on
+        /// (key "__page"), and a file unless fileField is null.
+        /// </summary>
+        public string Multipart(string path, Dictionary<string, string> fields, string fileField, string fileName, byte[] file)
+        {
+            string boundary = Guid.NewGuid().ToString("N");
+            Dictionary<string, string> all = new Dictionary<string, string>(fields);
+            all.Remove("__page");
+            foreach (Match m in Hidden(fields["__page"])) if (!all.ContainsKey(m.Groups[1].Value)) all[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
+            MemoryStream body = new MemoryStream();
+            Action<string> write = text => { byte[] b = Encoding.UTF8.GetBytes(text); body.Write(b, 0, b.Length); };
+            foreach (KeyValuePair<string, string> f in all) write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\n\r\n" + f.Value + "\r\n");
+            if (fileField != null)
+            {
+                write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fileField + "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+                body.Write(file, 0, file.Length);
+                write("\r\n");
+            }
+            write("--" + boundary + "--\r\n");
+            return Text(Send(path, body.ToArray(), "multipart/form-data; boundary=" + boundary));
+        }
+
+        private static MatchCollection Hidden(string page)
+        {
+            return Regex.Matches(page ?? "", "<input type=\"hidden\" name=\"(\\w+)\" id=\"\\w+\" value=\"([^\"]*)\"");
+        }
+
+        private static string Text(byte[] data)
+        {
+            using (StreamReader reader = new StreamReader(new MemoryStream(data), Encoding.UTF8)) return reader.ReadToEnd();
+        }
+
+        private byte[] Send(string path, byte[] body, string contentType)
         {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(site.Url), path));
             request.CookieContainer = cookies;
             request.Timeout = 120000;
             request.AllowAutoRedirect = true;
+            if (Page != null) request.Referer = Page.AbsoluteUri;
             if (body != null)
             {
                 request.Method = "POST";
-                request.ContentType = "application/x-www-form-urlencoded";
-                byte[] data = Encoding.UTF8.GetBytes(body);
-                using (Stream s = request.GetRequestStream()) s.Write(data, 0, data.Length);
+                request.ContentType = contentType;
+                using (Stream s = request.GetRequestStream()) s.Write(body, 0, body.Length);
             }
             try
             {
                 using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
-                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                using (MemoryStream data = new MemoryStream())
                 {
+                    response.GetResponseStream().CopyTo(data);
                     Location = response.ResponseUri.AbsolutePath;
-                    return reader.ReadToEnd();
+                    Disposition = response.Headers["content-disposition"] ?? "";
+                    if (!path.StartsWith("ajax/")) Page = response.ResponseUri;
+                    return data.ToArray();
                 }
             }
             catch (WebException e) when (e.Response != null)
