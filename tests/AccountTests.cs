@@ -18,7 +18,6 @@ namespace Maticsoft.Tests
         public AccountTests(Site site)
         {
             this.site = site;
-            new SiteTests(site); // the first account is the administrator: let its own tests make it first
         }
 
         public static Browser SignUp(Site site, string username, string password)

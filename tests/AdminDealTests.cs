@@ -236,21 +236,22 @@ namespace Maticsoft.Tests
         {
             Coupons();
             string team = site.Sql("select Team_id from Coupon where Id='H14CUNUSED1'").ToString();
-            string unused = admin.Get("webpage/Youhui_Weixiaofei.aspx");
-            Assert.Equal(new[] { "H14CEXPIRED", "H14CUNUSED1", "H14CUNUSED2" }, CouponIds(unused));
+            // filtered by the deal: the unfiltered first pages hold whatever coupons the other tests made
+            string search = "&btnselect=" + Uri.EscapeDataString("筛选");
+            string form = admin.Get("webpage/Youhui_Weixiaofei.aspx");
+            string unused = admin.Post("webpage/Youhui_Weixiaofei.aspx", form, "txtteamid=" + team + "&txtcouponid=" + search);
+            Assert.Equal(new[] { "H14CEXPIRED", "H14CUNUSED1" }, CouponIds(unused));
             Assert.Contains("/ajax/coupon.aspx?action=sms&id=H14CUNUSED1", unused);
-            Assert.Equal(new[] { "H14CEXPIRED", "H14CUNUSED1" }, CouponIds(admin.Post("webpage/Youhui_Weixiaofei.aspx", unused, "txtteamid=" + team + "&txtcouponid=&btnselect=" + Uri.EscapeDataString("筛选"))));
-            Assert.Equal(new[] { "H14CUNUSED2" }, CouponIds(admin.Post("webpage/Youhui_Weixiaofei.aspx", unused, "txtteamid=&txtcouponid=H14CUNUSED2&btnselect=" + Uri.EscapeDataString("筛选"))));
-            string used = admin.Get("webpage/Youhui_YiXiaofei.aspx");
-            Assert.Equal(new[] { "H14CUSED1" }, CouponIds(used));
-            Assert.Empty(CouponIds(admin.Post("webpage/Youhui_YiXiaofei.aspx", used, "txtteamid=&txtcouponid=H14CUNUSED1&btnselect=" + Uri.EscapeDataString("筛选"))));
+            Assert.Equal(new[] { "H14CUNUSED2" }, CouponIds(admin.Post("webpage/Youhui_Weixiaofei.aspx", form, "txtteamid=&txtcouponid=H14CUNUSED2" + search)));
+            form = admin.Get("webpage/Youhui_YiXiaofei.aspx");
+            Assert.Equal(new[] { "H14CUSED1" }, CouponIds(admin.Post("webpage/Youhui_YiXiaofei.aspx", form, "txtteamid=" + team + "&txtcouponid=" + search)));
+            Assert.Empty(CouponIds(admin.Post("webpage/Youhui_YiXiaofei.aspx", form, "txtteamid=&txtcouponid=H14CUNUSED1" + search)));
             string expired = admin.Get("webpage/Youhui_YiGou.aspx");
-            Assert.Equal(new[] { "H14CEXPIRED" }, CouponIds(expired));
-            Assert.Equal(new[] { "H14CEXPIRED" }, CouponIds(admin.Post("webpage/Youhui_YiGou.aspx", expired, "txtteamid=" + team + "&txtcouponid=H14CEXPIRED&btnselect=" + Uri.EscapeDataString("筛选"))));
+            Assert.Equal(new[] { "H14CEXPIRED" }, CouponIds(admin.Post("webpage/Youhui_YiGou.aspx", expired, "txtteamid=" + team + "&txtcouponid=" + search)));
         }
 
         /// <summary>
-        /// Needs the SMS service of the outside stand-in (another branch) to answer.
+        /// The code goes out through the SMS service of the outside stand-in.
         /// </summary>
         [Fact]
         public void ACouponCodeIsResentBySms()

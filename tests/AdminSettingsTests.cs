@@ -26,18 +26,11 @@ namespace Maticsoft.Tests
             }
         }
 
-        /// <summary>The administrator: the first account, boss, signed up here if no test did it before.</summary>
+        /// <summary>The administrator: the first account, boss, that the site fixture signed up.</summary>
         private Browser Admin()
         {
             Browser b = new Browser(site);
-            if (site.Sql("select count(*) from [User] where Username='boss'").ToString() == "0")
-            {
-                string form = b.Get("account/signup.aspx");
-                b.Post("account/signup.aspx", form, "email=boss@x.test&username=boss&password=secret1&passwordconfirm=secret1&mobile=13800000000&city=0&loginsubmit="
-                    + Uri.EscapeDataString("注册"));
-            }
-            string login = b.Get("webpage/Index.aspx");
-            if (b.Location == "/account/Login.aspx") b.Post("account/Login.aspx", login, "username=boss@x.test&password=secret1");
+            b.Post("account/Login.aspx", b.Get("webpage/Index.aspx"), "username=boss@x.test&password=secret1");
             return b;
         }
 

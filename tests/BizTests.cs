@@ -18,7 +18,6 @@ namespace Maticsoft.Tests
         public BizTests(Site site)
         {
             this.site = site;
-            new SiteTests(site); // the first account is the administrator: let its own tests make it first
             lock (typeof(BizTests))
             {
                 if (hotpot == 0) Setup();

@@ -48,7 +48,11 @@ namespace Maticsoft.Tests
                 string line;
                 while ((line = process.StandardOutput.ReadLine()) != null && !line.StartsWith("The site")) { }
                 if (line == null) throw new Exception("the site did not start");
-                Install("tuan");
+                // then the first account, which becomes the administrator
+                Browser boss = Install("tuan");
+                string form = boss.Get("account/signup.aspx");
+                boss.Post("account/signup.aspx", form, "email=boss@x.test&username=boss&password=secret1&passwordconfirm=secret1&mobile=13800000000&city=0&loginsubmit="
+                    + Uri.EscapeDataString("注册"));
                 // the mail goes to a local SMTP sink, as design.md sets it up for runs
                 int smtpPort = FreePort();
                 ProcessStartInfo sink = new ProcessStartInfo("/usr/bin/python3", "-u -m aiosmtpd -n -l 127.0.0.1:" + smtpPort);

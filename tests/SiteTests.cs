@@ -18,7 +18,11 @@ namespace Maticsoft.Tests
             this.site = site;
             lock (typeof(SiteTests))
             {
-                if (admin == null) admin = SignUp("boss", "boss@x.test", "secret1");
+                if (admin == null)
+                {
+                    admin = new Browser(site);
+                    admin.Post("account/Login.aspx", admin.Get("webpage/Index.aspx"), "username=boss&password=secret1");
+                }
             }
         }
 
