@@ -83,17 +83,7 @@ namespace Maticsoft.Tests
                 try { page = b.Get("install.aspx"); }
                 catch (Exception) { System.Threading.Thread.Sleep(1000); }
             }
-            try { b.Post("install.aspx", page, "host=127.0.0.1," + SqlPort + "&user=sa&pass=x&name=" + database); }
-            catch (Exception)
-            {
-                // the installer touches bin/, and the site may answer 500 while it starts again
-                if (!File.Exists(Path.Combine(Root, "web/db/install.ok"))) throw;
-                for (int i = 0; i < 60; i++)
-                {
-                    try { b.Get("index.aspx"); break; }
-                    catch (Exception) { System.Threading.Thread.Sleep(1000); }
-                }
-            }
+            b.Post("install.aspx", page, "host=127.0.0.1," + SqlPort + "&user=sa&pass=x&name=" + database);
             return b;
         }
 

@@ -17,11 +17,11 @@ namespace LTP.Common
 			return HttpRuntime.Cache[CacheKey];
 		}
 		/// <summary>
-		/// 设置缓存对象(null 不缓存)
+		/// 设置缓存对象(null 和到期时间已过的不缓存: Mono 的缓存计时器处理立即过期的项时会使进程崩溃)
 		/// </summary>
 		public static void SetCache(string CacheKey, object objObject, DateTime absoluteExpiration, TimeSpan slidingExpiration)
 		{
-			if (objObject == null) return;
+			if (objObject == null || absoluteExpiration <= DateTime.Now) return;
 			HttpRuntime.Cache.Insert(CacheKey, objObject, null, absoluteExpiration, slidingExpiration);
 		}
 	}
