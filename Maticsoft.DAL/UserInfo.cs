@@ -241,7 +241,7 @@ namespace Maticsoft.DAL
 		/// <summary>
 		/// 获得数据列表 (strWhere 原样接在 where 之后, 可以带 order by)
 		/// </summary>
-		public DataSet GetList(string strWhere)
+		public DataSet GetList(string strWhere, params SqlParameter[] cmdParms)
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("select * FROM [User] ");
@@ -249,7 +249,7 @@ namespace Maticsoft.DAL
 			{
 				strSql.Append(" where "+strWhere);
 			}
-			return DbHelperSQL.Query(strSql.ToString());
+			return DbHelperSQL.Query(strSql.ToString(), cmdParms);
 		}
 
 		/// <summary>

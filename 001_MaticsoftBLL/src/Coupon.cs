@@ -33,9 +33,9 @@ namespace Maticsoft.BLL
 		/// <summary>
 		/// 获得数据列表
 		/// </summary>
-		public List<Maticsoft.Model.Coupon> GetModelList(string strWhere)
+		public List<Maticsoft.Model.Coupon> GetModelList(string strWhere, params global::System.Data.SqlClient.SqlParameter[] cmdParms)
 		{
-			DataSet ds = dal.GetList(strWhere);
+			DataSet ds = dal.GetList(strWhere, cmdParms);
 			return DataTableToList(ds.Tables[0]);
 		}
 		/// <summary>

@@ -15,10 +15,11 @@ namespace Maticsoft.Web.account
             base.OnLoad(e);
             SetTitle("登录");
             if (Request.HttpMethod != "POST") return;
-            string name = Server.HtmlEncode(Utils.Helper.GetString(Request.Form["username"], "").Trim()).Replace("'", "''");
+            string name = Server.HtmlEncode(Utils.Helper.GetString(Request.Form["username"], "").Trim());
             string password = FormsAuthentication.HashPasswordForStoringInConfigFile(Utils.Helper.GetString(Request.Form["password"], "") + PassWordKey, "md5");
             BLL.UserInfo bll = new BLL.UserInfo();
-            List<Model.UserInfo> list = bll.GetModelList("(Username='" + name + "' or Email='" + name + "') and Password='" + password + "' and Enable='Y'");
+            List<Model.UserInfo> list = bll.GetModelList("(Username=@Name or Email=@Name) and Password=@Password and Enable='Y'",
+                new System.Data.SqlClient.SqlParameter("@Name", name), new System.Data.SqlClient.SqlParameter("@Password", password));
             if (list.Count == 0)
             {
                 SetError("用户名或密码错误");

@@ -18,7 +18,7 @@ namespace Maticsoft.Web.ajax
                 return;
             }
             if (Request["action"] != "sms") return;
-            List<Maticsoft.Model.Coupon> list = new Maticsoft.BLL.Coupon().GetModelList("Id='" + Helper.GetString(Request["id"], string.Empty).Replace("'", "''") + "'");
+            List<Maticsoft.Model.Coupon> list = new Maticsoft.BLL.Coupon().GetModelList("Id=@Id", new System.Data.SqlClient.SqlParameter("@Id", Helper.GetString(Request["id"], string.Empty)));
             if (list.Count == 0)
             {
                 Response.Write(WebSiteHelper.GetJson("优惠券不存在", "alert"));

@@ -15,7 +15,7 @@ namespace Maticsoft.Web.biz
             if (Request.HttpMethod != "POST") return;
             string username = Utils.Helper.GetString(Request.Form["username"], string.Empty);
             string password = Utils.Helper.GetString(Request.Form["password"], string.Empty);
-            List<Maticsoft.Model.Partner> list = new Maticsoft.BLL.Partner().GetModelList("Username='" + username.Replace("'", "''") + "'");
+            List<Maticsoft.Model.Partner> list = new Maticsoft.BLL.Partner().GetModelList("Username=@Username", new System.Data.SqlClient.SqlParameter("@Username", username));
             // biz/settings 和后台商户编辑都存 md5(密码+PassWordKey)
             if (list.Count > 0 && password != "" && list[0].Password == FormsAuthentication.HashPasswordForStoringInConfigFile(password + PassWordKey, "md5"))
             {
