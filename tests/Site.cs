@@ -20,6 +20,8 @@ namespace Maticsoft.Tests
         public static readonly int OutsidePort = FreePort();
         public readonly string Url;
         public readonly string Root;
+        /// <summary>The browser that installed the site and signed up the first account.</summary>
+        public readonly Browser Boss;
         private readonly Process process;
         private readonly Process smtp;
         private readonly StringBuilder mails = new StringBuilder();
@@ -49,9 +51,9 @@ namespace Maticsoft.Tests
                 while ((line = process.StandardOutput.ReadLine()) != null && !line.StartsWith("The site")) { }
                 if (line == null) throw new Exception("the site did not start");
                 // then the first account, which becomes the administrator
-                Browser boss = Install("tuan");
-                string form = boss.Get("account/signup.aspx");
-                boss.Post("account/signup.aspx", form, "email=boss@x.test&username=boss&password=secret1&passwordconfirm=secret1&mobile=13800000000&city=0&loginsubmit="
+                Boss = Install("tuan");
+                string form = Boss.Get("account/signup.aspx");
+                Boss.Post("account/signup.aspx", form, "email=boss@x.test&username=boss&password=secret1&passwordconfirm=secret1&mobile=13800000000&city=0&loginsubmit="
                     + Uri.EscapeDataString("注册"));
                 // the mail goes to a local SMTP sink, as design.md sets it up for runs
                 int smtpPort = FreePort();

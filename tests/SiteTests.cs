@@ -53,6 +53,13 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void TheFirstAccountOpensTheAdminDialogsRightAfterSignUp()
+        {
+            string id = site.Sql("select Id from [User] where Username='boss'").ToString();
+            Assert.Contains("\"type\":\"dialog\"", site.Boss.Get("ajax/manage.aspx?action=userview&id=" + id));
+        }
+
+        [Fact]
         public void LaterAccountsAreNotAdministratorsAndAreSentToSignIn()
         {
             Browser b = SignUp("buyer1", "buyer1@x.test", "pass123");

@@ -185,6 +185,7 @@ namespace Maticsoft.Web.account
                 if (iLogin)
                 {
                     FormsAuthentication.SetAuthCookie(strUsername, false);
+                    if (user.Manager == "Y") Session[admin] = iConfirm.ToString();
                     Response.Redirect("~/index.aspx");
                 }
                 else
