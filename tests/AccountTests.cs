@@ -20,26 +20,6 @@ namespace Maticsoft.Tests
             this.site = site;
         }
 
-        public static Browser SignUp(Site site, string username, string password)
-        {
-            Browser b = new Browser(site);
-            SignUp(b, username, password);
-            return b;
-        }
-
-        private static string SignUp(Browser b, string username, string password)
-        {
-            string form = b.Get("account/signup.aspx");
-            return b.Post("account/signup.aspx", form, "email=" + username + "@x.test&username=" + username + "&password=" + password
-                + "&passwordconfirm=" + password + "&mobile=13800000000&city=0&loginsubmit=" + Uri.EscapeDataString("注册"));
-        }
-
-        private string SignIn(Browser b, string username, string password)
-        {
-            string form = b.Get("account/Login.aspx");
-            return b.Post("account/Login.aspx", form, "username=" + username + "&password=" + password);
-        }
-
         /// <summary>
         /// The body of the last mail the sink received for this address (decoded), waiting a little for it.
         /// </summary>
@@ -68,7 +48,7 @@ namespace Maticsoft.Tests
             string page;
             try
             {
-                page = SignUp(b, "h8verify", "pass123");
+                page = b.SignUp("h8verify", "pass123");
             }
             finally
             {
@@ -76,7 +56,7 @@ namespace Maticsoft.Tests
             }
             Assert.Equal("/account/signuped.aspx", b.Location);
             Assert.Equal("N", site.Sql("select Enable from [User] where Username='h8verify'"));
-            Assert.Contains("用户名或密码错误", SignIn(new Browser(site), "h8verify", "pass123"));
+            Assert.Contains("用户名或密码错误", new Browser(site).SignIn("h8verify", "pass123"));
             Assert.Contains("邮件发送成功", b.Get("account/verify.aspx?email=h8verify%40x.test"));
             string mail = MailTo("h8verify@x.test");
             string link = Regex.Match(mail, "href=\"(http://[^\"]*/account/verify.aspx\\?code=\\w+)\"").Groups[1].Value;
@@ -90,7 +70,7 @@ namespace Maticsoft.Tests
         [Fact]
         public void FieldCheckTellsTakenUsernamesAndEmails()
         {
-            SignUp(site, "h8taken", "pass123");
+            site.SignUp("h8taken", "pass123");
             Browser b = new Browser(site);
             Assert.Contains("\"error\":1", b.Get("ajax/user.aspx?n=signupusername&v=h8taken"));
             Assert.Contains("\"error\":1", b.Get("ajax/user.aspx?n=signupemail&v=h8taken@x.test"));
@@ -101,7 +81,7 @@ namespace Maticsoft.Tests
         [Fact]
         public void ForgottenPasswordMailsAKnownAddressAndRefusesAnUnknownOne()
         {
-            SignUp(site, "h8forgot", "pass123");
+            site.SignUp("h8forgot", "pass123");
             Browser b = new Browser(site);
             string form = b.Get("account/repass.aspx");
             string page = b.Post("account/repass.aspx", form, "resetemail=h8forgot@x.test&submit=x");
@@ -115,7 +95,7 @@ namespace Maticsoft.Tests
         [Fact]
         public void ProfileSavesDetailsAndAvatarAndChangesThePassword()
         {
-            Browser b = SignUp(site, "h8prof", "pass123");
+            Browser b = site.SignUp("h8prof", "pass123");
             string form = b.Get("account/settings.aspx");
             string page = PostSettings(b, form, "13911112222", "", true);
             Assert.Contains("修改成功", page);
@@ -129,8 +109,8 @@ namespace Maticsoft.Tests
             page = PostSettings(b, page, "13911112222", "newpass9", false);
             Assert.Contains("修改成功", page);
             Browser other = new Browser(site);
-            Assert.Contains("用户名或密码错误", SignIn(other, "h8prof", "pass123"));
-            SignIn(other, "h8prof", "newpass9");
+            Assert.Contains("用户名或密码错误", other.SignIn("h8prof", "pass123"));
+            other.SignIn("h8prof", "newpass9");
             Assert.Equal("/index.aspx", other.Location);
         }
 
@@ -148,11 +128,11 @@ namespace Maticsoft.Tests
         [Fact]
         public void InviteLinkIsRememberedAndTheFriendMovesFromPendingToDone()
         {
-            Browser inviter = SignUp(site, "h8inviter", "pass123");
+            Browser inviter = site.SignUp("h8inviter", "pass123");
             object inviterId = site.Sql("select Id from [User] where Username='h8inviter'");
             Browser friend = new Browser(site);
             friend.Get("?r=" + inviterId);
-            SignUp(friend, "h8friend", "pass123");
+            friend.SignUp("h8friend", "pass123");
             Assert.Contains("<td class=\"style1\">h8friend</td>", inviter.Get("account/referpending.aspx"));
             Assert.DoesNotContain("h8friend", inviter.Get("account/refer-done.aspx"));
 
@@ -171,7 +151,7 @@ namespace Maticsoft.Tests
         [Fact]
         public void InviteByEmailSendsTheInviteMailWithTheLink()
         {
-            Browser b = SignUp(site, "h8mailer", "pass123");
+            Browser b = site.SignUp("h8mailer", "pass123");
             object id = site.Sql("select Id from [User] where Username='h8mailer'");
             string page = b.Get("account/invite.aspx");
             Assert.Contains("/?r=" + id, page);
@@ -185,7 +165,7 @@ namespace Maticsoft.Tests
         [Fact]
         public void CreditHistoryShowsTheBalanceAndTheFlowsPaged()
         {
-            Browser b = SignUp(site, "h8credit", "pass123");
+            Browser b = site.SignUp("h8credit", "pass123");
             object id = site.Sql("select Id from [User] where Username='h8credit'");
             site.Sql("insert into Team(Title,Team_type,City_id,Partner_id,Team_price,Market_price,Min_number,Delivery,Begin_time,End_time,Expire_time)"
                 + " values('h8 credit deal','normal',0,0,10,20,1,'coupon','2026-01-01','2026-01-02','2026-02-01')");

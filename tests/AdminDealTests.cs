@@ -25,12 +25,7 @@ namespace Maticsoft.Tests
             lock (typeof(AdminDealTests))
             {
                 if (admin != null) return;
-                admin = new Browser(site);
-                string form = admin.Get("account/signup.aspx");
-                admin.Post("account/signup.aspx", form, "email=h14boss@x.test&username=h14boss&password=secret14&passwordconfirm=secret14&mobile=13800000014&city=0&loginsubmit=" + Uri.EscapeDataString("注册"));
-                site.Sql("update [User] set Manager='Y', Auth=null where Username='h14boss'");
-                form = admin.Get("account/Login.aspx");
-                admin.Post("account/Login.aspx", form, "username=h14boss&password=secret14");
+                admin = site.Administrator("h14boss", "secret14");
                 site.Sql("insert into Category(Zone,Name,Ename,Letter,Sort_order,Display) values('city','h14城','h14city','H',0,'Y')");
                 cityId = site.Sql("select max(Id) from Category where Name='h14城'").ToString();
             }

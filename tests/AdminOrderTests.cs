@@ -23,24 +23,8 @@ namespace Maticsoft.Tests
             this.site = site;
             lock (typeof(AdminOrderTests))
             {
-                if (admin == null) admin = SignIn(site, "h13boss");
+                if (admin == null) admin = site.Administrator("h13boss", "secret9");
             }
-        }
-
-        /// <summary>
-        /// A signed-in administrator's browser; it sends the page it comes from as the Referer, to which the
-        /// order dialog returns after saving.
-        /// </summary>
-        private static Browser SignIn(Site site, string name)
-        {
-            Browser b = new Browser(site);
-            string form = b.Get("account/signup.aspx");
-            b.Post("account/signup.aspx", form, "email=" + name + "@x.test&username=" + name + "&password=secret9&passwordconfirm=secret9"
-                + "&mobile=13800000009&city=0&loginsubmit=" + Uri.EscapeDataString("注册"));
-            site.Sql("update [User] set Manager='Y',Auth=null where Username='" + name + "'");
-            form = b.Get("account/Login.aspx");
-            b.Post("account/Login.aspx", form, "username=" + name + "&password=secret9");
-            return b;
         }
 
         // ---- data, as team/buy.aspx, order/pay.aspx and BLL.Order.Updateorder write it ----

@@ -21,27 +21,21 @@ namespace Maticsoft.Tests
             {
                 if (admin == null)
                 {
-                    SignUp("h12boss");
-                    site.Sql("update [User] set Manager='Y', Auth=null where Username='h12boss'");
-                    admin = SignIn("h12boss", "secret12");
+                    admin = site.Administrator("h12boss", "secret12");
                 }
             }
         }
 
         private int SignUp(string username)
         {
-            Browser b = new Browser(site);
-            string form = b.Get("account/signup.aspx");
-            b.Post("account/signup.aspx", form, "email=" + username + "@x.test&username=" + username + "&password=secret12&passwordconfirm=secret12&mobile=139" + username.Length.ToString("00000000")
-                + "&city=0&loginsubmit=" + Uri.EscapeDataString("注册"));
+            site.SignUp(username, "secret12");
             return Convert.ToInt32(site.Sql("select Id from [User] where Username='" + username + "'"));
         }
 
         private Browser SignIn(string username, string password)
         {
             Browser b = new Browser(site);
-            string form = b.Get("account/Login.aspx");
-            b.Post("account/Login.aspx", form, "username=" + username + "&password=" + password);
+            b.SignIn(username, password);
             return b;
         }
 

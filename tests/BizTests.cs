@@ -49,7 +49,7 @@ namespace Maticsoft.Tests
             spa = Convert.ToInt32(site.Sql("select Id from Team where Title='h8 Spa'"));
             otherDeal = Convert.ToInt32(site.Sql("select Id from Team where Title='h8 Other deal'"));
 
-            AccountTests.SignUp(site, "h8buyer", "pass123");
+            site.SignUp("h8buyer", "pass123");
             object buyer = site.Sql("select Id from [User] where Username='h8buyer'");
             string order = "insert into [Order](Pay_id,Service,User_id,Team_id,State,Quantity,Price,Money,Credit,Origin,Realname,Mobile,Zipcode,Address,Create_time,Pay_time) values(";
             site.Sql(order + "'h8-biz-1','alipay'," + buyer + "," + hotpot + ",'pay',1,50,50,0,50,'Wang Wu','13700000001','200000','8 Hotpot Street',getdate(),getdate())"

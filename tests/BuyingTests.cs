@@ -38,10 +38,7 @@ namespace Maticsoft.Tests
         private Browser Customer(decimal money, out string name)
         {
             name = "h9u" + System.Threading.Interlocked.Increment(ref users) + DateTime.Now.ToString("mmssfff");
-            Browser b = new Browser(site);
-            string form = b.Get("account/signup.aspx");
-            b.Post("account/signup.aspx", form, "email=" + name + "@x.test&username=" + name + "&password=pass123&passwordconfirm=pass123&mobile=13800000009&city=0&loginsubmit="
-                + Uri.EscapeDataString("注册"));
+            Browser b = site.SignUp(name, "pass123");
             site.Sql("update [User] set Money=" + money + " where Username='" + name + "'");
             return b;
         }

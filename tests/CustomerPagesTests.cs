@@ -22,15 +22,6 @@ namespace Maticsoft.Tests
             this.site = site;
         }
 
-        private Browser SignUp(string username)
-        {
-            Browser b = new Browser(site);
-            string form = b.Get("account/signup.aspx");
-            b.Post("account/signup.aspx", form, "email=" + username + "@x.test&username=" + username + "&password=pass123"
-                + "&passwordconfirm=pass123&mobile=13800000000&city=0&loginsubmit=" + Uri.EscapeDataString("注册"));
-            return b;
-        }
-
         private int Id(string sql)
         {
             return Convert.ToInt32(site.Sql(sql));
@@ -53,7 +44,7 @@ namespace Maticsoft.Tests
         [Fact]
         public void MyCouponsListUnusedUsedAndExpiredWithCodesAndSecrets()
         {
-            Browser b = SignUp("h10coupons");
+            Browser b = site.SignUp("h10coupons", "pass123");
             int user = Id("select Id from [User] where Username='h10coupons'");
             int team = Deal("h10 coupon deal");
             site.Sql("insert into [Order](User_id,Team_id,State,Quantity,Price,Origin,Money,Pay_time) values(" + user + "," + team + ",'pay',3,10,30,30,getdate())");
@@ -80,7 +71,7 @@ namespace Maticsoft.Tests
         [Fact]
         public void SuggestionAndMerchantApplicationAreStoredAndThanked()
         {
-            Browser b = SignUp("h10feedback");
+            Browser b = site.SignUp("h10feedback", "pass123");
             string form = b.Get("feedback/suggest.aspx");
             Assert.Contains("h10feedback@x.test", form);
             string page = b.Post("feedback/suggest.aspx", form, "feedbackfullname=h10feedback&feedbackemailaddress=h10feedback%40x.test"
@@ -100,7 +91,7 @@ namespace Maticsoft.Tests
         [Fact]
         public void AnEmptySuggestionIsRefusedAndNothingStored()
         {
-            Browser b = SignUp("h10empty");
+            Browser b = site.SignUp("h10empty", "pass123");
             string form = b.Get("feedback/suggest.aspx");
             string page = b.Post("feedback/suggest.aspx", form, "feedbackfullname=h10empty&feedbackemailaddress=h10empty%40x.test"
                 + "&feedbacksuggest=&feedbacksubmit=" + Uri.EscapeDataString("提交"));
@@ -113,7 +104,7 @@ namespace Maticsoft.Tests
         public void ForumTopicInACityZoneWithAReplyIsListedAndShown()
         {
             site.Sql("insert into Category(Zone,Name,Ename,Display) values('city','h10城','h10city','N')");
-            Browser b = SignUp("h10forum");
+            Browser b = site.SignUp("h10forum", "pass123");
             b.Get("index.aspx?ename=h10city");
             string form = b.Get("forum/new.aspx");
             string zone = Regex.Match(form, "<option value=\"(\\d+)\">h10城讨论区").Groups[1].Value;
@@ -134,7 +125,7 @@ namespace Maticsoft.Tests
         public void AQuestionOnADealIsListedOnceAnswered()
         {
             int team = Deal("h10 ask deal");
-            Browser b = SignUp("h10asker");
+            Browser b = site.SignUp("h10asker", "pass123");
             string form = b.Get("team/ask.aspx?id=" + team);
             string page = b.Post("team/ask.aspx?id=" + team, form, "team_id=" + team + "&parent_id=&consult_content=h10+Is+parking+free&commit=" + Uri.EscapeDataString("提交"));
             Assert.Contains("您的问题已成功提交", page);
@@ -233,7 +224,7 @@ namespace Maticsoft.Tests
             int food = Id("select id from vote_options where name='h10 Food'");
             int others = Id("select id from vote_options where name='h10 Else'");
 
-            Browser b = SignUp("h10voter");
+            Browser b = site.SignUp("h10voter", "pass123");
             int user = Id("select Id from [User] where Username='h10voter'");
             string form = b.Get("vote/index.aspx");
             Assert.Contains("h10 How did you find us", form);
@@ -255,7 +246,7 @@ namespace Maticsoft.Tests
         public void AdminSeesTheSmsAccountSendsOneSmsAndFindsItInTheLog()
         {
             SmsAccount();
-            SignUp("h10admin");
+            site.SignUp("h10admin", "pass123");
             site.Sql("update [User] set Manager='Y' where Username='h10admin'");
             Browser admin = new Browser(site);
             admin.Post("account/Login.aspx", admin.Get("account/Login.aspx"), "username=h10admin&password=pass123");

@@ -52,9 +52,7 @@ namespace Maticsoft.Tests
                 if (line == null) throw new Exception("the site did not start");
                 // then the first account, which becomes the administrator
                 Boss = Install("tuan");
-                string form = Boss.Get("account/signup.aspx");
-                Boss.Post("account/signup.aspx", form, "email=boss@x.test&username=boss&password=secret1&passwordconfirm=secret1&mobile=13800000000&city=0&loginsubmit="
-                    + Uri.EscapeDataString("注册"));
+                Boss.SignUp("boss", "secret1");
                 // the mail goes to a local SMTP sink, as design.md sets it up for runs
                 int smtpPort = FreePort();
                 ProcessStartInfo sink = new ProcessStartInfo("/usr/bin/python3", "-u -m aiosmtpd -n -l 127.0.0.1:" + smtpPort);
@@ -86,6 +84,27 @@ namespace Maticsoft.Tests
                 catch (Exception) { System.Threading.Thread.Sleep(1000); }
             }
             b.Post("install.aspx", page, "host=127.0.0.1," + SqlPort + "&user=sa&pass=x&name=" + database);
+            return b;
+        }
+
+        /// <summary>
+        /// A new browser that has signed up a customer (e-mail username@x.test), and so is signed in.
+        /// </summary>
+        public Browser SignUp(string username, string password)
+        {
+            Browser b = new Browser(this);
+            b.SignUp(username, password);
+            return b;
+        }
+
+        /// <summary>
+        /// A new administrator with every right (Manager='Y', no Auth), signed in.
+        /// </summary>
+        public Browser Administrator(string username, string password)
+        {
+            Browser b = SignUp(username, password);
+            Sql("update [User] set Manager='Y', Auth=null where Username='" + username + "'");
+            b.SignIn(username, password);
             return b;
         }
 
@@ -154,6 +173,23 @@ namespace Maticsoft.Tests
         public Browser(Site site)
         {
             this.site = site;
+        }
+
+        /// <summary>
+        /// Signs up as a user does, with the e-mail username@x.test; returns the page it ends on.
+        /// </summary>
+        public string SignUp(string username, string password)
+        {
+            return Post("account/signup.aspx", Get("account/signup.aspx"), "email=" + username + "@x.test&username=" + username + "&password=" + password
+                + "&passwordconfirm=" + password + "&mobile=13800000000&city=0&loginsubmit=" + Uri.EscapeDataString("注册"));
+        }
+
+        /// <summary>
+        /// Signs in as a user does; returns the page it ends on.
+        /// </summary>
+        public string SignIn(string username, string password)
+        {
+            return Post("account/Login.aspx", Get("account/Login.aspx"), "username=" + username + "&password=" + password);
         }
 
         public string Get(string path)

@@ -26,15 +26,6 @@ namespace Maticsoft.Tests
             }
         }
 
-        private Browser SignUp(string username, string email, string password)
-        {
-            Browser b = new Browser(site);
-            string form = b.Get("account/signup.aspx");
-            b.Post("account/signup.aspx", form, "email=" + email + "&username=" + username + "&password=" + password
-                + "&passwordconfirm=" + password + "&mobile=13800000000&city=0&loginsubmit=" + Uri.EscapeDataString("注册"));
-            return b;
-        }
-
         [Fact]
         public void InstallWroteTheConnectionAndLocksItself()
         {
@@ -62,7 +53,7 @@ namespace Maticsoft.Tests
         [Fact]
         public void LaterAccountsAreNotAdministratorsAndAreSentToSignIn()
         {
-            Browser b = SignUp("buyer1", "buyer1@x.test", "pass123");
+            Browser b = site.SignUp("buyer1", "pass123");
             Assert.Equal("N", site.Sql("select isnull(Manager,'N') from [User] where Username='buyer1'"));
             b.Get("webpage/Index.aspx");
             Assert.Equal("/account/Login.aspx", b.Location);
@@ -74,7 +65,7 @@ namespace Maticsoft.Tests
         [Fact]
         public void SignInChecksThePasswordAndReturnsToTheSavedPage()
         {
-            SignUp("buyer2", "buyer2@x.test", "pass123");
+            site.SignUp("buyer2", "pass123");
             Browser b = new Browser(site);
             string form = b.Get("webpage/Index.aspx");
             Assert.Equal("/account/Login.aspx", b.Location);
