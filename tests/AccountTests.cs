@@ -20,26 +20,6 @@ namespace Maticsoft.Tests
             this.site = site;
         }
 
-        /// <summary>
-        /// The body of the last mail the sink received for this address (decoded), waiting a little for it.
-        /// </summary>
-        private string MailTo(string address)
-        {
-            for (int i = 0; i < 50; i++)
-            {
-                string[] messages = site.Mails.Split(new[] { "---------- MESSAGE FOLLOWS ----------" }, StringSplitOptions.None);
-                for (int m = messages.Length - 1; m > 0; m--)
-                {
-                    string msg = messages[m];
-                    if (!Regex.IsMatch(msg, "^To: .*" + Regex.Escape(address), RegexOptions.Multiline) || !msg.Contains("END MESSAGE")) continue;
-                    string body = Regex.Match(msg, "\r?\n\r?\n(.*?)------------ END MESSAGE", RegexOptions.Singleline).Groups[1].Value;
-                    return msg.Contains("base64") ? Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Replace(body, "\\s", ""))) : body;
-                }
-                System.Threading.Thread.Sleep(100);
-            }
-            return null;
-        }
-
         [Fact]
         public void SignUpWithEmailVerificationSendsALinkThatEnablesTheAccount()
         {
@@ -58,7 +38,7 @@ namespace Maticsoft.Tests
             Assert.Equal("N", site.Sql("select Enable from [User] where Username='h8verify'"));
             Assert.Contains("用户名或密码错误", new Browser(site).SignIn("h8verify", "pass123"));
             Assert.Contains("邮件发送成功", b.Get("account/verify.aspx?email=h8verify%40x.test"));
-            string mail = MailTo("h8verify@x.test");
+            string mail = site.MailTo("h8verify@x.test");
             string link = Regex.Match(mail, "href=\"(http://[^\"]*/account/verify.aspx\\?code=\\w+)\"").Groups[1].Value;
             Assert.EndsWith("code=" + site.Sql("select Recode from [User] where Username='h8verify'"), link);
             page = b.Get(link.Substring(link.IndexOf("/account/") + 1));
@@ -79,17 +59,25 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
-        public void ForgottenPasswordMailsAKnownAddressAndRefusesAnUnknownOne()
+        public void ForgottenPasswordMailsALinkThatSetsANewPassword()
         {
             site.SignUp("h8forgot", "pass123");
             Browser b = new Browser(site);
             string form = b.Get("account/repass.aspx");
             string page = b.Post("account/repass.aspx", form, "resetemail=h8forgot@x.test&submit=x");
             Assert.Contains("邮件发送成功", page);
-            Assert.Contains((string)site.Sql("select Secret from [User] where Username='h8forgot'"), MailTo("h8forgot@x.test"));
+            string link = Regex.Match(site.MailTo("h8forgot@x.test"), "href=\"http://[^\"]*/(account/reset.aspx\\?code=\\w+)\"").Groups[1].Value;
+            Assert.EndsWith("code=" + site.Sql("select Secret from [User] where Username='h8forgot'"), link);
             page = b.Post("account/repass.aspx", page, "resetemail=h8nobody@x.test&submit=x");
             Assert.Contains("此用户不存在", page);
-            Assert.Null(MailTo("h8nobody@x.test"));
+            Assert.Null(site.MailTo("h8nobody@x.test"));
+
+            Assert.Contains("重设密码的链接无效", b.Get("account/reset.aspx?code=nosuchcode"));
+            form = b.Get(link);
+            Assert.Contains("两次输入须一致", b.Post(link, form, "password=newpass8&passwordconfirm=other8&resetsubmit=x"));
+            Assert.Contains("密码重设成功", b.Post(link, form, "password=newpass8&passwordconfirm=newpass8&resetsubmit=x"));
+            Assert.Contains("用户名或密码错误", new Browser(site).SignIn("h8forgot", "pass123"));
+            Assert.Contains("欢迎您, <b>h8forgot</b>", new Browser(site).SignIn("h8forgot", "newpass8"));
         }
 
         [Fact]
@@ -97,6 +85,8 @@ namespace Maticsoft.Tests
         {
             Browser b = site.SignUp("h8prof", "pass123");
             string form = b.Get("account/settings.aspx");
+            Assert.Contains("<img src=\"/upfile/img/user-no-avatar.gif\" id=\"avatar\"", form);
+            Assert.StartsWith("GIF89a", b.Get("upfile/img/user-no-avatar.gif"));
             string page = PostSettings(b, form, "13911112222", "", true);
             Assert.Contains("修改成功", page);
             Assert.Equal("张三|13911112222|1 Road|100000", site.Sql("select Realname+'|'+Mobile+'|'+Address+'|'+Zipcode from [User] where Username='h8prof'"));
@@ -157,7 +147,7 @@ namespace Maticsoft.Tests
             Assert.Contains("/?r=" + id, page);
             page = b.Post("account/invite.aspx", page, "recipients=h8pal1@x.test%0D%0Ah8pal2@x.test&invitation_content=h8+come+along");
             Assert.Contains("邮件发送成功", page);
-            string mail = MailTo("h8pal2@x.test");
+            string mail = site.MailTo("h8pal2@x.test");
             Assert.Contains("h8 come along", mail);
             Assert.Contains("/?r=" + id + "\"", mail);
         }

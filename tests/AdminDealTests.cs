@@ -157,7 +157,7 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
-        public void AMerchantIsAddedWithItsPasswordHashedAsSignInDoesAndEdited()
+        public void AMerchantIsAddedWithItsPasswordHashedListedFirstAndEditedKeepingItsDate()
         {
             string page = admin.Get("webpage/ShangHu_Bianji.aspx?Id=0");
             Dictionary<string, string> f = Fields(page);
@@ -167,6 +167,8 @@ namespace Maticsoft.Tests
             string id = site.Sql("select max(Id) from Partner where Username='h14shop'").ToString();
             string md5 = BitConverter.ToString(System.Security.Cryptography.MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("shoppw1PASSWORD_SALT_PLACEHOLDER"))).Replace("-", "");
             Assert.Equal("h14小店|" + md5 + "|" + cityId + "|Y", site.Sql("select Title+'|'+Password+'|'+convert(nvarchar(10),City_id)+'|'+[Open] from Partner where Id=" + id));
+            Assert.Equal(id, Regex.Match(new Browser(site).Get("partner/index.aspx"), "/partner.aspx\\?id=(\\d+)").Groups[1].Value);
+            site.Sql("update Partner set Create_time='2025-01-02 03:04:05' where Id=" + id);
 
             page = admin.Get("webpage/ShangHu_Bianji.aspx?Id=" + id);
             f = Fields(page);
@@ -174,7 +176,28 @@ namespace Maticsoft.Tests
             f["shangwuMingcheng"] = "h14大店"; f["submit"] = "保存"; f["__page"] = page;
             admin.Multipart("webpage/ShangHu_Bianji.aspx?Id=" + id, f, null, null, null);
             Assert.Equal("h14大店|" + md5, site.Sql("select Title+'|'+Password from Partner where Id=" + id));
+            Assert.Equal(new DateTime(2025, 1, 2, 3, 4, 5), site.Sql("select Create_time from Partner where Id=" + id));
             Assert.Contains(">h14shop<", admin.Get("webpage/Project_BianjiXiangmu.aspx?id=0"));
+        }
+
+        [Fact]
+        public void TheDealDetailDialogMailsTheDealToTheSubscribersOfItsCityOnly()
+        {
+            string deal = Team("h14 mailed deal", "normal", DateTime.Now.AddHours(-1), DateTime.Now.AddDays(1), 0, 1);
+            site.Sql("insert into Category(Zone,Name,Ename,Letter,Sort_order,Display) values('city','h14别城','h14far','H',0,'Y')");
+            string far = site.Sql("select max(Id) from Category where Name='h14别城'").ToString();
+            Browser b = new Browser(site);
+            foreach (string[] fan in new[] { new[] { "h14fan1", cityId }, new[] { "h14fan2", cityId }, new[] { "h14farfan", far } })
+                b.Post("subscribe.aspx", b.Get("subscribe.aspx"), "sub_email=" + fan[0] + "%40x.test&city_id=" + fan[1] + "&buttontype=" + Uri.EscapeDataString("订  阅"));
+            Assert.Contains("action=teamsubscribe&amp;id=" + deal, admin.Get("ajax/manage.aspx?action=teamdetail&id=" + deal));
+            Assert.Contains("已发送2封订阅邮件", admin.Get("ajax/manage.aspx?action=teamsubscribe&id=" + deal));
+            foreach (string fan in new[] { "h14fan1", "h14fan2" })
+            {
+                string mail = site.MailTo(fan + "@x.test");
+                Assert.Contains("h14 mailed deal", mail);
+                Assert.Contains("unsubscribe.aspx?code=" + site.Sql("select Secret from Mailer where Email='" + fan + "@x.test'"), mail);
+            }
+            Assert.Null(site.MailTo("h14farfan@x.test"));
         }
 
         [Fact]

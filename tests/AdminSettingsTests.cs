@@ -129,14 +129,20 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
-        public void PageTextIsSavedForTheAboutPage()
+        public void PageTextIsSavedAndShownOnTheAboutPages()
         {
-            string before = Convert.ToString(site.Sql("select Value from Page where Id='about_us'"));
-            string chosen = Submit("webpage/SheZhi_YeMian.aspx", "DropDownList1=about_us");
-            Assert.Contains("textarea", chosen);
-            Assert.Contains("设置成功", Submit("webpage/SheZhi_YeMian.aspx", "pageContent=<p>关于我们 h15</p>&save=保存", chosen));
-            Assert.Equal("<p>关于我们 h15</p>", site.Sql("select Value from Page where Id='about_us'"));
-            site.Sql("update Page set Value=N'" + before.Replace("'", "''") + "' where Id='about_us'");
+            foreach (string page in new[] { "us", "terms" })
+            {
+                string before = Convert.ToString(site.Sql("select Value from Page where Id='about_" + page + "'"));
+                string chosen = Submit("webpage/SheZhi_YeMian.aspx", "DropDownList1=about_" + page);
+                Assert.Contains("textarea", chosen);
+                Assert.Contains("设置成功", Submit("webpage/SheZhi_YeMian.aspx", "pageContent=<p>关于我们 h15 " + page + "</p>&save=保存", chosen));
+                Assert.Equal("<p>关于我们 h15 " + page + "</p>", site.Sql("select Value from Page where Id='about_" + page + "'"));
+                string shown = new Browser(site).Get("about/" + page + ".aspx");
+                Assert.Contains("<li class=\"current\"><a href=\"/about/" + page + ".aspx\">", shown);
+                Assert.Contains("<div class=\"page-text\"><p>关于我们 h15 " + page + "</p></div>", shown);
+                site.Sql("update Page set Value=N'" + before.Replace("'", "''") + "' where Id='about_" + page + "'");
+            }
         }
 
         [Fact]
@@ -176,12 +182,15 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
-        public void SkinChoiceIsSavedAndShownChosen()
+        public void ChosenSkinIsLinkedByTheHeaderAndTheDefaultLinksNone()
         {
             string page = admin.Post("webpage/SheZhi_Pifu.aspx", null, "theme=blue");
             Assert.Contains("value='blue' selected", page);
             Assert.Equal("blue", Setting("skintheme"));
-            site.Sql("update [system] set skintheme='' where Id=1");
+            string style = "<link rel=\"stylesheet\" type=\"text/css\" href=\"/upfile/theme/blue/style.css\" />";
+            Assert.Contains(style, new Browser(site).Get("index.aspx"));
+            Assert.Contains("value='' selected", admin.Post("webpage/SheZhi_Pifu.aspx", null, "theme="));
+            Assert.DoesNotContain(style, new Browser(site).Get("index.aspx"));
         }
 
         [Fact]
@@ -354,22 +363,21 @@ namespace Maticsoft.Tests
         public void AnswersShowInTheOverviewAndTheDrillDown()
         {
             int q = NewQuestion("h15 question three");
-            int plain = NewOption(q, "h15plain", 0), other = NewOption(q, "h15other", 1);
-            int user = Convert.ToInt32(site.Sql("select Id from [User] where Username='boss'"));
+            int other = NewOption(q, "h15other", 1);
             string overview = admin.Get("webpage/DiaoCha.aspx");
             int before = int.Parse(Regex.Match(overview, "全部接受调查人次：(\\d+)").Groups[1].Value);
-            // two answers, as the survey page writes them: the feedback, the option chosen, the text typed
-            foreach (int option in new[] { plain, other })
+            // two customers answer on the survey page, each with free text
+            foreach (string voter in new[] { "h15voter1", "h15voter2" })
             {
-                site.Sql("insert into vote_feedback(User_id,Username,Ip,Addtime) values(" + user + ",'boss','127.0.0.1','" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "')");
-                int feedback = Convert.ToInt32(site.Sql("select max(Id) from vote_feedback"));
-                site.Sql("insert into vote_feedback_question(feedback_id,question_id,options_id) values(" + feedback + "," + q + "," + option + ")");
-                if (option == other) site.Sql("insert into vote_feedback_input(feedback_id,options_id,value) values(" + feedback + "," + other + ",N'h15 free text')");
+                Browser b = site.SignUp(voter, "pass123");
+                Assert.Contains("您的调查结果已提交", b.Post("vote/index.aspx", b.Get("vote/index.aspx"), "q=" + q + "&op" + q + "=" + other + "&txt" + other + "=" + voter + "+says&submit=x"));
             }
             Assert.Contains("全部接受调查人次：" + (before + 2), admin.Get("webpage/DiaoCha.aspx"));
             Assert.Contains("<td>h15 question three</td><td>2(人次)</td>", admin.Get("webpage/DiaoCha_Fankui.aspx"));
-            Assert.Contains("<td>h15other</td><td>1(人次)</td>", admin.Get("webpage/Diaocha_Fankui_Xiangqing.aspx?xiangqing=" + q + "&title=t"));
-            Assert.Contains("<td>boss</td><td>h15 free text</td>", admin.Get("webpage/Diaocha_Fankui_Xiangqing_Content.aspx?xiangqing=" + q + "&content=" + other));
+            Assert.Contains("<td>h15other</td><td>2(人次)</td>", admin.Get("webpage/Diaocha_Fankui_Xiangqing.aspx?xiangqing=" + q + "&title=t"));
+            string texts = admin.Get("webpage/Diaocha_Fankui_Xiangqing_Content.aspx?xiangqing=" + q + "&content=" + other);
+            Assert.Contains("<td>h15voter1</td><td>h15voter1 says</td>", texts);
+            Assert.Contains("<td>h15voter2</td><td>h15voter2 says</td>", texts);
         }
 
         // ---- backup and restore ----

@@ -57,9 +57,9 @@ namespace Maticsoft.Tests
                 + ";" + order + "'h8-biz-3','alipay'," + buyer + "," + hotpot + ",'unpay',1,50,0,0,50,'Never Paid','13700000003','200002','1 Unpaid Lane',getdate(),null)");
             object orderId = site.Sql("select Id from [Order] where Pay_id='h8-biz-1'");
             string coupon = "insert into Coupon(Id,User_id,Partner_id,Team_id,Order_id,Secret,Consume,Expire_time,Create_time) values(";
-            site.Sql(coupon + "'880000001'," + buyer + "," + shop + "," + hotpot + "," + orderId + ",'h8SEC1','N','2027-12-01',getdate())"
-                + ";" + coupon + "'880000002'," + buyer + "," + shop + "," + hotpot + "," + orderId + ",'h8SEC2','Y','2027-12-01',getdate())"
-                + ";" + coupon + "'880000003'," + buyer + "," + shop + "," + spa + "," + orderId + ",'h8SEC3','N','2027-12-01',getdate())");
+            site.Sql(coupon + "'h8cpn4x7k2q1'," + buyer + "," + shop + "," + hotpot + "," + orderId + ",'h8SEC1','N','2027-12-01',getdate())"
+                + ";" + coupon + "'h8cpn4x7k2q2'," + buyer + "," + shop + "," + hotpot + "," + orderId + ",'h8SEC2','Y','2027-12-01',getdate())"
+                + ";" + coupon + "'h8cpn4x7k2q3'," + buyer + "," + shop + "," + spa + "," + orderId + ",'h8SEC3','N','2027-12-01',getdate())");
         }
 
         private static string SignIn(Browser b, string username, string password)
@@ -126,11 +126,11 @@ namespace Maticsoft.Tests
             Assert.Equal(2, Rows(found));
             found = b.Post("biz/coupon.aspx", page, "txttitle=&txtcoupon=&ddlstate=Y&btnselect=" + Uri.EscapeDataString("筛选"));
             Assert.Equal(1, Rows(found));
-            Assert.Contains("team-list-id-880000002", found);
+            Assert.Contains("team-list-id-h8cpn4x7k2q2", found);
             site.Sql("update [system] set partnerdown=1");
             try
             {
-                found = b.Post("biz/coupon.aspx", page, "txttitle=&txtcoupon=880000003&ddlstate=0&btnselect=" + Uri.EscapeDataString("筛选"));
+                found = b.Post("biz/coupon.aspx", page, "txttitle=&txtcoupon=h8cpn4x7k2q3&ddlstate=0&btnselect=" + Uri.EscapeDataString("筛选"));
             }
             finally
             {

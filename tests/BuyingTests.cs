@@ -105,6 +105,7 @@ namespace Maticsoft.Tests
         {
             using (WebClient c = new WebClient())
             {
+                c.Encoding = Encoding.UTF8;
                 c.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
                 return c.UploadString(site.Url + path, fields);
             }
@@ -216,6 +217,11 @@ namespace Maticsoft.Tests
             Assert.Equal(0m, site.Sql("select Money from [User] where Username='" + name + "'"));
             Assert.Equal(1, site.Sql("select count(*) from Pay where Id='" + payId + "'"));
             Assert.Equal(1, site.Sql("select count(*) from Flow where Detail_id='" + payId + "'"));
+
+            // the browser comes back to return_url by GET with the signed fields
+            Assert.Contains("签名验证失败", b.Get("order/alipay/returnurl.aspx?" + fields + "&sign=" + Md5(fields + "wrong-key") + "&sign_type=MD5"));
+            Assert.Contains("购买成功", b.Get("order/alipay/returnurl.aspx?" + notice));
+            Assert.Equal("/order/success.aspx", b.Location);
         }
 
         private static string Hmac(string key, params string[] values)
@@ -299,7 +305,7 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
-        public void ChinabankGetsTheSignedFormAndTheOrderStaysUnpaid()
+        public void ChinabankGetsTheSignedFormAndOnlyASignedReturnPaysOnce()
         {
             string name;
             Browser b = Customer(0, out name);
@@ -322,6 +328,16 @@ namespace Maticsoft.Tests
             Assert.Equal(Md5("35.00CNY" + payId + "2001h9" + Received(gateway, "v_url") + ChinabankKey).ToUpper(), Received(gateway, "v_md5info"));
             Assert.Contains("unpaid", gateway);
             Assert.Equal("unpay", Order(order, "State"));
+
+            // ChinaBank posts the result to v_url, signed with md5(v_oid v_pstatus v_amount v_moneytype key)
+            string result = "v_oid=" + payId + "&v_pstatus=20&v_pstring=" + Uri.EscapeDataString("支付完成") + "&v_pmode=ICBC&v_amount=35.00&v_moneytype=CNY&remark1=&remark2=&v_md5str=";
+            Assert.Equal(site.Url + "order/chinabank/Receive.aspx", Received(gateway, "v_url"));
+            Assert.Contains("校验失败", Notify("order/chinabank/Receive.aspx", result + Md5(payId + "2035.00CNYwrong-key").ToUpper()));
+            Assert.Equal("unpay", Order(order, "State"));
+            Assert.Contains("购买成功", Notify("order/chinabank/Receive.aspx", result + Md5(payId + "2035.00CNY" + ChinabankKey).ToUpper()));
+            Notify("order/chinabank/Receive.aspx", result + Md5(payId + "2035.00CNY" + ChinabankKey).ToUpper());
+            Assert.Equal("pay", Order(order, "State"));
+            Assert.Equal(1, site.Sql("select count(*) from Flow where Detail_id='" + payId + "'"));
         }
 
         [Fact]

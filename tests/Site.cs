@@ -128,6 +128,26 @@ namespace Maticsoft.Tests
             get { lock (mails) return mails.ToString(); }
         }
 
+        /// <summary>
+        /// The body of the last mail the sink received for this address (decoded), waiting a little for it.
+        /// </summary>
+        public string MailTo(string address)
+        {
+            for (int i = 0; i < 50; i++)
+            {
+                string[] messages = Mails.Split(new[] { "---------- MESSAGE FOLLOWS ----------" }, StringSplitOptions.None);
+                for (int m = messages.Length - 1; m > 0; m--)
+                {
+                    string msg = messages[m];
+                    if (!Regex.IsMatch(msg, "^To: .*" + Regex.Escape(address), RegexOptions.Multiline) || !msg.Contains("END MESSAGE")) continue;
+                    string body = Regex.Match(msg, "\r?\n\r?\n(.*?)------------ END MESSAGE", RegexOptions.Singleline).Groups[1].Value;
+                    return msg.Contains("base64") ? Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Replace(body, "\\s", ""))) : body;
+                }
+                System.Threading.Thread.Sleep(100);
+            }
+            return null;
+        }
+
         public void Dispose()
         {
             if (smtp != null && !smtp.HasExited) smtp.Kill();

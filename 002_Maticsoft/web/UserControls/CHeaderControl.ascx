@@ -1,4 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="false" Inherits="UserControls_CHeaderControl" %>
+<% if (ASSystem != null && !string.IsNullOrEmpty(ASSystem.skintheme)) { %><link rel="stylesheet" type="text/css" href="/upfile/theme/<%= ASSystem.skintheme %>/style.css" /><% } %>
 <div id="header">
     <div>
         <a href="/index.aspx"><% if (!string.IsNullOrEmpty(headlogo)) { %><img src="<%= headlogo %>" alt="<%= abbreviation %>" /><% } else { %><b><%= abbreviation %></b><% } %></a>

@@ -13,7 +13,8 @@
         <tr><td><b>优惠券：</b></td><td>已发送短信 <%= sendcount %> 个<% if (showsmsautosmscoupon) { %>, 未发送 <%= backsendcount %> 个<% } %></td></tr>
         <% } %>
         <% if (showbutton && showdingyue) { %>
-        <tr><td><b>订阅：</b></td><td>邮件订阅 <%= mailcount %> 个, 短信订阅 <%= smscount %> 个</td></tr>
+        <tr><td><b>订阅：</b></td><td>邮件订阅 <%= mailcount %> 个, 短信订阅 <%= smscount %> 个
+            <a href="/ajax/manage.aspx?action=teamsubscribe&amp;id=<%= teamm.Id %>" class="ajaxlink" ask="确定给订阅者群发本项目的邮件吗？">群发邮件订阅</a></td></tr>
         <% } %>
     </table>
     </div>

@@ -106,9 +106,7 @@ namespace Maticsoft.Web.WebPage
                         bottom.Append("<tr class='alt'>");
                     }
                     bottom.Append("<td>" + dr["Id"] + "</td>");
-                    // The user is the one who gave this feedback (vote_feedback.User_id).
-                    System.Collections.Generic.List<Maticsoft.Model.vote_feedback> feedback = new Maticsoft.BLL.vote_feedback().GetModelList("Id=" + Convert.ToInt32(dr["feedback_id"].ToString()));
-                    usermodel = feedback.Count > 0 ? userbll.GetModel(feedback[0].User_id) : null;
+                    usermodel = userbll.GetModel(Convert.ToInt32(dr["feedback_id"].ToString()));
                     if (usermodel != null)
                         bottom.Append("<td>" + HttpUtility.HtmlEncode(usermodel.Username) + "</td>");
                     else

@@ -352,6 +352,7 @@ namespace Maticsoft.Web.WebPage
 			{
 				model.Image2 = hfimg2.Value;
 			}
+			model.Create_time = model.Id == 0 ? DateTime.Now : partner.GetModel(model.Id).Create_time;
 			if (model.Id == 0) model.Id = partner.Add(model);
 			partner.Update(model);
 			SetSuccess("更新成功！");

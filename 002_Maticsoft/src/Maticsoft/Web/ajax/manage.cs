@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Utils;
 
 namespace Maticsoft.Web.ajax
@@ -24,9 +25,27 @@ namespace Maticsoft.Web.ajax
                 case "categoryedit": dialog = "~/webpage/ajaxPage/NewType.aspx"; break;
                 case "authorization": dialog = "~/webpage/ajaxPage/Ajax_Manager_Type.aspx"; break;
                 case "teamdetail": dialog = "~/ajaxpage/manage_ajax_dialog_teamdetail.aspx"; break;
+                case "teamsubscribe": Response.Write(WebSiteHelper.GetJson("已发送" + SendTeamMail(Helper.GetInt(Request["id"], 0)) + "封订阅邮件", "alert")); return;
                 default: return;
             }
             Response.Write(WebSiteHelper.GetJson(WebSiteHelper.LoadPageString(dialog + "?" + Request.QueryString), "dialog"));
+        }
+
+        /// <summary>
+        /// 群发订阅: 把项目邮件 (mail_subscribe_team.aspx) 发给项目所在城市的邮件订阅者, 返回发出的封数
+        /// </summary>
+        private int SendTeamMail(int teamid)
+        {
+            Maticsoft.Model.Team team = new Maticsoft.BLL.Team().GetModel(teamid);
+            if (team == null) return 0;
+            int sent = 0;
+            string error;
+            foreach (Maticsoft.Model.Mailer m in new Maticsoft.BLL.Mailer().GetModelList(team.City_id != 0 ? " city_id=" + team.City_id : " 1=1"))
+            {
+                string body = WebSiteHelper.LoadPageString("~/mail_subscribe_team.aspx?mailid=" + m.Id + "&teamid=" + team.Id);
+                if (SendMail(new List<string> { m.Email }, "今日团购：" + team.Title, body, out error)) sent++;
+            }
+            return sent;
         }
     }
 }

@@ -59,10 +59,9 @@ namespace Maticsoft.Web.biz
             {
                 strWhere = strWhere + " and Title like '%" + txttitle.Text.Replace("'", "''") + "%'";
             }
-            long couponId;
-            if (txtcoupon.Text != null && txtcoupon.Text != "" && long.TryParse(txtcoupon.Text, out couponId))
+            if (txtcoupon.Text != null && txtcoupon.Text != "")
             {
-                strWhere = strWhere + " and ID=" + couponId;
+                strWhere = strWhere + " and ID='" + txtcoupon.Text.Replace("'", "''") + "'";
             }
             if (ddlstate.SelectedValue != "0")
             {
