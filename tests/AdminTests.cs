@@ -297,6 +297,24 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void UserListsShowTheUsersTextAsText()
+        {
+            int id = SignUp("h3text");
+            site.Sql("update [User] set Realname='Tom & Jerry <b>', Mobile='139 <b>', IP_Address='Tom & Jerry <b>', Manager='Y' where Id=" + id);
+            foreach (string page in new[] { "webpage/Users.aspx", "webpage/User_guanliyuanbiao.aspx" })
+            {
+                string list = admin.Get(page);
+                Assert.Contains("Tom &amp; Jerry &lt;b&gt;", list);
+                Assert.DoesNotContain("139 <b>", list);
+            }
+            string day = DateTime.Now.ToString("yyyy-MM-dd");
+            string stats = admin.Post("webpage/Tongji_User.aspx", admin.Get("webpage/Tongji_User.aspx"), "before=" + day + "&last=" + day + "&search=1");
+            Assert.Contains("<td>Tom &amp; Jerry &lt;b&gt;</td>", stats);
+            Assert.Contains("overflow: hidden;'>Tom &amp; Jerry &lt;b&gt;</td>", stats);
+            Assert.DoesNotContain("139 <b>", stats);
+        }
+
+        [Fact]
         public void StatisticsShowOrderAndRegistrationSourcesForADateRange()
         {
             int user = SignUp("h12source");

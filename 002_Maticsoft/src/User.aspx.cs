@@ -112,20 +112,20 @@ public class WebPage_User : Maticsoft.Web.SystemBBasePage
 
 
                     strTmp.Append("<td>" + dr["Id"].ToString() + "</td>");
-                    strTmp.Append("<td>" + dr["Email"].ToString() + "<br/>" + dr["Username"].ToString() + "</td>");
+                    strTmp.Append("<td>" + Server.HtmlEncode(dr["Email"].ToString()) + "<br/>" + Server.HtmlEncode(dr["Username"].ToString()) + "</td>");
                     if (cityModel != null)
                     {
-                        strTmp.Append("<td>" + dr["Realname"].ToString() + "<br/>" + cityModel.Name + "</td>");
+                        strTmp.Append("<td>" + Server.HtmlEncode(dr["Realname"].ToString()) + "<br/>" + cityModel.Name + "</td>");
                     }
                     else
                     {
-                        strTmp.Append("<td>" + dr["Realname"].ToString() + "<br/>全部城市</td>");
+                        strTmp.Append("<td>" + Server.HtmlEncode(dr["Realname"].ToString()) + "<br/>全部城市</td>");
                     }
                     strTmp.Append("<td><span class='currency'>" + dr["Money"].ToString() + "</span></td>");
-                    strTmp.Append("<td>" + dr["Zipcode"].ToString() + "</td>");
+                    strTmp.Append("<td>" + Server.HtmlEncode(dr["Zipcode"].ToString()) + "</td>");
                     strTmp.Append("<td>" + dr["Sns"].ToString() + "<br/>" + dr["Create_time"].ToString() + "</td>");
                     strTmp.Append("<td>" + orderlist.GetModelList("State='pay' and User_id=" + dr["id"].ToString()).Count + "</td>");
-                    strTmp.Append("<td>" + dr["Mobile"] + "</td>");
+                    strTmp.Append("<td>" + Server.HtmlEncode(dr["Mobile"].ToString()) + "</td>");
                     strTmp.Append("<td class='op'>");
                     strTmp.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=userview&Id=" + dr["Id"].ToString() + "'>" + "详情" + "</a>｜");
                     strTmp.Append("<a href='User_Bianji.aspx?id=" + dr["Id"].ToString() + "'>" + "编辑" + "</a>");

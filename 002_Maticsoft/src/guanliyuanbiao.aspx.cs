@@ -77,12 +77,12 @@ public partial class WebPage_User_guanliyuanbiao : Maticsoft.Web.SystemBBasePage
             }
             count++;
             str.Append("<td>" + pul.Id + "</td>");
-            str.Append("<td>" + pul.Email + "</td>");
-            str.Append("<td>" + pul.Username + "</td>");
-            str.Append("<td style='width: 111px'>" + pul.Realname + "</td>");
+            str.Append("<td>" + Server.HtmlEncode(pul.Email) + "</td>");
+            str.Append("<td>" + Server.HtmlEncode(pul.Username) + "</td>");
+            str.Append("<td style='width: 111px'>" + Server.HtmlEncode(pul.Realname) + "</td>");
             
             str.Append("<td>" + pul.Create_time + "</td>");
-            str.Append("<td>" + pul.Mobile + "</td>");
+            str.Append("<td>" + Server.HtmlEncode(pul.Mobile) + "</td>");
             str.Append("<td class='op' nowrap>");
             str.Append("<a href='User_Bianji.aspx?id=" + pul.Id + "'>编辑</a>｜");
             str.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=authorization&id=" + pul.Id + "'>授权</a>");

@@ -167,18 +167,18 @@ namespace DallaVan.Web.WebPage
                 html.Append("<td>");
                 if (tmpuser.Email != "")
                 {
-                    html.Append(tmpuser.Email + "/");
+                    html.Append(Server.HtmlEncode(tmpuser.Email) + "/");
                 }
                 else
                 {
                     html.Append("&nbsp;/");
                 }
-                html.Append(tmpuser.Username ?? "");
+                html.Append(Server.HtmlEncode(tmpuser.Username ?? ""));
                 html.Append("</td>");
                 cate = cateList.GetModel(tmpuser.City_id);
                 if (tmpuser.Realname != "" && cate!=null)
                 {
-                    html.Append("<td>" + tmpuser.Realname + "/" + cate.Name + "</td>");
+                    html.Append("<td>" + Server.HtmlEncode(tmpuser.Realname) + "/" + cate.Name + "</td>");
                 }
                 else if (tmpuser.Realname == "" && cate != null)
                 {
@@ -186,7 +186,7 @@ namespace DallaVan.Web.WebPage
                 }
                 else if (tmpuser.Realname != "" && cate == null)
                 {
-                    html.Append("<td>" + tmpuser.Realname + "</td>");
+                    html.Append("<td>" + Server.HtmlEncode(tmpuser.Realname) + "</td>");
                 }
                 else
                 {
@@ -201,7 +201,16 @@ namespace DallaVan.Web.WebPage
                     }
                     else
                     {
-                        html.Append("<td><div style='width:140px; overflow: hidden;'><a target='_blank' href='" + tmpuser.IP_Address + "' alt='" + tmpuser.IP_Address + "'>" + tmpuser.IP_Address + "</a></td></td>");
+                        string source = Server.HtmlEncode(tmpuser.IP_Address);
+                        Uri sourceUri;
+                        if (Uri.TryCreate(tmpuser.IP_Address.Trim(), UriKind.Absolute, out sourceUri) && (sourceUri.Scheme == Uri.UriSchemeHttp || sourceUri.Scheme == Uri.UriSchemeHttps))
+                        {
+                            html.Append("<td><div style='width:140px; overflow: hidden;'><a target='_blank' href='" + source + "' alt='" + source + "'>" + source + "</a></td></td>");
+                        }
+                        else
+                        {
+                            html.Append("<td><div style='width:140px; overflow: hidden;'>" + source + "</td></td>");
+                        }
                     }
                 }
                 else
@@ -210,7 +219,7 @@ namespace DallaVan.Web.WebPage
                 }
                 if (tmpuser.Mobile != "")
                 {
-                    html.Append("<td>" + tmpuser.Mobile + "</td>");
+                    html.Append("<td>" + Server.HtmlEncode(tmpuser.Mobile) + "</td>");
                 }
                 else
                 {
