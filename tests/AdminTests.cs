@@ -315,6 +315,39 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void QuestionsFeedbackAndSubscribersShowTheirTextAsText()
+        {
+            int user = SignUp("h3asker");
+            site.Sql("insert into ask(User_id,Team_id,City_id,Content,Create_time) values(" + user + "," + NewTeam("H3答疑团购", 0) + ",0,'h3 Tom & Jerry <b>',getdate())");
+            Assert.Contains("h3 Tom &amp; Jerry &lt;b&gt;", admin.Get("webpage/Index-XiangmuDabian.aspx"));
+            site.Sql("insert into Feedback(City_id,User_id,Category,title,Contact,Content,Create_time) values(0,0,'suggest','h3 Tom & Jerry <b>','h3 <i>','h3 <b>hi</b>',getdate())");
+            string feedback = admin.Get("webpage/Index_FankuiYijian.aspx");
+            Assert.Contains("h3 Tom &amp; Jerry &lt;b&gt;<br />h3 &lt;i&gt;", feedback);
+            Assert.Contains("h3 &lt;b&gt;hi&lt;/b&gt;", feedback);
+            site.Sql("insert into Smssubscribe(Mobile,City_id,Secret,Enable) values('h3 <b>',0,'s','Y')");
+            Assert.Contains("<td>h3 &lt;b&gt;</td>", admin.Get("webpage/Index_DuanxinDingyue.aspx"));
+        }
+
+        [Fact]
+        public void FeedbackPageFromTheAddressShowsThatPagesRows()
+        {
+            for (int i = 0; i < 31; i++)
+            {
+                site.Sql("insert into Feedback(City_id,User_id,Category,title,Contact,Content,Create_time) values(0,0,'suggest','t','c','h3page" + i.ToString("00") + "',getdate())");
+            }
+            try
+            {
+                string second = admin.Post("webpage/Index_FankuiYijian.aspx?pageIndex=2", admin.Get("webpage/Index_FankuiYijian.aspx"), "likename=h3page&cate=");
+                Assert.Contains("h3page00", second);
+                Assert.DoesNotContain("h3page30", second);
+            }
+            finally
+            {
+                site.Sql("delete from Feedback where Content like 'h3page%'");
+            }
+        }
+
+        [Fact]
         public void StatisticsShowOrderAndRegistrationSourcesForADateRange()
         {
             int user = SignUp("h12source");

@@ -113,7 +113,7 @@ public partial class WebPage_Index_FankuiYijian : Maticsoft.Web.SystemBBasePage
                 data.Append("<tr class='alt'>");
             }
             i++;
-            data.Append("<td width='200' style='height: 42px'>" + feedback.title + "<br />" + feedback.Contact + "</td>");
+            data.Append("<td width='200' style='height: 42px'>" + Server.HtmlEncode(feedback.title) + "<br />" + Server.HtmlEncode(feedback.Contact) + "</td>");
             if (feedback.Category == "seller")
             {
                 data.Append("<td width='80' style='height: 42px'>商务合作</td>");
@@ -122,12 +122,12 @@ public partial class WebPage_Index_FankuiYijian : Maticsoft.Web.SystemBBasePage
             {
                 data.Append("<td width='80' style='height: 42px'>意见反馈</td>");
             }
-            data.Append("<td width='360' style='height: 42px'><div style='overflow: hidden; width:360px;'>" + feedback.Content + "</div></td>");
+            data.Append("<td width='360' style='height: 42px'><div style='overflow: hidden; width:360px;'>" + Server.HtmlEncode(feedback.Content) + "</div></td>");
             if (feedback.User_id != 0)
             {
                 foreach (Maticsoft.Model.UserInfo item in bll.GetModelList("Id=" + feedback.User_id))
                 {
-                    data.Append("<td width='80' style='height: 42px'>" + item.Username + "</td>");
+                    data.Append("<td width='80' style='height: 42px'>" + Server.HtmlEncode(item.Username) + "</td>");
                 }
             }
             else
@@ -159,7 +159,7 @@ public partial class WebPage_Index_FankuiYijian : Maticsoft.Web.SystemBBasePage
         this.AspNetPager1.PageSize = count;
         this.AspNetPager1.RecordCount = this.feedBack.GetModelList(this.sql).Count;
         if (Request.QueryString["pageIndex"] != null && Request.QueryString["pageIndex"].ToString() != "")
-            AspNetPager1.CurrentPageIndex = Convert.ToInt32(Request.QueryString["pageIndex"].ToString());
+            AspNetPager1.CurrentPageIndex = pageIndex = Convert.ToInt32(Request.QueryString["pageIndex"].ToString());
         this.AspNetPager1.DataBind();
     }
     protected void AspNetPager1_PageChanging(object src, Wuqi.Webdiyer.PageChangingEventArgs e)

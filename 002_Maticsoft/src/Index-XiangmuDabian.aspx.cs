@@ -113,10 +113,10 @@ public partial class WebPage_Index_XiangmuDabian : HelpBBasePage
                     }
                     foreach (Maticsoft.Model.UserInfo u in users.GetModelList("Id=" + row["User_id"].ToString()))
                     {  
-                       strtr.Append("<td nowrap>" + u.Username  + "</td>");
+                       strtr.Append("<td nowrap>" + Server.HtmlEncode(u.Username)  + "</td>");
                     }
                     
-                    strtr.Append("<td><div style='overflow: hidden; width:200px;'>" + row["Content"].ToString() + "</div></td>");
+                    strtr.Append("<td><div style='overflow: hidden; width:200px;'>" + Server.HtmlEncode(row["Content"].ToString()) + "</div></td>");
                     strtr.Append("<td>" + row["Comment"].ToString() + "</td>");
                     strtr.Append("<td class=\"op\" nowrap><a href=\"/webpage/Index-XiangmuDabianEdit.aspx?id=" + row["Id"].ToString() + "\">答复</a>｜<a href=\"Index-XiangmuDabian.aspx?del=" + row["Id"].ToString() + "&pageIndex=" + pager.CurrentPageIndex + "&where=" + DESEncrypt.Encrypt(strWhere, "DES_KEY_PLACEHOLDER") + "\" class=\"remove-record\">删除</a></td>");
                     strtr.Append("</tr>");

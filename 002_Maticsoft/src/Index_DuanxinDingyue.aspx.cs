@@ -94,7 +94,7 @@ public class WebPage_Index_DuanxinDingyue : Maticsoft.Web.SystemBBasePage
                 {
                     html.Append("<tr class='alt'>");
                 }
-                html.Append("<td>" + dt.Rows[i]["Mobile"] + "</td>");
+                html.Append("<td>" + Server.HtmlEncode(dt.Rows[i]["Mobile"].ToString()) + "</td>");
                 if (dt.Rows[i]["City_id"] != null && dt.Rows[i]["City_id"].ToString() != "")
                 {
                     categoryModel = categoryBll.GetModel(Convert.ToInt32(dt.Rows[i]["City_id"].ToString()));
