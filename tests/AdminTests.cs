@@ -315,6 +315,24 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void RebateIsPaidOnceWhenTheConfirmIsRepeated()
+        {
+            int inviter = SignUp("h3inviter");
+            int invitee = SignUp("h3invitee");
+            site.Sql("update [User] set Mobile='139 <b>' where Id=" + invitee);
+            int team = NewTeam("H3返利团购", 5);
+            site.Sql("insert into [Order](Pay_id,User_id,Team_id,State,Quantity,Price,Origin,Create_time,Pay_time) values('h3pay'," + invitee + "," + team + ",'pay',1,9.9,9.9,getdate(),getdate())");
+            site.Sql("insert into Invite(User_id,Admin_id,User_ip,Other_user_id,Other_user_ip,Team_id,Pay,Credit,Buy_time,Create_time) values(" + inviter + ",0,'',"
+                + invitee + ",''," + team + ",'Y',0,getdate(),getdate())");
+            string pay = site.Sql("select max(Id) from Invite where User_id=" + inviter).ToString();
+            Assert.Contains("139 &lt;b&gt;", admin.Get("webpage/Index-YaoqingFanli.aspx"));
+            admin.Get("webpage/Index-YaoqingFanli.aspx?confir=" + pay);
+            admin.Get("webpage/Index-YaoqingFanli.aspx?confir=" + pay);
+            Assert.Equal(5m, Convert.ToDecimal(site.Sql("select Money from [User] where Id=" + inviter)));
+            Assert.Equal(1, Convert.ToInt32(site.Sql("select count(*) from Flow where User_id=" + inviter + " and Action='invite'")));
+        }
+
+        [Fact]
         public void QuestionsFeedbackAndSubscribersShowTheirTextAsText()
         {
             int user = SignUp("h3asker");

@@ -133,6 +133,10 @@ public class WebPage_Index_YaoqingFanli : Maticsoft.Web.HelpBBasePage
     public void GetFanli(int id)
     {
         invitemodel = invite.GetModel(id);
+        if (invitemodel.Pay != "Y" || invitemodel.Credit > 0)
+        {
+            return;
+        }
         usermodel = userInfo.GetModel(invitemodel.User_id);
         ordermodel = orderbll.GetSuccessorder(invitemodel.Other_user_id);
         if (ordermodel != null)
@@ -268,20 +272,20 @@ public class WebPage_Index_YaoqingFanli : Maticsoft.Web.HelpBBasePage
                 foreach (Maticsoft.Model.UserInfo um in userInfo.GetModelList("Id=" + m.User_id))
                 {
                     all2.Append("<td width='150' style='height: 42px'>");
-                    all2.Append("<font style='color:red'>" + um.Email + "</font><br>");
-                    all2.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=userview&Id=" + um.Id + "'>" + um.Username + "</a><br>");
+                    all2.Append("<font style='color:red'>" + Server.HtmlEncode(um.Email) + "</font><br>");
+                    all2.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=userview&Id=" + um.Id + "'>" + Server.HtmlEncode(um.Username) + "</a><br>");
                     all2.Append(um.IP + "<br>");
-                    all2.Append("<font style='color:red'>" + um.Mobile + "</font>");
+                    all2.Append("<font style='color:red'>" + Server.HtmlEncode(um.Mobile) + "</font>");
                     all2.Append("</td>");
                 }
                 #region  获取被邀请人信息
                 all2.Append("<td width='150' style='height: 42px'>");
                 if (m.Other_user_id > 0)
                 {
-                    all2.Append("<font style='color:red'>" + userInfo.GetModel(m.Other_user_id).Email + "</font><br>");
-                    all2.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=userview&Id=" + userInfo.GetModel(m.Other_user_id).Id + "'>" + userInfo.GetModel(m.Other_user_id).Username + "</a><br>");
+                    all2.Append("<font style='color:red'>" + Server.HtmlEncode(userInfo.GetModel(m.Other_user_id).Email) + "</font><br>");
+                    all2.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=userview&Id=" + userInfo.GetModel(m.Other_user_id).Id + "'>" + Server.HtmlEncode(userInfo.GetModel(m.Other_user_id).Username) + "</a><br>");
                     all2.Append(userInfo.GetModel(m.Other_user_id).IP + "<br>");
-                    all2.Append("<font style='color:red'>" + userInfo.GetModel(m.Other_user_id).Mobile + "</font>");
+                    all2.Append("<font style='color:red'>" + Server.HtmlEncode(userInfo.GetModel(m.Other_user_id).Mobile) + "</font>");
                     all2.Append("</td>");
                 #endregion
                 all2.Append("<td width='140' style='height: 42px'>" + m.Create_time + "</td>");
