@@ -360,6 +360,25 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void SurveyTextIsShownAsTextAndTheOptionOrderIsSaved()
+        {
+            int q = NewQuestion("h3 Tom & Jerry <b>");
+            int o = NewOption(q, Uri.EscapeDataString("h3 red <b>"), 0);
+            const string title = "h3 Tom &amp; Jerry &lt;b&gt;", option = "h3 red &lt;b&gt;";
+            string edit = admin.Get("webpage/DiaoCha_Wenti_Xuanxiang_Bianji.aspx?question_id=" + q + "&id=" + o);
+            Assert.Contains("<h2>'" + title + "</h2>", edit);
+            admin.Post("webpage/DiaoCha_Wenti_Xuanxiang_Bianji.aspx?question_id=" + q + "&id=" + o, edit, "name=" + Uri.EscapeDataString("h3 red <b>")
+                + "&is_br=0&is_input=0&is_show=1&ordername=7&question_id=" + q + "&options_id=" + o);
+            Assert.Equal(7, Convert.ToInt32(site.Sql("select [order] from vote_options where id=" + o)));
+            Assert.Contains("<td>" + option + "</td>", admin.Get("webpage/Diaocha_Fankui_Xiangqing.aspx?xiangqing=" + q + "&title=t"));
+            string texts = admin.Get("webpage/Diaocha_Fankui_Xiangqing_Content.aspx?xiangqing=" + q + "&content=" + o);
+            Assert.Contains("<h2>”" + title + "“</h2>", texts);
+            Assert.Contains("<h3>" + option + "</h3>", texts);
+            Assert.Contains("value='" + title + "'", admin.Get("webpage/Diaocha_Bianji.aspx?bianji=" + q));
+            Assert.Contains("DiaoCha_Wenti_Xuanxiang.aspx?id=" + q + "'", admin.Get("webpage/DiaoCha_SumPage.aspx"));
+        }
+
+        [Fact]
         public void AnswersShowInTheOverviewAndTheDrillDown()
         {
             int q = NewQuestion("h15 question three");

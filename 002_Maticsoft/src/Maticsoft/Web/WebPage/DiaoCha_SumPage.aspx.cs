@@ -75,7 +75,7 @@ namespace Maticsoft.Web.WebPage
                     bufRows.Append("<a href='DiaoCha_SumPage.aspx?change_show=0&show=" + item.id + "'>隐藏</a>\x0009");
                 }
                
-                bufRows.Append("<a href='DiaoCha_Wenti_Xuanxiang.aspx?id=1 '>选项</a>");
+                bufRows.Append("<a href='DiaoCha_Wenti_Xuanxiang.aspx?id=" + item.id + "'>选项</a>");
                 bufRows.Append("<a href='DiaoCha_Wenti_Bianji.aspx?edit="+item.id+"'>编辑</a>");
                 bufRows.Append("<a class=\"remove-record\" href='DiaoCha_SumPage.aspx?del="+item.id+"'>删除</a>");
                 bufRows.Append("</td>");

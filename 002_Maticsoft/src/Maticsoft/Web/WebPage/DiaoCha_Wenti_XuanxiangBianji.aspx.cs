@@ -67,7 +67,7 @@ namespace Maticsoft.Web.WebPage
 
                 if (voq != null)
                 {
-                    bt.Append("   <h2>'" + voq.Title + "</h2>");
+                    bt.Append("   <h2>'" + HttpUtility.HtmlEncode(voq.Title) + "</h2>");
                 }
                 hiddents.Append("<input type='hidden' name='question_id' value='" + HttpUtility.HtmlAttributeEncode(Request.QueryString["question_id"]) + "' />");
             }
@@ -136,6 +136,7 @@ namespace Maticsoft.Web.WebPage
             vop.is_br = int.Parse(Request.Form["is_br"].ToString());
             vop.is_input =int.Parse(Request.Form["is_input"].ToString());
             vop.is_show = int.Parse(Request.Form["is_show"].ToString());
+            vop.order = int.Parse(ordername.Value);
 
             vops.Update(vop);
             Response.Redirect("DiaoCha_Wenti_Xuanxiang.aspx?id=" + Request.Form["question_id"].ToString());

@@ -52,7 +52,7 @@ namespace Maticsoft.Web.WebPage
             foreach (Maticsoft.Model.vote_question model in vqu.GetModelList("id="+id))
             {
 
-                editTitle.Append("<input type='text' size='30' name='title' class='f-input' value='"+model.Title+"'/>");
+                editTitle.Append("<input type='text' size='30' name='title' class='f-input' value='"+Server.HtmlEncode(model.Title)+"'/>");
 
                 if (model.Type == "radio")
                 {

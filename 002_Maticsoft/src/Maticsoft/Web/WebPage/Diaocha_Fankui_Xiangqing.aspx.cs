@@ -85,7 +85,7 @@ namespace Maticsoft.Web.WebPage
 						sb.Append("<tr class='alt'>");
 					}
 					sb.Append("<td>" + row["id"] + "</td>");
-					sb.Append("<td>" + row["name"] + "</td>");
+					sb.Append("<td>" + HttpUtility.HtmlEncode(row["name"].ToString()) + "</td>");
 
 					//获取已反馈人次总数
 					if (fee.GetModelList("options_id=" + row["id"].ToString()).Count >= 0)

@@ -53,13 +53,11 @@ namespace Maticsoft.Web.WebPage
             vop = vops.GetModel(int.Parse(Request.QueryString["content"].ToString()));
             if (voq != null)
             {
-                // The question title and the option name are written into the page without HTML
-                // encoding.
-                top.Append("<h2>”" + voq.Title + "“</h2>");
+                top.Append("<h2>”" + HttpUtility.HtmlEncode(voq.Title) + "“</h2>");
             }
             if (vop != null)
             {
-                bottom.Append("<h3>" + vop.name + "</h3>");
+                bottom.Append("<h3>" + HttpUtility.HtmlEncode(vop.name) + "</h3>");
             }
             Literal1.Text = top.ToString();
             Literal2.Text = bottom.ToString();
