@@ -173,6 +173,12 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void MailIntervalThatIsNoNumberIsRefused()
+        {
+            Assert.Contains("发送间隔请输入数字", Submit("webpage/SheZhi_Youjian.aspx", "mail_form=h3sender@x.test&mail_interval="));
+        }
+
+        [Fact]
         public void SmsAccountIsStored()
         {
             string user = Setting("smsuser"), pass = Setting("smspass");

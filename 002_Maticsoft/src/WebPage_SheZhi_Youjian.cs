@@ -87,9 +87,14 @@ public class WebPage_SheZhi_Youjian : Maticsoft.Web.SystemBBasePage
         system.mailpass = mail_pass.Value.Trim();
         system.mailfrom = mail_form.Value.Trim();
         system.mailreply = mail_reply.Value.Trim();
-        // int.Parse throws if the interval field is empty or not numeric, so the update is never
-        // reached.
-        system.mailinterval = int.Parse(mail_interval.Value.Trim());
+        // An empty or non-numeric interval is refused with a message, and nothing is saved.
+        int interval;
+        if (!int.TryParse(mail_interval.Value.Trim(), out interval))
+        {
+            this.SetError("发送间隔请输入数字！");
+            return;
+        }
+        system.mailinterval = interval;
         system.subscribehelpphone = subscribe_helpphone.Value.Trim();
         system.subscribehelpemail = subscribe_helpemail.Value.Trim();
         // When the checkbox is unchecked the browser sends nothing, and GetBool then falls back to
