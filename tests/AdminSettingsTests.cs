@@ -437,5 +437,21 @@ namespace Maticsoft.Tests
             Assert.Contains("删除备份文件:" + file + "成功", admin.Get("webpage/index-shujuhuifu.aspx?del=" + file));
             Assert.False(File.Exists(Path.Combine(site.Root, "web/backup/" + file)));
         }
+
+        [Fact]
+        public void DeletingABackupDeletesNoFileOutsideTheBackupFolder()
+        {
+            string kept = Path.Combine(site.Root, "web/upfile/h3kept.txt");
+            File.WriteAllText(kept, "h3");
+            try
+            {
+                admin.Get("webpage/index-shujuhuifu.aspx?del=../upfile/h3kept.txt");
+                Assert.True(File.Exists(kept));
+            }
+            finally
+            {
+                File.Delete(kept);
+            }
+        }
     }
 }

@@ -29,7 +29,7 @@ namespace Maticsoft.Web.WebPage
             if (Request["buttontype"] == "恢复")
             {
                 string file = Utils.Helper.GetString(Request["filename"], string.Empty);
-                file = Server.MapPath("~/backup/" + file);
+                file = Server.MapPath("~/backup/" + System.IO.Path.GetFileName(file));
                 if (file == string.Empty || !System.IO.File.Exists(file))
                 {
                     SetError("请选择您要恢复的数据库文件");
@@ -46,7 +46,7 @@ namespace Maticsoft.Web.WebPage
             string del = Utils.Helper.GetString(Request["del"], string.Empty);
             if (del != string.Empty)
             {
-                string file = Server.MapPath("~/backup/" + del);
+                string file = Server.MapPath("~/backup/" + System.IO.Path.GetFileName(del));
                 if (System.IO.File.Exists(file))
                 {
                     System.IO.File.Delete(file);
