@@ -180,6 +180,20 @@ namespace Maticsoft.Tests
             Assert.Contains(">h14shop<", admin.Get("webpage/Project_BianjiXiangmu.aspx?id=0"));
         }
 
+        /// <summary>
+        /// The picture uploader puts the chosen type into the folder it reports to the page it sits in.
+        /// </summary>
+        [Fact]
+        public void ThePictureUploaderReportsAFolderWithAQuoteAsText()
+        {
+            string page = admin.Get("webpage/upload_pic.aspx?type=h14%20Tom's");
+            Dictionary<string, string> f = Fields(page);
+            f["btnupload"] = "上传"; f["__page"] = page;
+            byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4z8AAAAMBAQDJ/pLvAAAAAElFTkSuQmCC");
+            page = admin.Multipart("webpage/upload_pic.aspx?type=h14%20Tom's", f, "cstp", "logo.png", png);
+            Assert.Contains("getElementById('hidImgurl').value='/upfile/logo/h14 Tom\\u0027s/", page);
+        }
+
         [Fact]
         public void TheDealDetailDialogMailsTheDealToTheSubscribersOfItsCityOnly()
         {

@@ -86,8 +86,8 @@ namespace DallaVan.Web.WebPage
                     catch (Exception ex) {
                         Response.Write(ex);
                     }
-                    Response.Write("<script language='javascript'>window.parent.document.getElementById('hidImgurl').value='" + fileUrl_name + "';</script>");
-                    Response.Write("<script language='javascript'>window.parent.document.getElementById('Image2').src='" + fileUrl_name + "';</script>");
+                    Response.Write("<script language='javascript'>window.parent.document.getElementById('hidImgurl').value='" + HttpUtility.JavaScriptStringEncode(fileUrl_name) + "';</script>");
+                    Response.Write("<script language='javascript'>window.parent.document.getElementById('Image2').src='" + HttpUtility.JavaScriptStringEncode(fileUrl_name) + "';</script>");
 
                     hidImgurl.Value = fileUrl_name;
                 }
