@@ -131,6 +131,21 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void TheEditorKeepsTheSecondImageAndRefusesAFileThatIsNotAnImage()
+        {
+            string id = Team("h14两图", "normal", DateTime.Today.AddDays(-1), DateTime.Today.AddDays(9), 0, 1);
+            site.Sql("update Team set Image='/upfile/team/h14a.png', Image2='/upfile/team/h14c.png' where Id=" + id);
+            string page = admin.Get("webpage/Project_BianjiXiangmu.aspx?id=" + id);
+            Dictionary<string, string> f = Fields(page);
+            f["__page"] = page;
+            Assert.Equal("上传图片类型不合法!", Message(admin.Multipart("webpage/Project_BianjiXiangmu.aspx?id=" + id, f, "Image", "h14notes.txt", Encoding.UTF8.GetBytes("Tom & Jerry"))));
+            Assert.Equal("/upfile/team/h14a.png", site.Sql("select Image from Team where Id=" + id));
+            f["title"] = "h14两图改";
+            Assert.Equal("更新成功", Message(admin.Multipart("webpage/Project_BianjiXiangmu.aspx?id=" + id, f, null, null, null)));
+            Assert.Equal("h14两图改|/upfile/team/h14c.png", site.Sql("select Title+'|'+Image2 from Team where Id=" + id));
+        }
+
+        [Fact]
         public void TheListsShowCurrentNotStartedAndSuccessfulDeals()
         {
             Team("h14当前", "normal", DateTime.Now.AddDays(-1), DateTime.Now.AddDays(1), 0, 5);

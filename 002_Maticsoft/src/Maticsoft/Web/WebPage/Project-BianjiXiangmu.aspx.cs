@@ -37,6 +37,7 @@ namespace Maticsoft.Web.WebPage
         Maticsoft.BLL.Team teams = new Maticsoft.BLL.Team();
         Maticsoft.BLL.Coupon couponbll = new Maticsoft.BLL.Coupon();
         ListItem teamType = null;
+        string[] imageTypes = { ".gif", ".png", ".bmp", ".jpg", ".jpeg" };
 
         protected override void OnLoad(EventArgs e)
         {
@@ -264,6 +265,8 @@ namespace Maticsoft.Web.WebPage
                 }
                 if (model.Image2 != "")
                 {
+                    this.hfimg2.Value = model.Image2;
+
                     this.lblImg2.InnerHtml = "" + model.Image2 + "<span>&nbsp;&nbsp;</span><a href=' Project_BianjiXiangmu.aspx?del=" + model.Id + "&image=2'>删除</a>";
                 }
                 else
@@ -396,6 +399,11 @@ namespace Maticsoft.Web.WebPage
                     SetError("请上传 512KB 以内的个人肖像图片!");//您当前的图片太大
                     return;
                 }
+                if (Array.IndexOf(imageTypes, System.IO.Path.GetExtension(Image.FileName).ToLower()) < 0)
+                {
+                    SetError("上传图片类型不合法!");
+                    return;
+                }
                 string filename = Image.FileName;
                 string fileName1 = "";
                 int strNumber = filename.LastIndexOf(".");
@@ -412,7 +420,8 @@ namespace Maticsoft.Web.WebPage
                 }
                 catch (Exception e2)
                 {
-                    Response.Write(e2);
+                    SetError("上传图片失败!");
+                    return;
                 }
 
                 strSeahPath = strSeahPath.Replace("~", "");
@@ -435,6 +444,11 @@ namespace Maticsoft.Web.WebPage
                     SetError("请上传 512KB 以内的个人肖像图片!");//您当前的图片太大
                     return;
                 }
+                if (Array.IndexOf(imageTypes, System.IO.Path.GetExtension(Image1.FileName).ToLower()) < 0)
+                {
+                    SetError("上传图片类型不合法!");
+                    return;
+                }
                 string filename = Image1.FileName;
                 string fileName1 = "";
                 int strNumber = filename.LastIndexOf(".");
@@ -451,7 +465,8 @@ namespace Maticsoft.Web.WebPage
                 }
                 catch (Exception e2)
                 {
-                    Response.Write(e2);
+                    SetError("上传图片失败!");
+                    return;
                 }
 
                 strSeahPath = strSeahPath.Replace("~", "");
@@ -472,6 +487,11 @@ namespace Maticsoft.Web.WebPage
                     SetError("请上传 512KB 以内的个人肖像图片!");//您当前的图片太大
                     return;
                 }
+                if (Array.IndexOf(imageTypes, System.IO.Path.GetExtension(Image2.FileName).ToLower()) < 0)
+                {
+                    SetError("上传图片类型不合法!");
+                    return;
+                }
                 string filename = Image2.FileName;
                 string fileName1 = "";
                 int strNumber = filename.LastIndexOf(".");
@@ -488,7 +508,8 @@ namespace Maticsoft.Web.WebPage
                 }
                 catch (Exception e2)
                 {
-                    Response.Write(e2);
+                    SetError("上传图片失败!");
+                    return;
                 }
 
                 strSeahPath = strSeahPath.Replace("~", "");
