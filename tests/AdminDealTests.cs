@@ -195,6 +195,32 @@ namespace Maticsoft.Tests
             Assert.Contains(">h14shop<", admin.Get("webpage/Project_BianjiXiangmu.aspx?id=0"));
         }
 
+        [Fact]
+        public void TheMerchantEditorKeepsTheImageWhenTheUploadIsNoImageOrCannotBeSaved()
+        {
+            site.Sql("insert into Partner(Username,Password,Title,City_id,Group_id,[Open],Image,Image1,Image2,User_id,Head,Create_time) values('h14imgshop','x','h14图店',0,0,'Y','/upfile/user/h14old.png','','',0,0,'2025-01-01 00:00:00')");
+            string id = site.Sql("select max(Id) from Partner where Username='h14imgshop'").ToString();
+            string page = admin.Get("webpage/ShangHu_Bianji.aspx?Id=" + id);
+            Dictionary<string, string> f = Fields(page);
+            f["submit"] = "保存"; f["__page"] = page;
+            Assert.Equal("上传图片类型不合法!", Message(admin.Multipart("webpage/ShangHu_Bianji.aspx?Id=" + id, f, "FileUpload1", "h14notes.txt", Encoding.UTF8.GetBytes("Tom & Jerry"))));
+            Assert.Equal("/upfile/user/h14old.png", site.Sql("select Image from Partner where Id=" + id));
+
+            // the image folder is missing, so the picture cannot be saved
+            string folder = Path.Combine(site.Root, "web/upfile/user");
+            Directory.Move(folder, folder + ".h14");
+            try
+            {
+                byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4z8AAAAMBAQDJ/pLvAAAAAElFTkSuQmCC");
+                Assert.Equal("上传图片失败!", Message(admin.Multipart("webpage/ShangHu_Bianji.aspx?Id=" + id, f, "FileUpload1", "shop.png", png)));
+            }
+            finally
+            {
+                Directory.Move(folder + ".h14", folder);
+            }
+            Assert.Equal("/upfile/user/h14old.png", site.Sql("select Image from Partner where Id=" + id));
+        }
+
         /// <summary>
         /// The picture uploader puts the chosen type into the folder it reports to the page it sits in.
         /// </summary>

@@ -81,6 +81,7 @@ namespace Maticsoft.Web.WebPage
 		BLL.Partner partner = new BLL.Partner();
 		BLL.Category category = new BLL.Category();
 		Model.Category categorymodel = new Model.Category();
+		string[] imageTypes = { ".gif", ".png", ".bmp", ".jpg", ".jpeg" };
 
 		#endregion
 
@@ -258,6 +259,11 @@ namespace Maticsoft.Web.WebPage
 					SetError("请上传 512KB 以内的个人肖像图片!");
 					return;
 				}
+				if (Array.IndexOf(imageTypes, System.IO.Path.GetExtension(FileUpload1.FileName).ToLower()) < 0)
+				{
+					SetError("上传图片类型不合法!");
+					return;
+				}
 				string source_File = FileUpload1.FileName;
 				string type = "";
 				if (FileUpload1.FileName != "")
@@ -276,7 +282,8 @@ namespace Maticsoft.Web.WebPage
 				}
 				catch (System.Exception ex)
 				{
-					Response.Write(ex);   //捕捉异常
+					SetError("上传图片失败!");   //捕捉异常
+					return;
 				}
 				model.Image = "/upfile/user/" + type; ;//头像	
 			}
@@ -290,6 +297,11 @@ namespace Maticsoft.Web.WebPage
 				if (FileUpload2.PostedFile.ContentLength > 1024 * 500)
 				{
 					SetError("请上传 512KB 以内的个人肖像图片!");
+					return;
+				}
+				if (Array.IndexOf(imageTypes, System.IO.Path.GetExtension(FileUpload2.FileName).ToLower()) < 0)
+				{
+					SetError("上传图片类型不合法!");
 					return;
 				}
 				string source_File = FileUpload2.FileName;
@@ -310,7 +322,8 @@ namespace Maticsoft.Web.WebPage
 				}
 				catch (System.Exception ex)
 				{
-					Response.Write(ex);   //捕捉异常
+					SetError("上传图片失败!");   //捕捉异常
+					return;
 				}
 				model.Image1 = "/upfile/user/" + type; ;//头像	
 			}
@@ -324,6 +337,11 @@ namespace Maticsoft.Web.WebPage
 				if (FileUpload3.PostedFile.ContentLength > 1024 * 500)
 				{
 					SetError("请上传 512KB 以内的个人肖像图片!");
+					return;
+				}
+				if (Array.IndexOf(imageTypes, System.IO.Path.GetExtension(FileUpload3.FileName).ToLower()) < 0)
+				{
+					SetError("上传图片类型不合法!");
 					return;
 				}
 				string source_File = FileUpload3.FileName;
@@ -344,7 +362,8 @@ namespace Maticsoft.Web.WebPage
 				}
 				catch (System.Exception ex)
 				{
-					Response.Write(ex);   //捕捉异常
+					SetError("上传图片失败!");   //捕捉异常
+					return;
 				}
 				model.Image2 = "/upfile/user/" + type; ;//头像	
 			}
