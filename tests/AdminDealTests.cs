@@ -221,6 +221,17 @@ namespace Maticsoft.Tests
             Assert.Equal("/upfile/user/h14old.png", site.Sql("select Image from Partner where Id=" + id));
         }
 
+        [Fact]
+        public void TheLogoUploadRefusesAFileThatIsNotAnImage()
+        {
+            string before = site.Sql("select isnull(headlogo,'') from [system]").ToString();
+            string page = admin.Get("webpage/shezhi_jiben.aspx");
+            Dictionary<string, string> f = Fields(page);
+            f["save"] = "保存"; f["__page"] = page;
+            Assert.Equal("上传图片类型不合法!", Message(admin.Multipart("webpage/shezhi_jiben.aspx", f, "headlogo", "h14notes.txt", Encoding.UTF8.GetBytes("Tom & Jerry"))));
+            Assert.Equal(before, site.Sql("select isnull(headlogo,'') from [system]"));
+        }
+
         /// <summary>
         /// The picture uploader puts the chosen type into the folder it reports to the page it sits in.
         /// </summary>

@@ -66,6 +66,11 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
                 SetError("请上传 512KB 以内的图片!");
                 return;
             }
+            if (Array.IndexOf(imageTypes, System.IO.Path.GetExtension(headlogo.FileName).ToLower()) < 0)
+            {
+                SetError("上传图片类型不合法!");
+                return;
+            }
 
             string fileName = headlogo.FileName; //取得文件名
             string newFileName1 = "";//重命名文件名新名字
@@ -89,7 +94,8 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
             }
             catch (Exception ex)
             {
-                Response.Write(ex);
+                SetError("上传图片失败!");
+                return;
             }
             model.headlogo = filePath + newFileName1;
         }
@@ -98,6 +104,11 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
             if (footlogo.PostedFile.ContentLength > (512000))
             {
                 SetError("请上传 512KB 以内的个人肖像图片!");
+                return;
+            }
+            if (Array.IndexOf(imageTypes, System.IO.Path.GetExtension(footlogo.FileName).ToLower()) < 0)
+            {
+                SetError("上传图片类型不合法!");
                 return;
             }
 
@@ -123,7 +134,8 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
             }
             catch (Exception ex)
             {
-                Response.Write(ex);
+                SetError("上传图片失败!");
+                return;
             }
             model.Footlogo = filePath + newFileName1;
         }
@@ -132,6 +144,11 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
             if (printlogo.PostedFile.ContentLength > (512000))
             {
                 SetError("请上传 512KB 以内的图片!");
+                return;
+            }
+            if (Array.IndexOf(imageTypes, System.IO.Path.GetExtension(printlogo.FileName).ToLower()) < 0)
+            {
+                SetError("上传图片类型不合法!");
                 return;
             }
 
@@ -157,7 +174,8 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
             }
             catch (Exception ex)
             {
-                Response.Write(ex);
+                SetError("上传图片失败!");
+                return;
             }
             model.Printlogo = filePath + newFileName1;
         }
@@ -166,6 +184,11 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
             if (emaillogo.PostedFile.ContentLength > (512000))
             {
                 SetError("请上传 512KB 以内的图片!");
+                return;
+            }
+            if (Array.IndexOf(imageTypes, System.IO.Path.GetExtension(emaillogo.FileName).ToLower()) < 0)
+            {
+                SetError("上传图片类型不合法!");
                 return;
             }
 
@@ -191,7 +214,8 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
             }
             catch (Exception ex)
             {
-                Response.Write(ex);
+                SetError("上传图片失败!");
+                return;
             }
             model.Emaillogo = filePath + newFileName1;
         }
@@ -228,6 +252,7 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
     private System.Collections.Specialized.NameValueCollection _system = null;
     public Maticsoft.Web.SystemConfig sysmodel = new Maticsoft.Web.SystemConfig();
     Maticsoft.BLL.System systems = new Maticsoft.BLL.System();
+    string[] imageTypes = { ".gif", ".png", ".bmp", ".jpg", ".jpeg" };
     /// <summary>
     /// 获取系统信息
     /// </summary>
