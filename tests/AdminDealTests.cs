@@ -292,6 +292,23 @@ namespace Maticsoft.Tests
             }
         }
 
+        /// <summary>
+        /// A delete link of one category list carries its filter; the other list keeps its own zone.
+        /// </summary>
+        [Fact]
+        public void EachCategoryListKeepsItsOwnZone()
+        {
+            site.Sql("insert into Category(Zone,Name,Ename,Letter,Sort_order,Display) values('group','h14项目类','g','G',0,'Y'),('partner','h14商户类','p','P',0,'Y')");
+            string group = Regex.Match(admin.Get("webpage/Type_XiangmuFenlei.aspx"), "&where=([^']*)'").Groups[1].Value;
+            string partner = Regex.Match(admin.Get("webpage/Type_ShanghuFenlei.aspx"), "&where=([^']*)'").Groups[1].Value;
+            string page = admin.Get("webpage/Type_ShanghuFenlei.aspx?remove=0&pageIndex=1&where=" + group);
+            Assert.Contains(">h14商户类<", page);
+            Assert.DoesNotContain(">h14项目类<", page);
+            page = admin.Get("webpage/Type_XiangmuFenlei.aspx?remove=0&pageIndex=1&where=" + partner);
+            Assert.Contains(">h14项目类<", page);
+            Assert.DoesNotContain(">h14商户类<", page);
+        }
+
         private void Coupons()
         {
             if ((int)site.Sql("select count(*) from Coupon where Id like 'H14C%'") > 0) return;

@@ -36,7 +36,6 @@ public class WebPage_Type_XiangmuFenlei : Maticsoft.Web.SystemBBasePage
                 cate.Delete(Convert.ToInt32(Request.QueryString["remove"].ToString()));
                 SetSuccess("删除成功");
                 if (Request.QueryString["pageIndex"] != null && Request.QueryString["pageIndex"].ToString() != "") AspNetPager1.CurrentPageIndex = Convert.ToInt32(Request.QueryString["pageIndex"].ToString());
-                if (Request.QueryString["where"] != null && Request.QueryString["where"].ToString() != "") sql = Maticsoft.DBUtility.DESEncrypt.Decrypt(Request.QueryString["where"].ToString(), "type");
             }
             getTypeFenlei();
         }

@@ -53,7 +53,7 @@ public class WebPage_Youhui_Daijinquan : Maticsoft.Web.SystemBBasePage
             {
                 cardremove(Request.QueryString["cardremove"].ToString());
                 if (Request.QueryString["pageIndex"] != null && Request.QueryString["pageIndex"].ToString() != "") AspNetPager1.CurrentPageIndex = Convert.ToInt32(Request.QueryString["pageIndex"].ToString());
-                if (Request.QueryString["where"] != null && Request.QueryString["where"].ToString() != "") sql = Maticsoft.DBUtility.DESEncrypt.Decrypt(Request.QueryString["where"].ToString(), "type");
+                if (Request.QueryString["where"] != null && Request.QueryString["where"].ToString() != "") sql = ParseWhere(Maticsoft.DBUtility.DESEncrypt.Decrypt(Request.QueryString["where"].ToString(), "type"), sql);
             }
         }
         if (Request.HttpMethod == "POST")
@@ -94,6 +94,14 @@ public class WebPage_Youhui_Daijinquan : Maticsoft.Web.SystemBBasePage
             }
         }
         getZhuangtai();
+    }
+
+    /// <summary>
+    /// 还原列表筛选条件（仅支持筛选按钮拼出的项目编号、商户编号、代号、状态）
+    /// </summary>
+    private static string ParseWhere(string where, string fallback)
+    {
+        return System.Text.RegularExpressions.Regex.IsMatch(where ?? "", @"^ 1=1 ( and Team_id=-?\d+ )?( and Partner_id=-?\d+ )?( and  code='([^']|'')*' )?( and consume='([^']|'')*' )?$") ? where : fallback;
     }
 
     /// <summary>
