@@ -292,6 +292,16 @@ namespace Maticsoft.Tests
             }
         }
 
+        [Fact]
+        public void ACategoryIsAddedWithNoSortOrder()
+        {
+            string dialog = Regex.Unescape(Regex.Match(admin.Get("ajax/manage.aspx?action=categoryedit&zone=group"), "\"data\":\"(.*)\",\"type\":\"dialog\"").Groups[1].Value);
+            admin.Get("webpage/Type_XiangmuFenlei.aspx");
+            admin.Post("webpage/ajaxPage/NewType.aspx", dialog, "id=&zone=group&name=h14无序&ename=e&letter=x&czone=&display=Y&sort_order=&buttontype=" + Uri.EscapeDataString("确定"));
+            Assert.Equal("/webpage/Type_XiangmuFenlei.aspx", admin.Location);
+            Assert.Equal(0, site.Sql("select Sort_order from Category where Name='h14无序'"));
+        }
+
         /// <summary>
         /// A delete link of one category list carries its filter; the other list keeps its own zone.
         /// </summary>

@@ -134,7 +134,7 @@ namespace Maticsoft.Web.WebPage.ajaxPage
             model.Czone = czone.Value;
             model.Zone = zone;
             model.Display = display.Value.ToUpper();
-            model.Sort_order = int.Parse(sort_order.Value);
+            model.Sort_order = Helper.GetInt(sort_order.Value, 0);
             category.Update(model);
         }
 
@@ -149,7 +149,7 @@ namespace Maticsoft.Web.WebPage.ajaxPage
             model.Czone = czone.Value;
             model.Zone = zone;
             model.Display = display.Value.ToUpper();
-            model.Sort_order = int.Parse(sort_order.Value);
+            model.Sort_order = Helper.GetInt(sort_order.Value, 0);
 
             if (category.Add(model) > 0)
             {
