@@ -145,6 +145,18 @@ namespace Maticsoft.Tests
             Assert.Equal("h14两图改|/upfile/team/h14c.png", site.Sql("select Title+'|'+Image2 from Team where Id=" + id));
         }
 
+        /// <summary>
+        /// A later page of the not-started list, asked for in a session that has not shown the list yet.
+        /// </summary>
+        [Fact]
+        public void TheNotStartedListOpensAtAPageNumberInANewSession()
+        {
+            Team("h14新会话", "normal", DateTime.Now.AddDays(3), DateTime.Now.AddDays(5), 0, 5);
+            site.Sql("update Team set Sort_order=998 where Title='h14新会话'");
+            Browser fresh = site.Administrator("h14pager", "secret14");
+            Assert.Contains(">h14新会话<", fresh.Get("webpage/Project_WeiKaishixiangmu.aspx?pagenum=1"));
+        }
+
         [Fact]
         public void TheListsShowCurrentNotStartedAndSuccessfulDeals()
         {

@@ -57,7 +57,7 @@ public class Project_WeiKaishixiangmu : TeamBBasePage
 
         if (Request["pagenum"] != null)
         {
-            sqlWhere = Session["sql"].ToString();
+            if (Session["sql"] != null) sqlWhere = Session["sql"].ToString();
             pages = Convert.ToInt32(Request["pagenum"]);
         }
 
