@@ -131,6 +131,33 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void TheEditorKeepsTheSecondImageAndRefusesAFileThatIsNotAnImage()
+        {
+            string id = Team("h14两图", "normal", DateTime.Today.AddDays(-1), DateTime.Today.AddDays(9), 0, 1);
+            site.Sql("update Team set Image='/upfile/team/h14a.png', Image2='/upfile/team/h14c.png' where Id=" + id);
+            string page = admin.Get("webpage/Project_BianjiXiangmu.aspx?id=" + id);
+            Dictionary<string, string> f = Fields(page);
+            f["__page"] = page;
+            Assert.Equal("上传图片类型不合法!", Message(admin.Multipart("webpage/Project_BianjiXiangmu.aspx?id=" + id, f, "Image", "h14notes.txt", Encoding.UTF8.GetBytes("Tom & Jerry"))));
+            Assert.Equal("/upfile/team/h14a.png", site.Sql("select Image from Team where Id=" + id));
+            f["title"] = "h14两图改";
+            Assert.Equal("更新成功", Message(admin.Multipart("webpage/Project_BianjiXiangmu.aspx?id=" + id, f, null, null, null)));
+            Assert.Equal("h14两图改|/upfile/team/h14c.png", site.Sql("select Title+'|'+Image2 from Team where Id=" + id));
+        }
+
+        /// <summary>
+        /// A later page of the not-started list, asked for in a session that has not shown the list yet.
+        /// </summary>
+        [Fact]
+        public void TheNotStartedListOpensAtAPageNumberInANewSession()
+        {
+            Team("h14新会话", "normal", DateTime.Now.AddDays(3), DateTime.Now.AddDays(5), 0, 5);
+            site.Sql("update Team set Sort_order=998 where Title='h14新会话'");
+            Browser fresh = site.Administrator("h14pager", "secret14");
+            Assert.Contains(">h14新会话<", fresh.Get("webpage/Project_WeiKaishixiangmu.aspx?pagenum=1"));
+        }
+
+        [Fact]
         public void TheListsShowCurrentNotStartedAndSuccessfulDeals()
         {
             Team("h14当前", "normal", DateTime.Now.AddDays(-1), DateTime.Now.AddDays(1), 0, 5);
@@ -181,6 +208,57 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void TheMerchantEditorKeepsTheImageWhenTheUploadIsNoImageOrCannotBeSaved()
+        {
+            site.Sql("insert into Partner(Username,Password,Title,City_id,Group_id,[Open],Image,Image1,Image2,User_id,Head,Create_time) values('h14imgshop','x','h14图店',0,0,'Y','/upfile/user/h14old.png','','',0,0,'2025-01-01 00:00:00')");
+            string id = site.Sql("select max(Id) from Partner where Username='h14imgshop'").ToString();
+            string page = admin.Get("webpage/ShangHu_Bianji.aspx?Id=" + id);
+            Dictionary<string, string> f = Fields(page);
+            f["submit"] = "保存"; f["__page"] = page;
+            Assert.Equal("上传图片类型不合法!", Message(admin.Multipart("webpage/ShangHu_Bianji.aspx?Id=" + id, f, "FileUpload1", "h14notes.txt", Encoding.UTF8.GetBytes("Tom & Jerry"))));
+            Assert.Equal("/upfile/user/h14old.png", site.Sql("select Image from Partner where Id=" + id));
+
+            // the image folder is missing, so the picture cannot be saved
+            string folder = Path.Combine(site.Root, "web/upfile/user");
+            Directory.Move(folder, folder + ".h14");
+            try
+            {
+                byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4z8AAAAMBAQDJ/pLvAAAAAElFTkSuQmCC");
+                Assert.Equal("上传图片失败!", Message(admin.Multipart("webpage/ShangHu_Bianji.aspx?Id=" + id, f, "FileUpload1", "shop.png", png)));
+            }
+            finally
+            {
+                Directory.Move(folder + ".h14", folder);
+            }
+            Assert.Equal("/upfile/user/h14old.png", site.Sql("select Image from Partner where Id=" + id));
+        }
+
+        [Fact]
+        public void TheLogoUploadRefusesAFileThatIsNotAnImage()
+        {
+            string before = site.Sql("select isnull(headlogo,'') from [system]").ToString();
+            string page = admin.Get("webpage/shezhi_jiben.aspx");
+            Dictionary<string, string> f = Fields(page);
+            f["save"] = "保存"; f["__page"] = page;
+            Assert.Equal("上传图片类型不合法!", Message(admin.Multipart("webpage/shezhi_jiben.aspx", f, "headlogo", "h14notes.txt", Encoding.UTF8.GetBytes("Tom & Jerry"))));
+            Assert.Equal(before, site.Sql("select isnull(headlogo,'') from [system]"));
+        }
+
+        /// <summary>
+        /// The picture uploader puts the chosen type into the folder it reports to the page it sits in.
+        /// </summary>
+        [Fact]
+        public void ThePictureUploaderReportsAFolderWithAQuoteAsText()
+        {
+            string page = admin.Get("webpage/upload_pic.aspx?type=h14%20Tom's");
+            Dictionary<string, string> f = Fields(page);
+            f["btnupload"] = "上传"; f["__page"] = page;
+            byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4z8AAAAMBAQDJ/pLvAAAAAElFTkSuQmCC");
+            page = admin.Multipart("webpage/upload_pic.aspx?type=h14%20Tom's", f, "cstp", "logo.png", png);
+            Assert.Contains("getElementById('hidImgurl').value='/upfile/logo/h14 Tom\\u0027s/", page);
+        }
+
+        [Fact]
         public void TheDealDetailDialogMailsTheDealToTheSubscribersOfItsCityOnly()
         {
             string deal = Team("h14 mailed deal", "normal", DateTime.Now.AddHours(-1), DateTime.Now.AddDays(1), 0, 1);
@@ -224,6 +302,33 @@ namespace Maticsoft.Tests
                 Assert.Equal("删除成功", Message(admin.Get(list + "?remove=" + id)));
                 Assert.Equal(0, site.Sql("select count(*) from Category where Id=" + id));
             }
+        }
+
+        [Fact]
+        public void ACategoryIsAddedWithNoSortOrder()
+        {
+            string dialog = Regex.Unescape(Regex.Match(admin.Get("ajax/manage.aspx?action=categoryedit&zone=group"), "\"data\":\"(.*)\",\"type\":\"dialog\"").Groups[1].Value);
+            admin.Get("webpage/Type_XiangmuFenlei.aspx");
+            admin.Post("webpage/ajaxPage/NewType.aspx", dialog, "id=&zone=group&name=h14无序&ename=e&letter=x&czone=&display=Y&sort_order=&buttontype=" + Uri.EscapeDataString("确定"));
+            Assert.Equal("/webpage/Type_XiangmuFenlei.aspx", admin.Location);
+            Assert.Equal(0, site.Sql("select Sort_order from Category where Name='h14无序'"));
+        }
+
+        /// <summary>
+        /// A delete link of one category list carries its filter; the other list keeps its own zone.
+        /// </summary>
+        [Fact]
+        public void EachCategoryListKeepsItsOwnZone()
+        {
+            site.Sql("insert into Category(Zone,Name,Ename,Letter,Sort_order,Display) values('group','h14项目类','g','G',0,'Y'),('partner','h14商户类','p','P',0,'Y')");
+            string group = Regex.Match(admin.Get("webpage/Type_XiangmuFenlei.aspx"), "&where=([^']*)'").Groups[1].Value;
+            string partner = Regex.Match(admin.Get("webpage/Type_ShanghuFenlei.aspx"), "&where=([^']*)'").Groups[1].Value;
+            string page = admin.Get("webpage/Type_ShanghuFenlei.aspx?remove=0&pageIndex=1&where=" + group);
+            Assert.Contains(">h14商户类<", page);
+            Assert.DoesNotContain(">h14项目类<", page);
+            page = admin.Get("webpage/Type_XiangmuFenlei.aspx?remove=0&pageIndex=1&where=" + partner);
+            Assert.Contains(">h14项目类<", page);
+            Assert.DoesNotContain(">h14商户类<", page);
         }
 
         private void Coupons()
