@@ -207,9 +207,7 @@ namespace Maticsoft.Web.account
         {
             string strSiteName = "";
             string strWwwPrefix = "";
-            strWwwPrefix = Request.Url.AbsoluteUri;
-            strWwwPrefix = strWwwPrefix.Substring(7);
-            strWwwPrefix = "http://" + strWwwPrefix.Substring(0, strWwwPrefix.IndexOf('/'));
+            strWwwPrefix = Request.Url.GetLeftPart(UriPartial.Authority);
             NameValueCollection ht = new NameValueCollection();
             ht.Add("username", strUserName);
             ht.Add("sitename", strSiteName);

@@ -48,9 +48,7 @@ namespace Maticsoft.Web.account
                 }
                 GetSystemInfo();
                 GetTeamNow();
-                strWebSite = Request.Url.AbsoluteUri;
-                strWebSite = strWebSite.Substring(7);
-                strWebSite = "http://" + strWebSite.Substring(0, strWebSite.IndexOf('/'));
+                strWebSite = Request.Url.GetLeftPart(UriPartial.Authority);
             }
             if (this.Request.HttpMethod == "POST")
             {
@@ -157,9 +155,7 @@ namespace Maticsoft.Web.account
                     }
                 }
             }
-            strWwwPrefix = Request.Url.AbsoluteUri;
-            strWwwPrefix = strWwwPrefix.Substring(7);
-            strWwwPrefix = "http://" + strWwwPrefix.Substring(0, strWwwPrefix.IndexOf('/'));
+            strWwwPrefix = Request.Url.GetLeftPart(UriPartial.Authority);
             NameValueCollection ht = new NameValueCollection();
             ht.Add("name", strRealName);
             ht.Add("sitename", strSiteName);

@@ -58,9 +58,7 @@ namespace Maticsoft.Web.account
             }
             initList(strUserID);
 
-            strWebSite = Request.Url.AbsoluteUri;
-            strWebSite = strWebSite.Substring(7);
-            strWebSite = "http://" + strWebSite.Substring(0, strWebSite.IndexOf('/'));
+            strWebSite = Request.Url.GetLeftPart(UriPartial.Authority);
         }
 
         private void initList(string strUserID)

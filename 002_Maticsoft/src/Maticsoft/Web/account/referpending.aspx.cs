@@ -61,9 +61,7 @@ namespace Maticsoft.Web.account
 
             // strWebSite is public so the markup can read it; it holds only the scheme and host of
             // the current request.
-            strWebSite = Request.Url.AbsoluteUri;
-            strWebSite = strWebSite.Substring(7);
-            strWebSite = "http://" + strWebSite.Substring(0, strWebSite.IndexOf('/'));
+            strWebSite = Request.Url.GetLeftPart(UriPartial.Authority);
         }
 
         private void initList(string strUserID)

@@ -42,9 +42,7 @@ namespace Maticsoft.Web.account
                 strMailUsername = ASSystem.mailuser;
                 strMailPassword = ASSystem.mailpass;
             }
-            strWwwPrefix = Request.Url.AbsoluteUri;
-            strWwwPrefix = strWwwPrefix.Substring(7);
-            strWwwPrefix = "http://" + strWwwPrefix.Substring(0, strWwwPrefix.IndexOf('/'));
+            strWwwPrefix = Request.Url.GetLeftPart(UriPartial.Authority);
             string strRecode = "";
             string strUsername = "";
             string strUserID = "";

@@ -70,9 +70,7 @@ namespace Maticsoft.Web.account
                             mailfrom = ASSystem.mailfrom;
                             mailhost = ASSystem.mailhost;
                         }
-                        wwwprefix = Request.Url.AbsoluteUri;
-                        wwwprefix = wwwprefix.Substring(7);
-                        wwwprefix = "http://" + wwwprefix.Substring(0, wwwprefix.IndexOf('/'));
+                        wwwprefix = Request.Url.GetLeftPart(UriPartial.Authority);
                         NameValueCollection nvc = new NameValueCollection();
 
 
