@@ -48,6 +48,29 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void AnActivationLinkWorksOnce()
+        {
+            site.Sql("update [system] set Emailverify=1");
+            try
+            {
+                new Browser(site).SignUp("h6once", "pass123");
+            }
+            finally
+            {
+                site.Sql("update [system] set Emailverify=0");
+            }
+            string link = "account/verify.aspx?code=" + site.Sql("select Recode from [User] where Username='h6once'");
+            Browser b = new Browser(site);
+            b.Get(link);
+            Assert.Equal("/index.aspx", b.Location);
+            site.Sql("update [User] set Enable='N' where Username='h6once'");
+            Browser other = new Browser(site);
+            Assert.DoesNotContain("欢迎您", other.Get(link));
+            Assert.Equal("/account/verify.aspx", other.Location);
+            Assert.Equal("N", site.Sql("select Enable from [User] where Username='h6once'"));
+        }
+
+        [Fact]
         public void FieldCheckTellsTakenUsernamesAndEmails()
         {
             site.SignUp("h8taken", "pass123");

@@ -122,6 +122,10 @@ namespace Maticsoft.Web.account
                         string id = ds_recode.Tables[0].Rows[0]["id"].ToString();
                         string manager = ds_recode.Tables[0].Rows[0]["Manager"].ToString();
                         user.UpdateEnable(int.Parse(id), "Y");
+                        //激活码只能用一次
+                        Maticsoft.Model.UserInfo model = user.GetModel(int.Parse(id));
+                        model.Recode = "";
+                        user.Update(model);
                         FormsAuthentication.SetAuthCookie(username, true);
                         Session["UserName"] = username;
                         string userIP = Request.UserHostAddress;
