@@ -71,6 +71,12 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void SignupedPageOpensWithoutASession()
+        {
+            Assert.Contains("请验证您的Email", new Browser(site).Get("account/signuped.aspx"));
+        }
+
+        [Fact]
         public void FieldCheckTellsTakenUsernamesAndEmails()
         {
             site.SignUp("h8taken", "pass123");

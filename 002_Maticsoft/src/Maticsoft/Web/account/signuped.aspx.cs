@@ -14,7 +14,10 @@ namespace Maticsoft.Web.account
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            strEmail = Session["useremail"].ToString();
+            if (Session["useremail"] != null)
+            {
+                strEmail = Session["useremail"].ToString();
+            }
             strLink = Utils.MailHelper.GetEMailLoginUrl(strEmail);
         }
     }
