@@ -182,6 +182,33 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void InviteFormPostedWithoutSignInSendsNoMail()
+        {
+            Browser b = new Browser(site);
+            b.Post("account/invite.aspx", null, "__EVENTTARGET=&recipients=h6relay@x.test&invitation_content=h6+hello");
+            Assert.Equal("/account/Login.aspx", b.Location);
+            Assert.Null(site.MailTo("h6relay@x.test"));
+        }
+
+        [Fact]
+        public void InvitePageShowsTheRebateOfAFractionalInviteCredit()
+        {
+            Browser b = site.SignUp("h6rebate", "pass123");
+            object id = site.Sql("select Id from [User] where Username='h6rebate'");
+            site.Sql("insert into Invite(User_id,Other_user_id,Pay,Create_time) values(" + id + ",0,'N',getdate());insert into Invite(User_id,Other_user_id,Pay,Create_time) values(" + id + ",0,'N',getdate())");
+            object credit = site.Sql("select Invitecredit from [system]");
+            site.Sql("update [system] set Invitecredit=1.5");
+            try
+            {
+                Assert.Contains("获得返利 <b>3</b> 元", b.Get("account/invite.aspx"));
+            }
+            finally
+            {
+                site.Sql("update [system] set Invitecredit=" + credit);
+            }
+        }
+
+        [Fact]
         public void CreditHistoryShowsTheBalanceAndTheFlowsPaged()
         {
             Browser b = site.SignUp("h8credit", "pass123");

@@ -40,12 +40,12 @@ namespace Maticsoft.Web.account
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            if (!Page.User.Identity.IsAuthenticated || Page.User.Identity.Name == "")
+            {
+                Response.Redirect("Login.aspx");
+            }
             if (!Page.IsPostBack)
             {
-                if (!Page.User.Identity.IsAuthenticated || Page.User.Identity.Name == "")
-                {
-                    Response.Redirect("Login.aspx");
-                }
                 GetSystemInfo();
                 GetTeamNow();
                 strWebSite = Request.Url.GetLeftPart(UriPartial.Authority);
@@ -108,7 +108,7 @@ namespace Maticsoft.Web.account
             #region 获取邀请朋友的信息
             BLL.Invite bllInvite = new BLL.Invite();
             strCount = bllInvite.GetCount("Count(*)", " User_id=" + strUserID);
-            strMoney = (int.Parse(strCount) * int.Parse(float.Parse(strInvitecredit).ToString())).ToString();
+            strMoney = (int.Parse(strCount) * Utils.Helper.GetDecimal(strInvitecredit, 0)).ToString("0.##");
             #endregion
         }
         /// <summary>
