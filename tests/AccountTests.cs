@@ -209,6 +209,21 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void ReferDoneShowsTheFriendAndTheDealAsText()
+        {
+            Browser inviter = site.SignUp("h6inviter", "pass123");
+            object inviterId = site.Sql("select Id from [User] where Username='h6inviter'");
+            site.SignUp("h6friend", "pass123");
+            site.Sql("update [User] set Username='h6 Tom & Jerry <b>' where Username='h6friend'");
+            object friendId = site.Sql("select Id from [User] where Username='h6 Tom & Jerry <b>'");
+            site.Sql("insert into Team(Title,Team_type,City_id,Partner_id,Team_price,Market_price,Min_number,Delivery,Begin_time,End_time,Expire_time)"
+                + " values('h6 Fish & Chips <i>','normal',0,0,10,20,1,'coupon','2026-01-01','2026-01-02','2026-02-01')");
+            object teamId = site.Sql("select Id from Team where Title='h6 Fish & Chips <i>'");
+            site.Sql("insert into Invite(User_id,Other_user_id,Team_id,Pay,Credit,Buy_time,Create_time) values(" + inviterId + "," + friendId + "," + teamId + ",'Y',5,getdate(),getdate())");
+            Assert.Contains("<td class=\"style1\">h6 Tom &amp; Jerry &lt;b&gt;</td><td>h6 Fish &amp; Chips &lt;i&gt;</td>", inviter.Get("account/refer-done.aspx"));
+        }
+
+        [Fact]
         public void CreditHistoryShowsTheBalanceAndTheFlowsPaged()
         {
             Browser b = site.SignUp("h8credit", "pass123");

@@ -103,7 +103,7 @@ namespace Maticsoft.Web.account
                             Model.UserInfo modelUserInfo = bllUser.GetModel(int.Parse(TeamRow["Other_user_id"].ToString()));
                             if (modelUserInfo != null)
                             {
-                                strbList.Append("<td class=\"style1\">" + modelUserInfo.Username + "</td>");
+                                strbList.Append("<td class=\"style1\">" + Server.HtmlEncode(modelUserInfo.Username) + "</td>");
                             }
                             else
                             {
@@ -115,7 +115,7 @@ namespace Maticsoft.Web.account
                             Model.Team modelTeam = bllTeam.GetModel(int.Parse(TeamRow["Team_id"].ToString()));
                             if (modelTeam != null)
                             {
-                                strbList.Append("<td>" + modelTeam.Title + "</td>");
+                                strbList.Append("<td>" + Server.HtmlEncode(modelTeam.Title) + "</td>");
                             }
                             else
                             {
