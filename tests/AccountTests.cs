@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -221,6 +222,20 @@ namespace Maticsoft.Tests
             object teamId = site.Sql("select Id from Team where Title='h6 Fish & Chips <i>'");
             site.Sql("insert into Invite(User_id,Other_user_id,Team_id,Pay,Credit,Buy_time,Create_time) values(" + inviterId + "," + friendId + "," + teamId + ",'Y',5,getdate(),getdate())");
             Assert.Contains("<td class=\"style1\">h6 Tom &amp; Jerry &lt;b&gt;</td><td>h6 Fish &amp; Chips &lt;i&gt;</td>", inviter.Get("account/refer-done.aspx"));
+        }
+
+        [Fact]
+        public void ASolvedSmsCaptchaSendsOneCodeOnly()
+        {
+            site.Sql("update [system] set smssubscribe=1");
+            site.Sql("update [system] set smsuser='shop', smspass='sms-pass' where isnull(smsuser,'')='' or isnull(smspass,'')=''");
+            Browser c = new Browser(site);
+            c.Get("ajax/sms.aspx?action=subscribe");
+            // the captcha is read from its image as CustomerPagesTests reads it
+            string captcha = (string)typeof(CustomerPagesTests).GetMethod("ReadCaptcha", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { c.Bytes("ajax/captcha.aspx") });
+            string check = "ajax/sms.aspx?action=subscribecheck&mobile=13910000061&city_id=0&verifycode=" + captcha;
+            Assert.Contains("secretcode", c.Get(check));
+            Assert.Contains("captcha_again();", c.Get(check));
         }
 
         [Fact]

@@ -54,6 +54,7 @@ namespace Maticsoft.Web.ajax
                     }
                     if (!boll)
                     {
+                        Session["checkcode"] = null;
                         smsmodel = smsbll.GetMobile(mobile);
                         if (smsmodel != null)
                         {
@@ -98,6 +99,7 @@ namespace Maticsoft.Web.ajax
                         }
                         if (!boll)
                         {
+                            Session["checkcode"] = null;
                             smsmodel = smsbll.GetMobile(mobile);
                             if (smsmodel == null)
                             {
