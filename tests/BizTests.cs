@@ -141,6 +141,38 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void CouponListShowsTheBuyerAsTextAndTheStateByTheExpiryDate()
+        {
+            site.Sql("insert into Partner(Username,Password,Title,City_id) values('h6shop','" + Hash("bizpass" + "PASSWORD_SALT_PLACEHOLDER") + "','h6 Shop',0)");
+            object shop = site.Sql("select Id from Partner where Username='h6shop'");
+            site.Sql("insert into Team(Title,Team_type,City_id,Partner_id,Team_price,Market_price,Min_number,Delivery,Begin_time,End_time,Expire_time)"
+                + " values('h6 Coupon deal','normal',0," + shop + ",10,20,1,'coupon','2026-01-01','2026-02-01','2027-12-01')");
+            object team = site.Sql("select Id from Team where Title='h6 Coupon deal'");
+            site.SignUp("h6buyer", "pass123");
+            site.Sql("update [User] set Username='h6 Tom & Jerry <b>', Email='h6tom&jerry@x.test' where Username='h6buyer'");
+            object buyer = site.Sql("select Id from [User] where Username='h6 Tom & Jerry <b>'");
+            string coupon = "insert into Coupon(Id,User_id,Partner_id,Team_id,Order_id,Secret,Consume,Consume_time,Expire_time,Create_time) values(";
+            string yesterday = "'" + DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss") + "'", nextMonth = "'" + DateTime.Now.AddDays(30).ToString("yyyy-MM-dd HH:mm:ss") + "'";
+            // the first has a consume time though unconsumed; the second's user has been deleted
+            site.Sql(coupon + "'h6cpnvalid'," + buyer + "," + shop + "," + team + ",0,'h6S1','N'," + yesterday + "," + nextMonth + ",getdate())"
+                + ";" + coupon + "'h6cpnexpired',987654," + shop + "," + team + ",0,'h6S2','N',null," + yesterday + ",getdate())");
+            Browser b = new Browser(site);
+            SignIn(b, "h6shop", "bizpass");
+            string page = b.Get("biz/coupon.aspx");
+            Assert.Equal("h6tom&amp;jerry@x.test<br/>h6 Tom &amp; Jerry &lt;b&gt;|有效", BuyerAndState(page, "h6cpnvalid"));
+            Assert.Equal("|已过期", BuyerAndState(page, "h6cpnexpired"));
+        }
+
+        /// <summary>
+        /// The buyer cell and the state cell of a coupon's row in the merchant's coupon list.
+        /// </summary>
+        private static string BuyerAndState(string page, string coupon)
+        {
+            string[] cells = Regex.Match(page, "id='team-list-id-" + coupon + "'>(.*?)</tr>").Groups[1].Value.Split(new[] { "</td>" }, StringSplitOptions.None);
+            return Regex.Replace(cells[2], "^<td[^>]*>", "") + "|" + Regex.Replace(cells[cells.Length - 2], "^<td[^>]*>", "");
+        }
+
+        [Fact]
         public void ProfileChangesContactBankAndPassword()
         {
             site.Sql("insert into Partner(Username,Password,Title) values('h8prof','" + Hash("oldpass" + "PASSWORD_SALT_PLACEHOLDER") + "','h8 Profile shop')");

@@ -108,7 +108,14 @@ namespace Maticsoft.Web.biz
                     Maticsoft.BLL.UserInfo buser = new Maticsoft.BLL.UserInfo();
                     Maticsoft.Model.UserInfo muser = buser.GetModel(int.Parse(dr["User_id"].ToString()));
 
-                    strHTML.Append("<td nowrap>" + muser.Email + "<br/>" + muser.Username + "</td>");
+                    if (muser != null)
+                    {
+                        strHTML.Append("<td nowrap>" + Server.HtmlEncode(muser.Email) + "<br/>" + Server.HtmlEncode(muser.Username) + "</td>");
+                    }
+                    else
+                    {
+                        strHTML.Append("<td nowrap></td>");
+                    }
 
                     if (ASSystem != null)
                     {
@@ -131,9 +138,9 @@ namespace Maticsoft.Web.biz
                     }
                     else
                     {
-                        if (dr["consume_time"] != null && dr["consume_time"].ToString() != "")
+                        if (dr["expire_time"] != null && dr["expire_time"].ToString() != "")
                         {
-                            if (DateTime.Parse(dr["consume_time"].ToString()) < DateTime.Parse(dr["expire_time"].ToString()))
+                            if (DateTime.Parse(dr["expire_time"].ToString()) < DateTime.Now)
                             {
                                 strHTML.Append("<td nowrap>已过期</td>");
                             }
