@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -45,6 +46,35 @@ namespace Maticsoft.Tests
             Assert.Equal("/index.aspx", b.Location);
             Assert.Contains("欢迎您, <b>h8verify</b>", page);
             Assert.Equal("Y", site.Sql("select Enable from [User] where Username='h8verify'"));
+        }
+
+        [Fact]
+        public void AnActivationLinkWorksOnce()
+        {
+            site.Sql("update [system] set Emailverify=1");
+            try
+            {
+                new Browser(site).SignUp("h6once", "pass123");
+            }
+            finally
+            {
+                site.Sql("update [system] set Emailverify=0");
+            }
+            string link = "account/verify.aspx?code=" + site.Sql("select Recode from [User] where Username='h6once'");
+            Browser b = new Browser(site);
+            b.Get(link);
+            Assert.Equal("/index.aspx", b.Location);
+            site.Sql("update [User] set Enable='N' where Username='h6once'");
+            Browser other = new Browser(site);
+            Assert.DoesNotContain("欢迎您", other.Get(link));
+            Assert.Equal("/account/verify.aspx", other.Location);
+            Assert.Equal("N", site.Sql("select Enable from [User] where Username='h6once'"));
+        }
+
+        [Fact]
+        public void SignupedPageOpensWithoutASession()
+        {
+            Assert.Contains("请验证您的Email", new Browser(site).Get("account/signuped.aspx"));
         }
 
         [Fact]
@@ -150,6 +180,62 @@ namespace Maticsoft.Tests
             string mail = site.MailTo("h8pal2@x.test");
             Assert.Contains("h8 come along", mail);
             Assert.Contains("/?r=" + id + "\"", mail);
+        }
+
+        [Fact]
+        public void InviteFormPostedWithoutSignInSendsNoMail()
+        {
+            Browser b = new Browser(site);
+            b.Post("account/invite.aspx", null, "__EVENTTARGET=&recipients=h6relay@x.test&invitation_content=h6+hello");
+            Assert.Equal("/account/Login.aspx", b.Location);
+            Assert.Null(site.MailTo("h6relay@x.test"));
+        }
+
+        [Fact]
+        public void InvitePageShowsTheRebateOfAFractionalInviteCredit()
+        {
+            Browser b = site.SignUp("h6rebate", "pass123");
+            object id = site.Sql("select Id from [User] where Username='h6rebate'");
+            site.Sql("insert into Invite(User_id,Other_user_id,Pay,Create_time) values(" + id + ",0,'N',getdate());insert into Invite(User_id,Other_user_id,Pay,Create_time) values(" + id + ",0,'N',getdate())");
+            object credit = site.Sql("select Invitecredit from [system]");
+            site.Sql("update [system] set Invitecredit=1.5");
+            try
+            {
+                Assert.Contains("获得返利 <b>3</b> 元", b.Get("account/invite.aspx"));
+            }
+            finally
+            {
+                site.Sql("update [system] set Invitecredit=" + credit);
+            }
+        }
+
+        [Fact]
+        public void ReferDoneShowsTheFriendAndTheDealAsText()
+        {
+            Browser inviter = site.SignUp("h6inviter", "pass123");
+            object inviterId = site.Sql("select Id from [User] where Username='h6inviter'");
+            site.SignUp("h6friend", "pass123");
+            site.Sql("update [User] set Username='h6 Tom & Jerry <b>' where Username='h6friend'");
+            object friendId = site.Sql("select Id from [User] where Username='h6 Tom & Jerry <b>'");
+            site.Sql("insert into Team(Title,Team_type,City_id,Partner_id,Team_price,Market_price,Min_number,Delivery,Begin_time,End_time,Expire_time)"
+                + " values('h6 Fish & Chips <i>','normal',0,0,10,20,1,'coupon','2026-01-01','2026-01-02','2026-02-01')");
+            object teamId = site.Sql("select Id from Team where Title='h6 Fish & Chips <i>'");
+            site.Sql("insert into Invite(User_id,Other_user_id,Team_id,Pay,Credit,Buy_time,Create_time) values(" + inviterId + "," + friendId + "," + teamId + ",'Y',5,getdate(),getdate())");
+            Assert.Contains("<td class=\"style1\">h6 Tom &amp; Jerry &lt;b&gt;</td><td>h6 Fish &amp; Chips &lt;i&gt;</td>", inviter.Get("account/refer-done.aspx"));
+        }
+
+        [Fact]
+        public void ASolvedSmsCaptchaSendsOneCodeOnly()
+        {
+            site.Sql("update [system] set smssubscribe=1");
+            site.Sql("update [system] set smsuser='shop', smspass='sms-pass' where isnull(smsuser,'')='' or isnull(smspass,'')=''");
+            Browser c = new Browser(site);
+            c.Get("ajax/sms.aspx?action=subscribe");
+            // the captcha is read from its image as CustomerPagesTests reads it
+            string captcha = (string)typeof(CustomerPagesTests).GetMethod("ReadCaptcha", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { c.Bytes("ajax/captcha.aspx") });
+            string check = "ajax/sms.aspx?action=subscribecheck&mobile=13910000061&city_id=0&verifycode=" + captcha;
+            Assert.Contains("secretcode", c.Get(check));
+            Assert.Contains("captcha_again();", c.Get(check));
         }
 
         [Fact]

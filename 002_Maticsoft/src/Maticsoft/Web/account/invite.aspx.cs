@@ -40,17 +40,15 @@ namespace Maticsoft.Web.account
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            if (!Page.User.Identity.IsAuthenticated || Page.User.Identity.Name == "")
+            {
+                Response.Redirect("Login.aspx");
+            }
             if (!Page.IsPostBack)
             {
-                if (!Page.User.Identity.IsAuthenticated || Page.User.Identity.Name == "")
-                {
-                    Response.Redirect("Login.aspx");
-                }
                 GetSystemInfo();
                 GetTeamNow();
-                strWebSite = Request.Url.AbsoluteUri;
-                strWebSite = strWebSite.Substring(7);
-                strWebSite = "http://" + strWebSite.Substring(0, strWebSite.IndexOf('/'));
+                strWebSite = Request.Url.GetLeftPart(UriPartial.Authority);
             }
             if (this.Request.HttpMethod == "POST")
             {
@@ -110,7 +108,7 @@ namespace Maticsoft.Web.account
             #region 获取邀请朋友的信息
             BLL.Invite bllInvite = new BLL.Invite();
             strCount = bllInvite.GetCount("Count(*)", " User_id=" + strUserID);
-            strMoney = (int.Parse(strCount) * int.Parse(float.Parse(strInvitecredit).ToString())).ToString();
+            strMoney = (int.Parse(strCount) * Utils.Helper.GetDecimal(strInvitecredit, 0)).ToString("0.##");
             #endregion
         }
         /// <summary>
@@ -157,9 +155,7 @@ namespace Maticsoft.Web.account
                     }
                 }
             }
-            strWwwPrefix = Request.Url.AbsoluteUri;
-            strWwwPrefix = strWwwPrefix.Substring(7);
-            strWwwPrefix = "http://" + strWwwPrefix.Substring(0, strWwwPrefix.IndexOf('/'));
+            strWwwPrefix = Request.Url.GetLeftPart(UriPartial.Authority);
             NameValueCollection ht = new NameValueCollection();
             ht.Add("name", strRealName);
             ht.Add("sitename", strSiteName);

@@ -58,9 +58,7 @@ namespace Maticsoft.Web.account
             }
             initList(strUserID);
 
-            strWebSite = Request.Url.AbsoluteUri;
-            strWebSite = strWebSite.Substring(7);
-            strWebSite = "http://" + strWebSite.Substring(0, strWebSite.IndexOf('/'));
+            strWebSite = Request.Url.GetLeftPart(UriPartial.Authority);
         }
 
         private void initList(string strUserID)
@@ -105,7 +103,7 @@ namespace Maticsoft.Web.account
                             Model.UserInfo modelUserInfo = bllUser.GetModel(int.Parse(TeamRow["Other_user_id"].ToString()));
                             if (modelUserInfo != null)
                             {
-                                strbList.Append("<td class=\"style1\">" + modelUserInfo.Username + "</td>");
+                                strbList.Append("<td class=\"style1\">" + Server.HtmlEncode(modelUserInfo.Username) + "</td>");
                             }
                             else
                             {
@@ -117,7 +115,7 @@ namespace Maticsoft.Web.account
                             Model.Team modelTeam = bllTeam.GetModel(int.Parse(TeamRow["Team_id"].ToString()));
                             if (modelTeam != null)
                             {
-                                strbList.Append("<td>" + modelTeam.Title + "</td>");
+                                strbList.Append("<td>" + Server.HtmlEncode(modelTeam.Title) + "</td>");
                             }
                             else
                             {
