@@ -121,12 +121,14 @@ namespace Maticsoft.Tests
             Assert.Equal("更新成功", Message(admin.Multipart("webpage/Project_BianjiXiangmu.aspx?id=" + id, f, null, null, null)));
             Assert.Equal("h14已改|19.9|seconds", site.Sql("select Title+'|'+convert(nvarchar(20),Team_price)+'|'+Team_type from Team where Id=" + id));
 
-            Assert.Equal("删除成功", Message(admin.Get("webpage/Project_DangqianXiangmu.aspx?remove=" + id)));
+            string list = admin.Get("webpage/Project_DangqianXiangmu.aspx?team_type=seconds");
+            Assert.Equal("删除成功", Message(admin.Get("webpage/" + AdminTests.Link(list, "Project_DangqianXiangmu.aspx?remove=" + id + "&"))));
             Assert.Equal(0, site.Sql("select count(*) from Team where Id=" + id));
 
-            string sold = Team("h14已售", "normal", DateTime.Today.AddDays(-1), DateTime.Today.AddDays(9), 1, 1);
+            string sold = Team("h14已售", "seconds", DateTime.Today.AddDays(-1), DateTime.Today.AddDays(9), 1, 1);
             site.Sql("insert into [Order](User_id,Team_id,State,Quantity,Price,Origin,Create_time) values(1," + sold + ",'pay',1,9.9,9.9,getdate())");
-            Assert.Equal("项目已成交，不能删除,删除失败", Message(admin.Get("webpage/Project_DangqianXiangmu.aspx?remove=" + sold)));
+            list = admin.Get("webpage/Project_DangqianXiangmu.aspx?team_type=seconds");
+            Assert.Equal("项目已成交，不能删除,删除失败", Message(admin.Get("webpage/" + AdminTests.Link(list, "Project_DangqianXiangmu.aspx?remove=" + sold + "&"))));
             Assert.Equal(1, site.Sql("select count(*) from Team where Id=" + sold));
         }
 
@@ -221,7 +223,7 @@ namespace Maticsoft.Tests
                 admin.Post("webpage/ajaxPage/NewType.aspx", dialog, fields.Replace("id=&", "id=" + id + "&").Replace("name=h14", "name=h14改"));
                 Assert.Equal("h14改" + z[0], site.Sql("select Name from Category where Id=" + id));
 
-                Assert.Equal("删除成功", Message(admin.Get(list + "?remove=" + id)));
+                Assert.Equal("删除成功", Message(admin.Get("webpage/" + AdminTests.Link(admin.Get(list), z[1] + ".aspx?remove=" + id + "&"))));
                 Assert.Equal(0, site.Sql("select count(*) from Category where Id=" + id));
             }
         }
@@ -295,13 +297,14 @@ namespace Maticsoft.Tests
             string page = admin.Get("webpage/Youhui_Daijinquan.aspx");
             string filter = "txtteamid=9141&txtparent=9141&txtcode=&ddlstate=N&buttontype=" + Uri.EscapeDataString("筛选");
             Assert.Equal("H14K02 H14K04 H14K06 H14K08 H14K12 H14K14 H14K16 H14K18", Cards(admin.Post("webpage/Youhui_Daijinquan.aspx", page, filter)));
-            Assert.Equal("H14K07", Cards(admin.Post("webpage/Youhui_Daijinquan.aspx", page, "txtteamid=&txtparent=&txtcode=h14code07&ddlstate=&buttontype=" + Uri.EscapeDataString("筛选"))));
+            string one = admin.Post("webpage/Youhui_Daijinquan.aspx", page, "txtteamid=&txtparent=&txtcode=h14code07&ddlstate=&buttontype=" + Uri.EscapeDataString("筛选"));
+            Assert.Equal("H14K07", Cards(one));
 
             string xls = admin.Post("webpage/Youhui_Daijinquan.aspx", page, filter.Replace(Uri.EscapeDataString("筛选"), Uri.EscapeDataString("下载")));
             Assert.Contains("card_" + DateTime.Now.ToString("yyyy-MM-dd") + ".xls", admin.Disposition);
             Assert.Equal(8, Regex.Matches(xls, "<td>H14K\\d+</td>").Count);
 
-            Assert.Equal("删除成功!", Message(admin.Get("webpage/Youhui_Daijinquan.aspx?cardremove=H14K07&pageIndex=1")));
+            Assert.Equal("删除成功!", Message(admin.Get("webpage/" + AdminTests.Link(one, "Youhui_Daijinquan.aspx?cardremove=H14K07&"))));
             Assert.Equal(0, site.Sql("select count(*) from Card where Id='H14K07'"));
 
             // the pager's postback carries buttontype=筛选 from the page, so the filter holds on page 2

@@ -227,7 +227,8 @@ namespace Maticsoft.Tests
         {
             int u = User(Unique("cash"), "13912345678", 0), team = Team("coupon");
             int cash = Order(u, team, "13912345678", false), gone = Order(u, team, "1", false), sold = Sold(team);
-            Assert.True(ListsRow(admin.Get("webpage/Dingdan_WeifuDingdan.aspx"), cash));
+            string list = admin.Get("webpage/Dingdan_WeifuDingdan.aspx");
+            Assert.True(ListsRow(list, cash));
 
             admin.Get("webpage/Dingdan_WeifuDingdan.aspx?id=" + cash);
             object[] o = Row("select State,Service,Pay_time from [Order] where Id=" + cash);
@@ -239,7 +240,7 @@ namespace Maticsoft.Tests
             Assert.Equal(sold + 2, Sold(team));
             Assert.True(ListsRow(admin.Get("webpage/Dingdan_Fukuandingdan.aspx"), cash));
 
-            string page = admin.Get("webpage/Dingdan_WeifuDingdan.aspx?delete=" + gone + "&teamid=" + team);
+            string page = admin.Get("webpage/" + AdminTests.Link(list, "Dingdan_WeifuDingdan.aspx?delete=" + gone + "&"));
             Assert.Contains("删除成功", page);
             Assert.Equal(0, Convert.ToInt32(site.Sql("select count(*) from [Order] where Id=" + gone)));
             Assert.Equal(1, Convert.ToInt32(site.Sql("select count(*) from [Order] where Id=" + cash)));
@@ -251,8 +252,9 @@ namespace Maticsoft.Tests
             string name = Unique("master");
             int u = User(name, "1", 0), team = Team("coupon");
             int o = Order(u, team, "1", false), paid = Order(u, team, "1", false);
+            // the list is opened while both are unpaid; one is paid before its delete link is clicked
+            string list = admin.Get("webpage/Dingdan_DangqiDingdan.aspx?key=3&selecttype=1&searchcontent=" + name);
             Pay(paid, "alipay");
-            admin.Get("webpage/Dingdan_DangqiDingdan.aspx?key=3&selecttype=1&searchcontent=" + name);
 
             string page = admin.Get("webpage/Dingdan_DangqiDingdan.aspx?id=" + o);
             Assert.Contains("更改为已付款成功", page);
@@ -264,7 +266,7 @@ namespace Maticsoft.Tests
             Assert.Contains("该订单已付款", admin.Get("webpage/Dingdan_DangqiDingdan.aspx?id=" + o));
             Assert.Equal(2, Convert.ToInt32(site.Sql("select count(*) from [Coupon] where Order_id=" + o)));
             // a paid order is not deleted
-            Assert.Contains("只能删除未付款或已取消的订单", admin.Get("webpage/Dingdan_DangqiDingdan.aspx?delete=" + paid));
+            Assert.Contains("只能删除未付款或已取消的订单", admin.Get("webpage/" + AdminTests.Link(list, "Dingdan_DangqiDingdan.aspx?delete=" + paid + "&")));
             Assert.Equal(1, Convert.ToInt32(site.Sql("select count(*) from [Order] where Id=" + paid)));
         }
 
@@ -397,7 +399,10 @@ namespace Maticsoft.Tests
             admin.Post("webpage/ajaxPage/NewType.aspx", form, "id=" + id + "&zone=express&name=" + renamed + "&ename=zto&letter=Z&czone=&display=Y&sort_order=1&buttontype=" + Uri.EscapeDataString("确定"));
             Assert.Equal(renamed, site.Sql("select Name from [Category] where Id=" + id));
 
-            string page = admin.Get("webpage/Type_KuaidiGongsi.aspx?remove=" + id);
+            string list = admin.Get("webpage/Type_KuaidiGongsi.aspx");
+            admin.Get("webpage/Type_KuaidiGongsi.aspx?remove=" + id);
+            Assert.Equal(1, Convert.ToInt32(site.Sql("select count(*) from [Category] where Id=" + id)));
+            string page = admin.Get("webpage/" + AdminTests.Link(list, "Type_KuaidiGongsi.aspx?remove=" + id + "&"));
             Assert.Contains("删除成功", page);
             Assert.DoesNotContain(renamed, page);
             Assert.Equal(0, Convert.ToInt32(site.Sql("select count(*) from [Category] where Id=" + id)));

@@ -342,8 +342,9 @@ namespace Maticsoft.Tests
             Submit("webpage/DiaoCha_Wenti_Bianji.aspx?edit=" + q, "title1=h15 question edited&order_name=9&type=checkbox");
             Assert.Equal("checkbox", site.Sql("select Type from vote_question where id=" + q));
             Assert.Contains("<td>h15 question edited</td><td>隐藏</td>", admin.Get("webpage/DiaoCha_Wenti.aspx?change_show=0&show=" + q));
-            Assert.Contains("<td>h15 question edited</td><td>显示</td>", admin.Get("webpage/DiaoCha_Wenti.aspx?change_show=1&show=" + q));
-            Assert.DoesNotContain("h15 question edited", admin.Get("webpage/DiaoCha_Wenti.aspx?del=" + q));
+            string list = admin.Get("webpage/DiaoCha_Wenti.aspx?change_show=1&show=" + q);
+            Assert.Contains("<td>h15 question edited</td><td>显示</td>", list);
+            Assert.DoesNotContain("h15 question edited", admin.Get("webpage/" + AdminTests.Link(list, "DiaoCha_Wenti.aspx?del=" + q + "&")));
         }
 
         [Fact]
@@ -355,8 +356,9 @@ namespace Maticsoft.Tests
             Assert.Equal("/webpage/DiaoCha_Wenti_Xuanxiang.aspx", admin.Location);
             Submit("webpage/DiaoCha_Wenti_Xuanxiang_Bianji.aspx?question_id=" + q + "&id=" + o, "name=h15crimson&is_input=1");
             Assert.Equal(1, site.Sql("select is_input from vote_options where id=" + o));
-            Assert.Contains("<td width='300'>h15crimson</td><td width='50'>隐藏</td>", admin.Get("webpage/DiaoCha_Wenti_Xuanxiang.aspx?action=0&opid=" + o + "&id=" + q));
-            Assert.DoesNotContain("h15crimson", admin.Get("webpage/DiaoCha_Wenti_Xuanxiang.aspx?del=" + o + "&id=" + q));
+            string list = admin.Get("webpage/DiaoCha_Wenti_Xuanxiang.aspx?action=0&opid=" + o + "&id=" + q);
+            Assert.Contains("<td width='300'>h15crimson</td><td width='50'>隐藏</td>", list);
+            Assert.DoesNotContain("h15crimson", admin.Get("webpage/" + AdminTests.Link(list, "DiaoCha_Wenti_Xuanxiang.aspx?del=" + o + "&")));
         }
 
         [Fact]
@@ -409,7 +411,7 @@ namespace Maticsoft.Tests
             site.Sql("update Page set Value=N'h15 changed' where Id='about_job'");
             admin.Post("webpage/index-shujuhuifu.aspx", null, "filename=" + file + "&buttontype=恢复");
             Assert.Equal(before, site.Sql("select Value from Page where Id='about_job'"));
-            Assert.Contains("删除备份文件:" + file + "成功", admin.Get("webpage/index-shujuhuifu.aspx?del=" + file));
+            Assert.Contains("删除备份文件:" + file + "成功", admin.Get("webpage/" + AdminTests.Link(Backups(), "index-shujuhuifu.aspx?del=" + file + "&")));
             Assert.False(File.Exists(Path.Combine(site.Root, "web/backup/" + file)));
         }
     }

@@ -47,6 +47,16 @@ namespace Maticsoft.Tests
             return Convert.ToInt32(site.Sql("select max(Id) from Team where Title='" + title + "'"));
         }
 
+        /// <summary>
+        /// The address of the page's first link that starts with the given text, as a click follows it.
+        /// </summary>
+        internal static string Link(string page, string start)
+        {
+            Match m = Regex.Match(page, "href=[\"'] ?(" + Regex.Escape(start) + "[^\"']*)[\"']");
+            Assert.True(m.Success, "no link " + start);
+            return System.Net.WebUtility.HtmlDecode(m.Groups[1].Value);
+        }
+
         private static string Dialog(string json)
         {
             Assert.Contains("\"type\":\"dialog\"", json);
@@ -170,8 +180,11 @@ namespace Maticsoft.Tests
             Assert.Contains("H12金牌", admin.Get("webpage/Type_YonghuDengji.aspx"));
             form = Dialog(admin.Get("ajax/manage.aspx?action=categoryedit&zone=grade&update=" + id));
             admin.Post("webpage/ajaxPage/NewType.aspx?zone=grade&update=" + id, form, "id=" + id + "&zone=grade&name=" + Uri.EscapeDataString("H12银牌") + "&ename=h12gold&letter=H&czone=&display=Y&sort_order=1&buttontype=" + Uri.EscapeDataString("确定"));
-            Assert.Contains("H12银牌", admin.Get("webpage/Type_YonghuDengji.aspx"));
+            string list = admin.Get("webpage/Type_YonghuDengji.aspx");
+            Assert.Contains("H12银牌", list);
             admin.Get("webpage/Type_YonghuDengji.aspx?remove=" + id);
+            Assert.Equal(1, Convert.ToInt32(site.Sql("select count(*) from Category where Id=" + id)));
+            admin.Get("webpage/" + Link(list, "Type_YonghuDengji.aspx?remove=" + id + "&"));
             Assert.Equal(0, Convert.ToInt32(site.Sql("select count(*) from Category where Id=" + id)));
         }
 
@@ -243,7 +256,7 @@ namespace Maticsoft.Tests
             admin.Post("webpage/Index-XiangmuDabianEdit.aspx?id=" + id, form, "comment=");
             Assert.Equal(1, Convert.ToInt32(site.Sql("select count(*) from ask where Id=" + id)));
 
-            admin.Get("webpage/Index-XiangmuDabian.aspx?del=" + id);
+            admin.Get("webpage/" + Link(admin.Get("webpage/Index-XiangmuDabian.aspx"), "Index-XiangmuDabian.aspx?del=" + id + "&"));
             Assert.Equal(0, Convert.ToInt32(site.Sql("select count(*) from ask where Id=" + id)));
         }
 
@@ -269,14 +282,18 @@ namespace Maticsoft.Tests
         {
             site.Sql("insert into Mailer(Email,City_id,Secret) values('h12sub@x.test',0,'s')");
             string mail = site.Sql("select max(Id) from Mailer where Email='h12sub@x.test'").ToString();
-            Assert.Contains("h12sub@x.test", admin.Get("webpage/Index-youjiandingyue.aspx?email=h12sub"));
-            admin.Get("webpage/Index-youjiandingyue.aspx?remove=" + mail);
+            string list = admin.Get("webpage/Index-youjiandingyue.aspx?email=h12sub");
+            Assert.Contains("h12sub@x.test", list);
+            admin.Get("webpage/" + Link(list, "Index-youjiandingyue.aspx?remove=" + mail + "&"));
             Assert.Equal(0, Convert.ToInt32(site.Sql("select count(*) from Mailer where Id=" + mail)));
 
             site.Sql("insert into Smssubscribe(Mobile,City_id,Secret,Enable) values('13912121212',0,'s','Y')");
             string sms = site.Sql("select max(Id) from Smssubscribe where Mobile='13912121212'").ToString();
-            Assert.Contains("13912121212", admin.Get("webpage/Index_DuanxinDingyue.aspx"));
+            list = admin.Get("webpage/Index_DuanxinDingyue.aspx");
+            Assert.Contains("13912121212", list);
             admin.Get("webpage/Index_DuanxinDingyue.aspx?remove=" + sms);
+            Assert.Equal(1, Convert.ToInt32(site.Sql("select count(*) from Smssubscribe where Id=" + sms)));
+            admin.Get("webpage/" + Link(list, "Index_DuanxinDingyue.aspx?remove=" + sms + "&"));
             Assert.Equal(0, Convert.ToInt32(site.Sql("select count(*) from Smssubscribe where Id=" + sms)));
         }
 
@@ -290,9 +307,12 @@ namespace Maticsoft.Tests
             string id = site.Sql("select max(Id) from Friendlink where Title='H12Link'").ToString();
             Assert.Contains("value=\"H12Link\"", Dialog(admin.Get("ajax/misc.aspx?action=link&id=" + id)));
             admin.Post("webpage/ajaxPage/YouqingLianjie.aspx?id=" + id, null, "title=H12Link2&url=http://h12.example/&logo=&sort_order=1&buttontype=" + Uri.EscapeDataString("确定"));
-            Assert.Contains("H12Link2", admin.Get("webpage/Index-YouqingLianjie.aspx"));
+            string list = admin.Get("webpage/Index-YouqingLianjie.aspx");
+            Assert.Contains("H12Link2", list);
             Assert.Contains("H12Link2", new Browser(site).Get("subscribe.aspx"));
             admin.Get("webpage/Index-YouqingLianjie.aspx?del=" + id);
+            Assert.Equal(1, Convert.ToInt32(site.Sql("select count(*) from Friendlink where Id=" + id)));
+            admin.Get("webpage/" + Link(list, "Index-YouqingLianjie.aspx?del=" + id + "&"));
             Assert.Equal(0, Convert.ToInt32(site.Sql("select count(*) from Friendlink where Id=" + id)));
         }
 

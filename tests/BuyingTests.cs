@@ -351,7 +351,9 @@ namespace Maticsoft.Tests
             string show = b.Get("ajax/car.aspx?id=" + d);
             Assert.Equal("/shopcart/show.aspx", b.Location);
             Assert.Contains("id=\"cart-" + d + "\"", show);
-            show = b.Get("ajax/car.aspx?delid=" + d);
+            b.Get("ajax/car.aspx?delid=" + d);
+            Assert.Contains("id=\"cart-" + d + "\"", b.Get("shopcart/show.aspx"));
+            show = b.Get(AdminTests.Link(show, "/ajax/car.aspx?delid=" + d + "&"));
             Assert.DoesNotContain("id=\"cart-" + d + "\"", show);
             Assert.Contains("id=\"farfee\">8<", show);
             // three pieces reach the free-shipping count of 3, so the fare becomes 0

@@ -119,6 +119,12 @@ namespace Maticsoft.Tests
             string list = new Browser(site).Get("forum/index.aspx");
             Assert.Matches("topic.aspx\\?id=" + topic + "\">h10 Where to eat</a></td>\\s*<td>本地</td>\\s*<td>h10forum</td>\\s*<td>1/", list);
             Assert.Contains("h10 Try the noodles", new Browser(site).Get("forum/topic.aspx?id=" + topic));
+
+            // a manager deletes the reply with the page's own link; the same link without its token deletes nothing
+            Browser boss = site.Administrator("h10boss", "pass123");
+            string del = AdminTests.Link(boss.Get("forum/topic.aspx?id=" + topic), "topic.aspx?id=" + topic + "&del=");
+            Assert.Contains("h10 Try the noodles", boss.Get("forum/" + Regex.Replace(del, "&token=\\w*", "")));
+            Assert.DoesNotContain("h10 Try the noodles", boss.Get("forum/" + del));
         }
 
         [Fact]

@@ -36,7 +36,7 @@ public class WebPage_Project_DangqianXiangmu : TeamBBasePage
     {
         base.OnLoad(e);
         HeaderControl1.Select = "program";
-        if (Request.QueryString["remove"] != null)
+        if (Request.QueryString["remove"] != null && IsToken)
         {
             delProject(int.Parse(Request.QueryString["remove"].ToString()));
             //记录查询参数
@@ -177,7 +177,7 @@ public class WebPage_Project_DangqianXiangmu : TeamBBasePage
             strSql.Append("<td class='op' nowrap>");
             strSql.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=teamdetail&id=" + model.Id + "'>详情</a>｜");
             strSql.Append("<a href='Project_BianjiXiangmu.aspx?id=" + model.Id + "'>编辑</a>｜");
-            strSql.Append("<a href='Project_DangqianXiangmu.aspx?remove=" + model.Id + "&pageIndex=" + AspNetPager1.CurrentPageIndex + teamTypeQuery + "'  ask='确定删除本项目吗？' >删除</a>");
+            strSql.Append("<a href='Project_DangqianXiangmu.aspx?remove=" + model.Id + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + teamTypeQuery + "'  ask='确定删除本项目吗？' >删除</a>");
             strSql.Append("</td>");
             strSql.Append("</tr>");
         }

@@ -18,7 +18,7 @@ public partial class WebPage_DiaoCha_Wenti : Maticsoft.Web.SystemBBasePage
         HeaderControl1.Select = "diaocha";
         this.DiaoCha1.Select = "Wenti";
 
-        if (Request.QueryString["del"] != null)
+        if (Request.QueryString["del"] != null && IsToken)
         {
             this.delWenti(int.Parse(Request.QueryString["del"].ToString()));
         }
@@ -86,7 +86,7 @@ public partial class WebPage_DiaoCha_Wenti : Maticsoft.Web.SystemBBasePage
                     }
                     mystr.Append("<a href='DiaoCha_Wenti_Xuanxiang.aspx?id=" + row["Id"] + "'>选项</a>｜\t");
                     mystr.Append("<a href='DiaoCha_Wenti_Bianji.aspx?edit=" + row["Id"] + "'>编辑</a>｜\t");
-                    mystr.Append("<a class=\"remove-record\" href='DiaoCha_Wenti.aspx?del=" + row["Id"] + "''>删除</a>");
+                    mystr.Append("<a class=\"remove-record\" href='DiaoCha_Wenti.aspx?del=" + row["Id"] + "&token=" + Token + "''>删除</a>");
 
                     mystr.Append("</td>");
                     mystr.Append("</tr>");

@@ -90,7 +90,7 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
         
 
         //删除
-        if (Request.QueryString["delete"] != null)
+        if (Request.QueryString["delete"] != null && IsToken)
         {
             // The teamid value is parsed here but deleteOrder never uses it. A missing teamid
             // gives 0, while a non-numeric one throws.
@@ -699,7 +699,7 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
                     }                     
                     // The delete link carries the page and type so the list reopens at the same
                     // place with the same join.
-                    strContent2.Append("<td><a ask='确定删除本单吗？' href='Dingdan_cancel.aspx?delete=" + ordermodel.Id + "&teamid=" + ordermodel.Team_id + "&pagenum=" + pagenum + "&type=" + Session["Type"] + "' class=''>删除</a></td>");
+                    strContent2.Append("<td><a ask='确定删除本单吗？' href='Dingdan_cancel.aspx?delete=" + ordermodel.Id + "&token=" + Token + "&teamid=" + ordermodel.Team_id + "&pagenum=" + pagenum + "&type=" + Session["Type"] + "' class=''>删除</a></td>");
                     strContent2.Append("</tr>");
                     i++;
                 }

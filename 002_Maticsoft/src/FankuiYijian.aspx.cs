@@ -48,7 +48,7 @@ public partial class WebPage_Index_FankuiYijian : Maticsoft.Web.SystemBBasePage
         }
         if (!IsPostBack)
         {
-            if (Request.QueryString["del"] != null)
+            if (Request.QueryString["del"] != null && IsToken)
             {
                 feedBack.Delete(Convert.ToInt32(Request.QueryString["del"].ToString()));
                 this.SetSuccess("删除成功！");
@@ -137,11 +137,11 @@ public partial class WebPage_Index_FankuiYijian : Maticsoft.Web.SystemBBasePage
             data.Append("<td width='80' style='height: 42px'>" + feedback.Create_time + "</td>");
             if (feedback.User_id == 0)
             {
-                data.Append("<td width='100' style='height: 42px'><a class=\"remove-record\" href='Index_FankuiYijian.aspx?del=" + feedback.Id + "&pageIndex=" + index + "&where=" + DESEncrypt.Encrypt(filterState(), "type") + "'>删除</a>|<a href='Index_FankuiYijian.aspx?update=" + this.Uid + "&type=" + feedback.Id + "'>处理</a></td>");
+                data.Append("<td width='100' style='height: 42px'><a class=\"remove-record\" href='Index_FankuiYijian.aspx?del=" + feedback.Id + "&token=" + Token + "&pageIndex=" + index + "&where=" + DESEncrypt.Encrypt(filterState(), "type") + "'>删除</a>|<a href='Index_FankuiYijian.aspx?update=" + this.Uid + "&type=" + feedback.Id + "'>处理</a></td>");
             }
             else
             {
-                data.Append("<td width='100' style='height: 42px'><a class=\"remove-record\" href='Index_FankuiYijian.aspx?del=" + feedback.Id + "&pageIndex=" + index + "&where=" + DESEncrypt.Encrypt(filterState(), "type") + "'>删除</a></td>");
+                data.Append("<td width='100' style='height: 42px'><a class=\"remove-record\" href='Index_FankuiYijian.aspx?del=" + feedback.Id + "&token=" + Token + "&pageIndex=" + index + "&where=" + DESEncrypt.Encrypt(filterState(), "type") + "'>删除</a></td>");
             }
             data.Append("</tr>");
 

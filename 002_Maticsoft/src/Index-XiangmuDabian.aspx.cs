@@ -46,7 +46,7 @@ public partial class WebPage_Index_XiangmuDabian : HelpBBasePage
         }
         if (!IsPostBack)
         {
-            if (Request["del"] != null && Request["del"].ToString() != "")
+            if (Request["del"] != null && Request["del"].ToString() != "" && IsToken)
             {
                 ask.Delete(int.Parse(Request["del"].ToString()));
                 SetSuccess("删除成功！");
@@ -118,7 +118,7 @@ public partial class WebPage_Index_XiangmuDabian : HelpBBasePage
                     
                     strtr.Append("<td><div style='overflow: hidden; width:200px;'>" + row["Content"].ToString() + "</div></td>");
                     strtr.Append("<td>" + row["Comment"].ToString() + "</td>");
-                    strtr.Append("<td class=\"op\" nowrap><a href=\"/webpage/Index-XiangmuDabianEdit.aspx?id=" + row["Id"].ToString() + "\">答复</a>｜<a href=\"Index-XiangmuDabian.aspx?del=" + row["Id"].ToString() + "&pageIndex=" + pager.CurrentPageIndex + "&where=" + DESEncrypt.Encrypt(strWhere, "DES_KEY_PLACEHOLDER") + "\" class=\"remove-record\">删除</a></td>");
+                    strtr.Append("<td class=\"op\" nowrap><a href=\"/webpage/Index-XiangmuDabianEdit.aspx?id=" + row["Id"].ToString() + "\">答复</a>｜<a href=\"Index-XiangmuDabian.aspx?del=" + row["Id"].ToString() + "&token=" + Token + "&pageIndex=" + pager.CurrentPageIndex + "&where=" + DESEncrypt.Encrypt(strWhere, "DES_KEY_PLACEHOLDER") + "\" class=\"remove-record\">删除</a></td>");
                     strtr.Append("</tr>");
                 }
             }

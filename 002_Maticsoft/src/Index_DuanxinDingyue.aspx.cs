@@ -26,7 +26,7 @@ public class WebPage_Index_DuanxinDingyue : Maticsoft.Web.SystemBBasePage
     {
         base.OnLoad(e);
         HeaderControl1.Select = "index";
-        if (Request.QueryString["remove"] != null)
+        if (Request.QueryString["remove"] != null && IsToken)
         {
             Maticsoft.BLL.Smssubscribe bll = new Maticsoft.BLL.Smssubscribe();
             bll.Delete(int.Parse(Request.QueryString["remove"].ToString()));
@@ -112,7 +112,7 @@ public class WebPage_Index_DuanxinDingyue : Maticsoft.Web.SystemBBasePage
                     html.Append("<td>全国</td>");
                 }
                 html.Append("<td>" + FormsAuthentication.HashPasswordForStoringInConfigFile(dt.Rows[i]["Secret"].ToString(), "md5") + "</td>");
-                html.Append("<td>" + "<a class=\"remove-record\" href='Index_DuanxinDingyue.aspx?remove=" + dt.Rows[i]["Id"] + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "&city=" + Server.UrlEncode(cityFilter) + "&mobile=" + Server.UrlEncode(mobileFilter) + "' >删除</a></td>");
+                html.Append("<td>" + "<a class=\"remove-record\" href='Index_DuanxinDingyue.aspx?remove=" + dt.Rows[i]["Id"] + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "&city=" + Server.UrlEncode(cityFilter) + "&mobile=" + Server.UrlEncode(mobileFilter) + "' >删除</a></td>");
                 html.Append("</tr>");
             }
         }

@@ -30,7 +30,7 @@ public class WebPage_Type_KuaidiGongsi : Maticsoft.Web.SystemBBasePage
         HeaderControl1.Select = "leibie";
         if (!IsPostBack)
         {
-            if (Request.QueryString["remove"] != null)
+            if (Request.QueryString["remove"] != null && IsToken)
             {
                 cate.Delete(Convert.ToInt32(Request.QueryString["remove"].ToString()));
                 SetSuccess("删除成功");
@@ -92,7 +92,7 @@ public class WebPage_Type_KuaidiGongsi : Maticsoft.Web.SystemBBasePage
                     strSql.Append("<td>" + dr["Sort_order"] + "</td>");
                     strSql.Append("<td class='op'>");
                     strSql.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=categoryedit&zone=" + dr["Zone"] + "&update=" + dr["Id"] + "'>编辑</a>｜");
-                    strSql.Append("<a class=\"remove-record\" href='Type_KuaidiGongsi.aspx?remove=" + dr["Id"] + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "'>删除</a>");
+                    strSql.Append("<a class=\"remove-record\" href='Type_KuaidiGongsi.aspx?remove=" + dr["Id"] + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "'>删除</a>");
                     strSql.Append("</td>");
                     strSql.Append("</tr>");
                 }

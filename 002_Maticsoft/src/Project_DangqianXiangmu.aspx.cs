@@ -26,7 +26,7 @@ public class Project_WeiKaishixiangmu : TeamBBasePage
     {
         base.OnLoad(e);
         HeaderControl1.Select = "program";
-        if (Request.QueryString["remove"] != null)
+        if (Request.QueryString["remove"] != null && IsToken)
         {
             delProject(int.Parse(Request.QueryString["remove"].ToString()));
         }
@@ -174,7 +174,7 @@ public class Project_WeiKaishixiangmu : TeamBBasePage
             s.Append("<td class='op' nowrap>");
             s.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=teamdetail&id=" + t.Id + "'>详情</a>｜");
             s.Append("<a href='Project_BianjiXiangmu.aspx?id=" + t.Id + "'>编辑</a>｜");
-            s.Append("<a href='Project_DangqianXiangmu.aspx?remove=" + t.Id + "&pagenum=" + pages + "'  ask='确定删除本项目吗？' >删除</a>");
+            s.Append("<a href='Project_DangqianXiangmu.aspx?remove=" + t.Id + "&token=" + Token + "&pagenum=" + pages + "'  ask='确定删除本项目吗？' >删除</a>");
             s.Append("</td>");
             s.Append("</tr>");
         }

@@ -31,7 +31,7 @@ public class WebPage_Type_ShanghuFenlei : Maticsoft.Web.SystemBBasePage
         sql = "1=1 and zone='partner'";
         if (!IsPostBack)
         {
-            if (Request.QueryString["remove"] != null)
+            if (Request.QueryString["remove"] != null && IsToken)
             {
                 cate.Delete(Convert.ToInt32(Request.QueryString["remove"].ToString()));
                 SetSuccess("删除成功");
@@ -103,7 +103,7 @@ public class WebPage_Type_ShanghuFenlei : Maticsoft.Web.SystemBBasePage
                     strTmp.Append("<td>" + dr["Sort_order"] + "</td>");
                     strTmp.Append("<td class='op'>");
                     strTmp.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=categoryedit&zone=" + dr["Zone"] + "&update=" + dr["Id"] + "'>编辑</a>｜");
-                    strTmp.Append("<a class=\"remove-record\" href='Type_ShanghuFenlei.aspx?remove=" + dr["Id"] + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "&where=" + Maticsoft.DBUtility.DESEncrypt.Encrypt(sql, "type") + "'>" + "删除" + "</a>");
+                    strTmp.Append("<a class=\"remove-record\" href='Type_ShanghuFenlei.aspx?remove=" + dr["Id"] + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "&where=" + Maticsoft.DBUtility.DESEncrypt.Encrypt(sql, "type") + "'>" + "删除" + "</a>");
 
                     strTmp.Append("</td>");
                     strTmp.Append("</tr>");

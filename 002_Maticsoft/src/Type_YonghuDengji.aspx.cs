@@ -25,7 +25,7 @@ public class WebPage_Type_YonghuDengji : Maticsoft.Web.SystemBBasePage
         HeaderControl1.Select = "leibie";
         if (!IsPostBack)
         {
-            if (Request.QueryString["remove"] != null)
+            if (Request.QueryString["remove"] != null && IsToken)
             {
                 cate.Delete(Convert.ToInt32(Request.QueryString["remove"].ToString()));
                 SetSuccess("删除成功");
@@ -90,7 +90,7 @@ public class WebPage_Type_YonghuDengji : Maticsoft.Web.SystemBBasePage
                     all2.Append("<td>" + dr["Sort_order"] + "</td>");
                     all2.Append("<td class='op'>");
                     all2.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=categoryedit&zone=" + dr["Zone"] + "&update=" + dr["Id"] + "'>编辑</a>｜");
-                    all2.Append("<a class=\"remove-record\" href='Type_YonghuDengji.aspx?remove=" + dr["Id"] + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "'>删除</a>");
+                    all2.Append("<a class=\"remove-record\" href='Type_YonghuDengji.aspx?remove=" + dr["Id"] + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "'>删除</a>");
                     all2.Append("</td>");
                     all2.Append("</tr>");
                 }

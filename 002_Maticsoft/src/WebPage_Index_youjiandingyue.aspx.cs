@@ -35,7 +35,7 @@ public partial class WebPage_Index_youjiandingyue : SystemBBasePage
         if (!IsPostBack)
         {
             //根据id删除
-            if (Request.QueryString["remove"] != null)
+            if (Request.QueryString["remove"] != null && IsToken)
             {
                 delete(int.Parse(Request.QueryString["remove"].ToString()));
                 SetSuccess("删除成功");
@@ -120,7 +120,7 @@ public partial class WebPage_Index_youjiandingyue : SystemBBasePage
 
                    
                     str_row.Append("<td class='op' nowrap>");
-                    str_row.Append("<a class=\"remove-record\" href='Index-youjiandingyue.aspx?remove=" + set2["Id"].ToString() + "&pageIndex=" + pager.CurrentPageIndex + "&city=" + HttpUtility.UrlEncode(txtcity.Text ?? "") + "&email=" + HttpUtility.UrlEncode(txtemail.Text ?? "") + "'  >删除</a>");
+                    str_row.Append("<a class=\"remove-record\" href='Index-youjiandingyue.aspx?remove=" + set2["Id"].ToString() + "&token=" + Token + "&pageIndex=" + pager.CurrentPageIndex + "&city=" + HttpUtility.UrlEncode(txtcity.Text ?? "") + "&email=" + HttpUtility.UrlEncode(txtemail.Text ?? "") + "'  >删除</a>");
                     str_row.Append("</td>");
                     str_row.Append("</tr>");
 

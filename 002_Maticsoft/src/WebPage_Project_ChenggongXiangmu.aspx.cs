@@ -58,7 +58,7 @@ public partial class WebPage_Project_ChenggongXiangmu : TeamBBasePage
 
         HeaderControl1.Select = "program";
 
-        if (Request.QueryString["remove"] != null)
+        if (Request.QueryString["remove"] != null && IsToken)
         {
             //删除项目
             delProject(int.Parse(Request.QueryString["remove"].ToString()));
@@ -188,7 +188,7 @@ public partial class WebPage_Project_ChenggongXiangmu : TeamBBasePage
 
                 str_row.Append("<a href='Project_BianjiXiangmu.aspx?id=" + tms.Id + "'>编辑</a>｜");
 
-                str_row.Append("<a href='Project_ChenggongXiangmu.aspx?remove=" + tms.Id + "&pageIndex=" + AspNetPager1.CurrentPageIndex + (Request.QueryString["team_type"] != null ? "&team_type=" + HttpUtility.UrlEncode(Request.QueryString["team_type"].ToString()) : "") + "' ask='确定删除本项目吗？' >删除</a>");
+                str_row.Append("<a href='Project_ChenggongXiangmu.aspx?remove=" + tms.Id + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + (Request.QueryString["team_type"] != null ? "&team_type=" + HttpUtility.UrlEncode(Request.QueryString["team_type"].ToString()) : "") + "' ask='确定删除本项目吗？' >删除</a>");
 
                 str_row.Append("</td>");
 

@@ -56,7 +56,7 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
 
         param = Request["y"];
 
-        if (Request.QueryString["delete"] != null)
+        if (Request.QueryString["delete"] != null && IsToken)
         {
              
              
@@ -485,7 +485,7 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
                     bufRows.Append("<td class='op' nowrap><a href='/ajax/manage.aspx?action=orderview&orderview=" + rows["Id"] + "&pagenum=" + pagenum + "&y=" + HttpUtility.UrlEncode(param ?? "") + "' class='ajaxlink'>详情</a>|" +
                                    "<a ask='确定本单为现金付款?' href='Dingdan_WeifuDingdan.aspx?id=" + rows["Id"] + "'>现金</a> " +
                                     "|<a ask='确定删除本单吗?' href='Dingdan_WeifuDingdan.aspx?delete=" +
-                                   rows["Id"] + "&teamid=" + ordermodel.Team_id + "&pagenum=" + pagenum + "&type=" + HttpUtility.UrlEncode(Convert.ToString(Session["Type"])) + "' class=''>删除</a></td>");
+                                   rows["Id"] + "&token=" + Token + "&teamid=" + ordermodel.Team_id + "&pagenum=" + pagenum + "&type=" + HttpUtility.UrlEncode(Convert.ToString(Session["Type"])) + "' class=''>删除</a></td>");
                     bufRows.Append("</tr>");
                     i++;
                 }

@@ -49,7 +49,7 @@ public class WebPage_Youhui_Daijinquan : Maticsoft.Web.SystemBBasePage
         if (!IsPostBack)
         {
             //删除
-            if (Request.QueryString["cardremove"] != null)
+            if (Request.QueryString["cardremove"] != null && IsToken)
             {
                 cardremove(Request.QueryString["cardremove"].ToString());
                 if (Request.QueryString["pageIndex"] != null && Request.QueryString["pageIndex"].ToString() != "") AspNetPager1.CurrentPageIndex = Convert.ToInt32(Request.QueryString["pageIndex"].ToString());
@@ -156,7 +156,7 @@ public class WebPage_Youhui_Daijinquan : Maticsoft.Web.SystemBBasePage
 
 
                 strtble.Append("<td class='op' nowrap>");
-                strtble.Append("<a class=\"remove-record\" href='Youhui_Daijinquan.aspx?cardremove=" + dt.Rows[i]["Id"] + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "&where=" + Maticsoft.DBUtility.DESEncrypt.Encrypt(sql, "type") + "'>删除</a>");
+                strtble.Append("<a class=\"remove-record\" href='Youhui_Daijinquan.aspx?cardremove=" + dt.Rows[i]["Id"] + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "&where=" + Maticsoft.DBUtility.DESEncrypt.Encrypt(sql, "type") + "'>删除</a>");
                 strtble.Append("</td>");
                 strtble.Append("</tr>");
             }

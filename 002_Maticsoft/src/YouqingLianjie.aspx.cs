@@ -20,7 +20,7 @@ public partial class WebPage_Index_YouqingLianjie : Maticsoft.Web.SystemBBasePag
     {
         base.OnLoad(e);
         HeaderControl1.Select = "index";
-        if (Request.QueryString["del"] != null)
+        if (Request.QueryString["del"] != null && IsToken)
         {
             friendLink.Delete(int.Parse(Request.QueryString["del"].ToString()));
             this.SetSuccess("删除成功");
@@ -64,7 +64,7 @@ public partial class WebPage_Index_YouqingLianjie : Maticsoft.Web.SystemBBasePag
                 data.Append("<td width='200' nowrap>" + dt.Rows[i]["url"] + "</td>");
                 data.Append("<td width='80%' nowrap>" + dt.Rows[i]["Logo"] + "</td>");
                 data.Append("<td width='60' nowrap>" + dt.Rows[i]["Sort_order"] + "</td>");
-                data.Append("<td width='120' colspan='2' nowrap> <a class='ajaxlink' href='/ajax/misc.aspx?action=link&id=" + dt.Rows[i]["Id"] + "'>编缉</a> | <a class=\"remove-record\" href='Index-YouqingLianjie.aspx?del=" + dt.Rows[i]["Id"] + "&pageIndex=" + this.AspNetPager1.CurrentPageIndex + "&where=" + DESEncrypt.Encrypt(sql, "type") + "'>删除</a></td>");
+                data.Append("<td width='120' colspan='2' nowrap> <a class='ajaxlink' href='/ajax/misc.aspx?action=link&id=" + dt.Rows[i]["Id"] + "'>编缉</a> | <a class=\"remove-record\" href='Index-YouqingLianjie.aspx?del=" + dt.Rows[i]["Id"] + "&token=" + Token + "&pageIndex=" + this.AspNetPager1.CurrentPageIndex + "&where=" + DESEncrypt.Encrypt(sql, "type") + "'>删除</a></td>");
                 data.Append("</tr>");
 
             }

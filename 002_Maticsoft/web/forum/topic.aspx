@@ -18,14 +18,14 @@
     <h2><%= topicmodel.Title %></h2>
     <div class="topic">
         <p class="author"><%= usermodel == null ? "" : usermodel.Username %> 发表于 <%= Gettime(topicmodel.Id) %>
-        <% if (AsUser != null && AsUser.Manager == "Y") { %> | <a href="topic.aspx?id=<%= topicmodel.Id %>&top=<%= topicmodel.Id %>"><%= topicmodel.Head != 0 ? "取消置顶" : "置顶" %></a> | <a href="topic.aspx?bbsid=<%= topicmodel.Id %>" class="remove-record">删除</a><% } %></p>
+        <% if (AsUser != null && AsUser.Manager == "Y") { %> | <a href="topic.aspx?id=<%= topicmodel.Id %>&top=<%= topicmodel.Id %>"><%= topicmodel.Head != 0 ? "取消置顶" : "置顶" %></a> | <a href="topic.aspx?bbsid=<%= topicmodel.Id %>&token=<%= Token %>" class="remove-record">删除</a><% } %></p>
         <div class="content"><%= topicmodel.Content %></div>
     </div>
     <h3>回复</h3>
     <ul class="replies">
         <% foreach (Maticsoft.Model.topic r in bbslist) { usermodel = userbll.GetModel(r.User_id); %>
         <li><p class="author"><%= usermodel == null ? "" : usermodel.Username %> <%= r.create_time.ToString("yyyy-MM-dd HH:mm") %>
-            <% if (AsUser != null && AsUser.Manager == "Y") { %> <a href="topic.aspx?id=<%= topicmodel.Id %>&del=<%= r.Id %>" class="remove-record">删除</a><% } %></p>
+            <% if (AsUser != null && AsUser.Manager == "Y") { %> <a href="topic.aspx?id=<%= topicmodel.Id %>&del=<%= r.Id %>&token=<%= Token %>" class="remove-record">删除</a><% } %></p>
             <div class="content"><%= r.Content %></div></li>
         <% } %>
     </ul>

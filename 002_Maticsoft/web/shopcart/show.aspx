@@ -22,7 +22,7 @@
             <td><%= ASSystem.Currency %><span class="price"><%= c.Price %></span></td>
             <td><input type="text" size="4" class="quantity" value="<%= c.Quantity %>" onchange="setnum('<%= c.Qid %>', this.value)" /></td>
             <td><%= ASSystem.Currency %><span class="subtotal"><%= c.Price * c.Quantity %></span></td>
-            <td><a href="/ajax/car.aspx?delid=<%= c.Qid %>">删除</a></td>
+            <td><a href="/ajax/car.aspx?delid=<%= c.Qid %>&token=<%= Token %>">删除</a></td>
         </tr>
         <% } %>
     </table>

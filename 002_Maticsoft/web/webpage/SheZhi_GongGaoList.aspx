@@ -19,7 +19,7 @@
         <% foreach (Maticsoft.Model.Location x in locationlist) { %>
         <tr><td><%= x.id %></td><td><%= x.width %></td><td><%= x.locationname %></td><td><%= Get(x.location.ToString()) %></td><td><%= x.height %></td>
             <td><%= GetVis(x.visibility.ToString()) %></td><td><%= x.Begintime.ToString("yyyy-MM-dd") %></td><td><%= x.Endtime.ToString("yyyy-MM-dd") %></td><td><%= x.createdate %></td>
-            <td><a href="SheZhi_Guangao.aspx?id=<%= x.id %>">编辑</a> <a class="remove-record" href="SheZhi_GongGaoList.aspx?deid=<%= x.id %>">删除</a></td></tr>
+            <td><a href="SheZhi_Guangao.aspx?id=<%= x.id %>">编辑</a> <a class="remove-record" href="SheZhi_GongGaoList.aspx?deid=<%= x.id %>&token=<%= Token %>">删除</a></td></tr>
         <% } %>
     </table>
     <uc:FooterControl ID="FooterControl1" runat="server" />

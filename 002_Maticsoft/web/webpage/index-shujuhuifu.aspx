@@ -17,7 +17,7 @@
         <tr><th></th><th>文件</th><th>大小</th><th>时间</th><th>操作</th></tr>
         <% foreach (System.Data.DataRow f in files) { %>
         <tr><td><input type="radio" name="filename" value="<%= f["name"] %>" /></td><td><%= f["name"] %></td><td><%= f["size"] %></td><td><%= f["time"] %></td>
-            <td><a class="remove-record" href="index-shujuhuifu.aspx?del=<%= HttpUtility.UrlEncode(f["name"].ToString()) %>">删除</a></td></tr>
+            <td><a class="remove-record" href="index-shujuhuifu.aspx?del=<%= HttpUtility.UrlEncode(f["name"].ToString()) %>&token=<%= Token %>">删除</a></td></tr>
         <% } %>
     </table>
     <input type="submit" name="buttontype" value="恢复" />

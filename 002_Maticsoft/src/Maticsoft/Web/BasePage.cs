@@ -216,6 +216,24 @@ namespace Maticsoft.Web
         {
             return IsManage && AsUser.Auth != null && AsUser.Auth.Contains("{" + key + "}");
         }
+        /// <summary>
+        /// 本会话的随机令牌, 删除链接带上它 (token=...), 别站的链接或图片不知道它, 删不了数据
+        /// </summary>
+        public string Token
+        {
+            get
+            {
+                if (Session["token"] == null) Session["token"] = Guid.NewGuid().ToString("N");
+                return Session["token"].ToString();
+            }
+        }
+        /// <summary>
+        /// 请求带有本会话的令牌: 删除之前核对
+        /// </summary>
+        public bool IsToken
+        {
+            get { return Request.QueryString["token"] == Token; }
+        }
         #endregion
 
         #region Cookie

@@ -52,7 +52,7 @@ namespace Maticsoft.Web
                 Session.Remove("lastTime");
             }
             //删除订单
-            if (Request.QueryString["delete"] != null)
+            if (Request.QueryString["delete"] != null && IsToken)
             {
                 //删除订单 删除之前恢复优惠券
                 deleteOrder(Convert.ToInt32(Request["teamid"]), Convert.ToInt32(Request.QueryString["delete"]));

@@ -30,7 +30,7 @@ namespace Maticsoft.Web
 
             if (!IsPostBack)
             {
-                if (Request.QueryString["remove"] != null && Request.QueryString["remove"].ToString() != "")
+                if (Request.QueryString["remove"] != null && Request.QueryString["remove"].ToString() != "" && IsToken)
                 {
                     cate.Delete(Convert.ToInt32(Request.QueryString["remove"].ToString()));
                     SetSuccess("删除成功");
@@ -104,7 +104,7 @@ namespace Maticsoft.Web
                         str.Append("<td>" + dr["Sort_order"] + "</td>");
                         str.Append("<td class='op'>");
                         str.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=categoryedit&zone=" + dr["Zone"] + "&update=" + dr["Id"] + "'>编辑</a>｜");
-                        str.Append("<a class=\"remove-record\" href='Type_Chengshi.aspx?remove=" + dr["Id"] + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "&where=" + DESEncrypt.Encrypt(sql, "type") + "' >删除</a>");
+                        str.Append("<a class=\"remove-record\" href='Type_Chengshi.aspx?remove=" + dr["Id"] + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "&where=" + DESEncrypt.Encrypt(sql, "type") + "' >删除</a>");
                         str.Append("</td>");
                         str.Append("</tr>");
 

@@ -44,7 +44,7 @@ namespace DallaVan.Web.WebPage
             {
                 //删除订单
                 orderId = Helper.GetInt(Request["delete"], 0);
-                if (orderId > 0)
+                if (orderId > 0 && IsToken)
                 {
                     string err = ActionHelper.Manager_DeleteOrder(orderId, AsUser.Id);//执行
                     if (err == string.Empty)

@@ -41,7 +41,7 @@ namespace DallaVan.Web.WebPage
             }//删除订单
             else {
                 id = Utils.Helper.GetInt(Request["delete"], 0);
-                if (id > 0) {
+                if (id > 0 && IsToken) {
                     result = Utils.ActionHelper.Manager_DeleteOrder(id, AsUser.Id);
                     if (result == string.Empty) {
                         this.SetSuccess("订单ID" + id + "删除成功");
@@ -114,10 +114,10 @@ namespace DallaVan.Web.WebPage
                         link.Text = "<a class='ajaxlink' href='/ajax/manage.aspx?action=orderview&amp;orderview=" + data["order_id"] + "'>详情</a>";
                     }
                     else if (data["state"].ToString() == "cancel") {
-                        link.Text = "<a href='Dingdan_DangqiDingdan.aspx?delete=" + data["order_id"] + "' ask='确定删除本单吗？'>删除</a>｜<a class='ajaxlink' href='/ajax/manage.aspx?action=orderview&amp;orderview=" + data["order_id"] + "'>详情</a>";
+                        link.Text = "<a href='Dingdan_DangqiDingdan.aspx?delete=" + data["order_id"] + "&token=" + Token + "' ask='确定删除本单吗？'>删除</a>｜<a class='ajaxlink' href='/ajax/manage.aspx?action=orderview&amp;orderview=" + data["order_id"] + "'>详情</a>";
                     }
                     else if (data["state"].ToString() == "unpay") {
-                        link.Text = "<a href='Dingdan_DangqiDingdan.aspx?id=" + data["order_id"] + "' ask='确定本单为现金付款?'>现金</a>｜" + "<a href='Dingdan_DangqiDingdan.aspx?delete=" + data["order_id"] + "' ask='确定删除本单吗？'>删除</a>｜" + "<a class='ajaxlink' href='/ajax/manage.aspx?action=orderview&amp;orderview=" + data["order_id"] + "'>详情</a>";
+                        link.Text = "<a href='Dingdan_DangqiDingdan.aspx?id=" + data["order_id"] + "' ask='确定本单为现金付款?'>现金</a>｜" + "<a href='Dingdan_DangqiDingdan.aspx?delete=" + data["order_id"] + "&token=" + Token + "' ask='确定删除本单吗？'>删除</a>｜" + "<a class='ajaxlink' href='/ajax/manage.aspx?action=orderview&amp;orderview=" + data["order_id"] + "'>详情</a>";
                     }
                     else if(data["state"].ToString() == "refund") {//退款
                         link.Text ="<a class='ajaxlink' href='/ajax/manage.aspx?action=orderview&amp;orderview=" + data["order_id"] + "'>详情</a>";

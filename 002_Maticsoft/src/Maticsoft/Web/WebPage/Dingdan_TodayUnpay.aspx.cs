@@ -56,7 +56,7 @@ namespace Maticsoft.Web.WebPage
                 this.UpdadteFlow(Convert.ToInt32(base.Request["id"].ToString()));
                 this.Updateorder(Convert.ToInt32(base.Request["id"].ToString()));
             }
-            if (base.Request.QueryString["delete"] != null)
+            if (base.Request.QueryString["delete"] != null && base.IsToken)
             {
                 this.deleteOrder(int.Parse(base.Request.QueryString["delete"].ToString()));
                 base.SetSuccess("删除成功！");
@@ -201,7 +201,7 @@ namespace Maticsoft.Web.WebPage
                         builder2.Append("<td><span class='money'>" + str3 + "</span>" + row["Origin"] + "</td>");
                         builder2.Append("<td><span class='money'>" + str3 + "</span>" + row["Credit"] + "</td>");
                         builder2.Append("<td><span class='money'>" + str3 + "</span>" + row["Money"] + "</td>");
-                        builder2.Append("<td class='op' nowrap><a ask='确定本单为现金付款?' href='Dingdan_Unpay.aspx?id=" + row["Id"] + "'>现金</a>｜<a href='Dingdan_Unpay.aspx?delete=" + row["Id"] + "' class=''>删除</a></td>");
+                        builder2.Append("<td class='op' nowrap><a ask='确定本单为现金付款?' href='Dingdan_Unpay.aspx?id=" + row["Id"] + "'>现金</a>｜<a href='Dingdan_Unpay.aspx?delete=" + row["Id"] + "&token=" + base.Token + "' class=''>删除</a></td>");
                         builder2.Append("</tr>");
                         num++;
                     }

@@ -48,7 +48,7 @@ namespace Maticsoft.Web.WebPage
                 {
                     getContent();
                 }
-                if (Request.QueryString["del"] != null && Request.QueryString["image"] != null)
+                if (Request.QueryString["del"] != null && Request.QueryString["image"] != null && IsToken)
                 {
                     Maticsoft.Model.Team team = teams.GetModel(int.Parse(Request.QueryString["del"].ToString()));
                     int image = int.Parse(Request.QueryString["image"].ToString());
@@ -260,11 +260,11 @@ namespace Maticsoft.Web.WebPage
                 {
                     this.hfimg1.Value = model.Image1;
 
-                    this.lblImg1.InnerHtml = "" + model.Image1 + "<span>&nbsp;&nbsp;</span><a href='Project_BianjiXiangmu.aspx?del=" + model.Id + "&image=1'>删除</a>";
+                    this.lblImg1.InnerHtml = "" + model.Image1 + "<span>&nbsp;&nbsp;</span><a href='Project_BianjiXiangmu.aspx?del=" + model.Id + "&image=1&token=" + Token + "'>删除</a>";
                 }
                 if (model.Image2 != "")
                 {
-                    this.lblImg2.InnerHtml = "" + model.Image2 + "<span>&nbsp;&nbsp;</span><a href=' Project_BianjiXiangmu.aspx?del=" + model.Id + "&image=2'>删除</a>";
+                    this.lblImg2.InnerHtml = "" + model.Image2 + "<span>&nbsp;&nbsp;</span><a href=' Project_BianjiXiangmu.aspx?del=" + model.Id + "&image=2&token=" + Token + "'>删除</a>";
                 }
                 else
                 {

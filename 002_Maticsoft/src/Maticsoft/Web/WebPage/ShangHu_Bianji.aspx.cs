@@ -63,7 +63,7 @@ namespace Maticsoft.Web.WebPage
 				{
 					getContent(int.Parse(Request.QueryString["Id"].ToString()));
 				}
-				if (Request.QueryString["del"] != null && Request.QueryString["image"] != null)
+				if (Request.QueryString["del"] != null && Request.QueryString["image"] != null && IsToken)
 				{
 					int id = int.Parse(Request.QueryString["del"].ToString());
 					int image = int.Parse(Request.QueryString["image"].ToString());
@@ -178,12 +178,12 @@ namespace Maticsoft.Web.WebPage
 				if (patn.Image1 != "")
 				{
 					hfimg1.Value = patn.Image1;
-					this.lblImg1.InnerHtml = patn.Image1 + "<span>&nbsp;&nbsp;</span><a href='ShangHu_Bianji.aspx?del=" + patn.Id + "&image=1'>删除</a>";
+					this.lblImg1.InnerHtml = patn.Image1 + "<span>&nbsp;&nbsp;</span><a href='ShangHu_Bianji.aspx?del=" + patn.Id + "&image=1&token=" + Token + "'>删除</a>";
 				}
 				if (patn.Image2 != "")
 				{
 					hfimg2.Value = patn.Image2;
-					this.lblImg2.InnerHtml = patn.Image2 + "<span>&nbsp;&nbsp;</span><a href='ShangHu_Bianji.aspx?del=" + patn.Id + "&image=2'>删除</a>";
+					this.lblImg2.InnerHtml = patn.Image2 + "<span>&nbsp;&nbsp;</span><a href='ShangHu_Bianji.aspx?del=" + patn.Id + "&image=2&token=" + Token + "'>删除</a>";
 				}
 				shangwuMingcheng.Value = patn.Title;
 				homepage.Value = patn.Homepage;

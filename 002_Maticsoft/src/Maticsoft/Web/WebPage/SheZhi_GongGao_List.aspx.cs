@@ -32,7 +32,7 @@ namespace Maticsoft.Web.WebPage
 
             if (!this.Page.IsPostBack)
             {
-                if (Request["deid"] != null)
+                if (Request["deid"] != null && IsToken)
                 {
                     if (Utils.Utility.IsNum(Request["deid"].ToString()))
                     {

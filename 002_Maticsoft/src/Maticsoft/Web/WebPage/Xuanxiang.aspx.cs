@@ -22,7 +22,7 @@ namespace Maticsoft.Web.WebPage
             base.OnLoad(e);
             HeaderControl1.Select = "diaocha";
             DiaoCha1.Select = "Wenti";
-            if (Request.QueryString["del"] != null)
+            if (Request.QueryString["del"] != null && IsToken)
             {
                 voo.Delete(int.Parse(Request.QueryString["del"].ToString()));
                 this.SetSuccess("删除成功！");
@@ -125,7 +125,7 @@ namespace Maticsoft.Web.WebPage
                         contentbuilder.Append("<a href='DiaoCha_Wenti_Xuanxiang.aspx?action=0&opid=" + dr["id"] + "&id=" + Request.QueryString["id"] + "'>隐藏</a>");
                     }
                     contentbuilder.Append("<a href='DiaoCha_Wenti_Xuanxiang_Bianji.aspx?question_id=" + Id + "&id=" + dr["Id"] + "'>编辑</a>");
-                    contentbuilder.Append("<a class=\"remove-record\" href=\"DiaoCha_Wenti_Xuanxiang.aspx?del=" + dr["id"] + "&id=" + Request.QueryString["id"].ToString() + "\">删除</a>");
+                    contentbuilder.Append("<a class=\"remove-record\" href=\"DiaoCha_Wenti_Xuanxiang.aspx?del=" + dr["id"] + "&token=" + Token + "&id=" + Request.QueryString["id"].ToString() + "\">删除</a>");
                     contentbuilder.Append("</td>");
                     contentbuilder.Append("</tr>");
                 }

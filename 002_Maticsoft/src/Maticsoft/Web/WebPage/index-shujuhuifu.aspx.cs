@@ -44,7 +44,7 @@ namespace Maticsoft.Web.WebPage
                 }
             }
             string del = Utils.Helper.GetString(Request["del"], string.Empty);
-            if (del != string.Empty)
+            if (del != string.Empty && IsToken)
             {
                 string file = Server.MapPath("~/backup/" + del);
                 if (System.IO.File.Exists(file))

@@ -32,7 +32,7 @@ namespace Maticsoft.Web.ajax
                 {
                     AddCar(Request["id"].ToString());
                 }
-                if (Request["delid"] != null)
+                if (Request["delid"] != null && IsToken)
                 {
                     delete(Request["delid"].ToString());
                 }

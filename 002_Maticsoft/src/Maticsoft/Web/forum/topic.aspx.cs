@@ -36,7 +36,7 @@ namespace Maticsoft.Web.forum
                     return;
                 }
             }
-            if (Request["del"] != null)
+            if (Request["del"] != null && IsManage && IsToken)
             {
                 if (Utils.Utility.IsNum(Request["del"].ToString()))
                 {
@@ -78,7 +78,7 @@ namespace Maticsoft.Web.forum
                     return;
                 }
             }
-            if (Request["bbsid"] != null)
+            if (Request["bbsid"] != null && IsManage && IsToken)
             {
                 if (Utils.Utility.IsNum(Request["bbsid"].ToString()))
                 {
