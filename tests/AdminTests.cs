@@ -215,14 +215,15 @@ namespace Maticsoft.Tests
             site.Sql("insert into Invite(User_id,Admin_id,User_ip,Other_user_id,Other_user_ip,Team_id,Pay,Credit,Buy_time,Create_time) values(" + inviter + ",0,'',"
                 + invitee + ",''," + team + ",'Y',0,getdate(),getdate())");
             string cancel = site.Sql("select max(Id) from Invite where User_id=" + inviter).ToString();
-            Assert.Contains("confir=" + pay, admin.Get("webpage/Index-YaoqingFanli.aspx"));
+            string list = admin.Get("webpage/Index-YaoqingFanli.aspx");
+            Assert.Contains("confir=" + pay, list);
 
             admin.Get("webpage/Index-YaoqingFanli.aspx?confir=" + pay);
             Assert.Equal(5m, Convert.ToDecimal(site.Sql("select Money from [User] where Id=" + inviter)));
             Assert.Equal(5, Convert.ToInt32(site.Sql("select Credit from Invite where Id=" + pay)));
             Assert.Contains("h12inviter", admin.Get("webpage/Index-YaoqingFanli.aspx?s=P"));
 
-            admin.Get("webpage/Index-YaoqingFanli.aspx?del=" + cancel);
+            admin.Get("webpage/" + Link(list, "Index-YaoqingFanli.aspx?del=" + cancel + "&"));
             Assert.Equal("C", site.Sql("select Pay from Invite where Id=" + cancel));
             Assert.Equal(5m, Convert.ToDecimal(site.Sql("select Money from [User] where Id=" + inviter)));
 

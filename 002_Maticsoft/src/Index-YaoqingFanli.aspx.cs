@@ -44,7 +44,7 @@ public class WebPage_Index_YaoqingFanli : Maticsoft.Web.HelpBBasePage
         {
             GetFanli(Convert.ToInt32(Request["confir"]));
         }
-        if(Request["del"]!=null)
+        if(Request["del"]!=null && IsToken)
         {
             NoRule(Convert.ToInt32(Request["del"]));
         }
@@ -287,7 +287,7 @@ public class WebPage_Index_YaoqingFanli : Maticsoft.Web.HelpBBasePage
                 all2.Append("<td width='140' style='height: 42px'>" + m.Create_time + "</td>");
                 if (type == "Y")
                 {
-                    all2.Append("<td width='150' style='height: 42px'><a href='Index-YaoqingFanli.aspx?confir=" + m.Id + "'>确认</a> | <a href='Index-YaoqingFanli.aspx?del=" + m.Id + "'>取消</a></td>");
+                    all2.Append("<td width='150' style='height: 42px'><a href='Index-YaoqingFanli.aspx?confir=" + m.Id + "'>确认</a> | <a href='Index-YaoqingFanli.aspx?del=" + m.Id + "&token=" + Token + "'>取消</a></td>");
                 }
                 else
                 {
