@@ -139,6 +139,22 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void AnAnsweredQuestionShowsOnTheDealPageAsTyped()
+        {
+            int team = Deal("h7 ask deal");
+            int seconds = Deal("h7 ask seconds");
+            site.Sql("update Team set Team_type='seconds' where Id=" + seconds);
+            Browser b = site.SignUp("h7asker", "pass123");
+            foreach (string view in new[] { "team_view.aspx?id=" + team, "team_view_seconds.aspx?id=" + seconds })
+            {
+                string page = b.Post("UserControls/" + view, b.Get("UserControls/" + view), "blockask1%24consult_content="
+                    + Uri.EscapeDataString("h7 Tom & Jerry " + view) + "&blockask1%24commit=" + Uri.EscapeDataString("提交"));
+                site.Sql("update ask set Comment='h7 Yes' where Content='h7 Tom & Jerry " + view + "'");
+                Assert.Contains("<p class=\"text\">h7 Tom &amp; Jerry " + view + "</p>", b.Get("UserControls/" + view));
+            }
+        }
+
+        [Fact]
         public void EmailSubscriptionNewsletterAndUnsubscribe()
         {
             int team = Deal("h10 newsletter deal");

@@ -175,6 +175,43 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void ASecondsDealWithoutAPerUserLimitTakesRepeatBuyers()
+        {
+            Browser b = site.SignUp("dp7again", "pass123");
+            int user = Convert.ToInt32(site.Sql("select Id from [User] where Username='dp7again'"));
+            site.Sql("insert into [Order](User_id,Team_id,State,Quantity,Price,Origin,Money) values(" + user + "," + d.Seconds + ",'pay',1,1,1,1)");
+            site.Sql("update Team set Max_number=100, Per_number=0 where Id=" + d.Seconds);
+            try
+            {
+                Assert.DoesNotContain("达到上限", b.Get("team.aspx?id=" + d.Seconds));
+                Assert.DoesNotContain("达到上限", b.Get("UserControls/treemore2.aspx?id=" + d.Seconds));
+            }
+            finally
+            {
+                site.Sql("update Team set Max_number=0, Per_number=5 where Id=" + d.Seconds);
+                site.Sql("delete from [Order] where User_id=" + user);
+            }
+        }
+
+        [Fact]
+        public void ADealsPagesDescribeItAndAskAboutIt()
+        {
+            site.Sql("update Team set Summary='Tom & Jerry <b>' where Id=" + d.DealA2);
+            try
+            {
+                Browser b = InCity("dp7a");
+                string page = b.Get("UserControls/treemore2.aspx?id=" + d.DealA2);
+                Assert.Contains("<meta name=\"description\" content=\"Tom &amp; Jerry &lt;b&gt;\" />", page);
+                Assert.Contains("team/ask.aspx?id=" + d.DealA2, page);
+                Assert.Contains("<meta name=\"description\" content=\"Tom &amp; Jerry &lt;b&gt;\" />", b.Get("team.aspx?id=" + d.DealA2));
+            }
+            finally
+            {
+                site.Sql("update Team set Summary='dp7甲城火锅简介' where Id=" + d.DealA2);
+            }
+        }
+
+        [Fact]
         public void MultiDealHomePageWhenTheSettingsAskForIt()
         {
             Browser b = InCity("dp7a");

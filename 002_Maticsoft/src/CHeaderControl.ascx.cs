@@ -138,7 +138,7 @@ public class UserControls_CHeaderControl : BaseUserControl
             invitecredit = Utils.Helper.GetInt(Math.Floor(ASSystem.Invitecredit), 0);
             abbreviation = ASSystem.abbreviation;
         }
-        if (ASSystem.GouwuChe > 0)
+        if (ASSystem != null && ASSystem.GouwuChe > 0)
         {
             if (url.IndexOf("/shopcart/show.aspx") < 0)
             {

@@ -176,7 +176,7 @@ namespace Maticsoft.Web.UserControls
             if (CurrentTeam != null)
             {
                 if (CurrentTeam != null && ASSystem.Description == string.Empty)
-                    this.Page.Header.Controls.Add(new System.Web.UI.LiteralControl("<meta name=\"description\" content=\"" + CurrentTeam.Summary.Replace("\r\n", "") + "\" />\r\n"));
+                    this.Page.Header.Controls.Add(new System.Web.UI.LiteralControl("<meta name=\"description\" content=\"" + Server.HtmlEncode(CurrentTeam.Summary.Replace("\r\n", "")) + "\" />\r\n"));
                 this.SetTitle(CurrentTeam.Title);//项目标题
                 buyurl = this.Page.ResolveUrl("~/ajax/car.aspx?id="+CurrentTeam.Id);//购买地址
                 if(ASUser != null){
@@ -308,7 +308,7 @@ namespace Maticsoft.Web.UserControls
                     Maticsoft.Model.UserInfo usermodel = userbll.GetModel(int.Parse(dr["User_id"].ToString()));//查询用户信息
                     strb.Append("<p class=\"user\"><strong>" + usermodel.Username + "</strong><span>" + DateTime.Parse(dr["Create_time"].ToString()).ToString("yy-MM-dd") + "</span></p>");
                     strb.Append("<div class=\"clear\"></div>");
-                    strb.Append("<p class=\"text\">" + dr["Content"].ToString() + "</p>");
+                    strb.Append("<p class=\"text\">" + Server.HtmlEncode(dr["Content"].ToString()) + "</p>");
                     strb.Append("<p class=\"reply\"><strong>回复：</strong>" + dr["Comment"] + "</p>");//不同用户咨询信息
                     strb.Append("</div>");
                     strb.Append("</li>");

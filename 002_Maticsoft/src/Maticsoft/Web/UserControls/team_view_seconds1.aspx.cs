@@ -169,7 +169,7 @@ namespace Maticsoft.Web.UserControls{
                     {
                         if (orderlist.Count != 0)
                         {
-                            if (orderlist.Count >= CurrentTeam.Per_number)
+                            if (CurrentTeam.Per_number > 0 && orderlist.Count >= CurrentTeam.Per_number)
                             {
                                 SetError("您购买本单产品的数量已经达到上限，快去关注一下其他产品吧！");
                             }
@@ -273,7 +273,7 @@ namespace Maticsoft.Web.UserControls{
                     Maticsoft.Model.UserInfo usermodel = userbll.GetModel(int.Parse(dr["User_id"].ToString()));
                     strb.Append("<p class=\"user\"><strong>" + usermodel.Username + "</strong><span>" + DateTime.Parse(dr["Create_time"].ToString()).ToString("yy-MM-dd") + "</span></p>");
                     strb.Append("<div class=\"clear\"></div>");
-                    strb.Append("<p class=\"text\">" + dr["Content"].ToString() + "</p>");
+                    strb.Append("<p class=\"text\">" + Server.HtmlEncode(dr["Content"].ToString()) + "</p>");
                     strb.Append("<p class=\"reply\"><strong>回复：</strong>" + dr["Comment"] + "</p>");
                     strb.Append("</div>");
                     strb.Append("</li>");

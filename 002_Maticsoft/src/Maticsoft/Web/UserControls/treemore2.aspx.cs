@@ -175,7 +175,7 @@ namespace Maticsoft.Web.UserControls
             if (CurrentTeam != null)
             {
                 if (CurrentTeam != null && ASSystem.Description == string.Empty)
-                    this.Page.Header.Controls.Add(new LiteralControl("<meta name=\"description\" content=\"" + CurrentTeam.Summary.Replace("\r\n", "") + "\" />\r\n"));
+                    this.Page.Header.Controls.Add(new LiteralControl("<meta name=\"description\" content=\"" + Server.HtmlEncode(CurrentTeam.Summary.Replace("\r\n", "")) + "\" />\r\n"));
                 orderlist = orderbll.GetByUserid(userbll.Getuserid(UserName), CurrentTeam.Id);
                 if (CurrentTeam.Buyonce == "Y")
                 {  //产品秒杀、团购、热销为唯一 产品
@@ -193,7 +193,7 @@ namespace Maticsoft.Web.UserControls
                     {
                         if (orderlist.Count != 0)
                         {
-                            if (orderlist.Count >= CurrentTeam.Per_number)
+                            if (CurrentTeam.Per_number > 0 && orderlist.Count >= CurrentTeam.Per_number)
                             {
                                 SetError("您购买本单产品的数量已经达到上限，快去关注一下其他产品吧！");
                             }
@@ -252,8 +252,8 @@ namespace Maticsoft.Web.UserControls
                     System.Data.DataTable dt = Maticsoft.DBUtility.DbHelperSQL.SelectByFilter("*", "", "sort_order desc,Begin_time desc,id desc", "(select top " + consalenum + " * from team where " + strwhere + " order by  sort_order desc,Begin_time desc,id desc ) as t1");
                     Maticsoft.BLL.Team tbll = new Maticsoft.BLL.Team();
                     otherteams = tbll.DataTableToList(dt);
-                    if (base.CurrentTeam != null)
-                        blockask1.UpdateView( base.CurrentTeam, true);
+                    if (CurrentTeam != null)
+                        blockask1.UpdateView(CurrentTeam, true);
                 }
             }
         }
