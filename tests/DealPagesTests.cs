@@ -149,6 +149,7 @@ namespace Maticsoft.Tests
             Assert.Equal("", b.Get("team.aspx?id=abc").Trim());
             Assert.Equal("", b.Get("team.aspx?id=99999999").Trim());
             Assert.Contains("参数错误！", b.Get("partner.aspx?id=abc"));
+            Assert.Contains("参数错误！", b.Get("partner.aspx?id=99999999"));
             Assert.Contains("参数有误！", b.Get("team/index.aspx?gid=abc"));
         }
 
@@ -159,7 +160,6 @@ namespace Maticsoft.Tests
             string page = b.Get("team/index.aspx");
             Match info = Regex.Match(page, "共(\\d+)条 1/(\\d+)页");
             Assert.True(info.Success && int.Parse(info.Groups[2].Value) >= 2, page);
-            Assert.DoesNotContain("dp7已结束失败", page);
             string second = PageTo(b, "team/index.aspx", page, 2);
             Assert.Contains("共" + info.Groups[1].Value + "条 2/", second);
             Assert.NotEqual(Regex.Match(page, "<ul class=\"deals\">.*?</ul>", RegexOptions.Singleline).Value,
@@ -168,10 +168,30 @@ namespace Maticsoft.Tests
             Assert.Contains("七甲城正在进行的团购", page);
             Assert.Contains("dp7甲城火锅", page);
             Assert.DoesNotContain("dp7乙城小笼", page);
+            Assert.Contains("折扣：<strong class=\"discount\">5折</strong>", page);
             page = b.Get("team/seconds.aspx");
             Assert.Contains("dp7秒杀电视", page);
             Assert.DoesNotContain("dp7热销茶叶", page);
             Assert.Contains("dp7热销茶叶", b.Get("team/goods.aspx"));
+        }
+
+        [Fact]
+        public void PastDealsLinkEachPictureAndShowFailuresWhenAsked()
+        {
+            Browser b = InCity("dp7a");
+            Assert.Contains("class=\"isopenlink\" title=\"dp7已结束成功\" target=\"_blank\"></a>", b.Get("team/index.aspx?id=" + d.Ended));
+            object failure = site.Sql("select Displayfailure from [system] where Id=1");
+            site.Sql("update [system] set Displayfailure=1 where Id=1");
+            try
+            {
+                Assert.Contains("dp7已结束失败", b.Get("team/index.aspx?typeid=2&id=" + d.Failed));
+                site.Sql("update [system] set Displayfailure=0 where Id=1");
+                Assert.DoesNotContain("dp7已结束失败", b.Get("team/index.aspx?typeid=2&id=" + d.Failed));
+            }
+            finally
+            {
+                site.Sql("update [system] set Displayfailure=" + failure + " where Id=1");
+            }
         }
 
         [Fact]
@@ -290,6 +310,7 @@ namespace Maticsoft.Tests
             Assert.Contains("共21条 1/6页", page);
             string second = PageTo(b, "partner.aspx?id=" + d.Partner, page, 2);
             Assert.Contains("共21条 2/6页", second);
+            Assert.Contains("<td>团购次数</td><td>21</td>", second);
             Assert.Contains("/team.aspx?id=", second);
         }
 

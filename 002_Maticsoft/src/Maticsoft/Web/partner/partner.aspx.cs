@@ -63,8 +63,12 @@ namespace Maticsoft.Web.partner
                 }
                 else
                 {
-                    // GetModel's result is used here without a null check, unlike in initPro.
                     this.m_partner = this.b_partner.GetModel(int.Parse(str));
+                    if (this.m_partner == null)
+                    {
+                        this.SetError("参数错误！");
+                        return;
+                    }
                     this.strTitile = this.m_partner.Title;
                     this.strOther = this.m_partner.Other;
                     this.strPhone = this.m_partner.Phone;
@@ -189,12 +193,11 @@ namespace Maticsoft.Web.partner
 
         protected void pager_PageChanged(object sender, EventArgs e)
         {
-            // Without a non-empty id, a page change leaves the list unchanged. A non-numeric id
-            // throws in int.Parse here.
+            // Without a non-empty id, a page change leaves the list unchanged. initPage also
+            // refills the merchant's totals, which are plain fields and not kept in view state.
             if ((base.Request["id"] != null) && (base.Request["id"].ToString() != ""))
             {
-                string str = base.Request["id"].ToString();
-                this.initPro(int.Parse(str));
+                this.initPage();
             }
         }
     }

@@ -79,9 +79,7 @@ namespace Maticsoft.Web.team
                     builder.Append("</div>");
                     builder.Append("<div class=\"info\">");
                     builder.Append("<p class=\"total\"><strong class=\"count\">" + row["Now_number"] + "</strong>人购买</p>");
-                    // This discount is the raw ratio Team_price / Market_price. For example,
-                    // 60/100 prints "0.6折", not "6折". A zero market price gives Infinity or NaN.
-                    builder.Append("<p class=\"price\">原价：<strong class=\"old\"><span class=\"money\">¥</span>" + row["Market_price"].ToString() + "</strong><br />折扣：<strong class=\"discount\">" + (float.Parse(row["Team_price"].ToString()) / float.Parse(row["Market_price"].ToString())).ToString() + "折</strong><br />现价：<strong><span class=\"money\">¥</span>" + row["Team_price"].ToString() + "</strong><br />节省：<strong><span class=\"money\">¥</span>" + (float.Parse(row["Market_price"].ToString()) - float.Parse(row["Team_price"].ToString())).ToString() + "</strong><br /></p>");
+                    builder.Append("<p class=\"price\">原价：<strong class=\"old\"><span class=\"money\">¥</span>" + row["Market_price"].ToString() + "</strong><br />折扣：<strong class=\"discount\">" + Utils.WebSiteHelper.GetDiscount(Utils.Helper.GetDecimal(row["Market_price"], 0M), Utils.Helper.GetDecimal(row["Team_price"], 0M)) + "</strong><br />现价：<strong><span class=\"money\">¥</span>" + row["Team_price"].ToString() + "</strong><br />节省：<strong><span class=\"money\">¥</span>" + (float.Parse(row["Market_price"].ToString()) - float.Parse(row["Team_price"].ToString())).ToString() + "</strong><br /></p>");
                     builder.Append("</div>");
                     if (num3 == 1)
                     {

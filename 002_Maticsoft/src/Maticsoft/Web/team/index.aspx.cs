@@ -66,8 +66,6 @@ namespace Maticsoft.Web.team
                 Maticsoft.BLL.Category category = new Maticsoft.BLL.Category();
                 if (this.ASSystem != null)
                 {
-                    // The result flag is set only in this branch, so without a gid, failed deals
-                    // are always filtered out by initPage whatever Displayfailure says.
                     if (this.ASSystem.Displayfailure == 1)
                     {
                         this.result = true;
@@ -111,6 +109,10 @@ namespace Maticsoft.Web.team
                 Maticsoft.BLL.Category category2 = new Maticsoft.BLL.Category();
                 if (this.ASSystem != null)
                 {
+                    if (this.ASSystem.Displayfailure == 1)
+                    {
+                        this.result = true;
+                    }
                     if (this.ASSystem.cateteam == 1)
                     {
                         DataSet set2 = category2.GetList(" Zone='group' and Display='Y' order by Sort_order desc");
@@ -306,7 +308,7 @@ namespace Maticsoft.Web.team
                             {
                                 builder.Append("<div class='normal_off' ></div>");
                             }
-                            builder.Append("<a href=\"/team.aspx?id=" + row["id"].ToString() + "\" class=\"isopenlink\" title=\"" + row["Title"].ToString() + "\" target=\"_blank\"> width=\"200\" height=\"121\"></a>");
+                            builder.Append("<a href=\"/team.aspx?id=" + row["id"].ToString() + "\" class=\"isopenlink\" title=\"" + row["Title"].ToString() + "\" target=\"_blank\"></a>");
                             builder.Append("<a href=\"/team.aspx?id=" + row["id"].ToString() + "\" title=\"" + row["Title"].ToString() + "\" target=\"_blank\"><img alt=\"" + row["Title"].ToString() + "\" src=\"" + row["Image"].ToString() + "\" width=\"200\" height=\"121\"></a>");
                             builder.Append("</div>");
                             builder.Append("<div class=\"info\">");
