@@ -89,6 +89,18 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void ASuggestionFromAUserWithoutACityIsStored()
+        {
+            Browser b = site.SignUp("h7nocity", "pass123");
+            site.Sql("update [User] set City_id=null where Username='h7nocity'");
+            string form = b.Get("feedback/suggest.aspx");
+            b.Post("feedback/suggest.aspx", form, "feedbackfullname=h7nocity&feedbackemailaddress=h7nocity%40x.test"
+                + "&feedbacksuggest=h7+more+tea+deals&feedbacksubmit=" + Uri.EscapeDataString("提交"));
+            Assert.Equal("/feedback/success.aspx", b.Location);
+            Assert.Equal(0, Id("select City_id from Feedback where Content='h7 more tea deals'"));
+        }
+
+        [Fact]
         public void AnEmptySuggestionIsRefusedAndNothingStored()
         {
             Browser b = site.SignUp("h10empty", "pass123");
@@ -244,6 +256,7 @@ namespace Maticsoft.Tests
             int user = Id("select Id from [User] where Username='h10voter'");
             string form = b.Get("vote/index.aspx");
             Assert.Contains("h10 How did you find us", form);
+            Assert.Contains("<input type=\"radio\" id=\"label-" + q1 + "-" + other + "\"", form);
             string fields = "q=" + q1 + "&q=" + q2 + "&op" + q1 + "=" + other + "&txt" + other + "=h10+a+blog&op" + q2 + "=" + food
                 + "&op" + q2 + "=" + others + "&txt" + others + "=h10+shows&submit=" + Uri.EscapeDataString("提交");
             string page = b.Post("vote/index.aspx", form, fields);

@@ -61,8 +61,8 @@ namespace Maticsoft.Web.feedback
 
         protected void submit_ServerClick(object sender, EventArgs e)
         {
-            int UID = Int32.Parse(hfUID.Value);
-            int CityID = Int32.Parse(hfCityID.Value);
+            int UID = Utils.Helper.GetInt(hfUID.Value, 0);
+            int CityID = Utils.Helper.GetInt(hfCityID.Value, 0);
             string fullname = feedbackfullname.Value;
             string emailaddress = feedbackemailaddress.Value;
 

@@ -75,7 +75,7 @@ namespace Maticsoft.Web.vote
                                    string strIsInput = vr["is_input"].ToString();
                                    string strVID = vr["ID"].ToString();
 
-                                   sb.Append("<input type=\""+strType+"\" value=\""+strVID+"\"  name=\"op" + strID +"\" class=\"choice\"/>");
+                                   sb.Append("<input type=\""+strType+"\" id=\"label-"+strID+"-"+strVID+"\" value=\""+strVID+"\"  name=\"op" + strID +"\" class=\"choice\"/>");
 
                                    sb.Append("<label class=\"text\" for=\"label-"+strID+"-"+strVID+"\">"+strName+"</label>");
                                    
