@@ -145,15 +145,16 @@ namespace Maticsoft.Tests
             int team = Deal("h10 ask deal");
             Browser b = site.SignUp("h10asker", "pass123");
             string form = b.Get("team/ask.aspx?id=" + team);
-            string page = b.Post("team/ask.aspx?id=" + team, form, "team_id=" + team + "&parent_id=&consult_content=h10+Is+parking+free&commit=" + Uri.EscapeDataString("提交"));
+            string page = b.Post("team/ask.aspx?id=" + team, form, "team_id=" + team + "&parent_id=&consult_content=h10+Is+parking+free+%26+open&commit=" + Uri.EscapeDataString("提交"));
             Assert.Contains("您的问题已成功提交", page);
             Assert.DoesNotContain("h10 Is parking free", page);
-            Assert.Equal(team, Id("select Team_id from ask where Content='h10 Is parking free'"));
+            // stored as typed, and encoded where it is shown, as the deal page's own question form does
+            Assert.Equal(team, Id("select Team_id from ask where Content='h10 Is parking free & open'"));
 
             // the admin's answer, as the Q&A admin page stores it
-            site.Sql("update ask set Comment='h10 Yes, two hours' where Content='h10 Is parking free'");
+            site.Sql("update ask set Comment='h10 Yes, two hours' where Content='h10 Is parking free & open'");
             page = new Browser(site).Get("team/ask.aspx?id=" + team);
-            Assert.Matches("h10 Is parking free</p><p class=\"reply\"><strong>回复：</strong>h10 Yes, two hours", page);
+            Assert.Matches("h10 Is parking free &amp; open</p><p class=\"reply\"><strong>回复：</strong>h10 Yes, two hours", page);
         }
 
         [Fact]

@@ -199,16 +199,17 @@ namespace Maticsoft.Tests
         {
             Browser b = site.SignUp("dp7again", "pass123");
             int user = Convert.ToInt32(site.Sql("select Id from [User] where Username='dp7again'"));
-            site.Sql("insert into [Order](User_id,Team_id,State,Quantity,Price,Origin,Money) values(" + user + "," + d.Seconds + ",'pay',1,1,1,1)");
-            site.Sql("update Team set Max_number=100, Per_number=0 where Id=" + d.Seconds);
+            foreach (int deal in new[] { d.Seconds, d.Goods }) site.Sql("insert into [Order](User_id,Team_id,State,Quantity,Price,Origin,Money) values(" + user + "," + deal + ",'pay',1,1,1,1)");
+            site.Sql("update Team set Max_number=100, Per_number=0 where Id=" + d.Seconds + " or Id=" + d.Goods);
             try
             {
                 Assert.DoesNotContain("达到上限", b.Get("team.aspx?id=" + d.Seconds));
                 Assert.DoesNotContain("达到上限", b.Get("UserControls/treemore2.aspx?id=" + d.Seconds));
+                Assert.DoesNotContain("达到上限", b.Get("team.aspx?id=" + d.Goods));
             }
             finally
             {
-                site.Sql("update Team set Max_number=0, Per_number=5 where Id=" + d.Seconds);
+                site.Sql("update Team set Max_number=0, Per_number=5 where Id=" + d.Seconds + " or Id=" + d.Goods);
                 site.Sql("delete from [Order] where User_id=" + user);
             }
         }

@@ -66,7 +66,7 @@ namespace Maticsoft.Web.UserControls
             if (CurrentTeam != null)
             {
                 if (CurrentTeam != null && ASSystem.Description == string.Empty)
-                    this.Page.Header.Controls.Add(new System.Web.UI.LiteralControl("<meta name=\"description\" content=\"" + CurrentTeam.Summary.Replace("\r\n", "") + "\" />\r\n"));
+                    this.Page.Header.Controls.Add(new System.Web.UI.LiteralControl("<meta name=\"description\" content=\"" + Server.HtmlEncode(CurrentTeam.Summary.Replace("\r\n", "")) + "\" />\r\n"));
             }
 
             if (CurrentTeam != null)
@@ -89,7 +89,7 @@ namespace Maticsoft.Web.UserControls
                     {
                         if (orderlist.Count != 0)
                         {
-                            if (orderlist.Count >= CurrentTeam.Per_number) SetError("您购买本单产品的数量已经达到上限，快去关注一下其他产品吧！");
+                            if (CurrentTeam.Per_number > 0 && orderlist.Count >= CurrentTeam.Per_number) SetError("您购买本单产品的数量已经达到上限，快去关注一下其他产品吧！");
                         }
                     }
                 }

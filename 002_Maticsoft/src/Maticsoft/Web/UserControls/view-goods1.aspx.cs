@@ -99,7 +99,7 @@ namespace Maticsoft.Web.UserControls
                     {
                         if (orderlist.Count != 0)
                         {
-                            if (orderlist.Count >= CurrentTeam.Per_number)
+                            if (CurrentTeam.Per_number > 0 && orderlist.Count >= CurrentTeam.Per_number)
                             {
                                 SetError("您购买本单产品的数量已经达到上限，快去关注一下其他产品吧！");
                             }

@@ -135,7 +135,7 @@ namespace Maticsoft.Web.team
                                 Maticsoft.Model.UserInfo usermodel = userbll1.GetModel(int.Parse(dr["User_id"].ToString()));
                                 strHtml.Append("<p class=\"user\"><strong>" + usermodel.Username + "</strong><span>" + DateTime.Parse(dr["Create_time"].ToString()).ToString("yy-MM-dd") + "</span></p>");
                                 strHtml.Append("<div class=\"clear\"></div>");
-                                strHtml.Append("<p class=\"text\">" + dr["Content"].ToString() + "</p>");
+                                strHtml.Append("<p class=\"text\">" + Server.HtmlEncode(dr["Content"].ToString()) + "</p>");
                                 strHtml.Append("<p class=\"reply\"><strong>回复：</strong>" + dr["Comment"] + "</p>");
                                 strHtml.Append("</div>");
                                 strHtml.Append("</li>");
@@ -202,7 +202,7 @@ namespace Maticsoft.Web.team
                         }
                     }
                 }
-                model.Content = Server.HtmlEncode(consult_content.Value);
+                model.Content = consult_content.Value;
 
                 if ((consult_content.Value.IndexOf("<") != -1) || (consult_content.Value.IndexOf(">") != -1))
                 {
