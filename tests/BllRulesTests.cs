@@ -38,7 +38,7 @@ namespace Maticsoft.Tests
         [Fact]
         public void CartOrderNumberCarriesTheUser()
         {
-            Assert.Matches(@"^0as42as0as\d{6}$", Maticsoft.BLL.Order.orderid("42"));
+            Assert.Matches(@"^0as42as0as" + System.DateTime.Now.ToString("yyyyMMdd") + @"\d{6}$", Maticsoft.BLL.Order.orderid("42"));
         }
     }
 }

@@ -224,6 +224,25 @@ namespace Maticsoft.Tests
             Assert.Equal("/order/success.aspx", b.Location);
         }
 
+        [Fact]
+        public void CheckingOutGivesAPayIdThatNoOtherOrderHas()
+        {
+            string name;
+            Browser b = Customer(0, out name);
+            int deal = Deal("express", 30, 5, 0);
+            int order = OrderId(Buy(b, deal, 1));
+            object user = Order(order, "User_id");
+            string page = b.Get("order/check.aspx?orderid=" + order);
+            // other orders already hold the pay ids of this second and the next
+            for (int s = 0; s < 2; s++)
+            {
+                site.Sql("insert into [Order](Pay_id,User_id,Team_id,State,Quantity,Origin) values('" + deal + "as" + user + "as" + order + "as"
+                    + DateTime.Now.AddSeconds(s).ToString("yyyyMMddHHmmss") + "'," + user + "," + deal + ",'unpay',1,35)");
+            }
+            b.Post("order/check.aspx?orderid=" + order, page, Form("paytype", "alipay", "btnadd", "确认订单，付款"));
+            Assert.Equal(1, site.Sql("select count(*) from [Order] where Pay_id=(select Pay_id from [Order] where Id=" + order + ")"));
+        }
+
         private static string Hmac(string key, params string[] values)
         {
             using (HMACMD5 h = new HMACMD5(Encoding.UTF8.GetBytes(key)))
@@ -403,7 +422,7 @@ namespace Maticsoft.Tests
             string gateway = b.Post("order/yeepay/Req.aspx", null, Fields(charge, "yeepay"));
             Assert.Equal("/yeepay/node", b.Location);
             string payId = Received(gateway, "p2_Order");
-            Assert.Matches("^0as\\d+as0as\\d{6}$", payId);
+            Assert.Matches("^0as\\d+as0as" + DateTime.Now.ToString("yyyyMMdd") + "\\d{6}$", payId);
             Assert.Equal("100", Received(gateway, "p3_Amt"));
             Assert.Equal(5m, site.Sql("select Money from [User] where Username='" + name + "'"));
             YeepayCallback(payId, "100", "2", "wrong-key");

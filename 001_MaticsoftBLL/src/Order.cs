@@ -463,7 +463,7 @@ namespace Maticsoft.BLL
         {
             string orderid0;
            
-             orderid0 = "0as" + userid + "as0as" + DateTime.Now.ToString("hhmmss");
+             orderid0 = "0as" + userid + "as0as" + DateTime.Now.ToString("yyyyMMddHHmmss");
             
             return orderid0;
         }
@@ -475,9 +475,9 @@ namespace Maticsoft.BLL
             Maticsoft.Model.Order model = new Maticsoft.Model.Order();
             Maticsoft.BLL.Order order = new Maticsoft.BLL.Order();
             string orderid0;
-            orderid0 = temaid+ "as" + userid + "as"+orderid+"as"+ DateTime.Now.ToString("hhmmss");
+            orderid0 = temaid+ "as" + userid + "as"+orderid+"as"+ DateTime.Now.ToString("yyyyMMddHHmmss");
             if ( order.GetOrderid(orderid0)!=null)
-                Getorder(userid,temaid,orderid);
+                return Getorder(userid,temaid,orderid);
             else
                 return orderid0;
             return orderid0;
