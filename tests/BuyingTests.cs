@@ -225,6 +225,21 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void TheBuyPageNeitherShowsNorChangesAnotherCustomersOrder()
+        {
+            string owner, other;
+            Browser b = Customer(0, out owner);
+            int deal = Deal("express", 30, 5, 0);
+            int order = OrderId(Buy(b, deal, 1));
+            Browser c = Customer(0, out other);
+            Assert.DoesNotContain("1 Long Road", c.Get("team/buy.aspx?orderid=" + order));
+            c.Post("team/buy.aspx?orderid=" + order, c.Get("team/buy.aspx?id=" + deal), Form("quantity", "4", "settingsrealname", "Bob", "settingsmobile", "13900000002",
+                "settingsaddress", "2 Short Street", "settingszipcode", "200000", "txtremark", "", "btnbuy", "确认无误，购买"));
+            Assert.Equal(1, Order(order, "Quantity"));
+            Assert.Equal("1 Long Road", Order(order, "Address"));
+        }
+
+        [Fact]
         public void CheckingOutGivesAPayIdThatNoOtherOrderHas()
         {
             string name;
@@ -241,6 +256,51 @@ namespace Maticsoft.Tests
             }
             b.Post("order/check.aspx?orderid=" + order, page, Form("paytype", "alipay", "btnadd", "确认订单，付款"));
             Assert.Equal(1, site.Sql("select count(*) from [Order] where Pay_id=(select Pay_id from [Order] where Id=" + order + ")"));
+        }
+
+        [Fact]
+        public void AnotherCustomersOrderCannotBeCheckedOutPaidOrGivenAVoucherNorAPaidOne()
+        {
+            string owner, other;
+            Browser b = Customer(100, out owner);
+            int order = OrderId(Buy(b, Deal("express", 30, 5, 0, card: 10), 1));
+            string pay = CheckOut(b, order);
+            object payId = Order(order, "Pay_id");
+            string code = "H1C" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            site.Sql("insert into Card(Id,Code,Partner_id,Credit,consume,Begin_time,End_time) values('" + code + "','x',0,15,'N','"
+                + DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss") + "','" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss") + "')");
+            Browser c = Customer(100, out other);
+            string check = c.Get("order/check.aspx?orderid=" + order);
+            Assert.DoesNotContain("1 Long Road", check);
+            c.Post("order/check.aspx?orderid=" + order, check, Form("btnadd", "确认订单，付款"));
+            c.Post("order/check.aspx?orderid=" + order, check, Form("order_id", order.ToString(), "cardcode", code, "submit", "确认使用"));
+            c.Post("order/pay.aspx?orderid=" + order, pay, Form("pay", "使用账户余额支付"));
+            Assert.Equal(payId, Order(order, "Pay_id"));
+            Assert.Equal("unpay", Order(order, "State"));
+            Assert.Equal(100m, site.Sql("select Money from [User] where Username='" + owner + "'"));
+            // the owner pays; a voucher then leaves the paid order as it is
+            b.Post("order/pay.aspx?orderid=" + order, pay, Form("pay", "使用账户余额支付"));
+            Assert.Equal("pay", Order(order, "State"));
+            check = b.Get("order/check.aspx?orderid=" + order);
+            b.Post("order/check.aspx?orderid=" + order, check, Form("order_id", order.ToString(), "cardcode", code, "submit", "确认使用"));
+            Assert.Equal(35m, Order(order, "Origin"));
+            Assert.Equal("N", site.Sql("select consume from Card where Id='" + code + "'"));
+        }
+
+        [Fact]
+        public void AnotherCustomersCartOrderCannotBeConfirmed()
+        {
+            string owner, other;
+            Browser b = Customer(0, out owner);
+            string show = b.Get("ajax/car.aspx?id=" + Deal("express", 12, 8, 3));
+            int order = OrderId(b.Post("shopcart/show.aspx", show, Form("buy2", "确认无误，去结算")));
+            Browser c = Customer(100, out other);
+            c.Post("shopcart/Service.aspx?orderid=" + order, c.Get("shopcart/Service.aspx?orderid=" + order), Form("paytype", "alipay", "btnadd", "确认订单，付款"));
+            Assert.Equal(DBNull.Value, Order(order, "Service"));
+            c.Post("shopcart/confirmation.aspx?orderid=" + order, c.Get("shopcart/confirmation.aspx?orderid=" + order), Form("realname", "Bob", "mobile", "139",
+                "address", "2 Short Street", "zipcode", "200000", "btnadd", "确认订单，付款"));
+            Assert.Equal(DBNull.Value, Order(order, "Address"));
+            Assert.Equal(DBNull.Value, Order(order, "Service"));
         }
 
         private static string Hmac(string key, params string[] values)

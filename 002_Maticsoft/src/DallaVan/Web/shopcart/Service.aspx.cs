@@ -75,8 +75,15 @@ namespace DallaVan.Web.shopcart
                 {
                     hiorderid.Value = Request["orderid"].ToString();
                     ordermodel = orderbll.GetModel(Convert.ToInt32(hiorderid.Value));
-                    totalprice = ordermodel.Origin;
-                    fare = ordermodel.Fare;
+                    if (ordermodel != null && ordermodel.User_id == AsUser.Id)
+                    {
+                        totalprice = ordermodel.Origin;
+                        fare = ordermodel.Fare;
+                    }
+                    else
+                    {
+                        ordermodel = null;
+                    }
                 }
             }
 
@@ -91,7 +98,7 @@ namespace DallaVan.Web.shopcart
             usermodel = userbll.GetModel(userbll.Getuserid(UserName));
             ordermodel = orderbll.GetModel(Convert.ToInt32(hiorderid.Value));
 
-            if (ordermodel != null)
+            if (ordermodel != null && ordermodel.User_id == usermodel.Id)
             {
                 if (usermodel.Money < ordermodel.Origin)
                 {

@@ -35,7 +35,7 @@ namespace Maticsoft.Web.UserControls
 
                     cardModel = cardBLL.GetModel(Request["cardcode"].ToString());
                     orderModel = orderBLL.GetModel(order_id);
-                    if (orderModel != null)
+                    if (orderModel != null && orderModel.User_id == AsUser.Id && orderModel.State == "unpay")
                     {
                         if (orderModel.Card > 0)
                         {

@@ -58,7 +58,8 @@ namespace Maticsoft.Web.order
                 {
                     hiorderid.Value = Request["orderid"].ToString();
                     ordermodel = orderbll.GetModel(Convert.ToInt32(hiorderid.Value));
-                    if (ordermodel != null )
+                    if (ordermodel != null && ordermodel.User_id != AsUser.Id) ordermodel = null;
+                    if (ordermodel != null)
                     {
                         if (ordermodel.Team_id == 0||ordermodel.Team_id.ToString()==""||ordermodel.Team_id.ToString()==null)
                         {

@@ -46,6 +46,10 @@ namespace Maticsoft.Web.order
 
                 GetMoney(Request["orderid"].ToString());
                 orderid = Request["orderid"].ToString();
+                if (Convert.ToInt32(ordermodel.User_id) != Convert.ToInt32(userbll.Getuserid(UserName)))
+                {
+                    Response.Redirect("/account/Login.aspx");
+                }
             }
             else
             { Response.Redirect("/account/Login.aspx"); }

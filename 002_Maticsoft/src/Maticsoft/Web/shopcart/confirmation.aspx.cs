@@ -76,6 +76,7 @@ namespace Maticsoft.Web.shopcart
                 {
                     hiorderid.Value = Request["orderid"].ToString();
                     ordermodel = orderbll.GetModel(Convert.ToInt32(hiorderid.Value));
+                    if (ordermodel != null && ordermodel.User_id != AsUser.Id) ordermodel = null;
                     if (ordermodel != null)
                     {
                         txtremark.Value = ordermodel.Remark;
@@ -128,6 +129,7 @@ namespace Maticsoft.Web.shopcart
         public void AddReceive()
         {
             ordermodel = orderbll.GetModel(Convert.ToInt32(Request["orderid"]));
+            if (ordermodel == null || ordermodel.User_id != AsUser.Id) return;
             ordermodel.Realname = Request["realname"];
             ordermodel.Mobile = Request["mobile"];
             ordermodel.Address = Request["address"];
@@ -162,7 +164,7 @@ namespace Maticsoft.Web.shopcart
             usermodel = userbll.GetModel(userbll.Getuserid(UserName));
 
             ordermodels = orderbll.GetModel(Convert.ToInt32(hiorderid.Value));
-            if (ordermodels != null)
+            if (ordermodels != null && ordermodels.User_id == usermodel.Id)
             {
                 if (usermodel.Money < ordermodels.Origin)
                 {

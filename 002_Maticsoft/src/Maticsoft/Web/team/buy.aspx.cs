@@ -161,7 +161,7 @@ namespace Maticsoft.Web.team
                     }
                     Maticsoft.BLL.Order model1 = new Maticsoft.BLL.Order();
                     Maticsoft.Model.Order model = model1.GetModel(int.Parse(Request["orderid"].ToString()));
-                    if (model != null)
+                    if (model != null && model.User_id == AsUser.Id)
                     {
                         quantity = model.Quantity.ToString();
                         id = model.Team_id.ToString();
@@ -397,9 +397,15 @@ namespace Maticsoft.Web.team
                 string orderid = Request["orderid"].ToString();
                 Maticsoft.BLL.Order model1 = new Maticsoft.BLL.Order();
                 Maticsoft.Model.Order model = model1.GetModel(int.Parse(orderid));
-                if (model != null)
+                if (model != null && model.User_id == AsUser.Id)
                 {
                     team_id = model.Team_id.ToString();
+                }
+                else
+                {
+                    SetError("没有该订单！");
+                    Response.Redirect("/index.aspx");
+                    return;
                 }
 
             }
