@@ -240,6 +240,26 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void EditingAnOrderShowsTheFareItChargesAndKeepsThePerPersonLimitAndANumber()
+        {
+            string name;
+            Browser b = Customer(0, out name);
+            int order = OrderId(Buy(b, Deal("express", 30, 5, 0, perNumber: 2), 2));
+            Assert.Equal(65m, Order(order, "Origin"));
+            string edit = b.Get("team/buy.aspx?orderid=" + order);
+            Assert.Contains("id=\"deal-express-price\" v=\"5\">5<", edit);
+            Assert.Contains("id=\"deal-buy-total-t\">65<", edit);
+            foreach (string quantity in new[] { "3", "two" })
+            {
+                string page = b.Post("team/buy.aspx?orderid=" + order, edit, Form("quantity", quantity, "settingsrealname", "Ann", "settingsmobile", "13900000001",
+                    "settingsaddress", "1 Long Road", "settingszipcode", "100000", "txtremark", "", "btnbuy", "确认无误，购买"));
+                Assert.Equal("/team/buy.aspx", b.Location);
+                Assert.Contains(quantity == "3" ? "每人限购数量2" : "请输入正确的数字", page);
+                Assert.Equal(2, Order(order, "Quantity"));
+            }
+        }
+
+        [Fact]
         public void CheckingOutGivesAPayIdThatNoOtherOrderHas()
         {
             string name;

@@ -114,7 +114,7 @@ namespace Maticsoft.Web.shopcart
                     ordermodel.Express = "Y";//是否配送
 
                     ordermodel.Ip_Address = CookieHelper.GetCookieValue("gourl");
-                    orderbll.Add(ordermodel);
+                    ordermodel.Id = orderbll.Add(ordermodel);
 
                     foreach (Car m in carlist)
                     {
@@ -123,11 +123,11 @@ namespace Maticsoft.Web.shopcart
                         orderdemodel.Num = m.Quantity;//订单的数量
                         orderdemodel.Teamid = Convert.ToInt32(m.Qid);       //订单团购编号
                         orderdemodel.Teamprice = m.Price;   //订单团购价格
-                        orderdemodel.Order_id = orderbll.GetMaxId(); //订单编号
+                        orderdemodel.Order_id = ordermodel.Id; //订单编号
                         
                         orderdebll.Add(orderdemodel);
                     }
-                    Response.Redirect("confirmation.aspx?orderid=" + orderbll.GetMaxId());
+                    Response.Redirect("confirmation.aspx?orderid=" + ordermodel.Id);
                 }
             }
         }

@@ -224,7 +224,7 @@ namespace Maticsoft.Web.team
                 }
                 else
                 {
-                    if (quantity == "1")
+                    if (quantity == "1" || strFarefree == "0")
                     {
                         strFee = model2.Fare.ToString();
                     }
@@ -245,7 +245,7 @@ namespace Maticsoft.Web.team
                 }
                 else
                 {
-                    if (quantity == "1")
+                    if (quantity == "1" || strFarefree == "0")
                     {
                         strOrigin = (FlagPriceTotal + float.Parse(strFee)).ToString();
                     }
@@ -289,7 +289,7 @@ namespace Maticsoft.Web.team
                 }
                 else
                 {
-                    if (quantity == "1" && strFarefree != "1")
+                    if ((quantity == "1" && strFarefree != "1") || strFarefree == "0")
                     {
                         FlagExpressFee = model2.Fare.ToString();
                     }
@@ -434,6 +434,12 @@ namespace Maticsoft.Web.team
                 this.strExpress = model2.Express;
                 this.strPrice = model2.Team_price.ToString();
                 this.strFee = model2.Fare.ToString();
+                if (!Utility.IsNum(Request.Form["quantity"]) || Request.Form["quantity"] == "")
+                {
+                    SetError("友情提示：请输入正确的数字");
+                    Response.Redirect(Request.RawUrl);
+                    return;
+                }
                 float FlagPriceTotal = int.Parse(Request.Form["quantity"].ToString()) * float.Parse(model2.Team_price.ToString());
                 if (model2.Delivery == "express")
                 {
@@ -478,6 +484,13 @@ namespace Maticsoft.Web.team
                             return;
                         }
                         order_id = int.Parse(Request["orderid"].ToString());
+                        if (model2.Per_number > 0 && model2.Per_number < int.Parse(Request.Form["quantity"].ToString()))
+                        {
+                            SetError("每人限购数量" + model2.Per_number.ToString());
+                            Response.Redirect("buy.aspx?orderid=" + order_id);
+                            Response.End();
+                            return;
+                        }
                         UpdateOrder(order_id, strOrigin);
                     }
                     else
@@ -542,8 +555,7 @@ namespace Maticsoft.Web.team
                             model.City_id = CurrentCity.Id;
                         }
                         model.Ip_Address = CookieHelper.GetCookieValue("gourl");
-                        model1.Add(model);
-                        order_id = model1.GetMaxId();//赋值订单id
+                        order_id = model1.Add(model);//赋值订单id
                     }
 
                     Response.Redirect("~/order/check.aspx?orderid=" + order_id);
