@@ -323,6 +323,33 @@ namespace Maticsoft.Tests
             Assert.Equal(DBNull.Value, Order(order, "Service"));
         }
 
+        [Fact]
+        public void ConfirmingAnOrderWhoseDealHasEndedDoesNotGoOnToPay()
+        {
+            string name;
+            Browser b = Customer(100, out name);
+            int deal = Deal("express", 30, 5, 0);
+            int order = OrderId(Buy(b, deal, 1));
+            string confirm = b.Get("shopcart/confirmation.aspx?orderid=" + order);
+            site.Sql("update Team set End_time='" + DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss") + "' where Id=" + deal);
+            b.Post("shopcart/confirmation.aspx?orderid=" + order, confirm, Form("realname", "Ann", "mobile", "139", "address", "1 Long Road", "zipcode", "100000",
+                "btnadd", "确认订单，付款"));
+            Assert.Equal("/index.aspx", b.Location);
+            Assert.Equal(DBNull.Value, Order(order, "Service"));
+        }
+
+        [Fact]
+        public void AnAlipayNotificationThatTheGatewayDidNotSendIsRefused()
+        {
+            string name;
+            Browser b = Customer(0, out name);
+            int order = OrderId(Buy(b, Deal("express", 30, 5, 0), 1));
+            CheckOut(b, order, "paytype", "alipay");
+            string fields = "notify_id=0123456789abcdef&out_trade_no=" + Order(order, "Pay_id") + "&total_fee=35.00&trade_no=2024010100001&trade_status=TRADE_SUCCESS";
+            Assert.Equal("fail", Notify("order/alipay/notify.aspx", fields + "&sign=" + Md5(fields + AlipayKey) + "&sign_type=MD5"));
+            Assert.Equal("unpay", Order(order, "State"));
+        }
+
         private static string Hmac(string key, params string[] values)
         {
             using (HMACMD5 h = new HMACMD5(Encoding.UTF8.GetBytes(key)))

@@ -52,6 +52,9 @@ namespace Maticsoft.Web.shopcart
             }
             if (Request.Form["btnadd"] == "确认订单，付款")
             {
+                ordermodel = orderbll.GetModel(Convert.ToInt32(hiorderid.Value));
+                teamodel = ordermodel == null ? null : teambll.GetModel(ordermodel.Team_id);
+                result = teamodel != null && GetState(teamodel) != TeamState.begin && GetState(teamodel) != TeamState.successbuy;
                 if (result == false)
                 {
                     if (!IsLogin && UserName == "")

@@ -51,7 +51,7 @@ namespace Maticsoft.Web.order.alipay
                 string mysign = aliNotify.Mysign;
 
                 //判断反馈信息和(POST)传递过来的签名结果是否一样.
-                if (sign == mysign)
+                if (responseTxt == "true" && sign == mysign)
                 {
                     //获取(POST)过来反馈信息
                     string trade_no = Request.Form["trade_no"];//交易号
