@@ -224,6 +224,132 @@ namespace Maticsoft.Tests
             Assert.Equal("/order/success.aspx", b.Location);
         }
 
+        [Fact]
+        public void TheBuyPageNeitherShowsNorChangesAnotherCustomersOrder()
+        {
+            string owner, other;
+            Browser b = Customer(0, out owner);
+            int deal = Deal("express", 30, 5, 0);
+            int order = OrderId(Buy(b, deal, 1));
+            Browser c = Customer(0, out other);
+            Assert.DoesNotContain("1 Long Road", c.Get("team/buy.aspx?orderid=" + order));
+            c.Post("team/buy.aspx?orderid=" + order, c.Get("team/buy.aspx?id=" + deal), Form("quantity", "4", "settingsrealname", "Bob", "settingsmobile", "13900000002",
+                "settingsaddress", "2 Short Street", "settingszipcode", "200000", "txtremark", "", "btnbuy", "确认无误，购买"));
+            Assert.Equal(1, Order(order, "Quantity"));
+            Assert.Equal("1 Long Road", Order(order, "Address"));
+        }
+
+        [Fact]
+        public void EditingAnOrderShowsTheFareItChargesAndKeepsThePerPersonLimitAndANumber()
+        {
+            string name;
+            Browser b = Customer(0, out name);
+            int order = OrderId(Buy(b, Deal("express", 30, 5, 0, perNumber: 2), 2));
+            Assert.Equal(65m, Order(order, "Origin"));
+            string edit = b.Get("team/buy.aspx?orderid=" + order);
+            Assert.Contains("id=\"deal-express-price\" v=\"5\">5<", edit);
+            Assert.Contains("id=\"deal-buy-total-t\">65<", edit);
+            foreach (string quantity in new[] { "3", "two" })
+            {
+                string page = b.Post("team/buy.aspx?orderid=" + order, edit, Form("quantity", quantity, "settingsrealname", "Ann", "settingsmobile", "13900000001",
+                    "settingsaddress", "1 Long Road", "settingszipcode", "100000", "txtremark", "", "btnbuy", "确认无误，购买"));
+                Assert.Equal("/team/buy.aspx", b.Location);
+                Assert.Contains(quantity == "3" ? "每人限购数量2" : "请输入正确的数字", page);
+                Assert.Equal(2, Order(order, "Quantity"));
+            }
+        }
+
+        [Fact]
+        public void CheckingOutGivesAPayIdThatNoOtherOrderHas()
+        {
+            string name;
+            Browser b = Customer(0, out name);
+            int deal = Deal("express", 30, 5, 0);
+            int order = OrderId(Buy(b, deal, 1));
+            object user = Order(order, "User_id");
+            string page = b.Get("order/check.aspx?orderid=" + order);
+            // other orders already hold the pay ids of this second and the next
+            for (int s = 0; s < 2; s++)
+            {
+                site.Sql("insert into [Order](Pay_id,User_id,Team_id,State,Quantity,Origin) values('" + deal + "as" + user + "as" + order + "as"
+                    + DateTime.Now.AddSeconds(s).ToString("yyyyMMddHHmmss") + "'," + user + "," + deal + ",'unpay',1,35)");
+            }
+            b.Post("order/check.aspx?orderid=" + order, page, Form("paytype", "alipay", "btnadd", "确认订单，付款"));
+            Assert.Equal(1, site.Sql("select count(*) from [Order] where Pay_id=(select Pay_id from [Order] where Id=" + order + ")"));
+        }
+
+        [Fact]
+        public void AnotherCustomersOrderCannotBeCheckedOutPaidOrGivenAVoucherNorAPaidOne()
+        {
+            string owner, other;
+            Browser b = Customer(100, out owner);
+            int order = OrderId(Buy(b, Deal("express", 30, 5, 0, card: 10), 1));
+            string pay = CheckOut(b, order);
+            object payId = Order(order, "Pay_id");
+            string code = "H1C" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            site.Sql("insert into Card(Id,Code,Partner_id,Credit,consume,Begin_time,End_time) values('" + code + "','x',0,15,'N','"
+                + DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss") + "','" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss") + "')");
+            Browser c = Customer(100, out other);
+            string check = c.Get("order/check.aspx?orderid=" + order);
+            Assert.DoesNotContain("1 Long Road", check);
+            c.Post("order/check.aspx?orderid=" + order, check, Form("btnadd", "确认订单，付款"));
+            c.Post("order/check.aspx?orderid=" + order, check, Form("order_id", order.ToString(), "cardcode", code, "submit", "确认使用"));
+            c.Post("order/pay.aspx?orderid=" + order, pay, Form("pay", "使用账户余额支付"));
+            Assert.Equal(payId, Order(order, "Pay_id"));
+            Assert.Equal("unpay", Order(order, "State"));
+            Assert.Equal(100m, site.Sql("select Money from [User] where Username='" + owner + "'"));
+            // the owner pays; a voucher then leaves the paid order as it is
+            b.Post("order/pay.aspx?orderid=" + order, pay, Form("pay", "使用账户余额支付"));
+            Assert.Equal("pay", Order(order, "State"));
+            check = b.Get("order/check.aspx?orderid=" + order);
+            b.Post("order/check.aspx?orderid=" + order, check, Form("order_id", order.ToString(), "cardcode", code, "submit", "确认使用"));
+            Assert.Equal(35m, Order(order, "Origin"));
+            Assert.Equal("N", site.Sql("select consume from Card where Id='" + code + "'"));
+        }
+
+        [Fact]
+        public void AnotherCustomersCartOrderCannotBeConfirmed()
+        {
+            string owner, other;
+            Browser b = Customer(0, out owner);
+            string show = b.Get("ajax/car.aspx?id=" + Deal("express", 12, 8, 3));
+            int order = OrderId(b.Post("shopcart/show.aspx", show, Form("buy2", "确认无误，去结算")));
+            Browser c = Customer(100, out other);
+            c.Post("shopcart/Service.aspx?orderid=" + order, c.Get("shopcart/Service.aspx?orderid=" + order), Form("paytype", "alipay", "btnadd", "确认订单，付款"));
+            Assert.Equal(DBNull.Value, Order(order, "Service"));
+            c.Post("shopcart/confirmation.aspx?orderid=" + order, c.Get("shopcart/confirmation.aspx?orderid=" + order), Form("realname", "Bob", "mobile", "139",
+                "address", "2 Short Street", "zipcode", "200000", "btnadd", "确认订单，付款"));
+            Assert.Equal(DBNull.Value, Order(order, "Address"));
+            Assert.Equal(DBNull.Value, Order(order, "Service"));
+        }
+
+        [Fact]
+        public void ConfirmingAnOrderWhoseDealHasEndedDoesNotGoOnToPay()
+        {
+            string name;
+            Browser b = Customer(100, out name);
+            int deal = Deal("express", 30, 5, 0);
+            int order = OrderId(Buy(b, deal, 1));
+            string confirm = b.Get("shopcart/confirmation.aspx?orderid=" + order);
+            site.Sql("update Team set End_time='" + DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss") + "' where Id=" + deal);
+            b.Post("shopcart/confirmation.aspx?orderid=" + order, confirm, Form("realname", "Ann", "mobile", "139", "address", "1 Long Road", "zipcode", "100000",
+                "btnadd", "确认订单，付款"));
+            Assert.Equal("/index.aspx", b.Location);
+            Assert.Equal(DBNull.Value, Order(order, "Service"));
+        }
+
+        [Fact]
+        public void AnAlipayNotificationThatTheGatewayDidNotSendIsRefused()
+        {
+            string name;
+            Browser b = Customer(0, out name);
+            int order = OrderId(Buy(b, Deal("express", 30, 5, 0), 1));
+            CheckOut(b, order, "paytype", "alipay");
+            string fields = "notify_id=0123456789abcdef&out_trade_no=" + Order(order, "Pay_id") + "&total_fee=35.00&trade_no=2024010100001&trade_status=TRADE_SUCCESS";
+            Assert.Equal("fail", Notify("order/alipay/notify.aspx", fields + "&sign=" + Md5(fields + AlipayKey) + "&sign_type=MD5"));
+            Assert.Equal("unpay", Order(order, "State"));
+        }
+
         private static string Hmac(string key, params string[] values)
         {
             using (HMACMD5 h = new HMACMD5(Encoding.UTF8.GetBytes(key)))
@@ -405,7 +531,7 @@ namespace Maticsoft.Tests
             string gateway = b.Post("order/yeepay/Req.aspx", null, Fields(charge, "yeepay"));
             Assert.Equal("/yeepay/node", b.Location);
             string payId = Received(gateway, "p2_Order");
-            Assert.Matches("^0as\\d+as0as\\d{6}$", payId);
+            Assert.Matches("^0as\\d+as0as" + DateTime.Now.ToString("yyyyMMdd") + "\\d{6}$", payId);
             Assert.Equal("100", Received(gateway, "p3_Amt"));
             Assert.Equal(5m, site.Sql("select Money from [User] where Username='" + name + "'"));
             YeepayCallback(payId, "100", "2", "wrong-key");

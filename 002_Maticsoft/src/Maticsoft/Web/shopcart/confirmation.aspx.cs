@@ -52,6 +52,9 @@ namespace Maticsoft.Web.shopcart
             }
             if (Request.Form["btnadd"] == "确认订单，付款")
             {
+                ordermodel = orderbll.GetModel(Convert.ToInt32(hiorderid.Value));
+                teamodel = ordermodel == null ? null : teambll.GetModel(ordermodel.Team_id);
+                result = teamodel != null && GetState(teamodel) != TeamState.begin && GetState(teamodel) != TeamState.successbuy;
                 if (result == false)
                 {
                     if (!IsLogin && UserName == "")
@@ -76,6 +79,7 @@ namespace Maticsoft.Web.shopcart
                 {
                     hiorderid.Value = Request["orderid"].ToString();
                     ordermodel = orderbll.GetModel(Convert.ToInt32(hiorderid.Value));
+                    if (ordermodel != null && ordermodel.User_id != AsUser.Id) ordermodel = null;
                     if (ordermodel != null)
                     {
                         txtremark.Value = ordermodel.Remark;
@@ -128,6 +132,7 @@ namespace Maticsoft.Web.shopcart
         public void AddReceive()
         {
             ordermodel = orderbll.GetModel(Convert.ToInt32(Request["orderid"]));
+            if (ordermodel == null || ordermodel.User_id != AsUser.Id) return;
             ordermodel.Realname = Request["realname"];
             ordermodel.Mobile = Request["mobile"];
             ordermodel.Address = Request["address"];
@@ -162,7 +167,7 @@ namespace Maticsoft.Web.shopcart
             usermodel = userbll.GetModel(userbll.Getuserid(UserName));
 
             ordermodels = orderbll.GetModel(Convert.ToInt32(hiorderid.Value));
-            if (ordermodels != null)
+            if (ordermodels != null && ordermodels.User_id == usermodel.Id)
             {
                 if (usermodel.Money < ordermodels.Origin)
                 {
