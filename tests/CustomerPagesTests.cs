@@ -89,10 +89,11 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
-        public void ASuggestionFromAUserWithoutACityIsStored()
+        public void ASuggestionFromAUserWhoseAccountIsGoneIsStored()
         {
             Browser b = site.SignUp("h7nocity", "pass123");
-            site.Sql("update [User] set City_id=null where Username='h7nocity'");
+            // the administrator deletes the account while its user is still signed in
+            site.Sql("delete from [User] where Username='h7nocity'");
             string form = b.Get("feedback/suggest.aspx");
             b.Post("feedback/suggest.aspx", form, "feedbackfullname=h7nocity&feedbackemailaddress=h7nocity%40x.test"
                 + "&feedbacksuggest=h7+more+tea+deals&feedbacksubmit=" + Uri.EscapeDataString("提交"));
