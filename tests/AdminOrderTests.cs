@@ -69,6 +69,11 @@ namespace Maticsoft.Tests
             return Convert.ToInt32(site.Sql("select Now_number from [Team] where Id=" + team));
         }
 
+        private int Count(string sql)
+        {
+            return Convert.ToInt32(site.Sql("select count(*) from " + sql));
+        }
+
         /// <summary>An order as buy.aspx adds it: unpaid, no pay id yet.</summary>
         private int Order(int user, int team, string mobile, bool express, string created = null)
         {
@@ -420,6 +425,45 @@ namespace Maticsoft.Tests
             Assert.Contains("call_succ", admin.Get("ajax/misc.aspx?action=smssend&v=" + mobile + "&content=" + text));
             using (WebClient w = new WebClient { Proxy = null, Encoding = Encoding.UTF8 })
                 Assert.Contains(mobile + "\t" + text, w.DownloadString("http://127.0.0.1:" + Site.OutsidePort + "/sms/sent"));
+        }
+
+        [Fact]
+        public void CashLinksOfTheUnpaidListsPayAnOrderOnlyOnce()
+        {
+            int u = User(Unique("once"), "1", 0), team = Team("coupon");
+            foreach (string list in new[] { "webpage/Dingdan_WeifuDingdan.aspx", "webpage/Dingdan_Unpay.aspx", "webpage/Dingdan_Service.aspx" })
+            {
+                int o = Order(u, team, "1", false);
+                string page = admin.Get(list + "?id=" + o);
+                Assert.Equal("pay", site.Sql("select State from [Order] where Id=" + o));
+                // a refresh, and a search or paging postback to the same address, pay nothing more
+                admin.Get(list + "?id=" + o);
+                admin.Post(list + "?id=" + o, page, "ddlstate=&txtcontent=&firstTime=&endTime=&uname=&uemail=&team_id=");
+                Assert.Equal(2, Count("[Coupon] where Order_id=" + o));
+                Assert.True(Count("[Flow] where Action='cash' and Detail_id='" + o + "'") <= 1, list);
+            }
+            // no such order, and an unpaid order of several deals (no deal of its own): no error page
+            admin.Get("webpage/Dingdan_Service.aspx?id=0");
+            int several = Order(u, 0, "1", false);
+            admin.Get("webpage/Dingdan_Service.aspx?id=" + several);
+            Assert.Equal("pay", site.Sql("select State from [Order] where Id=" + several));
+        }
+
+        [Fact]
+        public void CancelledAndRefundedOrdersPaidInCashCountTheirQuantityOnce()
+        {
+            int u = User(Unique("again"), "1", 0), team = Team("coupon");
+            foreach (string state in new[] { "cancel", "refund" })
+            {
+                int o = Order(u, team, "1", false), sold = Sold(team);
+                site.Sql("update [Order] set State='" + state + "' where Id=" + o);
+                admin.Get("webpage/Dingdan_" + state + ".aspx?id=" + o);
+                Assert.Equal(sold + 2, Sold(team));
+                admin.Get("webpage/Dingdan_" + state + ".aspx?id=" + o);
+                Assert.Equal(sold + 2, Sold(team));
+                Assert.Equal(2, Count("[Coupon] where Order_id=" + o));
+                Assert.Equal(1, Count("[Flow] where Action='cash' and Detail_id='" + o + "'"));
+            }
         }
     }
 }

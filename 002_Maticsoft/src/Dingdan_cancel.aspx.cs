@@ -62,15 +62,20 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
         this.Page.Header.Controls.Add(new LiteralControl("<script src='" + WebRoot + "upfile/js/datePicker/WdatePicker.js'></script>\r\n"));
         HeaderControl1.Select = order;
         
-        // An id in the query string, outside a postback, means a confirmed offline payment. The
+        // An id in the query string, outside a postback, means a confirmed offline payment of a
+        // cancelled order; an order in any other state, such as one already paid, is left as it is. The
         // flow record is written before the order is switched to "pay", because UpdadteFlow reads
         // the order's Origin amount.
         if (Request["id"] != null && !Page.IsPostBack)
         {
             // Convert.ToInt32 throws on a non-numeric id, and the page fails before any other step
             // runs.
-            UpdadteFlow(Convert.ToInt32(Request["id"].ToString()));
-            Updateorder(Convert.ToInt32(Request["id"].ToString()));
+            ordermodel = orderbll.GetModel(Convert.ToInt32(Request["id"].ToString()));
+            if (ordermodel != null && ordermodel.State == "cancel")
+            {
+                UpdadteFlow(Convert.ToInt32(Request["id"].ToString()));
+                Updateorder(Convert.ToInt32(Request["id"].ToString()));
+            }
         }
        
         // A non-numeric pagenum only reports an error and leaves pagenum at 0. xiazai then falls
@@ -414,8 +419,8 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
                             //验证状态是否为成功
                             int min = teammodel.Min_number, max = teammodel.Max_number, now = teammodel.Now_number;
 
-                            // now comes from the team loaded before this loop, so it does not
-                            // reflect the UpdateNumber calls made inside the loop.
+                            // now comes from the team loaded before this loop, after the one
+                            // UpdateNumber call for the order's quantity.
                             if (now >= max && (teammodel.Close_time == null || teammodel.Close_time.ToString() == ""))
                             {
                                 teambll.updateValue(ordermodel.Team_id.ToString(), "Close_time", System.DateTime.Now.ToString());
@@ -424,9 +429,6 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
                             {
                                 teambll.updateValue(ordermodel.Team_id.ToString(), "Reach_time", System.DateTime.Now.ToString());
                             }
-
-                            //更新项目库存
-                            Maticsoft.BLL.Order.UpdateNumber(ordermodel.Team_id, ordermodel.Quantity);
 
 
                             //发信息

@@ -49,9 +49,13 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
         HeaderControl1.Select = order;
         if (Request["id"] != null)
         {
-            SetSuccess("修改成功！");
-            UpdadteFlow(Convert.ToInt32(Request["id"].ToString()));
-            Updateorder(Convert.ToInt32(Request["id"].ToString()));
+            ordermodel = orderbll.GetModel(Convert.ToInt32(Request["id"].ToString()));
+            if (ordermodel != null && ordermodel.State == "unpay")
+            {
+                SetSuccess("修改成功！");
+                UpdadteFlow(Convert.ToInt32(Request["id"].ToString()));
+                Updateorder(Convert.ToInt32(Request["id"].ToString()));
+            }
         }
 
         param = Request["y"];

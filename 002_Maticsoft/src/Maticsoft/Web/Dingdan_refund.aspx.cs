@@ -22,8 +22,12 @@ namespace Maticsoft.Web
             HeaderControl1.Select = order;
             if (Request["id"] != null && !Page.IsPostBack)
             {
-                UpdadteFlow(Convert.ToInt32(Request["id"].ToString()));
-                Updateorder(Convert.ToInt32(Request["id"].ToString()));
+                ordermodel = orderbll.GetModel(Convert.ToInt32(Request["id"].ToString()));
+                if (ordermodel != null && ordermodel.State == "refund")
+                {
+                    UpdadteFlow(Convert.ToInt32(Request["id"].ToString()));
+                    Updateorder(Convert.ToInt32(Request["id"].ToString()));
+                }
             }
             //判断请求参数
             if (Request["pagenum"] != null)
@@ -366,8 +370,6 @@ namespace Maticsoft.Web
                                         teambll.updateValue(ordermodel.Team_id.ToString(), "Reach_time", DateTime.Now.ToString());
                                     }
                                 }
-                                //还原优惠券数量
-                                Maticsoft.BLL.Order.UpdateNumber(ordermodel.Team_id, ordermodel.Quantity);
                                 sysmodel = sysbll.GetModelByCache(1);
                                 List<string> mobilelist = new List<string>();
                                 usermodel = userbll.GetModel(ordermodel.User_id);

@@ -103,8 +103,12 @@ namespace Maticsoft.Web.WebPage
                 //更新状态
                 if (Request["id"] != null)
                 {
-                    SetSuccess("修改成功！");
-                    Updateorder(Convert.ToInt32(Request["id"].ToString()));
+                    ordermodel = orderbll.GetModel(Convert.ToInt32(Request["id"].ToString()));
+                    if (ordermodel != null && ordermodel.State == "unpay")
+                    {
+                        SetSuccess("修改成功！");
+                        Updateorder(Convert.ToInt32(Request["id"].ToString()));
+                    }
                 }
             }
             getType();
@@ -118,7 +122,7 @@ namespace Maticsoft.Web.WebPage
             ordermodel = orderbll.GetModel(id);
             teammodel = teambll.GetModel(ordermodel.Team_id);
             usermodel = userbll.GetModel(ordermodel.User_id);
-            if (teammodel.Delivery == "coupon")
+            if (teammodel != null && teammodel.Delivery == "coupon")
             {
                 for (int i = 0; i < ordermodel.Quantity; i++)
                 {

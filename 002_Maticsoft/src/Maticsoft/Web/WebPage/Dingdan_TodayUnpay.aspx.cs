@@ -52,9 +52,13 @@ namespace Maticsoft.Web.WebPage
             base.OnLoad(e);
             if (base.Request["id"] != null)
             {
-                base.SetSuccess("修改成功！");
-                this.UpdadteFlow(Convert.ToInt32(base.Request["id"].ToString()));
-                this.Updateorder(Convert.ToInt32(base.Request["id"].ToString()));
+                this.ordermodel = this.orderbll.GetModel(Convert.ToInt32(base.Request["id"].ToString()));
+                if ((this.ordermodel != null) && (this.ordermodel.State == "unpay"))
+                {
+                    base.SetSuccess("修改成功！");
+                    this.UpdadteFlow(Convert.ToInt32(base.Request["id"].ToString()));
+                    this.Updateorder(Convert.ToInt32(base.Request["id"].ToString()));
+                }
             }
             if (base.Request.QueryString["delete"] != null)
             {
