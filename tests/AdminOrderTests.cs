@@ -465,5 +465,31 @@ namespace Maticsoft.Tests
                 Assert.Equal(1, Count("[Flow] where Action='cash' and Detail_id='" + o + "'"));
             }
         }
+
+        [Fact]
+        public void BuyerNamesAreShownAsTextInTheOrderAndCouponLists()
+        {
+            string name = Unique("Tom & Jerry <b>"), shown = WebUtility.HtmlEncode(name);
+            int u = User(name, "1", 300), team = Team("coupon");
+            int paid = Order(u, team, "1", false), refunded = Order(u, team, "1", false);
+            Pay(paid, "credit");
+            Pay(refunded, "credit");
+            site.Sql("update [Order] set State='refund',Refundtype=1 where Id=" + refunded);
+            string used = (string)site.Sql("select top 1 Id from [Coupon] where Order_id=" + paid);
+            string unused = (string)site.Sql("select top 1 Id from [Coupon] where Order_id=" + paid + " and Id<>'" + used + "'");
+            site.Sql("update [Coupon] set Consume='Y',Consume_time=getdate() where Id='" + used + "'");
+
+            string[] pages = {
+                admin.Get("webpage/Dingdan_Fukuandingdan.aspx"),
+                admin.Get("webpage/Dingdan_refund.aspx?y=" + Uri.EscapeDataString("Tom & Jerry <b>")),
+                admin.Post("webpage/Youhui_YiXiaofei.aspx", admin.Get("webpage/Youhui_YiXiaofei.aspx"), "txtteamid=&txtcouponid=" + used + "&btnselect=" + Uri.EscapeDataString("筛选")),
+                admin.Post("webpage/Youhui_Weixiaofei.aspx", admin.Get("webpage/Youhui_Weixiaofei.aspx"), "txtteamid=&txtcouponid=" + unused + "&btnselect=" + Uri.EscapeDataString("筛选")),
+            };
+            foreach (string page in pages)
+            {
+                Assert.Contains(shown, page);
+                Assert.DoesNotContain("Tom & Jerry <b>", page);
+            }
+        }
     }
 }

@@ -318,7 +318,7 @@ public partial class WebPage_Dingdan_Fukuandingdan : OrderBBasePage
                     {
                         foreach (UserInfo user2 in user.GetModelList("Id=" + order2.User_id + ""))
                         {
-                            strcontent.Append("<td><a href='/ajax/manage.aspx?action=userview&id=" + order2.User_id + "' class='ajaxlink'>" + user2.Email + "<br/>" + user2.Username + "</a>&nbsp;&raquo;&nbsp;<a href='/ajax/misc.aspx?action=sms&v=" + user2.Mobile + "' class='ajaxlink'>短信</a></td>");
+                            strcontent.Append("<td><a href='/ajax/manage.aspx?action=userview&id=" + order2.User_id + "' class='ajaxlink'>" + Server.HtmlEncode(user2.Email) + "<br/>" + Server.HtmlEncode(user2.Username) + "</a>&nbsp;&raquo;&nbsp;<a href='/ajax/misc.aspx?action=sms&v=" + Server.UrlEncode(user2.Mobile) + "' class='ajaxlink'>短信</a></td>");
                         }
                     }
                     else

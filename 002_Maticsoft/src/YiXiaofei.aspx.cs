@@ -96,7 +96,7 @@ public class WebPage_Youhui_YiXiaofei : Maticsoft.Web.SystemBBasePage
                     }
                     if (teamModel != null)
                     {
-                        strSql.Append("<td>" + teamModel.Id + "&nbsp;(<a class='deal-title' href='/team.aspx?id=" + teamModel.Id + "' target='_blank'>" + teamModel.Title + "</a>)</td>");
+                        strSql.Append("<td>" + teamModel.Id + "&nbsp;(<a class='deal-title' href='/team.aspx?id=" + teamModel.Id + "' target='_blank'>" + Server.HtmlEncode(teamModel.Title) + "</a>)</td>");
                     }
                     else
                     {
@@ -108,7 +108,7 @@ public class WebPage_Youhui_YiXiaofei : Maticsoft.Web.SystemBBasePage
                     }
                     if (userInfoModel != null)
                     {
-                        strSql.Append("<td nowrap>" + userInfoModel.Email + "<br/>" + userInfoModel.Username + "</td>");
+                        strSql.Append("<td nowrap>" + Server.HtmlEncode(userInfoModel.Email) + "<br/>" + Server.HtmlEncode(userInfoModel.Username) + "</td>");
                     }
                     else
                     {

@@ -123,7 +123,7 @@ public class WebPage_Youhui_Weixiaofei : Maticsoft.Web.SystemBBasePage
                     userInfoModel = userInfoBll.GetModel(Convert.ToInt32(dtpage.Rows[j]["User_id"].ToString()));
                     if (userInfoModel != null)
                     {
-                        sbPagetable.Append(userInfoModel.Email + "<br/>" + userInfoModel.Username);
+                        sbPagetable.Append(Server.HtmlEncode(userInfoModel.Email) + "<br/>" + Server.HtmlEncode(userInfoModel.Username));
                     }
                 }
                 sbPagetable.Append("</td>");

@@ -595,9 +595,9 @@ namespace Maticsoft.Web
                         {
                             foreach (Maticsoft.Model.UserInfo userinfo in userbll.GetModelList("Id=" + ordermodel.User_id))
                             {
-                                tbodystr.Append(@"<td><a href='/ajax/manage.aspx?action=userview&id=" + ordermodel.User_id + "' class='ajaxlink'>" + userinfo.Email + "<br/>"
-                                + userinfo.Username + "</a>&nbsp;&raquo;&nbsp;<a href='/ajax/misc.aspx?action=sms&v="
-                                + userinfo.Mobile + "' class='ajaxlink'>短信</a></td>");
+                                tbodystr.Append(@"<td><a href='/ajax/manage.aspx?action=userview&id=" + ordermodel.User_id + "' class='ajaxlink'>" + Server.HtmlEncode(userinfo.Email) + "<br/>"
+                                + Server.HtmlEncode(userinfo.Username) + "</a>&nbsp;&raquo;&nbsp;<a href='/ajax/misc.aspx?action=sms&v="
+                                + Server.UrlEncode(userinfo.Mobile) + "' class='ajaxlink'>短信</a></td>");
                             }
 
                         }
@@ -708,7 +708,7 @@ namespace Maticsoft.Web
 
                         //操作
                         tbodystr.Append(@"<td class='op' nowrap>" +
-                            "<a href='/ajax/manage.aspx?action=orderview&orderview=" + ordermodel.Id + "&pagenum=" + pagenum + "&y=" + Request["y"] + "' class='ajaxlink'>详情</a></td>");
+                            "<a href='/ajax/manage.aspx?action=orderview&orderview=" + ordermodel.Id + "&pagenum=" + pagenum + "&y=" + Server.UrlEncode(Request["y"]) + "' class='ajaxlink'>详情</a></td>");
 
                         tbodystr.Append(@"</tr>");
 
