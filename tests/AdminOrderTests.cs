@@ -491,5 +491,41 @@ namespace Maticsoft.Tests
                 Assert.DoesNotContain("Tom & Jerry <b>", page);
             }
         }
+
+        [Fact]
+        public void OneDaysUnpaidOrdersSearchedByUserNameListOnlyTheirs()
+        {
+            string name = Unique("mine");
+            int team = Team("coupon");
+            int mine = Order(User(name, "1", 0), team, "1", false, "2019-07-01 09:00:00");
+            int theirs = Order(User(Unique("theirs"), "1", 0), team, "1", false, "2019-07-01 10:00:00");
+            // paid the next day: unpaid at the end of that day
+            Pay(theirs, "alipay", "2019-07-02 08:00:00");
+            string page = admin.Get("webpage/Dingdan_Unpay.aspx?time=2019-07-01&state=unpay");
+            Assert.True(ListsRow(page, mine) && ListsRow(page, theirs));
+            page = admin.Post("webpage/Dingdan_Unpay.aspx?time=2019-07-01&state=unpay", page, "uname=" + name + "&uemail=&team_id=");
+            Assert.True(ListsRow(page, mine) && !ListsRow(page, theirs));
+        }
+
+        [Fact]
+        public void UnpaidOrderOfSeveralDealsIsDeleted()
+        {
+            int o = Order(User(Unique("several"), "1", 0), 0, "1", false);
+            Assert.Contains("删除成功", admin.Get("webpage/Dingdan_WeifuDingdan.aspx?delete=" + o + "&teamid=0"));
+            Assert.Equal(0, Count("[Order] where Id=" + o));
+        }
+
+        [Fact]
+        public void CardExportShowsTheOrderPriceAsDeductedWhenTheCardIsWorthMore()
+        {
+            int team = Team("coupon");
+            int o = Order(User(Unique("card"), "1", 0), team, "1", false);
+            string code = Unique("code");
+            site.Sql("insert into Card(Id,Code,Partner_id,Team_id,Order_id,Credit,consume,Begin_time,End_time) values('" + Unique("K") + "','" + code
+                + "',0," + team + "," + o + ",80,'Y','2019-01-01','2030-01-01')");
+            string xls = admin.Post("webpage/Youhui_Daijinquan.aspx", admin.Get("webpage/Youhui_Daijinquan.aspx"),
+                "txtteamid=&txtparent=&txtcode=" + code + "&ddlstate=&buttontype=" + Uri.EscapeDataString("下载"));
+            Assert.Matches("<td>" + code + "</td><td>80(\\.00)?</td><td>50</td>", xls);
+        }
     }
 }

@@ -532,8 +532,8 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
                 cardbll.Update(cardmodel);
                 
             }
-            bllOrder.Delete(orderid);
         }
+        bllOrder.Delete(orderid);
     }
 
     public string getTime()

@@ -255,7 +255,7 @@ public class WebPage_Youhui_Daijinquan : Maticsoft.Web.SystemBBasePage
                         }
                         else
                         {
-                            sb.Append("<td>" + (creditFloat - priceFloat).ToString() + "</td>");
+                            sb.Append("<td>" + priceFloat + "</td>");
                         }
                     }
                     sb.Append("</tr>");

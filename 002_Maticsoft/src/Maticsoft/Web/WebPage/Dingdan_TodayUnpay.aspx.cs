@@ -113,7 +113,7 @@ namespace Maticsoft.Web.WebPage
 
         private void getWeifu()
         {
-            string str = " 1=1 and State='" + EscapeSql(this.typeValue) + "' ";
+            string str = " 1=1 ";
             if (this.uname.Value != "")
             {
                 str = str + "and username like '" + EscapeSql(this.uname.Value) + "%'";
@@ -126,8 +126,8 @@ namespace Maticsoft.Web.WebPage
             {
                 str = str + " and Team_id=" + Convert.ToInt32(this.team_id.Value);
             }
-            string strWhere = str + " and Create_time between '" + EscapeSql(this.time) + " 00:00:00' and '" + EscapeSql(this.time) + " 23:59:59'";
-            strWhere = "(" + strWhere + ")or( create_time between '" + EscapeSql(this.time) + " 00:00:00' and '" + EscapeSql(this.time) + " 23:59:59' and pay_time>'" + EscapeSql(this.time) + " 23:59:59')";
+            string strWhere = str + " and State='" + EscapeSql(this.typeValue) + "' and Create_time between '" + EscapeSql(this.time) + " 00:00:00' and '" + EscapeSql(this.time) + " 23:59:59'";
+            strWhere = "(" + strWhere + ")or(" + str + " and create_time between '" + EscapeSql(this.time) + " 00:00:00' and '" + EscapeSql(this.time) + " 23:59:59' and pay_time>'" + EscapeSql(this.time) + " 23:59:59')";
             StringBuilder builder = new StringBuilder();
             StringBuilder builder2 = new StringBuilder();
             builder.Append("<tr >");
