@@ -467,6 +467,22 @@ namespace Maticsoft.Tests
         }
 
         [Fact]
+        public void ExpressOrdersPaidInCashRaiseTheDealsCount()
+        {
+            int u = User(Unique("count"), "1", 0), team = Team("express");
+            foreach (string list in new[] { "webpage/Dingdan_WeifuDingdan.aspx", "webpage/Dingdan_Unpay.aspx" })
+            {
+                int o = Order(u, team, "1", true), sold = Sold(team);
+                admin.Get(list + "?id=" + o);
+                Assert.Equal(sold + 2, Sold(team));
+            }
+            int several = Order(u, 0, "1", true), before = Sold(team);
+            site.Sql("insert into [orderdetail](Order_id,Teamid,Num,Teamprice) values(" + several + "," + team + ",3,50)");
+            admin.Get("webpage/Dingdan_Unpay.aspx?id=" + several);
+            Assert.Equal(before + 3, Sold(team));
+        }
+
+        [Fact]
         public void BuyerNamesAreShownAsTextInTheOrderAndCouponLists()
         {
             string name = Unique("Tom & Jerry <b>"), shown = WebUtility.HtmlEncode(name);

@@ -275,10 +275,10 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
         {
             if (teammodel != null)
             {
+                Maticsoft.BLL.Order.UpdateNumber(ordermodel.Team_id, ordermodel.Quantity);
+                teammodel = teambll.GetModel(ordermodel.Team_id);
                 if (teammodel.Delivery == "coupon")
                 {
-                    Maticsoft.BLL.Order.UpdateNumber(ordermodel.Team_id, ordermodel.Quantity);
-                    teammodel = teambll.GetModel(ordermodel.Team_id);
                     if (Maticsoft.BLL.Team.istuan(Convert.ToInt32(teammodel.Now_number.ToString()), Convert.ToInt32(teammodel.Min_number)))
                     {
                         for (int i = 0; i < ordermodel.Quantity; i++)

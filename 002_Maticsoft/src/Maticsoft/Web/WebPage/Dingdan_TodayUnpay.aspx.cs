@@ -229,6 +229,7 @@ namespace Maticsoft.Web.WebPage
             this.usermodel = this.userbll.GetModel(this.ordermodel.User_id);
             if (this.teammodel != null)
             {
+                Maticsoft.BLL.Order.UpdateNumber(this.ordermodel.Team_id, this.ordermodel.Quantity);
                 if (this.teammodel.Delivery == "coupon")
                 {
                     for (num = 0; num < this.ordermodel.Quantity; num++)
@@ -256,6 +257,13 @@ namespace Maticsoft.Web.WebPage
                         string content = sitename + "项目：" + this.teammodel.Product + "，编号：" + this.coupmodel.Id + "，密码：" + this.coupmodel.Secret + "，有效期至：" + this.coupmodel.Expire_time.ToString("yyyy年MM月dd日");
                         Maticsoft.BLL.Order.SendSMS(mobiles, content);
                     }
+                }
+            }
+            else
+            {
+                foreach (Maticsoft.Model.orderdetail detail in this.detailbll.Searchorderdetail(this.ordermodel.Id))
+                {
+                    Maticsoft.BLL.Order.UpdateNumber(Convert.ToInt32(detail.Teamid), Convert.ToInt32(detail.Num));
                 }
             }
             this.ordermodel.State = "pay";
