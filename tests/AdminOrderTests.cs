@@ -69,6 +69,11 @@ namespace Maticsoft.Tests
             return Convert.ToInt32(site.Sql("select Now_number from [Team] where Id=" + team));
         }
 
+        private int Count(string sql)
+        {
+            return Convert.ToInt32(site.Sql("select count(*) from " + sql));
+        }
+
         /// <summary>An order as buy.aspx adds it: unpaid, no pay id yet.</summary>
         private int Order(int user, int team, string mobile, bool express, string created = null)
         {
@@ -425,6 +430,123 @@ namespace Maticsoft.Tests
             Assert.Contains("call_succ", admin.Get("ajax/misc.aspx?action=smssend&v=" + mobile + "&content=" + text));
             using (WebClient w = new WebClient { Proxy = null, Encoding = Encoding.UTF8 })
                 Assert.Contains(mobile + "\t" + text, w.DownloadString("http://127.0.0.1:" + Site.OutsidePort + "/sms/sent"));
+        }
+
+        [Fact]
+        public void CashLinksOfTheUnpaidListsPayAnOrderOnlyOnce()
+        {
+            int u = User(Unique("once"), "1", 0), team = Team("coupon");
+            foreach (string list in new[] { "webpage/Dingdan_WeifuDingdan.aspx", "webpage/Dingdan_Unpay.aspx", "webpage/Dingdan_Service.aspx" })
+            {
+                int o = Order(u, team, "1", false);
+                string page = admin.Get(list + "?id=" + o);
+                Assert.Equal("pay", site.Sql("select State from [Order] where Id=" + o));
+                // a refresh, and a search or paging postback to the same address, pay nothing more
+                admin.Get(list + "?id=" + o);
+                admin.Post(list + "?id=" + o, page, "ddlstate=&txtcontent=&firstTime=&endTime=&uname=&uemail=&team_id=");
+                Assert.Equal(2, Count("[Coupon] where Order_id=" + o));
+                Assert.True(Count("[Flow] where Action='cash' and Detail_id='" + o + "'") <= 1, list);
+            }
+            // no such order, and an unpaid order of several deals (no deal of its own): no error page
+            admin.Get("webpage/Dingdan_Service.aspx?id=0");
+            int several = Order(u, 0, "1", false);
+            admin.Get("webpage/Dingdan_Service.aspx?id=" + several);
+            Assert.Equal("pay", site.Sql("select State from [Order] where Id=" + several));
+        }
+
+        [Fact]
+        public void CancelledAndRefundedOrdersPaidInCashCountTheirQuantityOnce()
+        {
+            int u = User(Unique("again"), "1", 0), team = Team("coupon");
+            foreach (string state in new[] { "cancel", "refund" })
+            {
+                int o = Order(u, team, "1", false), sold = Sold(team);
+                site.Sql("update [Order] set State='" + state + "' where Id=" + o);
+                admin.Get("webpage/Dingdan_" + state + ".aspx?id=" + o);
+                Assert.Equal(sold + 2, Sold(team));
+                admin.Get("webpage/Dingdan_" + state + ".aspx?id=" + o);
+                Assert.Equal(sold + 2, Sold(team));
+                Assert.Equal(2, Count("[Coupon] where Order_id=" + o));
+                Assert.Equal(1, Count("[Flow] where Action='cash' and Detail_id='" + o + "'"));
+            }
+        }
+
+        [Fact]
+        public void ExpressOrdersPaidInCashRaiseTheDealsCount()
+        {
+            int u = User(Unique("count"), "1", 0), team = Team("express");
+            foreach (string list in new[] { "webpage/Dingdan_WeifuDingdan.aspx", "webpage/Dingdan_Unpay.aspx" })
+            {
+                int o = Order(u, team, "1", true), sold = Sold(team);
+                admin.Get(list + "?id=" + o);
+                Assert.Equal(sold + 2, Sold(team));
+            }
+            int several = Order(u, 0, "1", true), before = Sold(team);
+            site.Sql("insert into [orderdetail](Order_id,Teamid,Num,Teamprice) values(" + several + "," + team + ",3,50)");
+            admin.Get("webpage/Dingdan_Unpay.aspx?id=" + several);
+            Assert.Equal(before + 3, Sold(team));
+        }
+
+        [Fact]
+        public void BuyerNamesAreShownAsTextInTheOrderAndCouponLists()
+        {
+            string name = Unique("Tom & Jerry <b>"), shown = WebUtility.HtmlEncode(name);
+            int u = User(name, "1", 300), team = Team("coupon");
+            int paid = Order(u, team, "1", false), refunded = Order(u, team, "1", false);
+            Pay(paid, "credit");
+            Pay(refunded, "credit");
+            site.Sql("update [Order] set State='refund',Refundtype=1 where Id=" + refunded);
+            string used = (string)site.Sql("select top 1 Id from [Coupon] where Order_id=" + paid);
+            string unused = (string)site.Sql("select top 1 Id from [Coupon] where Order_id=" + paid + " and Id<>'" + used + "'");
+            site.Sql("update [Coupon] set Consume='Y',Consume_time=getdate() where Id='" + used + "'");
+
+            string[] pages = {
+                admin.Get("webpage/Dingdan_Fukuandingdan.aspx"),
+                admin.Get("webpage/Dingdan_refund.aspx?y=" + Uri.EscapeDataString("Tom & Jerry <b>")),
+                admin.Post("webpage/Youhui_YiXiaofei.aspx", admin.Get("webpage/Youhui_YiXiaofei.aspx"), "txtteamid=&txtcouponid=" + used + "&btnselect=" + Uri.EscapeDataString("筛选")),
+                admin.Post("webpage/Youhui_Weixiaofei.aspx", admin.Get("webpage/Youhui_Weixiaofei.aspx"), "txtteamid=&txtcouponid=" + unused + "&btnselect=" + Uri.EscapeDataString("筛选")),
+            };
+            foreach (string page in pages)
+            {
+                Assert.Contains(shown, page);
+                Assert.DoesNotContain("Tom & Jerry <b>", page);
+            }
+        }
+
+        [Fact]
+        public void OneDaysUnpaidOrdersSearchedByUserNameListOnlyTheirs()
+        {
+            string name = Unique("mine");
+            int team = Team("coupon");
+            int mine = Order(User(name, "1", 0), team, "1", false, "2019-07-01 09:00:00");
+            int theirs = Order(User(Unique("theirs"), "1", 0), team, "1", false, "2019-07-01 10:00:00");
+            // paid the next day: unpaid at the end of that day
+            Pay(theirs, "alipay", "2019-07-02 08:00:00");
+            string page = admin.Get("webpage/Dingdan_Unpay.aspx?time=2019-07-01&state=unpay");
+            Assert.True(ListsRow(page, mine) && ListsRow(page, theirs));
+            page = admin.Post("webpage/Dingdan_Unpay.aspx?time=2019-07-01&state=unpay", page, "uname=" + name + "&uemail=&team_id=");
+            Assert.True(ListsRow(page, mine) && !ListsRow(page, theirs));
+        }
+
+        [Fact]
+        public void UnpaidOrderOfSeveralDealsIsDeleted()
+        {
+            int o = Order(User(Unique("several"), "1", 0), 0, "1", false);
+            Assert.Contains("删除成功", admin.Get("webpage/Dingdan_WeifuDingdan.aspx?delete=" + o + "&teamid=0"));
+            Assert.Equal(0, Count("[Order] where Id=" + o));
+        }
+
+        [Fact]
+        public void CardExportShowsTheOrderPriceAsDeductedWhenTheCardIsWorthMore()
+        {
+            int team = Team("coupon");
+            int o = Order(User(Unique("card"), "1", 0), team, "1", false);
+            string code = Unique("code");
+            site.Sql("insert into Card(Id,Code,Partner_id,Team_id,Order_id,Credit,consume,Begin_time,End_time) values('" + Unique("K") + "','" + code
+                + "',0," + team + "," + o + ",80,'Y','2019-01-01','2030-01-01')");
+            string xls = admin.Post("webpage/Youhui_Daijinquan.aspx", admin.Get("webpage/Youhui_Daijinquan.aspx"),
+                "txtteamid=&txtparent=&txtcode=" + code + "&ddlstate=&buttontype=" + Uri.EscapeDataString("下载"));
+            Assert.Matches("<td>" + code + "</td><td>80(\\.00)?</td><td>50</td>", xls);
         }
     }
 }

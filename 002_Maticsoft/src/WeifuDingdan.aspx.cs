@@ -49,9 +49,13 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
         HeaderControl1.Select = order;
         if (Request["id"] != null)
         {
-            SetSuccess("修改成功！");
-            UpdadteFlow(Convert.ToInt32(Request["id"].ToString()));
-            Updateorder(Convert.ToInt32(Request["id"].ToString()));
+            ordermodel = orderbll.GetModel(Convert.ToInt32(Request["id"].ToString()));
+            if (ordermodel != null && ordermodel.State == "unpay")
+            {
+                SetSuccess("修改成功！");
+                UpdadteFlow(Convert.ToInt32(Request["id"].ToString()));
+                Updateorder(Convert.ToInt32(Request["id"].ToString()));
+            }
         }
 
         param = Request["y"];
@@ -271,10 +275,10 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
         {
             if (teammodel != null)
             {
+                Maticsoft.BLL.Order.UpdateNumber(ordermodel.Team_id, ordermodel.Quantity);
+                teammodel = teambll.GetModel(ordermodel.Team_id);
                 if (teammodel.Delivery == "coupon")
                 {
-                    Maticsoft.BLL.Order.UpdateNumber(ordermodel.Team_id, ordermodel.Quantity);
-                    teammodel = teambll.GetModel(ordermodel.Team_id);
                     if (Maticsoft.BLL.Team.istuan(Convert.ToInt32(teammodel.Now_number.ToString()), Convert.ToInt32(teammodel.Min_number)))
                     {
                         for (int i = 0; i < ordermodel.Quantity; i++)
@@ -528,8 +532,8 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
                 cardbll.Update(cardmodel);
                 
             }
-            bllOrder.Delete(orderid);
         }
+        bllOrder.Delete(orderid);
     }
 
     public string getTime()

@@ -22,8 +22,12 @@ namespace Maticsoft.Web
             HeaderControl1.Select = order;
             if (Request["id"] != null && !Page.IsPostBack)
             {
-                UpdadteFlow(Convert.ToInt32(Request["id"].ToString()));
-                Updateorder(Convert.ToInt32(Request["id"].ToString()));
+                ordermodel = orderbll.GetModel(Convert.ToInt32(Request["id"].ToString()));
+                if (ordermodel != null && ordermodel.State == "refund")
+                {
+                    UpdadteFlow(Convert.ToInt32(Request["id"].ToString()));
+                    Updateorder(Convert.ToInt32(Request["id"].ToString()));
+                }
             }
             //判断请求参数
             if (Request["pagenum"] != null)
@@ -366,8 +370,6 @@ namespace Maticsoft.Web
                                         teambll.updateValue(ordermodel.Team_id.ToString(), "Reach_time", DateTime.Now.ToString());
                                     }
                                 }
-                                //还原优惠券数量
-                                Maticsoft.BLL.Order.UpdateNumber(ordermodel.Team_id, ordermodel.Quantity);
                                 sysmodel = sysbll.GetModelByCache(1);
                                 List<string> mobilelist = new List<string>();
                                 usermodel = userbll.GetModel(ordermodel.User_id);
@@ -593,9 +595,9 @@ namespace Maticsoft.Web
                         {
                             foreach (Maticsoft.Model.UserInfo userinfo in userbll.GetModelList("Id=" + ordermodel.User_id))
                             {
-                                tbodystr.Append(@"<td><a href='/ajax/manage.aspx?action=userview&id=" + ordermodel.User_id + "' class='ajaxlink'>" + userinfo.Email + "<br/>"
-                                + userinfo.Username + "</a>&nbsp;&raquo;&nbsp;<a href='/ajax/misc.aspx?action=sms&v="
-                                + userinfo.Mobile + "' class='ajaxlink'>短信</a></td>");
+                                tbodystr.Append(@"<td><a href='/ajax/manage.aspx?action=userview&id=" + ordermodel.User_id + "' class='ajaxlink'>" + Server.HtmlEncode(userinfo.Email) + "<br/>"
+                                + Server.HtmlEncode(userinfo.Username) + "</a>&nbsp;&raquo;&nbsp;<a href='/ajax/misc.aspx?action=sms&v="
+                                + Server.UrlEncode(userinfo.Mobile) + "' class='ajaxlink'>短信</a></td>");
                             }
 
                         }
@@ -706,7 +708,7 @@ namespace Maticsoft.Web
 
                         //操作
                         tbodystr.Append(@"<td class='op' nowrap>" +
-                            "<a href='/ajax/manage.aspx?action=orderview&orderview=" + ordermodel.Id + "&pagenum=" + pagenum + "&y=" + Request["y"] + "' class='ajaxlink'>详情</a></td>");
+                            "<a href='/ajax/manage.aspx?action=orderview&orderview=" + ordermodel.Id + "&pagenum=" + pagenum + "&y=" + Server.UrlEncode(Request["y"]) + "' class='ajaxlink'>详情</a></td>");
 
                         tbodystr.Append(@"</tr>");
 

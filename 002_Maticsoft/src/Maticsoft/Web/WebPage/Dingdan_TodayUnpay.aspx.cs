@@ -52,9 +52,13 @@ namespace Maticsoft.Web.WebPage
             base.OnLoad(e);
             if (base.Request["id"] != null)
             {
-                base.SetSuccess("修改成功！");
-                this.UpdadteFlow(Convert.ToInt32(base.Request["id"].ToString()));
-                this.Updateorder(Convert.ToInt32(base.Request["id"].ToString()));
+                this.ordermodel = this.orderbll.GetModel(Convert.ToInt32(base.Request["id"].ToString()));
+                if ((this.ordermodel != null) && (this.ordermodel.State == "unpay"))
+                {
+                    base.SetSuccess("修改成功！");
+                    this.UpdadteFlow(Convert.ToInt32(base.Request["id"].ToString()));
+                    this.Updateorder(Convert.ToInt32(base.Request["id"].ToString()));
+                }
             }
             if (base.Request.QueryString["delete"] != null && base.IsToken)
             {
@@ -109,7 +113,7 @@ namespace Maticsoft.Web.WebPage
 
         private void getWeifu()
         {
-            string str = " 1=1 and State='" + EscapeSql(this.typeValue) + "' ";
+            string str = " 1=1 ";
             if (this.uname.Value != "")
             {
                 str = str + "and username like '" + EscapeSql(this.uname.Value) + "%'";
@@ -122,8 +126,8 @@ namespace Maticsoft.Web.WebPage
             {
                 str = str + " and Team_id=" + Convert.ToInt32(this.team_id.Value);
             }
-            string strWhere = str + " and Create_time between '" + EscapeSql(this.time) + " 00:00:00' and '" + EscapeSql(this.time) + " 23:59:59'";
-            strWhere = "(" + strWhere + ")or( create_time between '" + EscapeSql(this.time) + " 00:00:00' and '" + EscapeSql(this.time) + " 23:59:59' and pay_time>'" + EscapeSql(this.time) + " 23:59:59')";
+            string strWhere = str + " and State='" + EscapeSql(this.typeValue) + "' and Create_time between '" + EscapeSql(this.time) + " 00:00:00' and '" + EscapeSql(this.time) + " 23:59:59'";
+            strWhere = "(" + strWhere + ")or(" + str + " and create_time between '" + EscapeSql(this.time) + " 00:00:00' and '" + EscapeSql(this.time) + " 23:59:59' and pay_time>'" + EscapeSql(this.time) + " 23:59:59')";
             StringBuilder builder = new StringBuilder();
             StringBuilder builder2 = new StringBuilder();
             builder.Append("<tr >");
@@ -225,6 +229,7 @@ namespace Maticsoft.Web.WebPage
             this.usermodel = this.userbll.GetModel(this.ordermodel.User_id);
             if (this.teammodel != null)
             {
+                Maticsoft.BLL.Order.UpdateNumber(this.ordermodel.Team_id, this.ordermodel.Quantity);
                 if (this.teammodel.Delivery == "coupon")
                 {
                     for (num = 0; num < this.ordermodel.Quantity; num++)
@@ -252,6 +257,13 @@ namespace Maticsoft.Web.WebPage
                         string content = sitename + "项目：" + this.teammodel.Product + "，编号：" + this.coupmodel.Id + "，密码：" + this.coupmodel.Secret + "，有效期至：" + this.coupmodel.Expire_time.ToString("yyyy年MM月dd日");
                         Maticsoft.BLL.Order.SendSMS(mobiles, content);
                     }
+                }
+            }
+            else
+            {
+                foreach (Maticsoft.Model.orderdetail detail in this.detailbll.Searchorderdetail(this.ordermodel.Id))
+                {
+                    Maticsoft.BLL.Order.UpdateNumber(Convert.ToInt32(detail.Teamid), Convert.ToInt32(detail.Num));
                 }
             }
             this.ordermodel.State = "pay";
