@@ -532,7 +532,7 @@ namespace Maticsoft.Tests
         public void UnpaidOrderOfSeveralDealsIsDeleted()
         {
             int o = Order(User(Unique("several"), "1", 0), 0, "1", false);
-            Assert.Contains("删除成功", admin.Get("webpage/Dingdan_WeifuDingdan.aspx?delete=" + o + "&teamid=0"));
+            Assert.Contains("删除成功", admin.Get("webpage/" + AdminTests.Link(admin.Get("webpage/Dingdan_WeifuDingdan.aspx"), "Dingdan_WeifuDingdan.aspx?delete=" + o + "&")));
             Assert.Equal(0, Count("[Order] where Id=" + o));
         }
 
