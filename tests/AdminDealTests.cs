@@ -157,6 +157,9 @@ namespace Maticsoft.Tests
             site.Sql("update Team set Sort_order=998 where Title='h14新会话'");
             Browser fresh = site.Administrator("h14pager", "secret14");
             Assert.Contains(">h14新会话<", fresh.Get("webpage/Project_WeiKaishixiangmu.aspx?pagenum=1"));
+            // the order lists that restore their filter the same way
+            Assert.Contains("Dingdan_WeifuDingdan.aspx", site.Administrator("h14pagerw", "secret14").Get("webpage/Dingdan_WeifuDingdan.aspx?pagenum=1"));
+            Assert.Contains("Dingdan_cancel.aspx", site.Administrator("h14pagerc", "secret14").Get("webpage/Dingdan_cancel.aspx?pagenum=1"));
         }
 
         [Fact]

@@ -115,9 +115,8 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
             if (Request.QueryString["pagenum"] != null)
             {
                 // Paging links carry pagenum, so the filter is restored from Session["sql"], which
-                // xiazai stores on every render. Following such a link in a session that has no
-                // stored filter throws here.
-                sqlWhere = Session["sql"].ToString();
+                // xiazai stores on every render; a session that has none keeps the list's own filter.
+                if (Session["sql"] != null) sqlWhere = Session["sql"].ToString();
                 pagenum = Convert.ToInt32(Request.QueryString["pagenum"]);
                 // When no type is given, QueryString returns null, which is not equal to "". In
                 // that case Session["Type"] is set to null, which has the same effect as removing

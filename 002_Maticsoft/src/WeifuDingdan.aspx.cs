@@ -85,7 +85,7 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
             }
             if (Request.QueryString["pagenum"] != null)
             {
-                SqlWhere = Session["sql"].ToString();
+                if (Session["sql"] != null) SqlWhere = Session["sql"].ToString();
                 pagenum = Convert.ToInt32(Request.QueryString["pagenum"]);
 
                 if (Request.QueryString["type"] != "")

@@ -22,9 +22,7 @@ namespace Maticsoft.Web
 
                 Response.ContentType = "text/xml";
                 string feedlink = "";
-                feedlink = Request.Url.AbsoluteUri;
-                feedlink = feedlink.Substring(7);
-                feedlink = "http://" + feedlink.Substring(0, feedlink.IndexOf('/'));
+                feedlink = Request.Url.GetLeftPart(UriPartial.Authority);
                 string sqlwhere = Utils.Helper.GetString(Request["ename"], "quanguo");
                 if (sqlwhere != string.Empty)
                 {
