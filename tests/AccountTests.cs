@@ -39,6 +39,7 @@ namespace Maticsoft.Tests
             Assert.Equal("N", site.Sql("select Enable from [User] where Username='h8verify'"));
             Assert.Contains("用户名或密码错误", new Browser(site).SignIn("h8verify", "pass123"));
             Assert.Contains("邮件发送成功", b.Get("account/verify.aspx?email=h8verify%40x.test"));
+            Assert.Contains("<b>Tom&amp;Jerry@x.test</b>", b.Get("account/verify.aspx?email=Tom%26Jerry%40x.test"));
             string mail = site.MailTo("h8verify@x.test");
             string link = Regex.Match(mail, "href=\"(http://[^\"]*/account/verify.aspx\\?code=\\w+)\"").Groups[1].Value;
             Assert.EndsWith("code=" + site.Sql("select Recode from [User] where Username='h8verify'"), link);

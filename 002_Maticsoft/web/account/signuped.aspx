@@ -11,7 +11,7 @@
 <form id="form1" runat="server">
     <uc:CHeaderControl ID="CHeaderControl1" runat="server" />
     <h2>请验证您的Email</h2>
-    <p>我们已向 <b><%= strEmail %></b> 发送了一封验证邮件, 请点击邮件中的链接激活您的账户。</p>
+    <p>我们已向 <b><%= Server.HtmlEncode(strEmail) %></b> 发送了一封验证邮件, 请点击邮件中的链接激活您的账户。</p>
     <% if (strLink != "") { %><p><a href="<%= strLink %>" target="_blank">登录邮箱查收</a></p><% } %>
     <p>没有收到? <a href="/account/verify.aspx?email=<%= Server.UrlEncode(strEmail) %>">重新发送验证邮件</a></p>
     <uc:CFooterControl ID="CFooterControl1" runat="server" />
