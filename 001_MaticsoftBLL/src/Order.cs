@@ -480,7 +480,6 @@ namespace Maticsoft.BLL
                 return Getorder(userid,temaid,orderid);
             else
                 return orderid0;
-            return orderid0;
         }
         /// <summary>
         /// 判断余额是否为负或者金额
