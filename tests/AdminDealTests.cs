@@ -273,7 +273,12 @@ namespace Maticsoft.Tests
             foreach (string[] fan in new[] { new[] { "h14fan1", cityId }, new[] { "h14fan2", cityId }, new[] { "h14farfan", far } })
                 b.Post("subscribe.aspx", b.Get("subscribe.aspx"), "sub_email=" + fan[0] + "%40x.test&city_id=" + fan[1] + "&buttontype=" + Uri.EscapeDataString("订  阅"));
             Assert.Contains("action=teamsubscribe&amp;id=" + deal, admin.Get("ajax/manage.aspx?action=teamdetail&id=" + deal));
-            Assert.Contains("已发送2封订阅邮件", admin.Get("ajax/manage.aspx?action=teamsubscribe&id=" + deal));
+            // also from an administrator's browser that holds no city cookie
+            Browser bare = new Browser(site);
+            bare.SignIn("h14boss", "secret14");
+            bare.Forget("cityid");
+            foreach (Browser boss in new[] { bare, admin })
+                Assert.Contains("已发送2封订阅邮件", boss.Get("ajax/manage.aspx?action=teamsubscribe&id=" + deal));
             foreach (string fan in new[] { "h14fan1", "h14fan2" })
             {
                 string mail = site.MailTo(fan + "@x.test");

@@ -212,6 +212,14 @@ namespace Maticsoft.Tests
             return Post("account/Login.aspx", Get("account/Login.aspx"), "username=" + username + "&password=" + password);
         }
 
+        /// <summary>
+        /// Drops a cookie, as a user who clears it in the browser does.
+        /// </summary>
+        public void Forget(string name)
+        {
+            foreach (Cookie c in cookies.GetCookies(new Uri(site.Url))) if (c.Name == name) c.Expired = true;
+        }
+
         public string Get(string path)
         {
             return Text(Bytes(path));

@@ -274,7 +274,7 @@ namespace Maticsoft.Web
             ClientScript.RegisterClientScriptInclude("site", ResolveUrl("~/upfile/js/site.js"));
         }
         /// <summary>
-        /// 没有选过城市时选用第一个显示的城市, 需要重新载入则返回 true
+        /// 没有选过城市时选用第一个显示的城市, 需要重新载入则返回 true (只对请求本身的页面, 不对 Server.Execute 执行的页面)
         /// </summary>
         public bool IsUse()
         {
@@ -282,7 +282,7 @@ namespace Maticsoft.Web
             DataRow[] rows = CityList.Select("Display='Y'");
             if (rows.Length == 0) return false;
             CookieHelper.SetCookie("cityid", rows[0]["Id"].ToString(), DateTime.Now.AddYears(1));
-            return Request.HttpMethod == "GET";
+            return Request.HttpMethod == "GET" && Context.Handler == this;
         }
         public TeamState GetState(Maticsoft.Model.Team team)
         {
