@@ -35,9 +35,8 @@ namespace Maticsoft.BLL
         /// </summary>
         public bool isState(string mobile)
         {
-            Maticsoft.Model.Smssubscribe model = new Maticsoft.Model.Smssubscribe();
             // The result of GetMobile is used without a null check, so a null return throws here.
-            model = dal.GetMobile(mobile);
+            Maticsoft.Model.Smssubscribe model = dal.GetMobile(mobile);
             if (model.Enable == "Y")
             {
                 return true;
@@ -77,9 +76,8 @@ namespace Maticsoft.BLL
         /// </summary>
         public bool isSecret(string secret,string mobile)
         {
-            Maticsoft.Model.Smssubscribe model = new Maticsoft.Model.Smssubscribe();
             // Relies on GetMobile returning an object even for an unknown number.
-            model = dal.GetMobile(mobile);
+            Maticsoft.Model.Smssubscribe model = dal.GetMobile(mobile);
             if (model.Secret == secret)
             {
                 return true;
@@ -101,8 +99,7 @@ namespace Maticsoft.BLL
         public bool Returnmobile(string mobile)
         {
 
-            Maticsoft.Model.Smssubscribe model = new Maticsoft.Model.Smssubscribe();
-            model = dal.GetMobile(mobile);
+            Maticsoft.Model.Smssubscribe model = dal.GetMobile(mobile);
             if (model.Mobile != "")
             {
                 return true;
@@ -122,13 +119,11 @@ namespace Maticsoft.BLL
             return dal.isMobile(mobile);
         }
         /// <summary>
-        /// The newly created model is discarded; the caller gets whatever GetMobile returns.
+        /// The caller gets whatever GetMobile returns.
         /// </summary>
         public Maticsoft.Model.Smssubscribe GetMobile(string mobile)
         {
-            Maticsoft.Model.Smssubscribe model = new Maticsoft.Model.Smssubscribe();
-            model = dal.GetMobile(mobile);
-            return model;
+            return dal.GetMobile(mobile);
         }
 		/// <summary>
 		/// 更新一条数据

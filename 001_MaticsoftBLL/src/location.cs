@@ -103,7 +103,6 @@ namespace Maticsoft.BLL
                             imgpub += "<div class=\"sbox side-business\">";
                             imgpub += "<div class=\"sbox-content\">";
                             imgpub += "<div class=\"tip\">";
-                            string pp=ds.Tables[0].Rows[k]["image"].ToString();
                             // When a row has an image, type 0 shows a linked picture and type 1 a
                             // Flash embed. Any other type writes only the empty box.
                             if (ds.Tables[0].Rows[k]["image"].ToString() != "")
@@ -174,9 +173,7 @@ namespace Maticsoft.BLL
 			
 			// Whatever the data layer returns for that location number is returned, including
 			// null.
-			Maticsoft.Model.Location model=new Maticsoft.Model.Location();
-			model=dal.Getlocation(location);
-			return model;
+			return dal.Getlocation(location);
 		}
 
 
