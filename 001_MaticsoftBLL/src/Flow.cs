@@ -165,18 +165,18 @@ namespace Maticsoft.BLL
             StringBuilder chstr = new StringBuilder();
             // The page count rounds up. For example, 25 records at 10 per page gives 2 full pages
             // plus a remainder of 5, so 3 links. acinum must be nonzero.
-            int pagecound = count / acinum;
-            int pageremiander = count % acinum;
-            if (pageremiander > 0)
+            int pagecount = count / acinum;
+            int pageremainder = count % acinum;
+            if (pageremainder > 0)
             {
-                pagecound = pagecound + 1;
+                pagecount = pagecount + 1;
             }
             // Zero records produce no page items, only the list wrapper and the trailing arrow.
             chstr.Append("<UL class=paginator>");
-            for (int i = 1; i <= pagecound; i++)
+            for (int i = 1; i <= pagecount; i++)
             {
                 // pagenum is 1-based. Only the matching link gets the "current" class, so a
-                // pagenum outside 1..pagecound highlights none.
+                // pagenum outside 1..pagecount highlights none.
                 if (i == pagenum)
                 {
                     // Links always point at index.aspx with pgnum, so this markup fits only a page
@@ -198,11 +198,9 @@ namespace Maticsoft.BLL
 		/// </summary>
         public List<Maticsoft.Model.Flow> SearchFlow(int pageSize, int currentPage, string fields, string orderString, string whereString, out int count)
         {
-            List<Maticsoft.Model.Flow> ds = new List<Maticsoft.Model.Flow>();
             // The data layer sets count to the total number of matching rows; that value feeds
             // GetflowPageStr.
-            ds = dal.SearchFlow(pageSize, currentPage, fields, orderString, whereString, out count);
-            return ds;
+            return dal.SearchFlow(pageSize, currentPage, fields, orderString, whereString, out count);
         }
 
 
@@ -246,15 +244,12 @@ namespace Maticsoft.BLL
         {
             // This builds one table row. For each action its cells must match GetHead in count and
             // order, or values sit under the wrong headings.
-            Maticsoft.Model.UserInfo user = new Maticsoft.Model.UserInfo();
             Maticsoft.BLL.UserInfo userbll = new Maticsoft.BLL.UserInfo();
-            Maticsoft.Model.Order order = new Maticsoft.Model.Order();
             Maticsoft.BLL.Order orderbll = new Maticsoft.BLL.Order();
-            Maticsoft.Model.Team team = new Maticsoft.Model.Team();
             Maticsoft.BLL.Team teambll = new Maticsoft.BLL.Team();
             List<Maticsoft.Model.orderdetail> odlist = new List<Maticsoft.Model.orderdetail>();
             Maticsoft.BLL.orderdetail od = new Maticsoft.BLL.orderdetail();
-            user = userbll.GetModel(userid);
+            Maticsoft.Model.UserInfo user = userbll.GetModel(userid);
 
             StringBuilder str = new StringBuilder();
             // Odd i gives a plain row and even i gives class 'alt', which stripes the table when i
@@ -336,18 +331,17 @@ namespace Maticsoft.BLL
                         {
                             // A blank cell is written when the order itself is not found, so the
                             // column count stays the same.
-                            odlist = od.Searchorderdetail(Convert.ToInt32(orderbll.GetOrderid(orderid).Id));
+                            odlist = od.Searchorderdetail(orderbll.GetOrderid(orderid).Id);
                             str.Append("<td>&nbsp;");
                             int j = 0;
                             foreach (var mm in odlist)
                             {
-                                Maticsoft.Model.orderdetail m = new Maticsoft.Model.orderdetail();
-                                m = mm;
+                                Maticsoft.Model.orderdetail m = mm;
                                 j++;
                                 str.Append("(<a class='deal-title' href='../team.aspx?id=" + m.Teamid + "' target='_blank'>" + j + ":");
                                 // A detail whose team is gone still gets a numbered link, but with
                                 // an empty title.
-                                str.Append(WebUtility.HtmlEncode(teambll.GetModel(Convert.ToInt32(m.Teamid)) == null ? "" : teambll.GetModel(Convert.ToInt32(m.Teamid)).Title) + "</a>)<br>");
+                                str.Append(WebUtility.HtmlEncode(teambll.GetModel(m.Teamid) == null ? "" : teambll.GetModel(m.Teamid).Title) + "</a>)<br>");
                             }
                             str.Append("</td>");
                         }
@@ -402,11 +396,10 @@ namespace Maticsoft.BLL
                             int j = 0;
                             foreach (var mm in odlist)
                             {
-                                Maticsoft.Model.orderdetail m = new Maticsoft.Model.orderdetail();
-                                m = mm;
+                                Maticsoft.Model.orderdetail m = mm;
                                 j++;
                                 str.Append("(<a class='deal-title' href='../team.aspx?id=" + m.Teamid + "' target='_blank'>" + j + ":");
-                                str.Append(WebUtility.HtmlEncode(teambll.GetModel(Convert.ToInt32(m.Teamid)) == null ? "" : teambll.GetModel(Convert.ToInt32(m.Teamid)).Title) + "</a>)<br>");
+                                str.Append(WebUtility.HtmlEncode(teambll.GetModel(m.Teamid) == null ? "" : teambll.GetModel(m.Teamid).Title) + "</a>)<br>");
                             }
                             str.Append("</td>");
                         }
