@@ -320,25 +320,21 @@ namespace Maticsoft.BLL
         /// </summary>
         public List<Maticsoft.Model.Order> GetByTeamid(int teamid)
         {
-            List<Maticsoft.Model.Order> ord = new List<Maticsoft.Model.Order>(); ;
-            ord = dal.GetByTeamid(teamid);
-            return ord;
+            return dal.GetByTeamid(teamid);
         }
         /// <summary>
         /// 获得个人对于团购的订单数据
         /// </summary>
         public  List<Maticsoft.Model.Order> GetByUserid(int userid, int teamid)
         {
-            List<Maticsoft.Model.Order> ord = new List<Maticsoft.Model.Order>(); ;
-            ord = dal.GetByUserid(userid, teamid);
-            return ord;
+            return dal.GetByUserid(userid, teamid);
         }
         /// <summary>
         /// 计算涉及到的价格
         /// </summary>
-        public double Getmoney(double price, double quantiy)
+        public double Getmoney(double price, double quantity)
         {
-            return price * quantiy; 
+            return price * quantity; 
         }
 
         /// <summary>
@@ -354,18 +350,14 @@ namespace Maticsoft.BLL
 		/// </summary>
 		public List<Maticsoft.Model.Order> SearchOrder1(int pageSize, int currentPage, string fields, string orderString, string whereString,string tablename, out int count)
 		{
-			List<Maticsoft.Model.Order> modelList = new List<Maticsoft.Model.Order>();
-            modelList = dal.SearchOrder1(pageSize, currentPage, fields, orderString, whereString, tablename,out count);
-			return modelList;
+			return dal.SearchOrder1(pageSize, currentPage, fields, orderString, whereString, tablename,out count);
 		}
         /// <summary>
         /// 搜索订单
         /// </summary>
         public List<Maticsoft.Model.Order> SearchOrder(int pageSize, int currentPage, string fields, string orderString, string whereString, out int count)
         {
-            List<Maticsoft.Model.Order> modelList = new List<Maticsoft.Model.Order>();
-            modelList = dal.SearchOrder(pageSize, currentPage, fields, orderString, whereString, out  count);
-            return modelList;
+            return dal.SearchOrder(pageSize, currentPage, fields, orderString, whereString, out  count);
         }
 
         /// <summary>
@@ -470,14 +462,13 @@ namespace Maticsoft.BLL
         /// <summary>
         /// 得到订单编号
         /// </summary>
-        public string Getorder(int userid, int temaid,int orderid)
+        public string Getorder(int userid, int teamid,int orderid)
         {
-            Maticsoft.Model.Order model = new Maticsoft.Model.Order();
             Maticsoft.BLL.Order order = new Maticsoft.BLL.Order();
             string orderid0;
-            orderid0 = temaid+ "as" + userid + "as"+orderid+"as"+ DateTime.Now.ToString("yyyyMMddHHmmss");
+            orderid0 = teamid+ "as" + userid + "as"+orderid+"as"+ DateTime.Now.ToString("yyyyMMddHHmmss");
             if ( order.GetOrderid(orderid0)!=null)
-                return Getorder(userid,temaid,orderid);
+                return Getorder(userid,teamid,orderid);
             else
                 return orderid0;
         }
@@ -502,13 +493,11 @@ namespace Maticsoft.BLL
             string[] num = _orderid.Split(',');
             Order ord = new Order();
             UserInfo usr = new UserInfo();
-            Maticsoft.Model.UserInfo model = new Maticsoft.Model.UserInfo();
-            model = usr.GetModel(Convert.ToInt32(num[1]));
+            Maticsoft.Model.UserInfo model = usr.GetModel(Convert.ToInt32(num[1]));
             if (num[2] == "0")//充值
             {
                 Pay pay = new Pay();
-                Maticsoft.Model.Pay model1 = new Maticsoft.Model.Pay();
-                model1 = pay.GetModel(orderid);
+                Maticsoft.Model.Pay model1 = pay.GetModel(orderid);
                if(model1==null)
                 {//增加订单 增加充值数据流水
                     AddFlow(Convert.ToInt32(num[1]), orderid, "income",decimal.Parse(amt), "charge");
@@ -520,15 +509,14 @@ namespace Maticsoft.BLL
             }
             else
             {
-                Maticsoft.Model.Order model1 = new Maticsoft.Model.Order();
-                model1 = ord.GetModel(Convert.ToInt32(num[2]));
+                Maticsoft.Model.Order model1 = ord.GetModel(Convert.ToInt32(num[2]));
                 if (model1.State == "unpay" && model.Money >= model1.Origin - decimal.Parse(amt))
                      {
                         decimal yumoney = model1.Origin - decimal.Parse(amt);
                         //修改用户表的金额
                         usr.Updatemoney(Convert.ToInt32(num[1]),0-yumoney,model.Money);
                         //增加充值数据流水
-                        AddFlow(Convert.ToInt32(num[1]), orderid, "expense",decimal.Parse(model1.Origin.ToString()), "buy");
+                        AddFlow(Convert.ToInt32(num[1]), orderid, "expense",model1.Origin, "buy");
                         //增加充值数据支付数据
                         AddPay(num[2], orderid, Utils.WebSiteHelper.GetPayCnName(Utils.WebSiteHelper.GetPayType(model1.Service)), decimal.Parse(amt), "CNY", model1.Service);
                         //修改订单
@@ -539,15 +527,14 @@ namespace Maticsoft.BLL
                         if(model1.Team_id==0||model1.Team_id.ToString()=="")
                         {
                             orderdetail order = new orderdetail();
-                            Maticsoft.Model.orderdetail model10 = new Maticsoft.Model.orderdetail();
                             List<Maticsoft.Model.orderdetail> mod = new List<Maticsoft.Model.orderdetail>();
                             if (model1.Team_id == 0 || model1.Team_id.ToString() == "")
                             {
                                 mod = order.Searchorderdetail(model1.Id);
                                 foreach (Maticsoft.Model.orderdetail item in mod)
                                 {
-                                    UpdateNumber(Convert.ToInt32(item.Teamid),Convert.ToInt32( item.Num));
-                                    bmodel = tea.GetModel(Convert.ToInt32(item.Teamid));
+                                    UpdateNumber(item.Teamid,item.Num);
+                                    bmodel = tea.GetModel(item.Teamid);
                                     int min = bmodel.Min_number;
                                     int max1 = bmodel.Max_number;
                                     int num1 = bmodel.Now_number;
@@ -563,8 +550,8 @@ namespace Maticsoft.BLL
                         else
                         {
                             //优惠券的领取
-                            GetCoupon(Convert.ToInt32(num[0]),Convert.ToInt32( model1.Quantity), Convert.ToInt32(num[1]), Convert.ToInt32(num[2]));
-                            bmodel = tea.GetModel(Convert.ToInt32(model1.Team_id));
+                            GetCoupon(Convert.ToInt32(num[0]),model1.Quantity, Convert.ToInt32(num[1]), Convert.ToInt32(num[2]));
+                            bmodel = tea.GetModel(model1.Team_id);
                             int min = bmodel.Min_number;
                             int max1 = bmodel.Max_number;
                             int num1 = bmodel.Now_number;
@@ -584,23 +571,18 @@ namespace Maticsoft.BLL
         }
         public Maticsoft.Model.Order GetSuccessorder(int User_id)
         {
-            Maticsoft.Model.Order model = new Maticsoft.Model.Order();
-            model = dal.GetSuccessorder(User_id);
-            return model;
+            return dal.GetSuccessorder(User_id);
         }
         public Maticsoft.Model.Order GetExpressno(string expressno)
         {
-            Maticsoft.Model.Order model = new Maticsoft.Model.Order();
-            model = dal.GetExpressno(expressno);
-            return model;
+            return dal.GetExpressno(expressno);
         }
             public  static void UpdateNumber(int teamid,int num)
             {
                             Team tgs = new Team();
-                            Maticsoft.Model.Team model1 = new Maticsoft.Model.Team();
-                            model1 = tgs.GetModel(teamid);
+                            Maticsoft.Model.Team model1 = tgs.GetModel(teamid);
                             //如果是团队团费则更改团的状态值
-                            if (Team.istuan(Convert.ToInt32(model1.Now_number.ToString()), Convert.ToInt32(model1.Min_number)))
+                            if (Team.istuan(model1.Now_number, model1.Min_number))
                             {
                                 if (model1.Conduser == "Y")//1代表每个人的
                                 {
@@ -622,18 +604,14 @@ namespace Maticsoft.BLL
                     Team tg = new Team();
                             Maticsoft.Model.Team model1 = new Maticsoft.Model.Team();
                             UserInfo user = new UserInfo();
-                            Maticsoft.Model.UserInfo model2 = new Maticsoft.Model.UserInfo();
-                            Flow flow = new Flow();
-                            Maticsoft.Model.Flow model3 = new Maticsoft.Model.Flow();
                             Order ord = new Order();
-                            List<Model.Order> ordl = new List<Maticsoft.Model.Order>();
-                            ordl = ord.GetByTeamid(teamid);
+                            List<Model.Order> ordl = ord.GetByTeamid(teamid);
                             UpdateNumber(teamid, num);
                             model1 = tg.GetModel(teamid);
                             if(DAL.Team.isConpon(teamid))
                             {
                             Coupon con = new Coupon();
-                            if (Team.istuan(Convert.ToInt32(model1.Now_number.ToString()), Convert.ToInt32(model1.Min_number)))
+                            if (Team.istuan(model1.Now_number, model1.Min_number))
                             {
                                 if (con.GetCouponTeamid(teamid) == null)
                                 {
@@ -662,8 +640,7 @@ namespace Maticsoft.BLL
                                                         model4.Sms = 1;
                                                         model4.Sms_time = DateTime.Now;
                                                         con.Add(model4);
-                                                        Maticsoft.Model.System bs = new Maticsoft.Model.System();
-                                                        bs = new System().GetModelByCache(1);
+                                                        Maticsoft.Model.System bs = new System().GetModelByCache(1);
                                                         List<string> mobiles = new List<string>();
                                                         string sysname = "";
                                                         if (bs != null)
@@ -700,8 +677,7 @@ namespace Maticsoft.BLL
                                             model4.Id = Utils.Helper.GetRandomString(12);
                                             model4.Secret = Utils.Utility.GetCouponpass();
                                             con.Add(model4);
-                                            Maticsoft.Model.System bs = new Maticsoft.Model.System();
-                                            bs = new System().GetModelByCache(1);
+                                            Maticsoft.Model.System bs = new System().GetModelByCache(1);
                                             List<string> mobiles = new List<string>();
                                             string sysname = "";
                                             if (bs != null)
@@ -725,8 +701,7 @@ namespace Maticsoft.BLL
          public static bool SendSMS(List<string> mobiles, string content) //会员信息 
             {
                 bool flag = false;
-                Maticsoft.Model.System bs = new Model.System();
-                bs = new System().GetModelByCache(1);
+                Maticsoft.Model.System bs = new System().GetModelByCache(1);
                 if (bs.smsuser == string.Empty || bs.smspass == string.Empty) return false;
                 string mob = string.Empty;
                 for (int i = 0; i < mobiles.Count; i++)
@@ -754,14 +729,10 @@ namespace Maticsoft.BLL
                 Flow fow = new Flow();
                 Invite invite = new Invite();
                 Maticsoft.Model.Invite invite1 = new Maticsoft.Model.Invite();
-                Maticsoft.Model.System s= new Maticsoft.Model.System();
-                Maticsoft.BLL.System s1 = new System();
                 Order ord = new Order();
-                Maticsoft.Model.Order model1 = new Maticsoft.Model.Order();
-                model1 = ord.GetOrderid(orderid);
+                Maticsoft.Model.Order model1 = ord.GetOrderid(orderid);
                 UserInfo user = new UserInfo();
-                Maticsoft.Model.UserInfo model2 = new Maticsoft.Model.UserInfo();
-                model2 = user.GetModel(userid);
+                Maticsoft.Model.UserInfo model2 = user.GetModel(userid);
                 model.User_id = userid;
                 model.Detail_id = orderid;
                 model.Direction = Direction;
@@ -798,8 +769,7 @@ namespace Maticsoft.BLL
             {
                 bool a = false;
                 Invite inv = new Invite();
-                Maticsoft.Model.Invite model = new Maticsoft.Model.Invite();
-                model = inv.GetByfrom(userid);
+                Maticsoft.Model.Invite model = inv.GetByfrom(userid);
                 if (model != null)
                     a = true;
                 else
@@ -876,9 +846,7 @@ namespace Maticsoft.BLL
             /// <returns></returns>
             public Maticsoft.Model.Order GetOrderid(string orderid)
             {
-                Maticsoft.Model.Order model = new Maticsoft.Model.Order();
-                model = dal.GetOrderid(orderid);
-                return model;
+                return dal.GetOrderid(orderid);
             }
 
             /// <summary>
