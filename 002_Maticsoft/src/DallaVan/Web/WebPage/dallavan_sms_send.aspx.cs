@@ -54,8 +54,8 @@ namespace DallaVan.Web.WebPage
              if (ASSystem.smspass.Length > 0 && ASSystem.smsuser.Length > 0)
              {  
 
-                DallaVan.Web.DallaVanSMS.parametersOperate ctr = new DallaVan.Web.DallaVanSMS.parametersOperate();
-                DataSet ds = ctr.SendlogSelect(ASSystem.smsuser, ASSystem.smspass, pagesize, page);
+                DallaVan.Web.DallaVanSMS.parametersOperate smsService = new DallaVan.Web.DallaVanSMS.parametersOperate();
+                DataSet ds = smsService.SendlogSelect(ASSystem.smsuser, ASSystem.smspass, pagesize, page);
                 if (ds != null)
                 {
                     this.repeater_datalist.DataSource = ds.Tables[0];

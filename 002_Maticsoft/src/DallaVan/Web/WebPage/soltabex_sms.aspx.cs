@@ -22,14 +22,14 @@ namespace DallaVan.Web.WebPage
             HeaderControl1.Select = "fuwu";
             try
             {
-                parametersOperate gep = new parametersOperate();
-                html = gep.GetHtml(ASSystem.smsuser, ASSystem.smspass);
+                parametersOperate smsService = new parametersOperate();
+                html = smsService.GetHtml(ASSystem.smsuser, ASSystem.smspass);
                 if (ASSystem.smspass.Length > 0 && ASSystem.smsuser.Length > 0)
                 {
-                    assmsuser = gep.ASSMSUser(ASSystem.smsuser, ASSystem.smspass);
+                    assmsuser = smsService.ASSMSUser(ASSystem.smsuser, ASSystem.smspass);
                     if (assmsuser == 2)
                     {
-                        assmspoint = gep.SelectCredit(ASSystem.smsuser, ASSystem.smspass);
+                        assmspoint = smsService.SelectCredit(ASSystem.smsuser, ASSystem.smspass);
                     }
                     else
                     {
