@@ -18,14 +18,14 @@ namespace DallaVan.Web.order.tenpay
     {
         private string user = HttpContext.Current.User.Identity.Name.ToString();
 
-        Maticsoft.BLL.System systems = new Maticsoft.BLL.System();
+        Maticsoft.BLL.System systemBll = new Maticsoft.BLL.System();
         Maticsoft.Model.System system = new Maticsoft.Model.System();
 
-        Order orders = new Order();
+        Order orderBll = new Order();
         Maticsoft.Model.Order order = new Maticsoft.Model.Order();
 
-        UserInfo uifos = new UserInfo();
-        Maticsoft.Model.UserInfo uifo = new Maticsoft.Model.UserInfo();
+        UserInfo userBll = new UserInfo();
+        Maticsoft.Model.UserInfo userInfo = new Maticsoft.Model.UserInfo();
 
         PayRequestHandler reqHandler;
 
@@ -38,11 +38,11 @@ namespace DallaVan.Web.order.tenpay
             if (Request.Form["out_trade_no"] != null && Request.Form["out_trade_no"].ToString() != "")
             {
 
-                system = systems.GetModel(1);
+                system = systemBll.GetModel(1);
                 if (system != null && Request.Form["total_fee"] != null && system.tenpaymid != "" && system.tenpaysec != "" && Request.Form["total_fee"].ToString() != "")
                 {
 
-                    setName(system.tenpaymid, system.tenpaysec, Request.Form["out_trade_no"].ToString(),
+                    redirectToTenpay(system.tenpaymid, system.tenpaysec, Request.Form["out_trade_no"].ToString(),
                         Convert.ToInt32(Convert.ToDecimal(Request.Form["total_fee"].ToString()) * 100).ToString());
 
                 }
@@ -50,7 +50,7 @@ namespace DallaVan.Web.order.tenpay
         }
 
         #region 设置多种支付url
-        private void setName(string bargainor_id1, string key1, string payId, string money)
+        private void redirectToTenpay(string bargainor_id1, string key1, string payId, string money)
         {
             string bargainor_id = bargainor_id1;
             string key = key1;

@@ -10,15 +10,15 @@ namespace DallaVan.Web.order.tenpay
     {
         protected System.Web.UI.HtmlControls.HtmlForm form1;
 
-        private Maticsoft.BLL.Pay paylist = new Maticsoft.BLL.Pay();
-        private Maticsoft.BLL.Order orderlist = new Maticsoft.BLL.Order();
+        private Maticsoft.BLL.Pay payBll = new Maticsoft.BLL.Pay();
+        private Maticsoft.BLL.Order orderBll = new Maticsoft.BLL.Order();
         private Maticsoft.Model.Order order = new Maticsoft.Model.Order();
 
 
-        private Maticsoft.BLL.UserInfo userList = new Maticsoft.BLL.UserInfo();
+        private Maticsoft.BLL.UserInfo userBll = new Maticsoft.BLL.UserInfo();
         private Maticsoft.Model.UserInfo user = new Maticsoft.Model.UserInfo();
 
-        private Maticsoft.BLL.System systems = new Maticsoft.BLL.System();
+        private Maticsoft.BLL.System systemBll = new Maticsoft.BLL.System();
         private Maticsoft.Model.System system = new Maticsoft.Model.System();
 
 
@@ -29,7 +29,7 @@ namespace DallaVan.Web.order.tenpay
 
         protected void getResult()
         {
-            system = systems.GetModel(1);
+            system = systemBll.GetModel(1);
             string Key = "";
             if (system != null)
             {
