@@ -41,8 +41,8 @@ namespace DallaVan.Web
                 {
                     WebClient webClient = new WebClient();
                     webClient.Encoding = System.Text.Encoding.UTF8;
-                    string back = webClient.DownloadString("http://update.example/freedb.aspx?old=" + SiteVersion + "&new=" + CurVersion);
-                    if (WebSiteHelper.Restore(back))
+                    string updateSql = webClient.DownloadString("http://update.example/freedb.aspx?old=" + SiteVersion + "&new=" + CurVersion);
+                    if (WebSiteHelper.Restore(updateSql))
                     {
                         DbHelperSQL.ExecuteSql("update [system] set siteversion=" + CurVersion);
                     }
