@@ -193,10 +193,10 @@ namespace DallaVan.Web.WebPage.UserControls
                         break;
                     case 5:
                         //支付单号
-                        string[] a_objucts = request_content.Replace("'", "''").Split(new string[] { "as" }, StringSplitOptions.RemoveEmptyEntries);
-                        if (a_objucts.Length >= 3)
+                        string[] payIdParts = request_content.Replace("'", "''").Split(new string[] { "as" }, StringSplitOptions.RemoveEmptyEntries);
+                        if (payIdParts.Length >= 3)
                         {
-                            whereString += " and pay_id like '" + a_objucts[0] + "as" + a_objucts[1] + "as" + a_objucts[2] + "as%'";
+                            whereString += " and pay_id like '" + payIdParts[0] + "as" + payIdParts[1] + "as" + payIdParts[2] + "as%'";
                         }
                         break;
                     case 6:
