@@ -46,7 +46,7 @@ public class UserControls_CHeaderControl : BaseUserControl
 
 
 
-        bool dangwan = false;
+        bool otherItemCurrent = false;
 
         string url = Request.Url.AbsoluteUri;
 
@@ -57,7 +57,7 @@ public class UserControls_CHeaderControl : BaseUserControl
         else
         {
             menuhtml += "<li class=\"dangqian\"><a href=\"/team/index.aspx\">往期团购</a></li>";
-            dangwan = true;
+            otherItemCurrent = true;
         }
         if (ASSystem != null)
         {
@@ -74,7 +74,7 @@ public class UserControls_CHeaderControl : BaseUserControl
                 else
                 {
                     menuhtml += "<li class=\"dangqian\"><a href=\"/team/seconds.aspx\">秒杀抢团</a></li>";
-                    dangwan = true;
+                    otherItemCurrent = true;
                 }
             }
             if (ASSystem.Navgoods > 0)
@@ -86,7 +86,7 @@ public class UserControls_CHeaderControl : BaseUserControl
                 else
                 {
                     menuhtml += "<li class=\"dangqian\"><a href=\"/team/goods.aspx\">热销商品</a></li>";
-                    dangwan = true;
+                    otherItemCurrent = true;
                 }
             }
 
@@ -99,7 +99,7 @@ public class UserControls_CHeaderControl : BaseUserControl
                 else
                 {
                     menuhtml += "<li class=\"dangqian\"><a href=\"/partner/index.aspx\">品牌商户</a></li>";
-                    dangwan = true;
+                    otherItemCurrent = true;
                 }
             }
 
@@ -113,7 +113,7 @@ public class UserControls_CHeaderControl : BaseUserControl
                     menuhtml += "<li class=\"dangqian\"><a href=\"/help/tour.aspx\">团购达人</a></li>";
                 else
                     menuhtml += "<li><a href=\"/help/tour.aspx\">团购达人</a></li>";
-                dangwan = true;
+                otherItemCurrent = true;
             }
 
             if (ASSystem.navforum > 0)
@@ -125,7 +125,7 @@ public class UserControls_CHeaderControl : BaseUserControl
                 else
                 {
                     menuhtml += "<li class=\"dangqian\"><a href=\"/forum/index.aspx\">讨论区</a></li>";
-                    dangwan = true;
+                    otherItemCurrent = true;
                 }
             }
 
@@ -147,11 +147,11 @@ public class UserControls_CHeaderControl : BaseUserControl
             else
             {
                 menuhtml += "<li class=\"dangqian\"><a href=\"/shopcart/show.aspx\">购物车</a></li>";
-                dangwan = true;
+                otherItemCurrent = true;
             }
         }
 
-        if (url.IndexOf("/index.aspx") > 0 && !dangwan && (!url.Contains("coupon") && !url.Contains("credit") && !url.Contains("order"))
+        if (url.IndexOf("/index.aspx") > 0 && !otherItemCurrent && (!url.Contains("coupon") && !url.Contains("credit") && !url.Contains("order"))
             ||
             (url.Contains("team.aspx")&& CurrentTeam!=null &&CurrentTeam.Team_type=="normal")
             )
