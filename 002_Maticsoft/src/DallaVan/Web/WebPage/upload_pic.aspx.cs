@@ -27,15 +27,15 @@ namespace DallaVan.Web.WebPage
             int day = DateTime.Now.Day;
             string path = "/upfile/logo/" + Request["type"] + "/" + year + "/" + month + "/" + day + "/";
             string root = Path.GetFullPath(Server.MapPath("/upfile/logo/")).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            string p = Path.GetFullPath(Server.MapPath(path));
-            if (!p.StartsWith(root, StringComparison.OrdinalIgnoreCase))
+            string physicalPath = Path.GetFullPath(Server.MapPath(path));
+            if (!physicalPath.StartsWith(root, StringComparison.OrdinalIgnoreCase))
             {
                 lb2.Text = "上传图片失败！";
                 return;
             }
-            if (!Directory.Exists(p))
+            if (!Directory.Exists(physicalPath))
             {
-                Directory.CreateDirectory(p);
+                Directory.CreateDirectory(physicalPath);
             }
 
             if (cstp.HasFile)
@@ -62,22 +62,22 @@ namespace DallaVan.Web.WebPage
                 try
                 {
                     //生成４位随机数
-                    Random ran = new Random();
-                    string RanCode = ran.Next(1000, 9999).ToString();
+                    Random random = new Random();
+                    string randomCode = random.Next(1000, 9999).ToString();
                     string fileUrl = DateTime.Now.ToString("yyyyMMddhhmmss");
                     string fileSource = cstp.FileName;
                     string[] name;
                     name = fileSource.Split('.');
                     int length = name.Length;
-                    string end = name[length - 1];
+                    string extension = name[length - 1];
                     System.Drawing.Image img = System.Drawing.Image.FromStream(cstp.PostedFile.InputStream);
                     Bitmap bimp = new Bitmap(img);
 
-                    cstp.SaveAs(p + fileUrl + RanCode + "." + end);
+                    cstp.SaveAs(physicalPath + fileUrl + randomCode + "." + extension);
                     lb2.Text = "上传图片成功!";
-                    string fileUrl_name = path + fileUrl + RanCode + "." + end;
-                    string fileUrl_name_s = path + fileUrl + RanCode + "_s." + end;
-                    string fileUrl_name_b = path + fileUrl + RanCode + "_b." + end;
+                    string fileUrl_name = path + fileUrl + randomCode + "." + extension;
+                    string fileUrl_name_s = path + fileUrl + randomCode + "_s." + extension;
+                    string fileUrl_name_b = path + fileUrl + randomCode + "_b." + extension;
                     //生成缩略图
                     try {
                         MakeThumbnail(Server.MapPath(fileUrl_name), Server.MapPath(fileUrl_name_s), 140, 0, "W");
