@@ -18,9 +18,9 @@ public class WebPage_DiaoCha_Fankui : Maticsoft.Web.SystemBBasePage
 	protected System.Web.UI.WebControls.Literal Literal2;
 	protected Wuqi.Webdiyer.AspNetPager AspNetPager1;
 	protected UserControls_FooterControl FooterControl1;
-	int text = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
+	int pageSize = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
 	string sql = "";
-	Maticsoft.BLL.vote_question voqt = new Maticsoft.BLL.vote_question();
+	Maticsoft.BLL.vote_question questionBll = new Maticsoft.BLL.vote_question();
 	#endregion
 
 	#region 页面加载
@@ -46,59 +46,59 @@ public class WebPage_DiaoCha_Fankui : Maticsoft.Web.SystemBBasePage
 	/// </summary>
 	private void fanKui()
 	{
-		StringBuilder strTableHeader = new StringBuilder();
+		StringBuilder strTable = new StringBuilder();
 		//添加表头
-		strTableHeader.Append("<tr >");
-		strTableHeader.Append("<th width='40'>ID</th>");
-		strTableHeader.Append("<th width='400'>标题</th>");
-		strTableHeader.Append("<th width='150'>反馈(人次)</th>");
-		strTableHeader.Append("<th width='100'>状态</th>");
-		strTableHeader.Append("<th width='100'>排序</th>");
-		strTableHeader.Append("<th width='60'>操作</th>");
-		strTableHeader.Append("</tr>");
+		strTable.Append("<tr >");
+		strTable.Append("<th width='40'>ID</th>");
+		strTable.Append("<th width='400'>标题</th>");
+		strTable.Append("<th width='150'>反馈(人次)</th>");
+		strTable.Append("<th width='100'>状态</th>");
+		strTable.Append("<th width='100'>排序</th>");
+		strTable.Append("<th width='60'>操作</th>");
+		strTable.Append("</tr>");
 
-		Maticsoft.BLL.vote_feedback_question fee = new Maticsoft.BLL.vote_feedback_question();
+		Maticsoft.BLL.vote_feedback_question feedbackBll = new Maticsoft.BLL.vote_feedback_question();
 		StringBuilder sb = new StringBuilder();
-		Maticsoft.DBUtility.Pagers p = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("*", sql, "Id desc", this.AspNetPager1.CurrentPageIndex, this.AspNetPager1.PageSize, "vote_question", "", "");
+		Maticsoft.DBUtility.Pagers pagers = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("*", sql, "Id desc", this.AspNetPager1.CurrentPageIndex, this.AspNetPager1.PageSize, "vote_question", "", "");
 		//分页处理主要语句
-		if (p != null && p.MyData.Rows.Count > 0)
+		if (pagers != null && pagers.MyData.Rows.Count > 0)
 		{
-			AspNetPager1.RecordCount = p.TotalRecords;
-			for (int i = 0; i < p.MyData.Rows.Count; i++)
+			AspNetPager1.RecordCount = pagers.TotalRecords;
+			for (int i = 0; i < pagers.MyData.Rows.Count; i++)
 			{
 
-				DataRow row = p.MyData.Rows[i];
+				DataRow row = pagers.MyData.Rows[i];
 				if (i % 2 != 0)
 				{
-					strTableHeader.Append("<tr>");
+					strTable.Append("<tr>");
 				}
 				else
 				{
-					strTableHeader.Append("<tr class='alt'>");
+					strTable.Append("<tr class='alt'>");
 				}
-				strTableHeader.Append("<td>" + row["id"] + "</td>");
-				strTableHeader.Append("<td>" + row["Title"] + "</td>");
+				strTable.Append("<td>" + row["id"] + "</td>");
+				strTable.Append("<td>" + row["Title"] + "</td>");
 				//获取已反馈人次总数
-				if (fee.GetModelList("question_id=" + row["id"].ToString()).Count >= 0)
+				if (feedbackBll.GetModelList("question_id=" + row["id"].ToString()).Count >= 0)
 				{
-					strTableHeader.Append("<td>" + fee.GetModelList("question_id=" + row["id"].ToString()).Count + "(人次)</td>");
+					strTable.Append("<td>" + feedbackBll.GetModelList("question_id=" + row["id"].ToString()).Count + "(人次)</td>");
 				}
-				else { strTableHeader.Append("<td>0(人次)</td>"); }
+				else { strTable.Append("<td>0(人次)</td>"); }
 				if (Convert.ToInt32(row["is_show"].ToString()) == 1)
 				{
-					strTableHeader.Append("<td>显示</td>");
+					strTable.Append("<td>显示</td>");
 				}
 				else
 				{
-					strTableHeader.Append("<td>隐藏</td>");
+					strTable.Append("<td>隐藏</td>");
 				}
-				strTableHeader.Append("<td>" + row[order] + "</td>");
-				strTableHeader.Append("<td><a href='Diaocha_Fankui_Xiangqing.aspx?xiangqing=" + row["id"] + "&title=" + HttpUtility.UrlEncode(row["Title"].ToString()) + "'>详情</a></td>");
+				strTable.Append("<td>" + row[order] + "</td>");
+				strTable.Append("<td><a href='Diaocha_Fankui_Xiangqing.aspx?xiangqing=" + row["id"] + "&title=" + HttpUtility.UrlEncode(row["Title"].ToString()) + "'>详情</a></td>");
 
-				strTableHeader.Append("</tr>");
+				strTable.Append("</tr>");
 			}
 		}
-		Literal1.Text = strTableHeader.ToString();
+		Literal1.Text = strTable.ToString();
 		Literal2.Text = sb.ToString();
 	} 
 	#endregion

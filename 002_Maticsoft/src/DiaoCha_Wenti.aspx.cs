@@ -9,9 +9,9 @@ using Maticsoft.Web.PageIndex;
 
 public partial class WebPage_DiaoCha_Wenti : Maticsoft.Web.SystemBBasePage
 {
-    int text = Convert.ToInt32(PageIndex.pageIndex);
+    int pageSize = Convert.ToInt32(PageIndex.pageIndex);
     string sql = "";
-    Maticsoft.BLL.vote_question voqu = new Maticsoft.BLL.vote_question();
+    Maticsoft.BLL.vote_question questionBll = new Maticsoft.BLL.vote_question();
     protected override void OnLoad(EventArgs e)
     {
         base.OnLoad(e);
@@ -28,12 +28,11 @@ public partial class WebPage_DiaoCha_Wenti : Maticsoft.Web.SystemBBasePage
         }
         wenTi();
     }
-    private void setShow(int id, int id1)
+    private void setShow(int isShow, int questionId)
     {
         Maticsoft.BLL.vote_question bll = new Maticsoft.BLL.vote_question();
-        Maticsoft.Model.vote_question model = new Maticsoft.Model.vote_question();
-        model = bll.GetModel(id1);
-        model.is_show = id;
+        Maticsoft.Model.vote_question model = bll.GetModel(questionId);
+        model.is_show = isShow;
         bll.Update(model);
 
     }
@@ -48,8 +47,7 @@ public partial class WebPage_DiaoCha_Wenti : Maticsoft.Web.SystemBBasePage
         tableHeader.Append("<th width='100'>排序</th>");
         tableHeader.Append("<th width='200'>操作</th>");
         tableHeader.Append("</tr>");
-        StringBuilder mystr = new StringBuilder();
-        Maticsoft.BLL.vote_question wenti = new Maticsoft.BLL.vote_question();
+        StringBuilder tableRows = new StringBuilder();
 
         Maticsoft.DBUtility.Pagers pagers = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("*", "", "Id desc", AspNetPager1.CurrentPageIndex, AspNetPager1.PageSize, "vote_question", "", "");
         if (pagers != null)
@@ -60,61 +58,61 @@ public partial class WebPage_DiaoCha_Wenti : Maticsoft.Web.SystemBBasePage
                 {
                     DataRow row = pagers.MyData.Rows[i];
                     if (i % 2 != 0)
-                        mystr.Append("<tr>");
+                        tableRows.Append("<tr>");
                     else
-                        mystr.Append("<tr class='alt'>");
-                    mystr.Append("<td>" + row["Id"] + "</td>");
-                    mystr.Append("<td>" + row["Title"] + "</td>");     
+                        tableRows.Append("<tr class='alt'>");
+                    tableRows.Append("<td>" + row["Id"] + "</td>");
+                    tableRows.Append("<td>" + row["Title"] + "</td>");     
                     if (Convert.ToInt32(row["is_show"].ToString()) == 1)
                     {
-                        mystr.Append("<td>显示</td>");
+                        tableRows.Append("<td>显示</td>");
                     }
                     else
                     {
-                        mystr.Append("<td>隐藏</td>");
+                        tableRows.Append("<td>隐藏</td>");
                     }
-                    mystr.Append("<td>" + row[order] + "</td>");
-                    mystr.Append("<td class='op'>");
+                    tableRows.Append("<td>" + row[order] + "</td>");
+                    tableRows.Append("<td class='op'>");
 
                     if (Convert.ToInt32(row["is_show"].ToString()) == 1)
                     {
-                        mystr.Append("<a href='DiaoCha_Wenti.aspx?change_show=0&show=" + row["Id"] + "'>隐藏</a>｜\t");
+                        tableRows.Append("<a href='DiaoCha_Wenti.aspx?change_show=0&show=" + row["Id"] + "'>隐藏</a>｜\t");
                     }
                     else
                     {
-                        mystr.Append("<a href='DiaoCha_Wenti.aspx?change_show=1&show=" + row["Id"] + "'>显示</a>｜\t");
+                        tableRows.Append("<a href='DiaoCha_Wenti.aspx?change_show=1&show=" + row["Id"] + "'>显示</a>｜\t");
                     }
-                    mystr.Append("<a href='DiaoCha_Wenti_Xuanxiang.aspx?id=" + row["Id"] + "'>选项</a>｜\t");
-                    mystr.Append("<a href='DiaoCha_Wenti_Bianji.aspx?edit=" + row["Id"] + "'>编辑</a>｜\t");
-                    mystr.Append("<a class=\"remove-record\" href='DiaoCha_Wenti.aspx?del=" + row["Id"] + "&token=" + Token + "''>删除</a>");
+                    tableRows.Append("<a href='DiaoCha_Wenti_Xuanxiang.aspx?id=" + row["Id"] + "'>选项</a>｜\t");
+                    tableRows.Append("<a href='DiaoCha_Wenti_Bianji.aspx?edit=" + row["Id"] + "'>编辑</a>｜\t");
+                    tableRows.Append("<a class=\"remove-record\" href='DiaoCha_Wenti.aspx?del=" + row["Id"] + "&token=" + Token + "''>删除</a>");
 
-                    mystr.Append("</td>");
-                    mystr.Append("</tr>");
+                    tableRows.Append("</td>");
+                    tableRows.Append("</tr>");
                 }
             }
 
         this.Literal1.Text = tableHeader.ToString();
-        this.Literal2.Text = mystr.ToString();
+        this.Literal2.Text = tableRows.ToString();
     }
 
     private void updateWenti(int id)
     {
         Maticsoft.Model.vote_question model = new Maticsoft.Model.vote_question();
-        foreach (Maticsoft.Model.vote_question modela in voqu.GetModelList("id=" + id))
+        foreach (Maticsoft.Model.vote_question question in questionBll.GetModelList("id=" + id))
         {
-            model.id = modela.id;
+            model.id = question.id;
             model.is_show = int.Parse(Request.QueryString["change_show"].ToString());
-            model.order = modela.order;
-            model.Title = modela.Title;
-            model.Type = modela.Type;
+            model.order = question.order;
+            model.Title = question.Title;
+            model.Type = question.Type;
         }
-        voqu.Update(model);
+        questionBll.Update(model);
         this.SetSuccess("更新成功！");
     }
 
     private void delWenti(int id)
     {
-        voqu.Delete(id);
+        questionBll.Delete(id);
         this.SetSuccess("删除成功!");
     }
 
