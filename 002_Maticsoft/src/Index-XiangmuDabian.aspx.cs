@@ -20,9 +20,9 @@ using Maticsoft.BLL;
 /// </summary>
 public partial class WebPage_Index_XiangmuDabian : HelpBBasePage
 {
-    int text = Convert.ToInt32(PageIndex.pageIndex);
+    int pageSize = Convert.ToInt32(PageIndex.pageIndex);
     string sql = " 1=1 ";
-    Maticsoft.BLL.Team team = new Maticsoft.BLL.Team();
+    Maticsoft.BLL.Team teamBll = new Maticsoft.BLL.Team();
     Ask ask = new Ask();
     protected override void OnLoad(EventArgs e)
     {
@@ -91,14 +91,14 @@ public partial class WebPage_Index_XiangmuDabian : HelpBBasePage
         StringBuilder strtr = new StringBuilder();
         UserInfo users = new UserInfo();
         int recordCount = 0;
-        DataSet dt = DbHelperSQL.Page(30, pager.CurrentPageIndex, "V_GetAsk", strWhere, "", "*", ref recordCount);
-        if (dt.Tables.Count > 0)
+        DataSet ds = DbHelperSQL.Page(30, pager.CurrentPageIndex, "V_GetAsk", strWhere, "", "*", ref recordCount);
+        if (ds.Tables.Count > 0)
         {
-            if (dt.Tables[0].Rows.Count > 0)
+            if (ds.Tables[0].Rows.Count > 0)
             {
-                for (int i = 0; i < dt.Tables[0].Rows.Count; i++)
+                for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
-                    DataRow row = dt.Tables[0].Rows[i];
+                    DataRow row = ds.Tables[0].Rows[i];
                     if (i % 2 != 0)
                     {
                         strtr.Append("<tr>");
@@ -107,13 +107,13 @@ public partial class WebPage_Index_XiangmuDabian : HelpBBasePage
                     {
                         strtr.Append("<tr class='alt'>");
                     }
-                    foreach (Maticsoft.Model.Team teamModel in team.GetModelList("Id=" + row["Team_id"].ToString()))
+                    foreach (Maticsoft.Model.Team teamModel in teamBll.GetModelList("Id=" + row["Team_id"].ToString()))
                     {
                         strtr.Append("<td><a class=\"deal-title\" href=\"/team.aspx?id=" + row["Team_id"].ToString() + "\">" + teamModel.Title + "</a></td>");
                     }
-                    foreach (Maticsoft.Model.UserInfo u in users.GetModelList("Id=" + row["User_id"].ToString()))
+                    foreach (Maticsoft.Model.UserInfo user in users.GetModelList("Id=" + row["User_id"].ToString()))
                     {  
-                       strtr.Append("<td nowrap>" + Server.HtmlEncode(u.Username)  + "</td>");
+                       strtr.Append("<td nowrap>" + Server.HtmlEncode(user.Username)  + "</td>");
                     }
                     
                     strtr.Append("<td><div style='overflow: hidden; width:200px;'>" + Server.HtmlEncode(row["Content"].ToString()) + "</div></td>");
