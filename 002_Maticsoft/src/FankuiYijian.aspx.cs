@@ -15,7 +15,7 @@ using Maticsoft.DBUtility;
 public partial class WebPage_Index_FankuiYijian : Maticsoft.Web.SystemBBasePage
 {
     protected bool result;
-    private int text = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
+    private int pageSize = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
     private int pageIndex = 0;
     private string sql = "1=1 ";
     private int Uid = 0;
@@ -65,8 +65,8 @@ public partial class WebPage_Index_FankuiYijian : Maticsoft.Web.SystemBBasePage
             sql += " and Category='" + Helper.GetString(cate.SelectedValue, string.Empty).Replace("'", "''") + "' ";
         }
       
-        pageSum(sql, text);
-        this.getFankui(text, pageIndex,sql);
+        pageSum(sql, pageSize);
+        this.getFankui(pageSize, pageIndex,sql);
     }
 
     private void restoreFilter(string filter)
@@ -83,7 +83,7 @@ public partial class WebPage_Index_FankuiYijian : Maticsoft.Web.SystemBBasePage
         return "key=" + HttpUtility.UrlEncode(likename.Text) + "&cate=" + HttpUtility.UrlEncode(cate.SelectedIndex > 0 ? cate.SelectedValue : string.Empty);
     }
 
-    private void getFankui(int pageSum, int index, string where)
+    private void getFankui(int pageSize, int index, string where)
     {
         this.Uid = int.Parse(GetCookie(admin).ToString());
         StringBuilder head = new StringBuilder();
@@ -98,11 +98,10 @@ public partial class WebPage_Index_FankuiYijian : Maticsoft.Web.SystemBBasePage
         head.Append("</tr>");
 
         Maticsoft.BLL.UserInfo bll = new Maticsoft.BLL.UserInfo();
-        Maticsoft.Model.UserInfo user = new Maticsoft.Model.UserInfo();
         int i = 0;
-        Maticsoft.DBUtility.Pagers pagers = DbHelperSQL.SelectByPager("*", where, "Id desc", index, pageSum, "Feedback", string.Empty, string.Empty);
-        List<Maticsoft.Model.Feedback> List = feedBack.DataTableToList(pagers.MyData);
-        foreach (Maticsoft.Model.Feedback feedback in List)
+        Maticsoft.DBUtility.Pagers pagers = DbHelperSQL.SelectByPager("*", where, "Id desc", index, pageSize, "Feedback", string.Empty, string.Empty);
+        List<Maticsoft.Model.Feedback> feedbacks = feedBack.DataTableToList(pagers.MyData);
+        foreach (Maticsoft.Model.Feedback feedback in feedbacks)
         {
             if ((i % 2) != 0)
             {
@@ -125,9 +124,9 @@ public partial class WebPage_Index_FankuiYijian : Maticsoft.Web.SystemBBasePage
             data.Append("<td width='360' style='height: 42px'><div style='overflow: hidden; width:360px;'>" + Server.HtmlEncode(feedback.Content) + "</div></td>");
             if (feedback.User_id != 0)
             {
-                foreach (Maticsoft.Model.UserInfo item in bll.GetModelList("Id=" + feedback.User_id))
+                foreach (Maticsoft.Model.UserInfo user in bll.GetModelList("Id=" + feedback.User_id))
                 {
-                    data.Append("<td width='80' style='height: 42px'>" + Server.HtmlEncode(item.Username) + "</td>");
+                    data.Append("<td width='80' style='height: 42px'>" + Server.HtmlEncode(user.Username) + "</td>");
                 }
             }
             else
@@ -154,9 +153,9 @@ public partial class WebPage_Index_FankuiYijian : Maticsoft.Web.SystemBBasePage
     {
         feedBack.UpdateFeedBackUser(id, uid);
     }
-    private void pageSum(string where, int count)
+    private void pageSum(string where, int pageSize)
     {
-        this.AspNetPager1.PageSize = count;
+        this.AspNetPager1.PageSize = pageSize;
         this.AspNetPager1.RecordCount = this.feedBack.GetModelList(this.sql).Count;
         if (Request.QueryString["pageIndex"] != null && Request.QueryString["pageIndex"].ToString() != "")
             AspNetPager1.CurrentPageIndex = pageIndex = Convert.ToInt32(Request.QueryString["pageIndex"].ToString());
@@ -165,6 +164,6 @@ public partial class WebPage_Index_FankuiYijian : Maticsoft.Web.SystemBBasePage
     protected void AspNetPager1_PageChanging(object src, Wuqi.Webdiyer.PageChangingEventArgs e)
     {
         this.page = e.NewPageIndex + 1;
-        this.getFankui(this.text, e.NewPageIndex, this.sql);
+        this.getFankui(this.pageSize, e.NewPageIndex, this.sql);
     }
 }
