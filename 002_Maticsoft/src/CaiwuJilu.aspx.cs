@@ -47,12 +47,12 @@ public class WebPage_Index_CaiwuJilu : Maticsoft.Web.HelpBBasePage
     }
     public string GetStyle(string s, string style)
     {
-        string str = "";
+        string cssClass = "";
         if (s == style)
         {
-            str = "class='current'";
+            cssClass = "class='current'";
         }
-        return str;
+        return cssClass;
     }
     public int pages
     {
@@ -76,10 +76,9 @@ public class WebPage_Index_CaiwuJilu : Maticsoft.Web.HelpBBasePage
     }
     private void getJilu()
     {
-        StringBuilder headSB = new StringBuilder();
         StringBuilder listSB = new StringBuilder();
         Maticsoft.BLL.UserInfo userbll = new Maticsoft.BLL.UserInfo();
-        headSB = Maticsoft.BLL.Flow.GetHead(type);
+        StringBuilder headSB = Maticsoft.BLL.Flow.GetHead(type);
         Literal1.Text = headSB.ToString();
 
 
@@ -95,10 +94,9 @@ public class WebPage_Index_CaiwuJilu : Maticsoft.Web.HelpBBasePage
                 {
                     DataRow row = Paged.MyData.Rows[i];
                     string[] idstr = row["Id"].ToString().Split('a');
-                    string chuli = row["Id"].ToString().Replace("as", ",");
-                    string[] chuli12 = chuli.Split(',');
-                    Maticsoft.Model.UserInfo usermodel = new Maticsoft.Model.UserInfo();
-                    usermodel = userbll.GetModel(Convert.ToInt32(chuli12[1].ToString()));
+                    string commaSeparatedId = row["Id"].ToString().Replace("as", ",");
+                    string[] idParts = commaSeparatedId.Split(',');
+                    Maticsoft.Model.UserInfo usermodel = userbll.GetModel(Convert.ToInt32(idParts[1].ToString()));
                     if (i % 2 != 0)
                     {
                         listSB.Append(@"<tr>");
@@ -125,16 +123,15 @@ public class WebPage_Index_CaiwuJilu : Maticsoft.Web.HelpBBasePage
         }
         else
         {
-            List<Maticsoft.Model.Flow> list2 = new List<Maticsoft.Model.Flow>();
             int count = 0;
-            list2 = flowbll.SearchFlow(AspNetPager1.PageSize, AspNetPager1.CurrentPageIndex, "*", "order by Create_time desc", sqlWhere, out count);
+            List<Maticsoft.Model.Flow> flows = flowbll.SearchFlow(AspNetPager1.PageSize, AspNetPager1.CurrentPageIndex, "*", "order by Create_time desc", sqlWhere, out count);
             AspNetPager1.RecordCount = count;
             pages = AspNetPager1.CurrentPageIndex;
-            int ids = 0;
-            foreach (Maticsoft.Model.Flow n in list2)
+            int rowIndex = 0;
+            foreach (Maticsoft.Model.Flow flow in flows)
             {
-                listSB.Append(Maticsoft.BLL.Flow.GetContent(n.User_id, type, n.Money, n.Admin_id, n.Create_time, n.Detail_id, ids));
-                ids++;
+                listSB.Append(Maticsoft.BLL.Flow.GetContent(flow.User_id, type, flow.Money, flow.Admin_id, flow.Create_time, flow.Detail_id, rowIndex));
+                rowIndex++;
             }
         }
 
