@@ -34,10 +34,10 @@ namespace DallaVan.Web.WebPage
                 else
                     SetError(err);
                 //重定向页面
-                string u = Request.Url.AbsoluteUri;
+                string url = Request.Url.AbsoluteUri;
                 if (Request.UrlReferrer != null)
-                    u = Request.UrlReferrer.AbsoluteUri;
-                Response.Redirect(u);
+                    url = Request.UrlReferrer.AbsoluteUri;
+                Response.Redirect(url);
                 Response.End();
             }
             else
@@ -54,10 +54,10 @@ namespace DallaVan.Web.WebPage
                     else
                         SetError(err);
                     //重定向页面
-                    string u = Request.Url.AbsoluteUri;
+                    string url = Request.Url.AbsoluteUri;
                     if (Request.UrlReferrer != null)
-                        u = Request.UrlReferrer.AbsoluteUri;
-                    Response.Redirect(u);
+                        url = Request.UrlReferrer.AbsoluteUri;
+                    Response.Redirect(url);
                     Response.End();
                 }
                 else
@@ -69,7 +69,7 @@ namespace DallaVan.Web.WebPage
 
                     string sqlstrWhere = dingdansearch1.GetWhereString();
                     //查询条件
-                    string order = "pay_time asc";
+                    string orderby = "pay_time asc";
                     //按照orderid分组
                     sqlstrWhere = sqlstrWhere + " and Express='Y' and Express_id=0 and state='pay' ";
 
@@ -82,7 +82,7 @@ namespace DallaVan.Web.WebPage
                         Response.End();
                         return;
                     }
-                    Pagers pagers = DbHelperSQL.SelectByPager("*", sqlstrWhere, order, page, 30, "(select [Order].Id as order_id,User_id,Email,Username,Quantity,Origin,Service,Credit,[order].Money as order_money,Express,[Order].Create_time as order_create_time,Pay_time,[user].mobile as user_mobile,state,team_id,pay_id,Express_no,[order].mobile as order_mobile,Express_id,[order].Address as order_address from [Order] inner join [User] on([Order].User_id=[User].Id))t", string.Empty, string.Empty);
+                    Pagers pagers = DbHelperSQL.SelectByPager("*", sqlstrWhere, orderby, page, 30, "(select [Order].Id as order_id,User_id,Email,Username,Quantity,Origin,Service,Credit,[order].Money as order_money,Express,[Order].Create_time as order_create_time,Pay_time,[user].mobile as user_mobile,state,team_id,pay_id,Express_no,[order].mobile as order_mobile,Express_id,[order].Address as order_address from [Order] inner join [User] on([Order].User_id=[User].Id))t", string.Empty, string.Empty);
                     datacontainer.DataSource = pagers.MyData;
                     datacontainer.DataBind();//遍历datacontrol
                     string url = dingdansearch1.GetUrl();//获取查询条件
@@ -148,9 +148,9 @@ namespace DallaVan.Web.WebPage
                 DataRowView dr = (DataRowView)e.Item.DataItem;
                 if (dr != null)
                 {
-                    Repeater r = (Repeater)e.Item.FindControl("teamcontainer");
-                    r.DataSource = DbHelperSQL.SelectByFilter("*", string.Empty, "teamid asc", "(select t.*,product from(select ISNULL(teamid,team_id) as teamid,ISNULL(num,quantity) as num,ISNULL([orderdetail].result,[Order].result) as result from [Order] left join [orderdetail] on([Order].Id=[orderdetail].Order_id) where [Order].Id=" + dr["order_id"] + ")t left join [Team] on(t.teamid=Team.Id))t");
-                    r.DataBind();
+                    Repeater teamcontainer = (Repeater)e.Item.FindControl("teamcontainer");
+                    teamcontainer.DataSource = DbHelperSQL.SelectByFilter("*", string.Empty, "teamid asc", "(select t.*,product from(select ISNULL(teamid,team_id) as teamid,ISNULL(num,quantity) as num,ISNULL([orderdetail].result,[Order].result) as result from [Order] left join [orderdetail] on([Order].Id=[orderdetail].Order_id) where [Order].Id=" + dr["order_id"] + ")t left join [Team] on(t.teamid=Team.Id))t");
+                    teamcontainer.DataBind();
                 }
             }
         }
