@@ -93,10 +93,8 @@ namespace DallaVan.Web.shopcart
         /// </summary>
         public void ConfirmOrder()
         {
-            Maticsoft.Model.Order ordermodel = new Maticsoft.Model.Order();
-            Maticsoft.Model.UserInfo usermodel = new Maticsoft.Model.UserInfo();
-            usermodel = userbll.GetModel(userbll.Getuserid(UserName));
-            ordermodel = orderbll.GetModel(Convert.ToInt32(hiorderid.Value));
+            Maticsoft.Model.UserInfo usermodel = userbll.GetModel(userbll.Getuserid(UserName));
+            Maticsoft.Model.Order ordermodel = orderbll.GetModel(Convert.ToInt32(hiorderid.Value));
 
             if (ordermodel != null && ordermodel.User_id == usermodel.Id)
             {
@@ -163,7 +161,6 @@ namespace DallaVan.Web.shopcart
         /// </summary>
         public void GetOrder()
         {
-            Maticsoft.Model.UserInfo usermodel = new Maticsoft.Model.UserInfo();
             ordermodel = orderbll.GetModel(Convert.ToInt32(hiorderid.Value));
 
         }
