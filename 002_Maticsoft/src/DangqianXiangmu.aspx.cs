@@ -106,14 +106,13 @@ public class WebPage_Project_DangqianXiangmu : TeamBBasePage
         + "<th width='140'>操作</th>"
         + "</tr>";
 
-        StringBuilder strSql = new StringBuilder();
+        StringBuilder rows = new StringBuilder();
         Maticsoft.BLL.Category cate = new Maticsoft.BLL.Category();
         Maticsoft.Model.Category cateModel = new Maticsoft.Model.Category();
         int count = 0;
         string teamType = Request.QueryString["team_type"];
         string teamTypeQuery = teamType != null ? "&team_type=" + HttpUtility.UrlEncode(teamType) : "";
-        List<Maticsoft.Model.Team> listTeam = new List<Maticsoft.Model.Team>();
-        listTeam = teams.SearchTeam(AspNetPager1.PageSize, AspNetPager1.CurrentPageIndex, "*", "order by Sort_order desc,End_time desc", sqlWhere, ref count);
+        List<Maticsoft.Model.Team> listTeam = teams.SearchTeam(AspNetPager1.PageSize, AspNetPager1.CurrentPageIndex, "*", "order by Sort_order desc,End_time desc", sqlWhere, ref count);
         AspNetPager1.RecordCount = count;
         pages = AspNetPager1.CurrentPageIndex;
         int i = 0;
@@ -121,84 +120,84 @@ public class WebPage_Project_DangqianXiangmu : TeamBBasePage
         {
             if (i % 2 != 0)
             {
-                strSql.Append("<tr>");
+                rows.Append("<tr>");
             }
             else
             {
-                strSql.Append("<tr class='alt'>");
+                rows.Append("<tr class='alt'>");
             }
             i++;
-            strSql.Append("<td>" + model.Id + "</a></td>");
+            rows.Append("<td>" + model.Id + "</a></td>");
             switch (model.Team_type)
             { 
                 case "normal":
-                    strSql.Append("<td>[团购]\t<a class='deal-title' href='/team.aspx?id=" + model.Id + "' target='_blank'>" + model.Title + "</a></td>");
+                    rows.Append("<td>[团购]\t<a class='deal-title' href='/team.aspx?id=" + model.Id + "' target='_blank'>" + model.Title + "</a></td>");
                     break;
                 case "seconds":
-                    strSql.Append("<td>[秒杀]\t<a class='deal-title' href='/team.aspx?id=" + model.Id + "' target='_blank'>" + model.Title + "</a></td>");
+                    rows.Append("<td>[秒杀]\t<a class='deal-title' href='/team.aspx?id=" + model.Id + "' target='_blank'>" + model.Title + "</a></td>");
                     break;
                 case "goods":
-                    strSql.Append("<td>[热销]\t<a class='deal-title' href='/team.aspx?id=" + model.Id + "' target='_blank'>" + model.Title + "</a></td>");
+                    rows.Append("<td>[热销]\t<a class='deal-title' href='/team.aspx?id=" + model.Id + "' target='_blank'>" + model.Title + "</a></td>");
                     break;
             }
             
             if (model.Group_id == 0 && model.City_id == 0)
             {
-                strSql.Append("<td nowrap>全部城市<br/></td>");
+                rows.Append("<td nowrap>全部城市<br/></td>");
             }
             else
             {
-                strSql.Append("<td nowrap>");
+                rows.Append("<td nowrap>");
                 cateModel = cate.GetModel(model.City_id);
                 if (cateModel != null)
                 {
-                    strSql.Append(cateModel.Name);
+                    rows.Append(cateModel.Name);
                 }
                 else
                 {
-                    strSql.Append("全部城市");
+                    rows.Append("全部城市");
                 }
-                strSql.Append("<br/>");
+                rows.Append("<br/>");
                 cateModel = cate.GetModel(model.Group_id);
                 if (cateModel != null)
                 {
-                    strSql.Append(cateModel.Name);
+                    rows.Append(cateModel.Name);
                 }
                 else
                 {
-                    strSql.Append("&nbsp;");
+                    rows.Append("&nbsp;");
                 }
-                strSql.Append("</td>");
+                rows.Append("</td>");
             }
             
-            strSql.Append("<td nowrap>" + model.Begin_time + "<br/>" + model.End_time + "</td>");
-            strSql.Append("<td nowrap>" + model.Now_number + "/" + model.Min_number + "</td>");
-            strSql.Append("<td nowrap><span class='money'>¥</span>" + model.Market_price + "<br/><span class='money'>¥</span>" + model.Team_price + "</td>");
-            strSql.Append("<td class='op' nowrap>");
-            strSql.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=teamdetail&id=" + model.Id + "'>详情</a>｜");
-            strSql.Append("<a href='Project_BianjiXiangmu.aspx?id=" + model.Id + "'>编辑</a>｜");
-            strSql.Append("<a href='Project_DangqianXiangmu.aspx?remove=" + model.Id + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + teamTypeQuery + "'  ask='确定删除本项目吗？' >删除</a>");
-            strSql.Append("</td>");
-            strSql.Append("</tr>");
+            rows.Append("<td nowrap>" + model.Begin_time + "<br/>" + model.End_time + "</td>");
+            rows.Append("<td nowrap>" + model.Now_number + "/" + model.Min_number + "</td>");
+            rows.Append("<td nowrap><span class='money'>¥</span>" + model.Market_price + "<br/><span class='money'>¥</span>" + model.Team_price + "</td>");
+            rows.Append("<td class='op' nowrap>");
+            rows.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=teamdetail&id=" + model.Id + "'>详情</a>｜");
+            rows.Append("<a href='Project_BianjiXiangmu.aspx?id=" + model.Id + "'>编辑</a>｜");
+            rows.Append("<a href='Project_DangqianXiangmu.aspx?remove=" + model.Id + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + teamTypeQuery + "'  ask='确定删除本项目吗？' >删除</a>");
+            rows.Append("</td>");
+            rows.Append("</tr>");
         }
-        Literal2.Text = strSql.ToString();
+        Literal2.Text = rows.ToString();
 
     }
     private void delProject(int id)
     {
-        bool del = false;
+        bool hasSales = false;
         if (orderbll.GetModelList("Team_id=" + id + " and State='pay'").Count > 0)
         {
-            del = true;
+            hasSales = true;
         }
         else
         {
             if (orderdetailbll.GetModelList("Teamid=" + id).Count > 0)
-                del = true;
+                hasSales = true;
             else
-                del = false;
+                hasSales = false;
         }
-        if (del)
+        if (hasSales)
         {
             SetError("项目已成交，不能删除,删除失败");
         }
