@@ -22,27 +22,27 @@ namespace DallaVan.Web.WebPage
         protected string Tommorew;
         protected string today;
         protected string zuo;
-        private int index;
+        private int pageSize;
         private string sql;
-        private UserInfo userList;
+        private UserInfo userBll;
         private Maticsoft.Model.UserInfo user;
-        private Maticsoft.BLL.Category cateList;
+        private Maticsoft.BLL.Category cateBll;
         private Maticsoft.Model.Category cate;
         public Tongji_User()
         {
-            DateTime dt = DateTime.Now;
-            dt = dt.AddDays(1);
-            Tommorew = dt.ToString("yyyy-MM-dd");
-            dt = DateTime.Now;
-            today = dt.ToString("yyyy-MM-dd");
-            dt = DateTime.Now;
-            dt = dt.AddDays(-1);
-            zuo = dt.ToString("yyyy-MM-dd");
-            index = Convert.ToInt32(PageIndex.pageIndex);
+            DateTime date = DateTime.Now;
+            date = date.AddDays(1);
+            Tommorew = date.ToString("yyyy-MM-dd");
+            date = DateTime.Now;
+            today = date.ToString("yyyy-MM-dd");
+            date = DateTime.Now;
+            date = date.AddDays(-1);
+            zuo = date.ToString("yyyy-MM-dd");
+            pageSize = Convert.ToInt32(PageIndex.pageIndex);
             sql = " 1=1 ";
-            userList = new UserInfo();
+            userBll = new UserInfo();
             user = new Maticsoft.Model.UserInfo();
-            cateList = new Maticsoft.BLL.Category();
+            cateBll = new Maticsoft.BLL.Category();
             cate = new Maticsoft.Model.Category();
         }
         protected override void OnLoad(EventArgs e)
@@ -71,8 +71,8 @@ namespace DallaVan.Web.WebPage
             }
             try
             {
-                getValue(index, 10, sql);
-                pageSum(sql, index);
+                getValue(pageSize, 10, sql);
+                pageSum(sql, pageSize);
             }
             catch (Exception)
             {
@@ -148,13 +148,13 @@ namespace DallaVan.Web.WebPage
             html.Append("</tr>");
             Literal1.Text = html.ToString();
         }
-        private void getValue(int index, int page, string str)
+        private void getValue(int pageSize, int pageIndex, string where)
         {
             StringBuilder html = new System.Text.StringBuilder();
-            int icount = 0;
-            foreach (Maticsoft.Model.UserInfo tmpuser in userList.GetList(index, page, str))
+            int rowIndex = 0;
+            foreach (Maticsoft.Model.UserInfo tmpuser in userBll.GetList(pageSize, pageIndex, where))
             {
-                if (icount % 2 != 0)
+                if (rowIndex % 2 != 0)
                 {
                     html.Append("<tr>");
                 }
@@ -162,7 +162,7 @@ namespace DallaVan.Web.WebPage
                 {
                     html.Append("<tr class='alt'>");
                 }
-                icount++;
+                rowIndex++;
                 html.Append("<td>" + tmpuser.Id + "</td>");
                 html.Append("<td>");
                 if (tmpuser.Email != "")
@@ -175,7 +175,7 @@ namespace DallaVan.Web.WebPage
                 }
                 html.Append(Server.HtmlEncode(tmpuser.Username ?? ""));
                 html.Append("</td>");
-                cate = cateList.GetModel(tmpuser.City_id);
+                cate = cateBll.GetModel(tmpuser.City_id);
                 if (tmpuser.Realname != "" && cate!=null)
                 {
                     html.Append("<td>" + Server.HtmlEncode(tmpuser.Realname) + "/" + cate.Name + "</td>");
@@ -231,20 +231,20 @@ namespace DallaVan.Web.WebPage
             }
             Literal2.Text = html.ToString();
         }
-        private void pageSum(string where, int count)
+        private void pageSum(string where, int pageSize)
         {
             AspNetPager1.AlwaysShow = true;
             AspNetPager1.CurrentPageIndex = 1;
-            AspNetPager1.PageSize = count;
-            AspNetPager1.RecordCount = userList.GetModelList(where).Count;
+            AspNetPager1.PageSize = pageSize;
+            AspNetPager1.RecordCount = userBll.GetModelList(where).Count;
             AspNetPager1.DataBind();
         }
         protected void AspNetPager1_PageChanging(object src, PageChangingEventArgs e)
         {
-            sql += " and  Id not in(select top " + (e.NewPageIndex - 1) * index + " Id from [User] where " + sql + " order by Id desc ) ";
+            sql += " and  Id not in(select top " + (e.NewPageIndex - 1) * pageSize + " Id from [User] where " + sql + " order by Id desc ) ";
             try
             {
-                getValue(index, 10, sql);
+                getValue(pageSize, 10, sql);
             }
             catch (Exception)
             {
