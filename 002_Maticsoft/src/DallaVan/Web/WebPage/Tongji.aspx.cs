@@ -26,7 +26,7 @@ namespace DallaVan.Web.WebPage
         protected Literal Literal2;
         protected AspNetPager AspNetPager2;
         protected UserControls_FooterControl FooterControl1;
-        private int index;
+        private int pageSize;
         private string sql;
         public List<Maticsoft.Model.orderdetail> detaillist;
         public Maticsoft.BLL.orderdetail detailbll;
@@ -34,11 +34,11 @@ namespace DallaVan.Web.WebPage
         protected string Tommorew;
         protected string today;
         protected string zuo;
-        private Maticsoft.BLL.Order orderlist;
+        private Maticsoft.BLL.Order orderBll;
         private Maticsoft.Model.Order order;
-        private Maticsoft.BLL.Team teamlist;
+        private Maticsoft.BLL.Team teamBll;
         private Maticsoft.Model.Team team;
-        private Maticsoft.BLL.UserInfo userlist;
+        private Maticsoft.BLL.UserInfo userBll;
         private Maticsoft.Model.UserInfo user;
 
         public Tongji()
@@ -46,16 +46,16 @@ namespace DallaVan.Web.WebPage
             this.Tommorew = DateTime.Now.AddDays(1.0).ToString("yyyy-MM-dd");
             this.today = DateTime.Now.ToString("yyyy-MM-dd");
             this.zuo = DateTime.Now.AddDays(-1.0).ToString("yyyy-MM-dd");
-            this.index = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
+            this.pageSize = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
             this.sql = " 1=1 and state='pay'";
             this.detaillist = new List<Maticsoft.Model.orderdetail>();
             this.detailbll = new Maticsoft.BLL.orderdetail();
             this.pagenum = 0;
-            this.orderlist = new Maticsoft.BLL.Order();
+            this.orderBll = new Maticsoft.BLL.Order();
             this.order = new Maticsoft.Model.Order();
-            this.teamlist = new Maticsoft.BLL.Team();
+            this.teamBll = new Maticsoft.BLL.Team();
             this.team = new Maticsoft.Model.Team();
-            this.userlist = new Maticsoft.BLL.UserInfo();
+            this.userBll = new Maticsoft.BLL.UserInfo();
             this.user = new Maticsoft.Model.UserInfo();
         }
 
@@ -98,8 +98,8 @@ namespace DallaVan.Web.WebPage
             }
             try
             {
-                this.getValue(this.index, 10, this.sql);
-                this.pageSum(this.sql, this.index);
+                this.getValue(this.pageSize, 10, this.sql);
+                this.pageSum(this.sql, this.pageSize);
             }
             catch (Exception)
             {
@@ -109,11 +109,11 @@ namespace DallaVan.Web.WebPage
 
         protected void AspNetPager2_PageChanging(object src, PageChangingEventArgs e)
         {
-            Tongji tongji2 = this;
-            tongji2.sql = tongji2.sql + " and  Id not in(select top " + ((e.NewPageIndex - 1) * this.index) + " Id from [Order] where " + this.sql + " order by Id desc ) ";
+            Tongji page = this;
+            page.sql = page.sql + " and  Id not in(select top " + ((e.NewPageIndex - 1) * this.pageSize) + " Id from [Order] where " + this.sql + " order by Id desc ) ";
             try
             {
-                this.getValue(this.index, 10, this.sql);
+                this.getValue(this.pageSize, 10, this.sql);
             }
             catch (Exception)
             {
@@ -154,13 +154,13 @@ namespace DallaVan.Web.WebPage
             }
         }
 
-        private void getValue(int index, int page, string str)
+        private void getValue(int pageSize, int pageIndex, string where)
         {
             StringBuilder builder = new StringBuilder();
-            int num = 0;
-            foreach (Maticsoft.Model.Order order in this.orderlist.GetList(index, 50, str))
+            int rowIndex = 0;
+            foreach (Maticsoft.Model.Order order in this.orderBll.GetList(pageSize, 50, where))
             {
-                if ((num % 2) != 0)
+                if ((rowIndex % 2) != 0)
                 {
                     builder.Append("<tr>");
                 }
@@ -168,19 +168,19 @@ namespace DallaVan.Web.WebPage
                 {
                     builder.Append("<tr class='alt'>");
                 }
-                num++;
+                rowIndex++;
                 builder.Append("<td>" + order.Id + "</td>");
-                this.team = this.teamlist.GetModel(order.Team_id);
+                this.team = this.teamBll.GetModel(order.Team_id);
                 if ((this.team == null) || (this.team.Title.ToString() == ""))
                 {
                     this.detaillist = this.detailbll.Searchorderdetail(order.Id);
                     builder.Append("<td>&nbsp;");
-                    int num2 = 0;
+                    int itemNumber = 0;
                     foreach (Maticsoft.Model.orderdetail detail in this.detaillist)
                     {
-                        num2++;
-                        builder.Append("(<a class='deal-title' href='../team.aspx?id=" + detail.Teamid + "' target='_blank'>" + num2 + ":");
-                        builder.Append((this.teamlist.GetModel(Convert.ToInt32(detail.Teamid)) == null) ? "" : this.teamlist.GetModel(Convert.ToInt32(detail.Teamid)).Title);
+                        itemNumber++;
+                        builder.Append("(<a class='deal-title' href='../team.aspx?id=" + detail.Teamid + "' target='_blank'>" + itemNumber + ":");
+                        builder.Append((this.teamBll.GetModel(detail.Teamid) == null) ? "" : this.teamBll.GetModel(detail.Teamid).Title);
                         builder.Append("</a>)<br>");
                     }
                     builder.Append("</td>");
@@ -189,7 +189,7 @@ namespace DallaVan.Web.WebPage
                 {
                     builder.Append("<td><a class='deal-title' href='../team.aspx?id=" + this.team.Id + "' target='_blank'>" + this.team.Title + "</a></td>");
                 }
-                this.user = this.userlist.GetModel(order.User_id);
+                this.user = this.userBll.GetModel(order.User_id);
                 if ((this.user != null) && (this.user.Username != ""))
                 {
                     builder.Append("<td><a class='ajaxlink' href='/ajax/manage.aspx?action=userview&Id=" + this.user.Id + "'>" + HttpUtility.HtmlEncode(this.user.Username) + "</a><br/>(" + HttpUtility.HtmlEncode(this.user.Email) + ")</td>");
@@ -232,12 +232,12 @@ namespace DallaVan.Web.WebPage
             this.Literal2.Text = builder.ToString();
         }
 
-        private void pageSum(string @where, int count)
+        private void pageSum(string @where, int pageSize)
         {
             this.AspNetPager2.AlwaysShow = true;
             this.AspNetPager2.CurrentPageIndex = 1;
-            this.AspNetPager2.PageSize = count;
-            this.AspNetPager2.RecordCount = this.orderlist.GetModelList(@where).Count;
+            this.AspNetPager2.PageSize = pageSize;
+            this.AspNetPager2.RecordCount = this.orderBll.GetModelList(@where).Count;
             this.AspNetPager2.DataBind();
         }
 
@@ -245,15 +245,15 @@ namespace DallaVan.Web.WebPage
         {
             if (base.Request.Form["today"] != null && !string.IsNullOrEmpty(base.Request.Form["today"].ToString()))
             {
-                Tongji tongji2 = this;
-                tongji2.sql = tongji2.sql + " and Pay_time between '" + this.today + "' and '" + this.Tommorew + "'  ";
+                Tongji page = this;
+                page.sql = page.sql + " and Pay_time between '" + this.today + "' and '" + this.Tommorew + "'  ";
                 base.Session.Add("value", this.sql);
                 base.Session.Add("zuo", this.zuo);
             }
             if (base.Request.Form["beforeDay"] != null && !string.IsNullOrEmpty(base.Request.Form["beforeDay"].ToString()))
             {
-                Tongji tongji3 = this;
-                tongji3.sql = tongji3.sql + " and Pay_time between '" + this.zuo + "' and '" + this.today + "'  ";
+                Tongji page = this;
+                page.sql = page.sql + " and Pay_time between '" + this.zuo + "' and '" + this.today + "'  ";
                 base.Session.Add("value", this.sql);
                 base.Session.Add("today", this.today);
             }
@@ -261,8 +261,8 @@ namespace DallaVan.Web.WebPage
             {
                 if ((!string.IsNullOrEmpty(base.Request.Form["before"].ToString()) && !string.IsNullOrEmpty(base.Request.Form["last"].ToString())))
                 {
-                    Tongji tongji4 = this;
-                    tongji4.sql = tongji4.sql + " and Pay_time between '" + base.Request.Form["before"].ToString().Replace("'", "''") + " 00:00:01' and '" + base.Request.Form["last"].ToString().Replace("'", "''") + " 23:59:59' ";
+                    Tongji page = this;
+                    page.sql = page.sql + " and Pay_time between '" + base.Request.Form["before"].ToString().Replace("'", "''") + " 00:00:01' and '" + base.Request.Form["last"].ToString().Replace("'", "''") + " 23:59:59' ";
                     base.Session.Add("value", this.sql);
                     base.Session.Add("zuo", base.Request.Form["before"].ToString());
                     base.Session.Add("today", base.Request.Form["last"].ToString());
