@@ -70,22 +70,22 @@ public class WebPage_Index_YaoqingFanli : Maticsoft.Web.HelpBBasePage
     /// </summary>
     public void Getwhere(string type,string email)
     {
-        string strnews = "";
+        string emailFilter = "";
         if (email != "")
         {
-            strnews = " and email like '" + (email ?? "").Replace("'", "''") + "%'";
+            emailFilter = " and email like '" + (email ?? "").Replace("'", "''") + "%'";
         }
         if (type == "Y")
         {
-            sqlWhere = " Pay='" + type + "' and Credit=0" + strnews;
+            sqlWhere = " Pay='" + type + "' and Credit=0" + emailFilter;
         }
         else if (type == "P")
         {
-            sqlWhere = " Credit>0" + strnews;
+            sqlWhere = " Credit>0" + emailFilter;
         }
         else if (type == "C")
         {
-            sqlWhere = " Pay='" + type + "'" + strnews;
+            sqlWhere = " Pay='" + type + "'" + emailFilter;
         }
     }
     /// <summary>
@@ -93,12 +93,12 @@ public class WebPage_Index_YaoqingFanli : Maticsoft.Web.HelpBBasePage
     /// </summary>
     public string GetStyle(string s,string style)
     {
-        string str = "";
+        string cssClass = "";
         if (s == style)
         {
-            str = "class='current'";
+            cssClass = "class='current'";
         }
-        return str;
+        return cssClass;
     }
     #region 分页
     public int pages
@@ -169,13 +169,13 @@ public class WebPage_Index_YaoqingFanli : Maticsoft.Web.HelpBBasePage
             }
             else 
             {
-                DataSet set = Maticsoft.DBUtility.DbHelperSQL.Query("select top 1 max(Bonus) as bon,Id from Team where Id in (select Teamid from orderdetail where Order_id="+ordermodel.Id+") group by Id order by max(Bonus) desc");
-                if (set.Tables[0].Rows.Count > 0)
+                DataSet ds = Maticsoft.DBUtility.DbHelperSQL.Query("select top 1 max(Bonus) as bon,Id from Team where Id in (select Teamid from orderdetail where Order_id="+ordermodel.Id+") group by Id order by max(Bonus) desc");
+                if (ds.Tables[0].Rows.Count > 0)
                 {
-                    userInfo.Updatemoney(invitemodel.User_id, usermodel.Money, decimal.Parse(set.Tables[0].Rows[0]["bon"].ToString()));
+                    userInfo.Updatemoney(invitemodel.User_id, usermodel.Money, decimal.Parse(ds.Tables[0].Rows[0]["bon"].ToString()));
 
                     invitemodel.Admin_id = AsUser.Id;
-                    invitemodel.Credit = int.Parse(set.Tables[0].Rows[0]["bon"].ToString());
+                    invitemodel.Credit = int.Parse(ds.Tables[0].Rows[0]["bon"].ToString());
                     invite.Update(invitemodel);
 
                     flowmodel.User_id = invitemodel.User_id;
@@ -213,95 +213,94 @@ public class WebPage_Index_YaoqingFanli : Maticsoft.Web.HelpBBasePage
     #region 获取返利情况fanLi
     private void fanLi()
     {
-        StringBuilder all1 = new StringBuilder();
-        all1.Append("<tr >");
-        all1.Append("<th width='350' style='height: 42px'>项目</th>");
-        all1.Append("<th width='150' style='height: 42px'>主动用户</th>");
-        all1.Append("<th width='150' style='height: 42px'>被邀用户</th>");
-        all1.Append("<th width='140' style='height: 42px'>邀买时间</th>");
+        StringBuilder head = new StringBuilder();
+        head.Append("<tr >");
+        head.Append("<th width='350' style='height: 42px'>项目</th>");
+        head.Append("<th width='150' style='height: 42px'>主动用户</th>");
+        head.Append("<th width='150' style='height: 42px'>被邀用户</th>");
+        head.Append("<th width='140' style='height: 42px'>邀买时间</th>");
         if (type == "N")
         {
-            all1.Append("<th width='150' style='height: 42px'>操作</th>");
+            head.Append("<th width='150' style='height: 42px'>操作</th>");
         }
         else
         {
-            all1.Append("<th width='150' style='height: 42px'>操作员</th>");
+            head.Append("<th width='150' style='height: 42px'>操作员</th>");
         }
-        all1.Append("</tr>");
+        head.Append("</tr>");
         Maticsoft.Model.Team teammodel=new Maticsoft.Model.Team();
         Maticsoft.BLL.Team teambll=new Maticsoft.BLL.Team();
-        List<Maticsoft.Model.Invite> list=new List<Maticsoft.Model.Invite>();
         int TotalCount = 0;
         string field = " Invite.Id,User_id,Admin_id,User_ip,Other_user_id,Other_user_ip,Team_id,Pay,Credit,Buy_time,Invite.Create_time";
-        list = invite.SearchInvite(AspNetPager1.PageSize, AspNetPager1.CurrentPageIndex, field, "order by Buy_time desc", sqlWhere, out TotalCount);
+        List<Maticsoft.Model.Invite> invites = invite.SearchInvite(AspNetPager1.PageSize, AspNetPager1.CurrentPageIndex, field, "order by Buy_time desc", sqlWhere, out TotalCount);
         AspNetPager1.RecordCount = TotalCount;
         pages = AspNetPager1.CurrentPageIndex;
         
             int i = 0;
-            StringBuilder all2 = new StringBuilder();
-            foreach (Maticsoft.Model.Invite m in list)
+            StringBuilder rows = new StringBuilder();
+            foreach (Maticsoft.Model.Invite invitation in invites)
             {
             #region  获取邀请好友购买的项目详情
                 if (i % 2 != 0)
                 {
-                    all2.Append("<tr>");
+                    rows.Append("<tr>");
                 }
                 else
                 {
-                    all2.Append("<tr class='alt'>");
+                    rows.Append("<tr class='alt'>");
                 }
                 i++;
-                teammodel = teambll.GetModel(m.Team_id);
+                teammodel = teambll.GetModel(invitation.Team_id);
                 if (teammodel != null)
                 {
-                    all2.Append("<td width='350' style='height: 42px'><a class='deal-title' href='../team.aspx?id=" + teammodel.Id + "' target='_blank'>" + teammodel.Title + "</td>");
+                    rows.Append("<td width='350' style='height: 42px'><a class='deal-title' href='../team.aspx?id=" + teammodel.Id + "' target='_blank'>" + teammodel.Title + "</td>");
                 }
                 else
                 {
-                    detaillist = detailbll.Searchorderdetail(m.Id);
-                    all2.Append("<td width='350' style='height: 42px'>&nbsp;");
-                    int num = 0;
-                    foreach (Maticsoft.Model.orderdetail dl in detaillist)
+                    detaillist = detailbll.Searchorderdetail(invitation.Id);
+                    rows.Append("<td width='350' style='height: 42px'>&nbsp;");
+                    int itemNumber = 0;
+                    foreach (Maticsoft.Model.orderdetail detail in detaillist)
                     {
-                        num++;
-                        all2.Append("(<a class='deal-title' href='../team.aspx?id=" + dl.Teamid + "' target='_blank'>" + num + ":" + (teambll.GetModel(Convert.ToInt32(dl.Teamid)) != null ? teambll.GetModel(Convert.ToInt32(dl.Teamid)).Title : "") + "<font style='color:red'>(" + dl.Num + "件)</font></a>)<br>");
+                        itemNumber++;
+                        rows.Append("(<a class='deal-title' href='../team.aspx?id=" + detail.Teamid + "' target='_blank'>" + itemNumber + ":" + (teambll.GetModel(detail.Teamid) != null ? teambll.GetModel(detail.Teamid).Title : "") + "<font style='color:red'>(" + detail.Num + "件)</font></a>)<br>");
                     }
-                    all2.Append("</td>");
+                    rows.Append("</td>");
                 }
                 #endregion
-                foreach (Maticsoft.Model.UserInfo um in userInfo.GetModelList("Id=" + m.User_id))
+                foreach (Maticsoft.Model.UserInfo inviter in userInfo.GetModelList("Id=" + invitation.User_id))
                 {
-                    all2.Append("<td width='150' style='height: 42px'>");
-                    all2.Append("<font style='color:red'>" + Server.HtmlEncode(um.Email) + "</font><br>");
-                    all2.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=userview&Id=" + um.Id + "'>" + Server.HtmlEncode(um.Username) + "</a><br>");
-                    all2.Append(um.IP + "<br>");
-                    all2.Append("<font style='color:red'>" + Server.HtmlEncode(um.Mobile) + "</font>");
-                    all2.Append("</td>");
+                    rows.Append("<td width='150' style='height: 42px'>");
+                    rows.Append("<font style='color:red'>" + Server.HtmlEncode(inviter.Email) + "</font><br>");
+                    rows.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=userview&Id=" + inviter.Id + "'>" + Server.HtmlEncode(inviter.Username) + "</a><br>");
+                    rows.Append(inviter.IP + "<br>");
+                    rows.Append("<font style='color:red'>" + Server.HtmlEncode(inviter.Mobile) + "</font>");
+                    rows.Append("</td>");
                 }
                 #region  获取被邀请人信息
-                all2.Append("<td width='150' style='height: 42px'>");
-                if (m.Other_user_id > 0)
+                rows.Append("<td width='150' style='height: 42px'>");
+                if (invitation.Other_user_id > 0)
                 {
-                    all2.Append("<font style='color:red'>" + Server.HtmlEncode(userInfo.GetModel(m.Other_user_id).Email) + "</font><br>");
-                    all2.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=userview&Id=" + userInfo.GetModel(m.Other_user_id).Id + "'>" + Server.HtmlEncode(userInfo.GetModel(m.Other_user_id).Username) + "</a><br>");
-                    all2.Append(userInfo.GetModel(m.Other_user_id).IP + "<br>");
-                    all2.Append("<font style='color:red'>" + Server.HtmlEncode(userInfo.GetModel(m.Other_user_id).Mobile) + "</font>");
-                    all2.Append("</td>");
+                    rows.Append("<font style='color:red'>" + Server.HtmlEncode(userInfo.GetModel(invitation.Other_user_id).Email) + "</font><br>");
+                    rows.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=userview&Id=" + userInfo.GetModel(invitation.Other_user_id).Id + "'>" + Server.HtmlEncode(userInfo.GetModel(invitation.Other_user_id).Username) + "</a><br>");
+                    rows.Append(userInfo.GetModel(invitation.Other_user_id).IP + "<br>");
+                    rows.Append("<font style='color:red'>" + Server.HtmlEncode(userInfo.GetModel(invitation.Other_user_id).Mobile) + "</font>");
+                    rows.Append("</td>");
                 #endregion
-                all2.Append("<td width='140' style='height: 42px'>" + m.Create_time + "</td>");
+                rows.Append("<td width='140' style='height: 42px'>" + invitation.Create_time + "</td>");
                 if (type == "Y")
                 {
-                    all2.Append("<td width='150' style='height: 42px'><a href='Index-YaoqingFanli.aspx?confir=" + m.Id + "'>确认</a> | <a href='Index-YaoqingFanli.aspx?del=" + m.Id + "&token=" + Token + "'>取消</a></td>");
+                    rows.Append("<td width='150' style='height: 42px'><a href='Index-YaoqingFanli.aspx?confir=" + invitation.Id + "'>确认</a> | <a href='Index-YaoqingFanli.aspx?del=" + invitation.Id + "&token=" + Token + "'>取消</a></td>");
                 }
                 else
                 {
-                    all2.Append("<td width='150' style='height: 42px'>" + AsUser.Username + "</td>");
+                    rows.Append("<td width='150' style='height: 42px'>" + AsUser.Username + "</td>");
                 }
-                all2.Append("</tr>");
+                rows.Append("</tr>");
             }
             }
-        Literal1.Text = all1.ToString();
-        Literal2.Text = all2.ToString();
+        Literal1.Text = head.ToString();
+        Literal2.Text = rows.ToString();
     }
 
         #region AspNetPager1_PageChanged
