@@ -70,8 +70,8 @@ public partial class WebPage_Dingdan_Fukuandingdan : OrderBBasePage
     public void setSqlWhere()
     {
  
-        string strTime1 = firstTime.Text;
-        string strTime2 = endTime.Text;
+        string strFirstTime = firstTime.Text;
+        string strEndTime = endTime.Text;
         string strSqlWhere = " state='pay' ";
         //按相应的类型去搜索
         if (ddlstate.SelectedValue != null && txtcontent.Text != null && ddlstate.SelectedValue.ToString() != "" && txtcontent.Text.ToString() != "")
@@ -134,34 +134,34 @@ public partial class WebPage_Dingdan_Fukuandingdan : OrderBBasePage
                     break;
             }
         }
-        if (strTime1 != "")
+        if (strFirstTime != "")
         {
             try
             {
-                DateTime time1 = Convert.ToDateTime(strTime1);
+                DateTime time1 = Convert.ToDateTime(strFirstTime);
             }
             catch (Exception)
             {
                 SetError("您输入的时间格式不正确");
             }
         }
-        if (strTime2 != "")
+        if (strEndTime != "")
         {
             try
             {
-                DateTime time2 = Convert.ToDateTime(strTime2);
+                DateTime time2 = Convert.ToDateTime(strEndTime);
             }
             catch (Exception)
             {
                 SetError("您输入的时间格式不正确");
             }
         }
-        if (strTime1 != "" && strTime2 != "")
+        if (strFirstTime != "" && strEndTime != "")
         {
             try
             {
-                DateTime time1 = Convert.ToDateTime(strTime1);
-                DateTime time2 = Convert.ToDateTime(strTime2);
+                DateTime time1 = Convert.ToDateTime(strFirstTime);
+                DateTime time2 = Convert.ToDateTime(strEndTime);
 
 
             }
@@ -171,11 +171,11 @@ public partial class WebPage_Dingdan_Fukuandingdan : OrderBBasePage
             }
             if (Request.Form["time"] != null && Request.Form["time"].ToString() != "")
             {
-                strSqlWhere += " and (pay_time BETWEEN '" + strTime1.Replace("'", "''") + " " + Request.Form["time"].ToString().Replace("'", "''") + ":00:00' and '" + strTime2.Replace("'", "''") + " " + Request.Form["time"].ToString().Replace("'", "''") + ":59:59'  ) ";
+                strSqlWhere += " and (pay_time BETWEEN '" + strFirstTime.Replace("'", "''") + " " + Request.Form["time"].ToString().Replace("'", "''") + ":00:00' and '" + strEndTime.Replace("'", "''") + " " + Request.Form["time"].ToString().Replace("'", "''") + ":59:59'  ) ";
             }
             else
             {
-                strSqlWhere += " and (pay_time BETWEEN '" + strTime1.Replace("'", "''") + " 00:00:00' and '" + strTime2.Replace("'", "''") + " 23:59:59'  ) ";
+                strSqlWhere += " and (pay_time BETWEEN '" + strFirstTime.Replace("'", "''") + " 00:00:00' and '" + strEndTime.Replace("'", "''") + " 23:59:59'  ) ";
             }
         }
         sqlWhere = strSqlWhere;
@@ -234,13 +234,11 @@ public partial class WebPage_Dingdan_Fukuandingdan : OrderBBasePage
         strHead.Append("<th width='30' nowrap>操作</th>");
         strHead.Append("</tr>");
         //实例化访问的类
-        Maticsoft.BLL.Order order = new BLL.Order();//Order信息
-        Maticsoft.BLL.Team team = new BLL.Team();//Team信息
-        Maticsoft.BLL.UserInfo user = new BLL.UserInfo();
-        Team team2 = new Team();//Team信息
-        Order order2 = new Order();//Order信息
-        orderdetail orderdetail = new orderdetail();
-        List<Order> list = new List<Order>();
+        Maticsoft.BLL.Order orders = new BLL.Order();//Order信息
+        Maticsoft.BLL.Team teams = new BLL.Team();//Team信息
+        Maticsoft.BLL.UserInfo users = new BLL.UserInfo();
+        Team team = new Team();//Team信息
+        Order order = new Order();//Order信息
         if (pagenum == 0)//如果是分页的话
         {
             pagenum = AspNetPager1.CurrentPageIndex;
@@ -277,7 +275,6 @@ public partial class WebPage_Dingdan_Fukuandingdan : OrderBBasePage
         if (pagers.MyData.Rows.Count > 0)
         {
             int j = 0;
-            int show = 0;
             for (int i = 0; i < pagers.MyData.Rows.Count; i++)
             {
                 DataRow dr = pagers.MyData.Rows[i];
@@ -291,43 +288,43 @@ public partial class WebPage_Dingdan_Fukuandingdan : OrderBBasePage
                     strcontent.Append("<tr class='alt'>");
                 }
                 strcontent.Append("<td>" + dr["Id"] + "</td>");
-                order2 = order.GetModel(Convert.ToInt32(dr["Id"].ToString()));
-                if (order2 != null)
+                order = orders.GetModel(Convert.ToInt32(dr["Id"].ToString()));
+                if (order != null)
                 {
-                    team2 = team.GetModel(order2.Team_id);
-                    if (team2 != null)
+                    team = teams.GetModel(order.Team_id);
+                    if (team != null)
                     {
-                        strcontent.Append("<td>" + team2.Id + "&nbsp;(<a class='deal-title' href='/team.aspx?id=" + team2.Id + "' target='_blank'>" + team2.Title + "<font style='color:red'>" + Maticsoft.BLL.Order.Getbulletin(order2.Result) + "</font></a>)</td>");
+                        strcontent.Append("<td>" + team.Id + "&nbsp;(<a class='deal-title' href='/team.aspx?id=" + team.Id + "' target='_blank'>" + team.Title + "<font style='color:red'>" + Maticsoft.BLL.Order.Getbulletin(order.Result) + "</font></a>)</td>");
                     }
                     else
                     {
                         detaillist = detailbll.Searchorderdetail(int.Parse(dr["Id"].ToString()));
                         strcontent.Append("<td>&nbsp;");
-                        int num = 0;
+                        int itemNumber = 0;
                         foreach (orderdetail item in detaillist)
                         {
-                            num++;
-                            strcontent.Append("(<a class='deal-title' href='../team.aspx?id=" + item.Teamid + "' target='_blank'>"+num+":" +(teambll.GetModel(Convert.ToInt32(item.Teamid))!= null? teambll.GetModel(Convert.ToInt32(item.Teamid)).Title
+                            itemNumber++;
+                            strcontent.Append("(<a class='deal-title' href='../team.aspx?id=" + item.Teamid + "' target='_blank'>"+itemNumber+":" +(teambll.GetModel(item.Teamid)!= null? teambll.GetModel(item.Teamid).Title
                                   + "<font style='color:red'>" + Maticsoft.BLL.Order.Getbulletin(item.Result) + "</font><font style='color:red'>(" + item.Num + "件)</font>" : "")
                                 + "</a>)<br>");
                         }
                         strcontent.Append("</td>");
  
                     }
-                    if (user.GetModelList("Id=" + order2.User_id + "").Count > 0)
+                    if (users.GetModelList("Id=" + order.User_id + "").Count > 0)
                     {
-                        foreach (UserInfo user2 in user.GetModelList("Id=" + order2.User_id + ""))
+                        foreach (UserInfo user in users.GetModelList("Id=" + order.User_id + ""))
                         {
-                            strcontent.Append("<td><a href='/ajax/manage.aspx?action=userview&id=" + order2.User_id + "' class='ajaxlink'>" + Server.HtmlEncode(user2.Email) + "<br/>" + Server.HtmlEncode(user2.Username) + "</a>&nbsp;&raquo;&nbsp;<a href='/ajax/misc.aspx?action=sms&v=" + Server.UrlEncode(user2.Mobile) + "' class='ajaxlink'>短信</a></td>");
+                            strcontent.Append("<td><a href='/ajax/manage.aspx?action=userview&id=" + order.User_id + "' class='ajaxlink'>" + Server.HtmlEncode(user.Email) + "<br/>" + Server.HtmlEncode(user.Username) + "</a>&nbsp;&raquo;&nbsp;<a href='/ajax/misc.aspx?action=sms&v=" + Server.UrlEncode(user.Mobile) + "' class='ajaxlink'>短信</a></td>");
                         }
                     }
                     else
                     {
                         strcontent.Append("<td>&nbsp;</td>");
                     }
-                    strcontent.Append("<td>" + order2.Quantity + "</td>");
-                    strcontent.Append("<td><span class='money'>¥</span>" + order2.Origin + "</td>");
-                    switch (order2.Service.ToLower())
+                    strcontent.Append("<td>" + order.Quantity + "</td>");
+                    strcontent.Append("<td><span class='money'>¥</span>" + order.Origin + "</td>");
+                    switch (order.Service.ToLower())
                     {
                         case "yeepay":
                             strcontent.Append("<td><span class='money'>&nbsp;</span>易宝</td>");
@@ -351,24 +348,24 @@ public partial class WebPage_Dingdan_Fukuandingdan : OrderBBasePage
                             strcontent.Append("<td><span class='money'>&nbsp;</span>线下</td>");
                             break;
                     }
-                    strcontent.Append("<td><span class='money'>¥</span>" + order2.Credit + "</td>");
-                    strcontent.Append("<td><span class='money'>¥</span>" + order2.Money + "</td>");
-                    if (order2.Express.ToUpper() == "N")
+                    strcontent.Append("<td><span class='money'>¥</span>" + order.Credit + "</td>");
+                    strcontent.Append("<td><span class='money'>¥</span>" + order.Money + "</td>");
+                    if (order.Express.ToUpper() == "N")
                     {
                         strcontent.Append("<td>优惠券</td>");
                     }
                     else
                     {
-                        if (order2.Express_id != 0)
+                        if (order.Express_id != 0)
                         {
-                            if (order2.Express_id != 0)
+                            if (order.Express_id != 0)
                             {
-                                Maticsoft.BLL.Category modelBll = new BLL.Category();
-                                Maticsoft.Model.Category canview = modelBll.GetModel(order2.Express_id);
-                                if (canview != null)
+                                Maticsoft.BLL.Category categoryBll = new BLL.Category();
+                                Maticsoft.Model.Category expressCompany = categoryBll.GetModel(order.Express_id);
+                                if (expressCompany != null)
                                 {
 
-                                    strcontent.Append("<td>" + canview.Name +"<br>");
+                                    strcontent.Append("<td>" + expressCompany.Name +"<br>");
                                     strcontent.Append("</td>");
                                 }
                                 else
@@ -387,7 +384,7 @@ public partial class WebPage_Dingdan_Fukuandingdan : OrderBBasePage
                             strcontent.Append("<td></td>");
                         }
                     }
-                    strcontent.Append("<td class='op' nowrap><a href='/ajax/manage.aspx?action=orderview&orderview=" + order2.Id + "&pagenum="+pagenum+"' class='ajaxlink'>详情</a></td>");
+                    strcontent.Append("<td class='op' nowrap><a href='/ajax/manage.aspx?action=orderview&orderview=" + order.Id + "&pagenum="+pagenum+"' class='ajaxlink'>详情</a></td>");
                     strcontent.Append("</tr>");
                     j++;
                 }
