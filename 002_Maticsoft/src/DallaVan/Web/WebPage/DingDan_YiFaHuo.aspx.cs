@@ -134,40 +134,40 @@ namespace DallaVan.Web.WebPage
         /// </summary>
         public void setSqlWhere()
         {
-            string sqlFilter = firstTime.Text.Replace("'", "''");
-            string sqlFilter1 = endTime.Text.Replace("'", "''");
-            string sqlFilter3 = string.Empty;
+            string strFirstTime = firstTime.Text.Replace("'", "''");
+            string strEndTime = endTime.Text.Replace("'", "''");
+            string filter = string.Empty;
 
-            if (sqlFilter3 != string.Empty) sqlWhere = sqlFilter3.Substring(4);
+            if (filter != string.Empty) sqlWhere = filter.Substring(4);
 
-            if (sqlFilter != "")
+            if (strFirstTime != "")
             {
                 try
                 {
-                    Convert.ToDateTime(sqlFilter);
+                    Convert.ToDateTime(strFirstTime);
                 }
                 catch (Exception)
                 {
                     SetError("您输入的时间格式不正确");
                 }
             }
-            if (sqlFilter1 != "")
+            if (strEndTime != "")
             {
                 try
                 {
-                    Convert.ToDateTime(sqlFilter1);
+                    Convert.ToDateTime(strEndTime);
                 }
                 catch (Exception)
                 {
                     SetError("您输入的时间格式不正确");
                 }
             }
-            if (sqlFilter != "" && sqlFilter1 != "")
+            if (strFirstTime != "" && strEndTime != "")
             {
                 try
                 {
-                    Convert.ToDateTime(sqlFilter);
-                    Convert.ToDateTime(sqlFilter1);
+                    Convert.ToDateTime(strFirstTime);
+                    Convert.ToDateTime(strEndTime);
                 }
                 catch (Exception)
                 {
@@ -175,11 +175,11 @@ namespace DallaVan.Web.WebPage
                 }
                 if (Request.Form["time"]!=null && Request.Form["time"].ToString()!="")
                 {
-                    sqlFilter3 = sqlFilter3 + " and  (pay_time BETWEEN '" + sqlFilter + " " + Request.Form["time"].ToString().Replace("'", "''") + ":00:00' and '" + sqlFilter1 + " " + Request.Form["time"].ToString().Replace("'", "''") + ":59:59'  )  "; ;                
+                    filter = filter + " and  (pay_time BETWEEN '" + strFirstTime + " " + Request.Form["time"].ToString().Replace("'", "''") + ":00:00' and '" + strEndTime + " " + Request.Form["time"].ToString().Replace("'", "''") + ":59:59'  )  "; ;                
                 }
                 else
                 {
-                    sqlFilter3 = sqlFilter3 + " and  (pay_time BETWEEN '" + sqlFilter + " 00:00:00' and '" + sqlFilter1 + " 23:59:59'  )  "; ;
+                    filter = filter + " and  (pay_time BETWEEN '" + strFirstTime + " 00:00:00' and '" + strEndTime + " 23:59:59'  )  "; ;
                 }
             }
 
@@ -190,17 +190,17 @@ namespace DallaVan.Web.WebPage
                 {
                     case "1":
                         Session.Add("Type", false);      //查询用户名                  
-                        sqlFilter3 = sqlFilter3 + " and Username like '" + txtcontent.Text.ToString().Trim().Replace("'", "''") + "%' ";
+                        filter = filter + " and Username like '" + txtcontent.Text.ToString().Trim().Replace("'", "''") + "%' ";
                         break;
                     case "2":
                         Session.Add("Type", false);      //查询邮件地址
-                        sqlFilter3 = sqlFilter3 + " and Email like '" + txtcontent.Text.ToString().Trim().Replace("'", "''") + "%' ";
+                        filter = filter + " and Email like '" + txtcontent.Text.ToString().Trim().Replace("'", "''") + "%' ";
                         break;
                     case "3":
                         Session.Add("Type", false);      //查询订单ID
                         try
                         {
-                            sqlFilter3 = sqlFilter3 + " and [order].Id=" + Convert.ToInt32(txtcontent.Text.ToString());
+                            filter = filter + " and [order].Id=" + Convert.ToInt32(txtcontent.Text.ToString());
                         }
                         catch (Exception)
                         {
@@ -211,7 +211,7 @@ namespace DallaVan.Web.WebPage
                         try
                         {
                             Session.Add("Type", true);      //查询项目ID
-                            sqlFilter3 = sqlFilter3 + " and ((teamid=" + Convert.ToInt32(txtcontent.Text.ToString()) + ") or (team_id=" + Convert.ToInt32(txtcontent.Text.ToString()) + ")) ";
+                            filter = filter + " and ((teamid=" + Convert.ToInt32(txtcontent.Text.ToString()) + ") or (team_id=" + Convert.ToInt32(txtcontent.Text.ToString()) + ")) ";
                         }
                         catch (Exception)
                         {
@@ -222,7 +222,7 @@ namespace DallaVan.Web.WebPage
                         try
                         {
                             Session.Add("Type", false);      //查询交易单ID
-                            sqlFilter3 = sqlFilter3 + " and Pay_id like '" + txtcontent.Text.ToString().Substring(0, txtcontent.Text.ToString().LastIndexOf("as")).Replace("'", "''") + "%' ";
+                            filter = filter + " and Pay_id like '" + txtcontent.Text.ToString().Substring(0, txtcontent.Text.ToString().LastIndexOf("as")).Replace("'", "''") + "%' ";
                         }
                         catch (Exception)
                         {
@@ -234,15 +234,15 @@ namespace DallaVan.Web.WebPage
                         break;
                     case "6":
                         Session.Add("Type", false);      //查询快递编号
-                        sqlFilter3 = sqlFilter3 + " and Express_no='" + txtcontent.Text.ToString().Trim().Replace("'", "''") + "' ";
+                        filter = filter + " and Express_no='" + txtcontent.Text.ToString().Trim().Replace("'", "''") + "' ";
                         break;
                     case "7":
                         Session.Add("Type", false);      //查询手机编号
-                        sqlFilter3 = sqlFilter3 + " and [order].Mobile like '" + txtcontent.Text.ToString().Trim().Replace("'", "''") + "%' ";
+                        filter = filter + " and [order].Mobile like '" + txtcontent.Text.ToString().Trim().Replace("'", "''") + "%' ";
                         break;
                 }
             }
-            sqlWhere = " 1=1 and Express='Y' and Express_id>0 and state='pay' and len(Express_no)>0 " + sqlFilter3;
+            sqlWhere = " 1=1 and Express='Y' and Express_id>0 and state='pay' and len(Express_no)>0 " + filter;
         }
 
         #region 更改订单状态
@@ -263,7 +263,7 @@ namespace DallaVan.Web.WebPage
                     if (teammodel.Delivery == "coupon")        //发送优惠券
                     {
                         //达到成团条件，则生成优惠券
-                        if (Maticsoft.BLL.Team.istuan(Convert.ToInt32(teammodel.Now_number.ToString()), Convert.ToInt32(teammodel.Min_number)))
+                        if (Maticsoft.BLL.Team.istuan(teammodel.Now_number, teammodel.Min_number))
                         {
                             //生成优惠券
                             for (int i = 0; i < ordermodel.Quantity; i++) //生成多个优惠券
@@ -325,9 +325,9 @@ namespace DallaVan.Web.WebPage
                     detaillist = detailbll.Searchorderdetail(ordermodel.Id);
                     foreach (Maticsoft.Model.orderdetail orderdetailmodel in detaillist)
                     {
-                        Maticsoft.BLL.Order.UpdateNumber(Convert.ToInt32(orderdetailmodel.Teamid), Convert.ToInt32(orderdetailmodel.Num)); //更改该项目下的已售数量
+                        Maticsoft.BLL.Order.UpdateNumber(orderdetailmodel.Teamid, orderdetailmodel.Num); //更改该项目下的已售数量
 
-                        teammodel = teambll.GetModel(Convert.ToInt32(orderdetailmodel.Teamid));
+                        teammodel = teambll.GetModel(orderdetailmodel.Teamid);
 
                         int min = teammodel.Min_number;
                         int max = teammodel.Max_number;
@@ -383,7 +383,7 @@ namespace DallaVan.Web.WebPage
         #endregion
 
         #region 获取该项目的订单信息
-        private void xiazai()
+        private void bindOrderList()
         {
             StringBuilder strTitle = new StringBuilder();
             StringBuilder strContent = new StringBuilder();
@@ -400,30 +400,26 @@ namespace DallaVan.Web.WebPage
             strTitle.Append("<th width='30' nowrap>操作</th>");
             strTitle.Append("</tr>");
 
-            Maticsoft.BLL.UserInfo objuser = new Maticsoft.BLL.UserInfo();
-            Maticsoft.BLL.Order objorder = new Maticsoft.BLL.Order();
             if (pagenum == 0)
             {
                 pagenum = AspNetPager1.CurrentPageIndex;
             }
-            List<Maticsoft.Model.Order> orderlist = new List<Maticsoft.Model.Order>();
-            Maticsoft.BLL.Order ordercogenertor = new Maticsoft.BLL.Order();
             Maticsoft.BLL.Team teambll = new Maticsoft.BLL.Team();
             Maticsoft.Model.Team teammodel = new Maticsoft.Model.Team();
 
             string strTable = "";
-            Maticsoft.DBUtility.Pagers dt = null;
+            Maticsoft.DBUtility.Pagers pagers = null;
             if (Session["Type"] != null)
             {
                 if (Convert.ToBoolean(Session["Type"].ToString()))
                 {
                     strTable = "[order] left join [orderdetail] on([order].id=[orderdetail].order_id)";
-                    dt = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("[order].*", sqlWhere, "pay_time desc", pagenum, AspNetPager1.PageSize, strTable, "", "");
+                    pagers = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("[order].*", sqlWhere, "pay_time desc", pagenum, AspNetPager1.PageSize, strTable, "", "");
                 }
                 else
                 {
                     strTable = "[order] left join [user] on [order].user_id=[user].id";
-                    dt = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("[order].*", sqlWhere, "pay_time desc", pagenum, AspNetPager1.PageSize, strTable, "", "");
+                    pagers = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("[order].*", sqlWhere, "pay_time desc", pagenum, AspNetPager1.PageSize, strTable, "", "");
                 }
                 Session.Add("strTable", strTable);
             }
@@ -431,21 +427,21 @@ namespace DallaVan.Web.WebPage
             {
                 if (Session["strTable"] != null)
                 {
-                    dt = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("[order].*", sqlWhere, "pay_time desc", pagenum, AspNetPager1.PageSize, Session["strTable"].ToString(), "", "");
+                    pagers = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("[order].*", sqlWhere, "pay_time desc", pagenum, AspNetPager1.PageSize, Session["strTable"].ToString(), "", "");
                 }
                 else
                 {
-                    dt = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("*", sqlWhere, "pay_time desc", pagenum, AspNetPager1.PageSize, "[order]", "", "");
+                    pagers = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("*", sqlWhere, "pay_time desc", pagenum, AspNetPager1.PageSize, "[order]", "", "");
                 }
             }
 
-            if (dt.MyData.Rows.Count > 0)
+            if (pagers.MyData.Rows.Count > 0)
             {
 
                 int i = 0;   //单数行
-                for (int j = 0; j < dt.MyData.Rows.Count; j++)
+                for (int j = 0; j < pagers.MyData.Rows.Count; j++)
                 {
-                    DataRow dr = dt.MyData.Rows[j];
+                    DataRow dr = pagers.MyData.Rows[j];
                     if (i % 2 != 0)
                     {
                         strContent.Append("<tr>");
@@ -467,19 +463,19 @@ namespace DallaVan.Web.WebPage
                         {
                             detaillist = detailbll.Searchorderdetail(int.Parse(dr["Id"].ToString()));
                             strContent.Append("<td>&nbsp;");
-                            int num = 0;
+                            int itemNumber = 0;
                             foreach (Maticsoft.Model.orderdetail orderdetailmodel in detaillist)
                             {
-                                num = num + 1;
-                                strContent.Append("(<a class='deal-title' href='../team.aspx?id=" + orderdetailmodel.Teamid + "' target='_blank'>" + num + ":" + (teambll.GetModel(Convert.ToInt32(orderdetailmodel.Teamid)) != null ? teambll.GetModel(Convert.ToInt32(orderdetailmodel.Teamid)).Title + "<font style='color:red'>" + Maticsoft.BLL.Order.Getbulletin(orderdetailmodel.Result) + "</font><font style='color:red'>(" + orderdetailmodel.Num + "件)</font>" : "") + "</a>)<br>");
+                                itemNumber = itemNumber + 1;
+                                strContent.Append("(<a class='deal-title' href='../team.aspx?id=" + orderdetailmodel.Teamid + "' target='_blank'>" + itemNumber + ":" + (teambll.GetModel(orderdetailmodel.Teamid) != null ? teambll.GetModel(orderdetailmodel.Teamid).Title + "<font style='color:red'>" + Maticsoft.BLL.Order.Getbulletin(orderdetailmodel.Result) + "</font><font style='color:red'>(" + orderdetailmodel.Num + "件)</font>" : "") + "</a>)<br>");
                             }
                             strContent.Append("</td>");
                         }
                         if (userbll.GetModelList("Id=" + ordermodel.User_id).Count > 0)
                         {
-                            foreach (Maticsoft.Model.UserInfo umodel in userbll.GetModelList("Id=" + ordermodel.User_id))
+                            foreach (Maticsoft.Model.UserInfo user in userbll.GetModelList("Id=" + ordermodel.User_id))
                             {
-                                strContent.Append("<td><a href='/ajax/manage.aspx?action=userview&id=" + ordermodel.User_id + "' class='ajaxlink'>" + umodel.Email + "<br/>" + umodel.Username + "</a>&nbsp;&raquo;&nbsp;<a href='/ajax/misc.aspx?action=sms&v=" + umodel.Mobile + "' class='ajaxlink'>短信</a></td>");
+                                strContent.Append("<td><a href='/ajax/manage.aspx?action=userview&id=" + ordermodel.User_id + "' class='ajaxlink'>" + user.Email + "<br/>" + user.Username + "</a>&nbsp;&raquo;&nbsp;<a href='/ajax/misc.aspx?action=sms&v=" + user.Mobile + "' class='ajaxlink'>短信</a></td>");
                             }
                         }
                         else
@@ -518,11 +514,11 @@ namespace DallaVan.Web.WebPage
 
                             if (ordermodel.Express_id != 0)
                             {
-                                Maticsoft.BLL.Category excobll = new Maticsoft.BLL.Category();
-                                Maticsoft.Model.Category excobj = excobll.GetModel(ordermodel.Express_id);
-                                if (excobj != null)
+                                Maticsoft.BLL.Category categoryBll = new Maticsoft.BLL.Category();
+                                Maticsoft.Model.Category expressCompany = categoryBll.GetModel(ordermodel.Express_id);
+                                if (expressCompany != null)
                                 {
-                                    strContent.Append("<td>" + excobj.Name + "<br>");
+                                    strContent.Append("<td>" + expressCompany.Name + "<br>");
 
                                     strContent.Append("</td>");
                                 }
@@ -556,7 +552,7 @@ namespace DallaVan.Web.WebPage
 
                 }
             }
-            AspNetPager1.RecordCount = dt.TotalRecords;
+            AspNetPager1.RecordCount = pagers.TotalRecords;
             pages = pagenum;
             Literal1.Text = strTitle.ToString();
             Literal2.Text = strContent.ToString();
@@ -568,7 +564,7 @@ namespace DallaVan.Web.WebPage
         /// </summary>
         private void getDingdan()
         {
-            xiazai();
+            bindOrderList();
         }
         #endregion
         #region 订单查询年月日，时，分，秒
