@@ -78,7 +78,7 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
             }
         }
        
-        // A non-numeric pagenum only reports an error and leaves pagenum at 0. xiazai then falls
+        // A non-numeric pagenum only reports an error and leaves pagenum at 0. bindOrderList then falls
         // back to the pager's current page.
         if (Request["pagenum"] != null)
         {
@@ -115,7 +115,7 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
             if (Request.QueryString["pagenum"] != null)
             {
                 // Paging links carry pagenum, so the filter is restored from Session["sql"], which
-                // xiazai stores on every render; a session that has none keeps the list's own filter.
+                // bindOrderList stores on every render; a session that has none keeps the list's own filter.
                 if (Session["sql"] != null) sqlWhere = Session["sql"].ToString();
                 pagenum = Convert.ToInt32(Request.QueryString["pagenum"]);
                 // When no type is given, QueryString returns null, which is not equal to "". In
@@ -220,28 +220,28 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
     /// </summary>
     public void setSqlWhere()
     {
-        string firstime = SqlSafe(firstTime.Text);
-        string endtime = SqlSafe(endTime.Text);
+        string strFirstTime = SqlSafe(firstTime.Text);
+        string strEndTime = SqlSafe(endTime.Text);
         string strWhere = "";
 
         // These parses only report bad formats. They do not stop a malformed date from being
         // concatenated into the query below.
-        if (firstime != "")
+        if (strFirstTime != "")
         {
             try
             {
-                DateTime dt1 = System.Convert.ToDateTime(firstime);
+                DateTime dt1 = System.Convert.ToDateTime(strFirstTime);
             }
             catch (Exception)
             {
                 SetError("您输入的时间格式不正确");
             }
         }
-        if (endtime != "")
+        if (strEndTime != "")
         {
             try
             {
-                DateTime dt2 = System.Convert.ToDateTime(endtime);
+                DateTime dt2 = System.Convert.ToDateTime(strEndTime);
             }
             catch (Exception)
             {
@@ -251,12 +251,12 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
 
         // A date range is applied only when both ends are given; a single date is ignored. For
         // example, 2020-01-01 to 2020-01-31 with no hour gives 00:00:00 to 23:59:59.
-        if (firstime != "" && endtime != "")
+        if (strFirstTime != "" && strEndTime != "")
         {
             try
             {
-                DateTime dt1 = System.Convert.ToDateTime(firstime);
-                DateTime dt2 = System.Convert.ToDateTime(endtime);
+                DateTime dt1 = System.Convert.ToDateTime(strFirstTime);
+                DateTime dt2 = System.Convert.ToDateTime(strEndTime);
             }
             catch (Exception)
             {
@@ -272,11 +272,11 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
                 {
                     // With hour 9, the window runs from the first date 9:00:00 to the end date
                     // 9:59:59. It is one continuous span, not a single hour on each day.
-                    strWhere += " and  (pay_time BETWEEN '" + firstime + " " + SqlSafe(Request.Form["time"].ToString()) + ":00:00' and '" + endtime + " " + SqlSafe(Request.Form["time"].ToString()) + ":59:59'  )  ";
+                    strWhere += " and  (pay_time BETWEEN '" + strFirstTime + " " + SqlSafe(Request.Form["time"].ToString()) + ":00:00' and '" + strEndTime + " " + SqlSafe(Request.Form["time"].ToString()) + ":59:59'  )  ";
                 }
                 else
                 {
-                    strWhere += " and (([order].Create_time BETWEEN '" + firstime + " " + SqlSafe(Request.Form["time"].ToString()) + ":00:00' and '" + endtime + " " + SqlSafe(Request.Form["time"].ToString()) + ":59:59'  ) or (pay_time BETWEEN '" + firstime + " " + SqlSafe(Request.Form["time"].ToString()) + ":00:00' and '" + endtime + " " + SqlSafe(Request.Form["time"].ToString()) + ":59:59'  ))  ";
+                    strWhere += " and (([order].Create_time BETWEEN '" + strFirstTime + " " + SqlSafe(Request.Form["time"].ToString()) + ":00:00' and '" + strEndTime + " " + SqlSafe(Request.Form["time"].ToString()) + ":59:59'  ) or (pay_time BETWEEN '" + strFirstTime + " " + SqlSafe(Request.Form["time"].ToString()) + ":00:00' and '" + strEndTime + " " + SqlSafe(Request.Form["time"].ToString()) + ":59:59'  ))  ";
                 
                 }
             }
@@ -284,17 +284,17 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
             {
                 if (result)
                 {
-                    strWhere += " and  (pay_time BETWEEN '" + firstime + " 00:00:00' and '" + endtime + " 23:59:59'  )  ";
+                    strWhere += " and  (pay_time BETWEEN '" + strFirstTime + " 00:00:00' and '" + strEndTime + " 23:59:59'  )  ";
                 }
                 else
                 {
-                    strWhere += " and (([order].Create_time BETWEEN '" + firstime + " 00:00:00' and '" + endtime + " 23:59:59'  ) or (pay_time BETWEEN '" + firstime + " 00:00:00' and '" + endtime + " 23:59:59'  ))  ";
+                    strWhere += " and (([order].Create_time BETWEEN '" + strFirstTime + " 00:00:00' and '" + strEndTime + " 23:59:59'  ) or (pay_time BETWEEN '" + strFirstTime + " 00:00:00' and '" + strEndTime + " 23:59:59'  ))  ";
                 }
             }
         }
 
         // The search type and text must both be non-empty. Each case also records in
-        // Session["Type"] which join xiazai must use.
+        // Session["Type"] which join bindOrderList must use.
         if (ddlstate.SelectedValue != null && txtcontent.Text != null && ddlstate.SelectedValue.ToString() != "" && txtcontent.Text.ToString() != "")
         {
             switch (ddlstate.SelectedValue.ToString())
@@ -394,7 +394,7 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
                 if (teammodel.Delivery == "coupon")
                 {
                     //团购成功
-                    if (Maticsoft.BLL.Team.istuan(Convert.ToInt32(teammodel.Now_number.ToString()), Convert.ToInt32(teammodel.Min_number)))
+                    if (Maticsoft.BLL.Team.istuan(teammodel.Now_number, teammodel.Min_number))
                     {
                         //生成coupon
                         for (int i = 0; i < ordermodel.Quantity; i++)
@@ -454,22 +454,22 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
                 //多项目处理
                 detaillist = detailbll.Searchorderdetail(ordermodel.Id);
 
-                foreach (Maticsoft.Model.orderdetail dm in detaillist)
+                foreach (Maticsoft.Model.orderdetail detail in detaillist)
                 {
                     //对应项目库存
-                    Maticsoft.BLL.Order.UpdateNumber(Convert.ToInt32(dm.Teamid), Convert.ToInt32(dm.Num));
+                    Maticsoft.BLL.Order.UpdateNumber(detail.Teamid, detail.Num);
                     //验证状态是否为成功
 
-                    teammodel = teambll.GetModel(Convert.ToInt32(dm.Teamid));
+                    teammodel = teambll.GetModel(detail.Teamid);
                     int min = teammodel.Min_number, max = teammodel.Max_number, now = teammodel.Now_number;
 
                     if (now >= max && (teammodel.Close_time == null || teammodel.Close_time.ToString() == ""))
                     {
-                        teambll.updateValue(dm.Teamid.ToString(), "Close_time", System.DateTime.Now.ToString());
+                        teambll.updateValue(detail.Teamid.ToString(), "Close_time", System.DateTime.Now.ToString());
                     }
                     if (now >= min && (teammodel.Reach_time == null || teammodel.Reach_time.ToString() == ""))
                     {
-                        teambll.updateValue(dm.Teamid.ToString(), "Reach_time", System.DateTime.Now.ToString());
+                        teambll.updateValue(detail.Teamid.ToString(), "Reach_time", System.DateTime.Now.ToString());
                     }
                 }
             }
@@ -513,28 +513,27 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
     /// depends on Session["Type"]: true joins orderdetail, false joins user, and unset reuses the
     /// last strTable or plain [order].
     /// </summary>
-    private void xiazai()
+    private void bindOrderList()
     {
-        System.Text.StringBuilder strTittle2 = new System.Text.StringBuilder();
-        System.Text.StringBuilder strContent2 = new System.Text.StringBuilder();
+        System.Text.StringBuilder strTitle = new System.Text.StringBuilder();
+        System.Text.StringBuilder strContent = new System.Text.StringBuilder();
         // Saving the filter here lets the delete and paging links, which are plain GETs, restore
         // it.
         Session["sql"] = sqlWhere;
-        strTittle2.Append("<tr >");
-        strTittle2.Append("<th width='40'>ID</th>");
-        strTittle2.Append("<th class='xiangmu'>项目</th>");
-        strTittle2.Append("<th width='70'>用户</th>");
-        strTittle2.Append("<th width='30' nowrap>数量</th>");
-        strTittle2.Append("<th width='50' nowrap>总款</th>");
-        strTittle2.Append("<th width='50' nowrap>支付方式</th>");
-        strTittle2.Append("<th width='50' nowrap>余付</th>");
-        strTittle2.Append("<th width='50' nowrap>支付</th>");
-        strTittle2.Append("<th width='50' nowrap>递送</th>");
-        strTittle2.Append("<th width='30' nowrap>操作</th>");
-        strTittle2.Append("</tr>");
+        strTitle.Append("<tr >");
+        strTitle.Append("<th width='40'>ID</th>");
+        strTitle.Append("<th class='xiangmu'>项目</th>");
+        strTitle.Append("<th width='70'>用户</th>");
+        strTitle.Append("<th width='30' nowrap>数量</th>");
+        strTitle.Append("<th width='50' nowrap>总款</th>");
+        strTitle.Append("<th width='50' nowrap>支付方式</th>");
+        strTitle.Append("<th width='50' nowrap>余付</th>");
+        strTitle.Append("<th width='50' nowrap>支付</th>");
+        strTitle.Append("<th width='50' nowrap>递送</th>");
+        strTitle.Append("<th width='30' nowrap>操作</th>");
+        strTitle.Append("</tr>");
 
         Maticsoft.BLL.UserInfo userbll = new Maticsoft.BLL.UserInfo();
-        Maticsoft.BLL.Order orderbll = new Maticsoft.BLL.Order();
 
         // pagenum 0 means nothing came from the query string, so the pager's own index is used.
         if (pagenum == 0)
@@ -545,20 +544,20 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
         Maticsoft.BLL.Order bllOrder = new Maticsoft.BLL.Order();
         Maticsoft.BLL.Team bllTeam = new Maticsoft.BLL.Team();
         string strTable = "";
-        Maticsoft.Model.Team tModel = new Maticsoft.Model.Team();
-        Maticsoft.DBUtility.Pagers pgs = null;
+        Maticsoft.Model.Team team = new Maticsoft.Model.Team();
+        Maticsoft.DBUtility.Pagers pagers = null;
         if (Session["Type"] != null)
         {
             if (Convert.ToBoolean(Session["Type"].ToString()))
             {
 
                 strTable = "[order] left join [orderdetail] on([order].id=[orderdetail].order_id)";
-                pgs = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("[order].*", sqlWhere, "create_time DESC", pagenum, AspNetPager1.PageSize, strTable, "", "");
+                pagers = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("[order].*", sqlWhere, "create_time DESC", pagenum, AspNetPager1.PageSize, strTable, "", "");
             }
             else
             {
                 strTable = "[order] left join [user] on [order].user_id=[user].id";
-                pgs = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("[order].*", sqlWhere, "[order].create_time DESC", pagenum, AspNetPager1.PageSize, strTable, "", "");
+                pagers = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("[order].*", sqlWhere, "[order].create_time DESC", pagenum, AspNetPager1.PageSize, strTable, "", "");
             }
             Session.Add("strTable", strTable);
         }
@@ -568,56 +567,56 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
             {
                 // The saved table comes from an earlier search. It may be the orderdetail join
                 // even though the order-by here is qualified.
-                pgs = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("[order].*", sqlWhere, "[order].create_time DESC", pagenum, AspNetPager1.PageSize, Session["strTable"].ToString(), "", "");
+                pagers = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("[order].*", sqlWhere, "[order].create_time DESC", pagenum, AspNetPager1.PageSize, Session["strTable"].ToString(), "", "");
             }
             else
             {
-                pgs = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("*", sqlWhere, "create_time DESC", pagenum, AspNetPager1.PageSize, "[order]", "", "");
+                pagers = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("*", sqlWhere, "create_time DESC", pagenum, AspNetPager1.PageSize, "[order]", "", "");
             }
         }
-        if (pgs.MyData.Rows.Count > 0)
+        if (pagers.MyData.Rows.Count > 0)
         {
             int i = 0;
-            for (int j = 0; j < pgs.MyData.Rows.Count; j++)
+            for (int j = 0; j < pagers.MyData.Rows.Count; j++)
             {
-                DataRow dr = pgs.MyData.Rows[j];
+                DataRow dr = pagers.MyData.Rows[j];
 
                 // Row striping counts only the rows actually rendered. Orders whose GetModel
                 // returns null are skipped without adding to i.
                 if (i % 2 != 0)
                 {
-                    strContent2.Append("<tr>");
+                    strContent.Append("<tr>");
                 }
                 else
                 {
-                    strContent2.Append("<tr class='alt'>");
+                    strContent.Append("<tr class='alt'>");
                 }
 
                 //订单Id
-                strContent2.Append("<td>" + dr["Id"] + "</td>");
+                strContent.Append("<td>" + dr["Id"] + "</td>");
 
                 ordermodel = bllOrder.GetModel(Convert.ToInt32(dr["Id"]));
                 if (ordermodel != null)
                 {
-                    tModel = bllTeam.GetModel(ordermodel.Team_id);
-                    if (tModel != null)
+                    team = bllTeam.GetModel(ordermodel.Team_id);
+                    if (team != null)
                     {
-                        strContent2.Append("<td>" + tModel.Id + "&nbsp;(<a class='deal-title' href='" + "/team.aspx?id=" + tModel.Id + "' target='_blank'>" + tModel.Title + "<font style='color:red'>" + Maticsoft.BLL.Order.Getbulletin(ordermodel.Result) + "</font></a>)</td>");//项目名
+                        strContent.Append("<td>" + team.Id + "&nbsp;(<a class='deal-title' href='" + "/team.aspx?id=" + team.Id + "' target='_blank'>" + team.Title + "<font style='color:red'>" + Maticsoft.BLL.Order.Getbulletin(ordermodel.Result) + "</font></a>)</td>");//项目名
                     }
                     else
                     {
                         detaillist = detailbll.Searchorderdetail(int.Parse(dr["Id"].ToString()));
-                        strContent2.Append("<td>&nbsp;");
-                        int b = 0;
-                        foreach (Maticsoft.Model.orderdetail dm in detaillist)
+                        strContent.Append("<td>&nbsp;");
+                        int itemNumber = 0;
+                        foreach (Maticsoft.Model.orderdetail detail in detaillist)
                         {
-                            b++;
+                            itemNumber++;
 
-                            strContent2.Append("(<a class='deal-title' href='../team.aspx?id=" + dm.Teamid + "' target='_blank'>" + b + ":");
-                            strContent2.Append(teambll.GetModel(Convert.ToInt32(dm.Teamid)) != null ? teambll.GetModel(Convert.ToInt32(dm.Teamid)).Title + "<font style='color:red'>" + Maticsoft.BLL.Order.Getbulletin(dm.Result) + "</font><font style='color:red'>(" + dm.Num + "件)</font>" : "");
-                            strContent2.Append("</a>)<br>");
+                            strContent.Append("(<a class='deal-title' href='../team.aspx?id=" + detail.Teamid + "' target='_blank'>" + itemNumber + ":");
+                            strContent.Append(teambll.GetModel(detail.Teamid) != null ? teambll.GetModel(detail.Teamid).Title + "<font style='color:red'>" + Maticsoft.BLL.Order.Getbulletin(detail.Result) + "</font><font style='color:red'>(" + detail.Num + "件)</font>" : "");
+                            strContent.Append("</a>)<br>");
                         }
-                        strContent2.Append("</td>");
+                        strContent.Append("</td>");
                     }
 
                     // The user list is fetched twice, once to test and once to render. Email, name
@@ -626,82 +625,81 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
                     {
                         foreach (Maticsoft.Model.UserInfo user in userbll.GetModelList("Id=" + ordermodel.User_id))
                         {
-                            strContent2.Append("<td><a href='/ajax/manage.aspx?action=userview&id=" + ordermodel.User_id + "' class='ajaxlink'>" + HttpUtility.HtmlEncode(user.Email) + "<br/>" + HttpUtility.HtmlEncode(user.Username) + "</a>&nbsp;&raquo;&nbsp;<a href='/ajax/misc.aspx?action=sms&v=" + HttpUtility.HtmlEncode(user.Mobile) + "' class='ajaxlink'>短信</a></td>");
+                            strContent.Append("<td><a href='/ajax/manage.aspx?action=userview&id=" + ordermodel.User_id + "' class='ajaxlink'>" + HttpUtility.HtmlEncode(user.Email) + "<br/>" + HttpUtility.HtmlEncode(user.Username) + "</a>&nbsp;&raquo;&nbsp;<a href='/ajax/misc.aspx?action=sms&v=" + HttpUtility.HtmlEncode(user.Mobile) + "' class='ajaxlink'>短信</a></td>");
                         }
                     }
                     else
                     {
-                        strContent2.Append("<td>&nbsp;</td>");
+                        strContent.Append("<td>&nbsp;</td>");
                     }
 
-                    strContent2.Append("<td>" + ordermodel.Quantity + "</td>");
-                    strContent2.Append("<td><span class='money'>¥</span>" + ordermodel.Origin + "</td>");
+                    strContent.Append("<td>" + ordermodel.Quantity + "</td>");
+                    strContent.Append("<td><span class='money'>¥</span>" + ordermodel.Origin + "</td>");
                     // A null Service throws here. Any unlisted service is shown as unpaid.
                     switch (ordermodel.Service.ToLower())
                     {
                         case "yeepay":
-                            strContent2.Append("<td><span class='money'>&nbsp;</span>易宝</td>");
+                            strContent.Append("<td><span class='money'>&nbsp;</span>易宝</td>");
                             break;
                         case "alipay":
-                            strContent2.Append("<td><span class='money'>&nbsp;</span>支付宝</td>");
+                            strContent.Append("<td><span class='money'>&nbsp;</span>支付宝</td>");
                             break;
                         case "tenpay":
-                            strContent2.Append("<td><span class='money'>&nbsp;</span>财富通</td>");
+                            strContent.Append("<td><span class='money'>&nbsp;</span>财富通</td>");
                             break;
                         case "chinabank":
-                            strContent2.Append("<td><span class='money'>&nbsp;</span>网银</td>");
+                            strContent.Append("<td><span class='money'>&nbsp;</span>网银</td>");
                             break;
                         case "credit":
-                            strContent2.Append("<td><span class='money'>&nbsp;</span>余额</td>");
+                            strContent.Append("<td><span class='money'>&nbsp;</span>余额</td>");
                             break;
                         case "cash":
-                            strContent2.Append("<td><span class='money'>&nbsp;</span>线下</td>");
+                            strContent.Append("<td><span class='money'>&nbsp;</span>线下</td>");
                             break;
                         case "chinamobilepay":
-                            strContent2.Append("<td><span class='money'>&nbsp;</span>中国移动</td>");
+                            strContent.Append("<td><span class='money'>&nbsp;</span>中国移动</td>");
                             break;
                         default:
-                            strContent2.Append("<td><span class='money'>&nbsp;</span>未支付</td>");
+                            strContent.Append("<td><span class='money'>&nbsp;</span>未支付</td>");
                             break;
                     }
-                    strContent2.Append("<td><span class='money'>¥</span>" + ordermodel.Credit + "</td>");
-                    strContent2.Append("<td><span class='money'>¥</span>" + ordermodel.Money + "</td>");
+                    strContent.Append("<td><span class='money'>¥</span>" + ordermodel.Credit + "</td>");
+                    strContent.Append("<td><span class='money'>¥</span>" + ordermodel.Money + "</td>");
                     // Express "N" means coupon delivery. Otherwise the delivery name is looked up
                     // from Category by Express_id.
                     if (ordermodel.Express == "N")
                     {
-                        strContent2.Append("<td>优惠券</td>");
+                        strContent.Append("<td>优惠券</td>");
                     }
                     else if (ordermodel.Express_id != 0)
                     {
                         if (ordermodel.Express_id != 0)
                         {
-                            Maticsoft.BLL.Category cateb = new Maticsoft.BLL.Category();
-                            Maticsoft.Model.Category catem = new Maticsoft.Model.Category();
-                            catem = cateb.GetModel(ordermodel.Express_id);
-                            if (catem != null)
+                            Maticsoft.BLL.Category categoryBll = new Maticsoft.BLL.Category();
+                            Maticsoft.Model.Category expressCompany = categoryBll.GetModel(ordermodel.Express_id);
+                            if (expressCompany != null)
                             {
-                                strContent2.Append("<td>" + catem.Name + "<br>");
-                                strContent2.Append("</td>");
+                                strContent.Append("<td>" + expressCompany.Name + "<br>");
+                                strContent.Append("</td>");
                             }
                             else
                             {
-                                strContent2.Append("<td></td>");
+                                strContent.Append("<td></td>");
                             }
                         }
                         else
                         {
-                            strContent2.Append("<td>快递</td>");
+                            strContent.Append("<td>快递</td>");
                         }
                     }
                     else
                     {
-                        strContent2.Append("<td></td>");
+                        strContent.Append("<td></td>");
                     }                     
                     // The delete link carries the page and type so the list reopens at the same
                     // place with the same join.
-                    strContent2.Append("<td><a ask='确定删除本单吗？' href='Dingdan_cancel.aspx?delete=" + ordermodel.Id + "&token=" + Token + "&teamid=" + ordermodel.Team_id + "&pagenum=" + pagenum + "&type=" + Session["Type"] + "' class=''>删除</a></td>");
-                    strContent2.Append("</tr>");
+                    strContent.Append("<td><a ask='确定删除本单吗？' href='Dingdan_cancel.aspx?delete=" + ordermodel.Id + "&token=" + Token + "&teamid=" + ordermodel.Team_id + "&pagenum=" + pagenum + "&type=" + Session["Type"] + "' class=''>删除</a></td>");
+                    strContent.Append("</tr>");
                     i++;
                 }
             }
@@ -711,14 +709,14 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
 
         // When the query returns no rows, the count and the literals are still set, so the
         // previous page's content is cleared.
-        AspNetPager1.RecordCount = pgs.TotalRecords;
+        AspNetPager1.RecordCount = pagers.TotalRecords;
         pages = pagenum;
-        Literal1.Text = strTittle2.ToString();
-        Literal2.Text = strContent2.ToString();
+        Literal1.Text = strTitle.ToString();
+        Literal2.Text = strContent.ToString();
     }
     private void getDingdan()
     {
-        xiazai();
+        bindOrderList();
     }
     /// <summary>
     /// 得到时间
@@ -737,7 +735,7 @@ public class Dingdan_cancel : Maticsoft.Web.OrderBBasePage
     }
     protected void AspNetPager1_PageChanged(object sender, EventArgs e)
     {
-        // pagenum is reset so xiazai takes the pager's new CurrentPageIndex.
+        // pagenum is reset so bindOrderList takes the pager's new CurrentPageIndex.
         pagenum = 0;
         if (Request["Type"] != "")
         {
