@@ -71,15 +71,15 @@ public partial class WebPage_Index_Index : Maticsoft.Web.BBasepage
     }
     private List<string> getWeek()
     {
-        List<string> getWeek = new List<string>();
-        string week;
+        List<string> weekDays = new List<string>();
+        string weekday;
         DateTime date;
         date = DateTime.Today; ;
-        week = date.DayOfWeek.ToString();
-        if (week == "Monday")
+        weekday = date.DayOfWeek.ToString();
+        if (weekday == "Monday")
         {
-            getWeek.Clear();
-            getWeek.Add(System.DateTime.Now.ToString("yyyy-M-d"));
+            weekDays.Clear();
+            weekDays.Add(System.DateTime.Now.ToString("yyyy-M-d"));
             color[0] = "style='color:red;'";
             color[1] = "";
             color[2] = "";
@@ -88,11 +88,11 @@ public partial class WebPage_Index_Index : Maticsoft.Web.BBasepage
             color[5] = "";
             color[6] = "";
         }
-        if (week == "Tuesday")
+        if (weekday == "Tuesday")
         {
-            getWeek.Clear();
-            getWeek.Add(System.DateTime.Now.AddDays(-1).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.ToString("yyyy-M-d"));
+            weekDays.Clear();
+            weekDays.Add(System.DateTime.Now.AddDays(-1).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.ToString("yyyy-M-d"));
             color[0] = "";
             color[1] = "style='color:red;'";
             color[2] = "";
@@ -101,12 +101,12 @@ public partial class WebPage_Index_Index : Maticsoft.Web.BBasepage
             color[5] = "";
             color[6] = "";
         }
-        if (week == "Wednesday")
+        if (weekday == "Wednesday")
         {
-            getWeek.Clear();
-            getWeek.Add(System.DateTime.Now.AddDays(-2).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.AddDays(-1).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.ToString("yyyy-M-d"));
+            weekDays.Clear();
+            weekDays.Add(System.DateTime.Now.AddDays(-2).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.AddDays(-1).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.ToString("yyyy-M-d"));
             color[0] = "";
             color[1] = "";
             color[2] = "style='color:red;'";
@@ -115,13 +115,13 @@ public partial class WebPage_Index_Index : Maticsoft.Web.BBasepage
             color[5] = "";
             color[6] = "";
         }
-        if (week == "Thursday")
+        if (weekday == "Thursday")
         {
-            getWeek.Clear();
-            getWeek.Add(System.DateTime.Now.AddDays(-3).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.AddDays(-2).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.AddDays(-1).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.ToString("yyyy-M-d"));
+            weekDays.Clear();
+            weekDays.Add(System.DateTime.Now.AddDays(-3).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.AddDays(-2).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.AddDays(-1).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.ToString("yyyy-M-d"));
             color[0] = "";
             color[1] = "";
             color[2] = "";
@@ -130,14 +130,14 @@ public partial class WebPage_Index_Index : Maticsoft.Web.BBasepage
             color[5] = "";
             color[6] = "";
         }
-        if (week == "Friday")
+        if (weekday == "Friday")
         {
-            getWeek.Clear();
-            getWeek.Add(System.DateTime.Now.AddDays(-4).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.AddDays(-3).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.AddDays(-2).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.AddDays(-1).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.ToString("yyyy-M-d"));
+            weekDays.Clear();
+            weekDays.Add(System.DateTime.Now.AddDays(-4).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.AddDays(-3).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.AddDays(-2).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.AddDays(-1).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.ToString("yyyy-M-d"));
             color[0] = "";
             color[1] = "";
             color[2] = "";
@@ -146,15 +146,15 @@ public partial class WebPage_Index_Index : Maticsoft.Web.BBasepage
             color[5] = "";
             color[6] = "";
         }
-        if (week == "Saturday")
+        if (weekday == "Saturday")
         {
-            getWeek.Clear();
-            getWeek.Add(System.DateTime.Now.AddDays(-5).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.AddDays(-4).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.AddDays(-3).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.AddDays(-2).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.AddDays(-1).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.ToString("yyyy-M-d"));
+            weekDays.Clear();
+            weekDays.Add(System.DateTime.Now.AddDays(-5).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.AddDays(-4).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.AddDays(-3).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.AddDays(-2).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.AddDays(-1).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.ToString("yyyy-M-d"));
             color[0] = "";
             color[1] = "";
             color[2] = "";
@@ -163,16 +163,16 @@ public partial class WebPage_Index_Index : Maticsoft.Web.BBasepage
             color[5] = "style='color:red;'";
             color[6] = "";
         }
-        if (week == "Sunday")
+        if (weekday == "Sunday")
         {
-            getWeek.Clear();
-            getWeek.Add(System.DateTime.Now.AddDays(-6).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.AddDays(-5).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.AddDays(-4).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.AddDays(-3).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.AddDays(-2).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.AddDays(-1).ToString("yyyy-M-d"));
-            getWeek.Add(System.DateTime.Now.ToString("yyyy-M-d"));
+            weekDays.Clear();
+            weekDays.Add(System.DateTime.Now.AddDays(-6).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.AddDays(-5).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.AddDays(-4).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.AddDays(-3).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.AddDays(-2).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.AddDays(-1).ToString("yyyy-M-d"));
+            weekDays.Add(System.DateTime.Now.ToString("yyyy-M-d"));
             color[0] = "";
             color[1] = "";
             color[2] = "";
@@ -181,7 +181,7 @@ public partial class WebPage_Index_Index : Maticsoft.Web.BBasepage
             color[5] = "";
             color[6] = "style='color:red;'";
         }
-        return getWeek;
+        return weekDays;
     }
     private void setValue()
     {
@@ -198,15 +198,15 @@ public partial class WebPage_Index_Index : Maticsoft.Web.BBasepage
         decimal sum_chinabank = 0;
         decimal sum_guanli = 0;
         decimal sum_money = 0;
-        int sum = 0;
-        int sum2 = 0;
-        int sum3 = 0;
-        int sum4 = 0;
-        int sum5 = 0;
+        int sumUser = 0;
+        int sumOrder = 0;
+        int sumUnpay = 0;
+        int sumPay = 0;
+        int sumQuantity = 0;
         int k = 0;
         List<string> weekList = getWeek();
         string firstDay = weekList[0];
-        string secondDay = weekList[weekList.Count - 1];
+        string lastDay = weekList[weekList.Count - 1];
         foreach (var oneday in weekList)
         {
             #region  sql语句
@@ -231,33 +231,33 @@ public partial class WebPage_Index_Index : Maticsoft.Web.BBasepage
             int count_chinabank = 0;
             int count_yue = 0;
             #region 实际金额
-            foreach (Maticsoft.Model.Order d in orderlist.GetModelList(sql_order + " and State='pay'"))
+            foreach (Maticsoft.Model.Order paidOrder in orderlist.GetModelList(sql_order + " and State='pay'"))
             {
-                switch (d.Service.ToLower())
+                switch (paidOrder.Service.ToLower())
                 {
                     case "alipay":
-                        sumalipay += d.Money;  //支付宝
+                        sumalipay += paidOrder.Money;  //支付宝
                         break;
                     case "yeepay":   //易宝支付
-                        sumyeepay += d.Money;
+                        sumyeepay += paidOrder.Money;
                         break;
                     case "tenpay":  //财付通
-                        sumtenpay += d.Money;
+                        sumtenpay += paidOrder.Money;
                         break;
                     case "chinabank":  //网银支付
-                        sumchinabank += d.Money;
+                        sumchinabank += paidOrder.Money;
                         break;
                     case "cash":  //货到付款
-                        sumguan_li += d.Origin;
+                        sumguan_li += paidOrder.Origin;
                         break;
                 }
-                if (d.Service != "cash" && d.Service != "credit")
+                if (paidOrder.Service != "cash" && paidOrder.Service != "credit")
                 {
-                    sumreal += (d.Money);
+                    sumreal += (paidOrder.Money);
                 }
-                sumcount += d.Quantity;
-                sumcredit += d.Credit;
-                summoney += d.Origin;
+                sumcount += paidOrder.Quantity;
+                sumcredit += paidOrder.Credit;
+                summoney += paidOrder.Origin;
             }
             #endregion
             #region  一天的订单数
@@ -265,11 +265,11 @@ public partial class WebPage_Index_Index : Maticsoft.Web.BBasepage
             string sumCount = "count(*)";
             int usersumcount = int.Parse(GetCount(sumCount, "Create_time BETWEEN '" + oneday + " 00:00:00' AND '" + oneday + " 23:59:59'", "User"));
             UserDay[k] = usersumcount + "个";
-            sum += usersumcount;
+            sumUser += usersumcount;
             //订单总量
             int ordercount = int.Parse(GetCount("count(*)", exp, "Order"));
             OrderDay[k] = ordercount + "单";
-            sum2 += ordercount;
+            sumOrder += ordercount;
 
             //未付款
             int state_unpay = Convert.ToInt32(GetCount("count(*)", sql_user + " and State='unpay'", "Order"));
@@ -293,9 +293,9 @@ public partial class WebPage_Index_Index : Maticsoft.Web.BBasepage
                 OrderDay_Pay[k] = state_pay + "单";
             }
             #region   各种支付方式
-            foreach (Maticsoft.Model.Order d in orderlist.GetModelList(sql_order + " and State='pay' "))
+            foreach (Maticsoft.Model.Order paidOrder in orderlist.GetModelList(sql_order + " and State='pay' "))
             {
-                switch (d.Service)
+                switch (paidOrder.Service)
                 {
                     case "yeepay":  //易宝支付
                         count_yeepay++;
@@ -356,8 +356,8 @@ public partial class WebPage_Index_Index : Maticsoft.Web.BBasepage
             }
 
             #endregion
-            sum3 += state_unpay;
-            sum4 += state_pay;
+            sumUnpay += state_unpay;
+            sumPay += state_pay;
             sumyibao += count_yeepay;
             sumzhifubao += count_alipay;
             sumcaifutong += count_tenpay;
@@ -378,17 +378,17 @@ public partial class WebPage_Index_Index : Maticsoft.Web.BBasepage
             money[k] = summoney + "元";
             sum_money += summoney;
             count[k] = sumcount + "个";
-            sum5 += sumcount;
+            sumQuantity += sumcount;
             realPay[k] = sumreal + "元";
             sumrealPay += sumreal;
             #endregion
             k++;
         }
-        UserDaySum = sum + "个";
-        OrderDaySum = sum2 + "单";
-        OrderDay_UnPaySum = sum3 + "单";
-        OrderDay_PaySum = sum4 + "单";
-        countSum = sum5 + "个";
+        UserDaySum = sumUser + "个";
+        OrderDaySum = sumOrder + "单";
+        OrderDay_UnPaySum = sumUnpay + "单";
+        OrderDay_PaySum = sumPay + "单";
+        countSum = sumQuantity + "个";
         moneySum = sum_money + "元";
         YueSum = sum_Yue + "元";
         alipaySum = sum_alipay + "元";
