@@ -16,7 +16,7 @@ public class WebPage_Index_DuanxinDingyue : Maticsoft.Web.SystemBBasePage
     protected Wuqi.Webdiyer.AspNetPager AspNetPager1;
     protected UserControls_FooterControl FooterControl1;
 
-    int text = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
+    int pageSize = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
     string sql = "1=1 and Enable='Y'  ";
     string cityFilter = "";
     string mobileFilter = "";
@@ -79,9 +79,9 @@ public class WebPage_Index_DuanxinDingyue : Maticsoft.Web.SystemBBasePage
         allheader.Append("<th width='80'>操作</td>");
         allheader.Append("</tr>");
         int TotalCount = 0;
-        DataTable dt = Maticsoft.DBUtility.DbHelperSQL.GetDataTableByPager(text, AspNetPager1.CurrentPageIndex, "Id desc", sql, "Smssubscribe", out TotalCount);
+        DataTable dt = Maticsoft.DBUtility.DbHelperSQL.GetDataTableByPager(pageSize, AspNetPager1.CurrentPageIndex, "Id desc", sql, "Smssubscribe", out TotalCount);
         AspNetPager1.RecordCount = TotalCount;
-        AspNetPager1.PageSize = text;
+        AspNetPager1.PageSize = pageSize;
         if (dt.Rows.Count > 0)
         {
             for (int i = 0; i < dt.Rows.Count; i++)

@@ -22,7 +22,7 @@ public class WebPage_Type_KuaidiGongsi : Maticsoft.Web.SystemBBasePage
     protected UserControls_FooterControl FooterControl1;
 
     private Maticsoft.BLL.Category cate = new Maticsoft.BLL.Category();
-    private int text = Convert.ToInt32(PageIndex.pageIndex);
+    private int pageSize = Convert.ToInt32(PageIndex.pageIndex);
     private string sql = " 1=1 and zone='express' ";
     protected override void OnLoad(EventArgs e)
     {
@@ -54,11 +54,11 @@ public class WebPage_Type_KuaidiGongsi : Maticsoft.Web.SystemBBasePage
         strHead.Append("<th width='100'>操作</th>");
         strHead.Append("</tr>");
 
-        StringBuilder strSql = new StringBuilder();
+        StringBuilder strRows = new StringBuilder();
         int count = 0;
         int i = 0;
-        AspNetPager1.PageSize = text;
-        DataSet ds = DbHelperSQL.Page(text, AspNetPager1.CurrentPageIndex, "Category", sql, "Sort_order desc, Id desc", "*", ref count);
+        AspNetPager1.PageSize = pageSize;
+        DataSet ds = DbHelperSQL.Page(pageSize, AspNetPager1.CurrentPageIndex, "Category", sql, "Sort_order desc, Id desc", "*", ref count);
         AspNetPager1.RecordCount = count;
         if (ds.Tables.Count > 0)
         {
@@ -69,37 +69,37 @@ public class WebPage_Type_KuaidiGongsi : Maticsoft.Web.SystemBBasePage
                     DataRow dr = ds.Tables[0].Rows[j];
                     if (i % 2 != 0)
                     {
-                        strSql.Append("<tr>");
+                        strRows.Append("<tr>");
                     }
                     else
                     {
-                        strSql.Append("<tr class='alt'>");
+                        strRows.Append("<tr class='alt'>");
                     }
                     i++;
-                    strSql.Append("<td>" + dr["Id"] + "</td>");
-                    strSql.Append("<td>" + dr["Name"] + "</td>");
-                    strSql.Append("<td>" + dr["Ename"] + "</td>");
-                    strSql.Append("<td>" + dr["Letter"] + "</td>");
-                    strSql.Append("<td>" + dr["Czone"] + "</td>");
+                    strRows.Append("<td>" + dr["Id"] + "</td>");
+                    strRows.Append("<td>" + dr["Name"] + "</td>");
+                    strRows.Append("<td>" + dr["Ename"] + "</td>");
+                    strRows.Append("<td>" + dr["Letter"] + "</td>");
+                    strRows.Append("<td>" + dr["Czone"] + "</td>");
                     if (dr["Display"].ToString().ToUpper() == "Y")
                     {
-                        strSql.Append("<td>显示</td>");
+                        strRows.Append("<td>显示</td>");
                     }
                     else
                     {
-                        strSql.Append("<td>隐藏</td>");
+                        strRows.Append("<td>隐藏</td>");
                     }
-                    strSql.Append("<td>" + dr["Sort_order"] + "</td>");
-                    strSql.Append("<td class='op'>");
-                    strSql.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=categoryedit&zone=" + dr["Zone"] + "&update=" + dr["Id"] + "'>编辑</a>｜");
-                    strSql.Append("<a class=\"remove-record\" href='Type_KuaidiGongsi.aspx?remove=" + dr["Id"] + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "'>删除</a>");
-                    strSql.Append("</td>");
-                    strSql.Append("</tr>");
+                    strRows.Append("<td>" + dr["Sort_order"] + "</td>");
+                    strRows.Append("<td class='op'>");
+                    strRows.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=categoryedit&zone=" + dr["Zone"] + "&update=" + dr["Id"] + "'>编辑</a>｜");
+                    strRows.Append("<a class=\"remove-record\" href='Type_KuaidiGongsi.aspx?remove=" + dr["Id"] + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "'>删除</a>");
+                    strRows.Append("</td>");
+                    strRows.Append("</tr>");
                 }
             }
         }
         Literal1.Text = strHead.ToString();
-        Literal2.Text = strSql.ToString();
+        Literal2.Text = strRows.ToString();
     }
     protected void AspNetPager1_PageChanged(object sender, EventArgs e)
     {

@@ -18,7 +18,7 @@ namespace Maticsoft.Web
         protected UserControls_FooterControl FooterControl1;
 
 
-        int text = Convert.ToInt32(PageIndex.PageIndex.pageIndex);
+        int pageSize = Convert.ToInt32(PageIndex.PageIndex.pageIndex);
         string sql = "";
         Category cate = new Category();
         protected override void OnLoad(EventArgs e)
@@ -59,17 +59,17 @@ namespace Maticsoft.Web
             strTitle.Append("<th width='40' nowrap>排序</th><th width='100'>操作</th>");
             strTitle.Append("</tr>");
 
-            int num;    //总条数
-            int pID = 0;
+            int total;    //总条数
+            int rowIndex = 0;
 
-            StringBuilder str = new StringBuilder();
+            StringBuilder strRows = new StringBuilder();
 
             //设置每页显示大小
-            AspNetPager1.PageSize = text;
-            DataSet ds = DbHelperSQL.Page(text, AspNetPager1.CurrentPageIndex, "Category", sql, "Sort_order desc, Id desc", "*", out num);
+            AspNetPager1.PageSize = pageSize;
+            DataSet ds = DbHelperSQL.Page(pageSize, AspNetPager1.CurrentPageIndex, "Category", sql, "Sort_order desc, Id desc", "*", out total);
 
             //总数绑定到分页控件
-            AspNetPager1.RecordCount = num;
+            AspNetPager1.RecordCount = total;
 
             if (ds.Tables.Count > 0)
             {
@@ -79,34 +79,34 @@ namespace Maticsoft.Web
                     {
                         DataRow dr = ds.Tables[0].Rows[i];
 
-                        if (pID % 2 != 0)
+                        if (rowIndex % 2 != 0)
                         {
-                            str.Append("<tr>");
+                            strRows.Append("<tr>");
                         }
                         else
                         {
-                            str.Append("<tr class='alt'>");
+                            strRows.Append("<tr class='alt'>");
                         }
-                        pID += 1;
+                        rowIndex += 1;
 
 
-                        str.Append("<td>" + dr["Id"] + "</td>");
-                        str.Append("<td>" + dr["Name"] + "</td>");
-                        str.Append("<td>" + dr["Ename"] + "</td>");
-                        str.Append("<td>" + dr["Letter"] + "</td>");
-                        str.Append("<td>" + dr["Czone"] + "</td>");
+                        strRows.Append("<td>" + dr["Id"] + "</td>");
+                        strRows.Append("<td>" + dr["Name"] + "</td>");
+                        strRows.Append("<td>" + dr["Ename"] + "</td>");
+                        strRows.Append("<td>" + dr["Letter"] + "</td>");
+                        strRows.Append("<td>" + dr["Czone"] + "</td>");
 
                         if (dr["Display"].ToString().ToUpper() == "Y")
-                        { str.Append("<td>显示</td>"); }
+                        { strRows.Append("<td>显示</td>"); }
                         else
-                        { str.Append("<td>隐藏</td>"); }
+                        { strRows.Append("<td>隐藏</td>"); }
                         
-                        str.Append("<td>" + dr["Sort_order"] + "</td>");
-                        str.Append("<td class='op'>");
-                        str.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=categoryedit&zone=" + dr["Zone"] + "&update=" + dr["Id"] + "'>编辑</a>｜");
-                        str.Append("<a class=\"remove-record\" href='Type_Chengshi.aspx?remove=" + dr["Id"] + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "&where=" + DESEncrypt.Encrypt(sql, "type") + "' >删除</a>");
-                        str.Append("</td>");
-                        str.Append("</tr>");
+                        strRows.Append("<td>" + dr["Sort_order"] + "</td>");
+                        strRows.Append("<td class='op'>");
+                        strRows.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=categoryedit&zone=" + dr["Zone"] + "&update=" + dr["Id"] + "'>编辑</a>｜");
+                        strRows.Append("<a class=\"remove-record\" href='Type_Chengshi.aspx?remove=" + dr["Id"] + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "&where=" + DESEncrypt.Encrypt(sql, "type") + "' >删除</a>");
+                        strRows.Append("</td>");
+                        strRows.Append("</tr>");
 
                     }
 
@@ -115,7 +115,7 @@ namespace Maticsoft.Web
             }
 
             Literal1.Text = strTitle.ToString();
-            Literal2.Text = str.ToString();
+            Literal2.Text = strRows.ToString();
         }
         protected void AspNetPager1_PageChanged(object sender, EventArgs e)
         {
