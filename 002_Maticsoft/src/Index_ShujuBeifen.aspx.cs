@@ -34,8 +34,8 @@ public class WebPage_Index_ShujuBeifen : Maticsoft.Web.SystemBBasePage
         this.selectoptions.Rows.InsertAt(dr, 0);
         if (Request["buttontype"] == "开始备份")
         {
-            string bfzl = Utils.Helper.GetString(Request["bfzl"], string.Empty);
-            if (bfzl == "all")
+            string backupScope = Utils.Helper.GetString(Request["bfzl"], string.Empty);
+            if (backupScope == "all")
             {
                 Utils.WebSiteHelper.BackUpAll();
                 SetSuccess("备份成功");
