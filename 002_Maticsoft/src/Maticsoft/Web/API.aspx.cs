@@ -130,19 +130,19 @@ namespace Maticsoft.Web
                     MatchCollection mc = reg.Matches(region);
                     for (int ci = 0; ci < mc.Count; ci++)
                     {
-                        String v = Helper.GetString(destValues[key], String.Empty);
-                        String num = reg.Replace(mc[ci].Value, "$3");
-                        bool repaced = false;
-                        if (num != String.Empty)
+                        String value = Helper.GetString(destValues[key], String.Empty);
+                        String lengthText = reg.Replace(mc[ci].Value, "$3");
+                        bool replaced = false;
+                        if (lengthText != String.Empty)
                         {
-                            int n = Helper.GetInt(num, 0);
-                            if (n > 0)
+                            int length = Helper.GetInt(lengthText, 0);
+                            if (length > 0)
                             {
-                                region = region.Replace(mc[ci].Value, "<![CDATA["+Helper.SubString(v.Replace("<![CDATA[","").Replace("]]>","") , (n * 2))+"]]>");
-                                repaced = true;
+                                region = region.Replace(mc[ci].Value, "<![CDATA["+Helper.SubString(value.Replace("<![CDATA[","").Replace("]]>","") , (length * 2))+"]]>");
+                                replaced = true;
                             }
                         }
-                        if (!repaced) region = region.Replace(mc[ci].Value, v);
+                        if (!replaced) region = region.Replace(mc[ci].Value, value);
                     }
                 }
                 sb.Append(region);
@@ -157,21 +157,21 @@ namespace Maticsoft.Web
                 String key = sourceValues.Keys[i];
                 Regex reg = new Regex(@"\{(" + key + ")\\}|\\{(" + key + "),(\\d+)\\}");
                 MatchCollection mc = reg.Matches(api);
-                String v = Helper.GetString(sourceValues[key], String.Empty);
+                String value = Helper.GetString(sourceValues[key], String.Empty);
                 for (int ci = 0; ci < mc.Count; ci++)
                 {
-                    String num = reg.Replace(mc[ci].Value, "$3");
-                    bool repaced = false;
-                    if (num != String.Empty)
+                    String lengthText = reg.Replace(mc[ci].Value, "$3");
+                    bool replaced = false;
+                    if (lengthText != String.Empty)
                     {
-                        int n = Helper.GetInt(num, 0);
-                        if (n > 0)
+                        int length = Helper.GetInt(lengthText, 0);
+                        if (length > 0)
                         {
-                            api = api.Replace(mc[ci].Value, Helper.SubString(v, (n * 2)));
-                            repaced = true;
+                            api = api.Replace(mc[ci].Value, Helper.SubString(value, (length * 2)));
+                            replaced = true;
                         }
                     }
-                    if (!repaced) api = api.Replace(mc[ci].Value, v);
+                    if (!replaced) api = api.Replace(mc[ci].Value, value);
                 }
             }
             api = api.Replace("{城市必}", "全国");
