@@ -71,14 +71,14 @@ namespace Maticsoft.Web.AjaxPage {
             //刷卡支付
             cardpay = Helper.GetDecimal(Maticsoft.DBUtility.DbHelperSQL.Query("select sum(Card) from [order] where Team_id=" + teamm.Id + " and State='pay'").Tables[0].Rows[0][0], 0);
             //邮件总数
-            string maxnum = " 1=1";
+            string cityFilter = " 1=1";
             if (teamm.City_id != 0)
             {
-                maxnum = " city_id=" + teamm.City_id;
+                cityFilter = " city_id=" + teamm.City_id;
             }
-            mailcount = Helper.GetInt(Maticsoft.DBUtility.DbHelperSQL.Query("select count(*) from mailer where " + maxnum).Tables[0].Rows[0][0], 0);
+            mailcount = Helper.GetInt(Maticsoft.DBUtility.DbHelperSQL.Query("select count(*) from mailer where " + cityFilter).Tables[0].Rows[0][0], 0);
             //短信总数
-            smscount = Helper.GetInt(Maticsoft.DBUtility.DbHelperSQL.Query("select count(*) from Smssubscribe where Enable='Y' and " + maxnum).Tables[0].Rows[0][0], 0);
+            smscount = Helper.GetInt(Maticsoft.DBUtility.DbHelperSQL.Query("select count(*) from Smssubscribe where Enable='Y' and " + cityFilter).Tables[0].Rows[0][0], 0);
 
             state = GetState(teamm);
 
