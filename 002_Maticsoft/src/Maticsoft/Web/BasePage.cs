@@ -335,18 +335,18 @@ namespace Maticsoft.Web
             error = string.Empty;
             try
             {
-                Maticsoft.Model.System s = ASSystem;
+                Maticsoft.Model.System settings = ASSystem;
                 MailMessage message = new MailMessage();
-                message.From = new MailAddress(s.mailfrom, s.sitename);
-                if (!string.IsNullOrEmpty(s.mailreply)) message.ReplyToList.Add(s.mailreply);
+                message.From = new MailAddress(settings.mailfrom, settings.sitename);
+                if (!string.IsNullOrEmpty(settings.mailreply)) message.ReplyToList.Add(settings.mailreply);
                 foreach (string address in to) message.To.Add(address);
                 message.Subject = subject;
                 message.Body = body;
                 message.IsBodyHtml = true;
                 message.BodyEncoding = System.Text.Encoding.UTF8;
-                SmtpClient client = new SmtpClient(s.mailhost, Helper.GetInt(s.mailport, 25));
-                client.EnableSsl = s.MailSSL;
-                if (!string.IsNullOrEmpty(s.mailuser)) client.Credentials = new NetworkCredential(s.mailuser, s.mailpass);
+                SmtpClient client = new SmtpClient(settings.mailhost, Helper.GetInt(settings.mailport, 25));
+                client.EnableSsl = settings.MailSSL;
+                if (!string.IsNullOrEmpty(settings.mailuser)) client.Credentials = new NetworkCredential(settings.mailuser, settings.mailpass);
                 client.Send(message);
                 return true;
             }

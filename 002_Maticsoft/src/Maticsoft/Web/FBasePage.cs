@@ -64,9 +64,9 @@ namespace Maticsoft.Web
             string ename = Utils.Helper.GetString(Request["ename"], string.Empty);
             if (ename != string.Empty) {
                 Maticsoft.BLL.Category bll = new BLL.Category();
-                System.Collections.Generic.List<Maticsoft.Model.Category> model = bll.GetModelList("Zone='city' and ename='" + ename.Replace("'", "''") + "'");
-                if (model.Count > 0) {
-                    Utils.CookieHelper.SetCookie("cityid",model[0].Id.ToString(),System.DateTime.Now.AddYears(1));
+                System.Collections.Generic.List<Maticsoft.Model.Category> cities = bll.GetModelList("Zone='city' and ename='" + ename.Replace("'", "''") + "'");
+                if (cities.Count > 0) {
+                    Utils.CookieHelper.SetCookie("cityid",cities[0].Id.ToString(),System.DateTime.Now.AddYears(1));
                     //按页面选择城市返回true
                     return true;
                 }
@@ -78,13 +78,13 @@ namespace Maticsoft.Web
         /// <summary>
         /// 获取来自哪个域名
         /// </summary>
-        private void getFromdomain(string str)
+        private void getFromdomain(string url)
         {
             string tmpDomain = "";
-            if (str != null)
+            if (url != null)
             {
-                string[] strUrl = str.Split(new Char[] { '/' });
-                tmpDomain = strUrl[2];
+                string[] urlParts = url.Split(new Char[] { '/' });
+                tmpDomain = urlParts[2];
             }
             Utils.CookieHelper.SetCookie("fromdomain",Helper.GetString(tmpDomain,"直接输入网址"));
         }

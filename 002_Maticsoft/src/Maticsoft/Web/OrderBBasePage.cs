@@ -27,26 +27,26 @@ namespace Maticsoft.Web
         public string GetOrderExpress(object order_user_Category)
         {
 
-            DataRowView r = (DataRowView)order_user_Category;
+            DataRowView row = (DataRowView)order_user_Category;
             string result = "快递";
-            if (r["express"].ToString() == "N")
+            if (row["express"].ToString() == "N")
             {
                 result = "优惠券";
             }
             else
             {
-                if (r["state"].ToString() == "pay")
+                if (row["state"].ToString() == "pay")
                 {
-                    if (r["Category_name"].ToString() != string.Empty)
+                    if (row["Category_name"].ToString() != string.Empty)
                     {
-                        result += "<br>" + r["Category_name"];
+                        result += "<br>" + row["Category_name"];
                     }
-                    if (r["express_no"].ToString() != string.Empty)
+                    if (row["express_no"].ToString() != string.Empty)
                     {
-                        result += "<br>" + r["express_no"];
+                        result += "<br>" + row["express_no"];
                     }
-                    if (r["express_xx"].ToString() != string.Empty)
-                        result += "<br>" + r["express_xx"];
+                    if (row["express_xx"].ToString() != string.Empty)
+                        result += "<br>" + row["express_xx"];
                 }
             }
             return result;

@@ -17,20 +17,20 @@ namespace Maticsoft.Web
                     string path = HttpContext.Current.Server.MapPath(@"/config/data.config");
                     initSystemConfig();
 
-                    NameValueCollection _sys = new NameValueCollection();
+                    NameValueCollection values = new NameValueCollection();
                     XmlDocument xml = new XmlDocument();
                     xml.XmlResolver = null;
                     xml.Load(path);
-                    XmlNodeList xn = xml.SelectNodes("/root/system/*");
-                    if (xn.Count > 0)
+                    XmlNodeList nodes = xml.SelectNodes("/root/system/*");
+                    if (nodes.Count > 0)
                     {
-                        for (int i = 0; i < xn.Count; i++)
+                        for (int i = 0; i < nodes.Count; i++)
                         {
-                            if (xn[i] != null) { _sys.Add(xn[i].Name, xn[i].InnerText); }
+                            if (nodes[i] != null) { values.Add(nodes[i].Name, nodes[i].InnerText); }
                         }
                     }
-                    _system = _sys;
-                    HttpContext.Current.Cache.Add("system", _sys, new System.Web.Caching.CacheDependency(HttpContext.Current.Server.MapPath(@"/config/data.config")), System.Web.Caching.Cache.NoAbsoluteExpiration, System.Web.Caching.Cache.NoSlidingExpiration, System.Web.Caching.CacheItemPriority.Normal, null);
+                    _system = values;
+                    HttpContext.Current.Cache.Add("system", values, new System.Web.Caching.CacheDependency(HttpContext.Current.Server.MapPath(@"/config/data.config")), System.Web.Caching.Cache.NoAbsoluteExpiration, System.Web.Caching.Cache.NoSlidingExpiration, System.Web.Caching.CacheItemPriority.Normal, null);
 
                 }
                 else { _system = (NameValueCollection)HttpContext.Current.Cache["system"]; }
