@@ -25,25 +25,25 @@ namespace Maticsoft.Web
         void getDiaoCha()
         {
             string Today = System.DateTime.Today.ToString();
-            string Tomorrow = DateTime.Today.ToString("yyyy-MM-dd") + " 23:59:59";
+            string TodayEnd = DateTime.Today.ToString("yyyy-MM-dd") + " 23:59:59";
 
-            StringBuilder sb1 = new StringBuilder();
-            StringBuilder sb2 = new StringBuilder();
+            StringBuilder sbQuestion = new StringBuilder();
+            StringBuilder sbFeedback = new StringBuilder();
             vote_feedback v_feedback = new vote_feedback();
             vote_question v_question = new vote_question();
 
-            sb2.Append("<div style='margin:0 20px;'>");
-            sb2.Append("<p>今日接受调查人次：" + v_feedback.GetModelList("addtime between '" + Today + "' and '" + Tomorrow + "'").Count + "</p>");
-            sb2.Append("<p>全部接受调查人次：" + v_feedback.GetModelList("").Count + "</p>");
-            sb2.Append("</div>");
+            sbFeedback.Append("<div style='margin:0 20px;'>");
+            sbFeedback.Append("<p>今日接受调查人次：" + v_feedback.GetModelList("addtime between '" + Today + "' and '" + TodayEnd + "'").Count + "</p>");
+            sbFeedback.Append("<p>全部接受调查人次：" + v_feedback.GetModelList("").Count + "</p>");
+            sbFeedback.Append("</div>");
 
-            sb1.Append("<div style='margin:0 20px;'>");
-            sb1.Append("<p>正在调查问题数：" + v_question.GetModelList("is_show=1").Count + "</p>");
-            sb1.Append("<p>全部调查问题数：" + v_question.GetModelList("").Count + "</p>");
-            sb1.Append("</div>");
+            sbQuestion.Append("<div style='margin:0 20px;'>");
+            sbQuestion.Append("<p>正在调查问题数：" + v_question.GetModelList("is_show=1").Count + "</p>");
+            sbQuestion.Append("<p>全部调查问题数：" + v_question.GetModelList("").Count + "</p>");
+            sbQuestion.Append("</div>");
 
-            Literal1.Text = sb2.ToString();
-            Literal2.Text = sb1.ToString();
+            Literal1.Text = sbFeedback.ToString();
+            Literal2.Text = sbQuestion.ToString();
         }
 
     }
