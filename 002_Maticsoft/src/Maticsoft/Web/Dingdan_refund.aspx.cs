@@ -94,7 +94,7 @@ namespace Maticsoft.Web
                 detaillist = detailbll.Searchorderdetail(orderid);
                 foreach (Maticsoft.Model.orderdetail detailmodel in detaillist)
                 {
-                    cardmodel = cardbll.GetTeamid(Convert.ToInt32(detailmodel.Teamid), Convert.ToInt32(detailmodel.Order_id));
+                    cardmodel = cardbll.GetTeamid(detailmodel.Teamid, detailmodel.Order_id);
                     if (cardmodel != null)
                     {
                         cardmodel.Team_id = 0;
@@ -169,15 +169,15 @@ namespace Maticsoft.Web
         public void setSqlWhere()
         {
 
-            string time = SqlEscape(firstTime.Text);
+            string starttime = SqlEscape(firstTime.Text);
             string endtime = SqlEscape(endTime.Text);//结束日期
             string where = string.Empty;
 
-            if (time != "")
+            if (starttime != "")
             {
                 try
                 {
-                    DateTime dt = Convert.ToDateTime(time);
+                    DateTime startDate = Convert.ToDateTime(starttime);
                 }
                 catch (Exception exc)
                 {
@@ -188,19 +188,19 @@ namespace Maticsoft.Web
             {
                 try
                 {
-                    DateTime aa = Convert.ToDateTime(endtime);
+                    DateTime endDate = Convert.ToDateTime(endtime);
                 }
                 catch (Exception exc)
                 {
                     SetError("您输入的时间格式不正确");
                 }
             }
-            if (time != "" && endtime != "")
+            if (starttime != "" && endtime != "")
             {
                 try
                 {
-                    DateTime dt = Convert.ToDateTime(time);
-                    DateTime dtt = Convert.ToDateTime(endtime);
+                    DateTime startDate = Convert.ToDateTime(starttime);
+                    DateTime endDate = Convert.ToDateTime(endtime);
                 }
                 catch (Exception exc)
                 {
@@ -213,13 +213,13 @@ namespace Maticsoft.Web
                     if (result == true)
                     {
                         where += " and "
-                              + " (pay_time BETWEEN '" + time + " " + SqlEscape(Request.Form["time"].ToString()) + ":00:00' and '"
+                              + " (pay_time BETWEEN '" + starttime + " " + SqlEscape(Request.Form["time"].ToString()) + ":00:00' and '"
                               + endtime + " " + SqlEscape(Request.Form["time"].ToString()) + ":59:59'  )  ";
                     }
                     else
                     {
-                        where += " and (([order].Create_time BETWEEN '" + time + " " + SqlEscape(Request.Form["time"].ToString()) + ":00:00' and '"
-                              + endtime + " " + SqlEscape(Request.Form["time"].ToString()) + ":59:59'  ) or (pay_time BETWEEN '" + time + " " + SqlEscape(Request.Form["time"].ToString()) + ":00:00' and '"
+                        where += " and (([order].Create_time BETWEEN '" + starttime + " " + SqlEscape(Request.Form["time"].ToString()) + ":00:00' and '"
+                              + endtime + " " + SqlEscape(Request.Form["time"].ToString()) + ":59:59'  ) or (pay_time BETWEEN '" + starttime + " " + SqlEscape(Request.Form["time"].ToString()) + ":00:00' and '"
                               + endtime + " " + SqlEscape(Request.Form["time"].ToString()) + ":59:59'  ))  ";
                     }
                 }
@@ -228,14 +228,14 @@ namespace Maticsoft.Web
                     if (result == true)
                     {
                         where += " and "
-                              + " (pay_time BETWEEN '" + time + " 00:00:00' and '"
+                              + " (pay_time BETWEEN '" + starttime + " 00:00:00' and '"
                               + endtime + " 23:59:59'  )  ";
                     }
                     else
                     {
-                        where += " and (([order].Create_time BETWEEN '" + time + " 00:00:00' and '"
+                        where += " and (([order].Create_time BETWEEN '" + starttime + " 00:00:00' and '"
                                               + endtime + " 23:59:59'  ) or "
-                                              + "(pay_time BETWEEN '" + time + " 00:00:00' and '"
+                                              + "(pay_time BETWEEN '" + starttime + " 00:00:00' and '"
                                               + endtime + " 23:59:59'  ))  ";
                     }
                 }
@@ -334,7 +334,7 @@ namespace Maticsoft.Web
                     if (teammodel.Delivery == "coupon")
                     {
                         //团购成功后自动发送短信给下订单的用户
-                        if (Maticsoft.BLL.Team.istuan(Convert.ToInt32(teammodel.Now_number.ToString()), Convert.ToInt32(teammodel.Min_number)) == true)
+                        if (Maticsoft.BLL.Team.istuan(teammodel.Now_number, teammodel.Min_number) == true)
                         {
 
                             for (int i = 0; i < ordermodel.Quantity; i++)
@@ -388,8 +388,8 @@ namespace Maticsoft.Web
                     detaillist = detailbll.Searchorderdetail(ordermodel.Id);
                     foreach (Maticsoft.Model.orderdetail detailmodel in detaillist)
                     {
-                        Maticsoft.BLL.Order.UpdateNumber(Convert.ToInt32(detailmodel.Teamid), Convert.ToInt32(detailmodel.Num));
-                        teammodel = teambll.GetModel(Convert.ToInt32(detailmodel.Teamid));
+                        Maticsoft.BLL.Order.UpdateNumber(detailmodel.Teamid, detailmodel.Num);
+                        teammodel = teambll.GetModel(detailmodel.Teamid);
                         int min = teammodel.Min_number;
                         int max = teammodel.Max_number;
                         int now = teammodel.Now_number;
@@ -490,7 +490,7 @@ namespace Maticsoft.Web
         /// <summary>
         /// 查询操作
         /// </summary>
-        private void xiazai()
+        private void bindOrders()
         {
 
             StringBuilder theadstr = new StringBuilder();
@@ -558,7 +558,7 @@ namespace Maticsoft.Web
                 int intWei = 0;
                 for (int i = 0; i < attachpager.MyData.Rows.Count; i++)
                 {
-                    DataRow ppdr = attachpager.MyData.Rows[i];
+                    DataRow row = attachpager.MyData.Rows[i];
 
                     if (intWei % 2 != 0)
                     {
@@ -568,8 +568,8 @@ namespace Maticsoft.Web
                     {
                         tbodystr.Append(@"<tr class='alt'>");
                     }
-                    tbodystr.Append(@"<td>" + ppdr["Id"] + "</td>");
-                    ordermodel = orderbll.GetModel(Convert.ToInt32(ppdr["Id"]));
+                    tbodystr.Append(@"<td>" + row["Id"] + "</td>");
+                    ordermodel = orderbll.GetModel(Convert.ToInt32(row["Id"]));
                     if (ordermodel != null)
                     {
                         teammodel = teambll.GetModel(ordermodel.Team_id);
@@ -579,14 +579,14 @@ namespace Maticsoft.Web
                         }
                         else
                         {
-                            detaillist = detailbll.Searchorderdetail(int.Parse(ppdr["Id"].ToString()));
+                            detaillist = detailbll.Searchorderdetail(int.Parse(row["Id"].ToString()));
                             tbodystr.Append(@"<td>&nbsp;");
                             int j = 0;
                             foreach (Maticsoft.Model.orderdetail detailmodel in detaillist)
                             {
                                 j++;
                                 tbodystr.Append("(<a class='deal-title' href='../team.aspx?id=" + detailmodel.Teamid + @"' target='_blank'>" + j + ":");
-                                tbodystr.Append(teambll.GetModel(Convert.ToInt32(detailmodel.Teamid)) != null ? teambll.GetModel(Convert.ToInt32(detailmodel.Teamid)).Title + "<font style='color:red'>" + Maticsoft.BLL.Order.Getbulletin(detailmodel.Result) + "</font><font style='color:red'>(" + detailmodel.Num + "件)</font>" : "");
+                                tbodystr.Append(teambll.GetModel(detailmodel.Teamid) != null ? teambll.GetModel(detailmodel.Teamid).Title + "<font style='color:red'>" + Maticsoft.BLL.Order.Getbulletin(detailmodel.Result) + "</font><font style='color:red'>(" + detailmodel.Num + "件)</font>" : "");
                                 tbodystr.Append(@"</a>)<br>");
                             }
                             tbodystr.Append(@"</td>");
@@ -638,14 +638,13 @@ namespace Maticsoft.Web
                                 break;
                         }
                         //退款方式
-                        DataSet couponids = new DataSet();
-                        couponids = Maticsoft.DBUtility.DbHelperSQL.Query("select * from Coupon where Order_id=" + ordermodel.Id + " and Consume='Y'");
-                        int conum = 0;
-                        for (int a = 0; a < couponids.Tables[0].Rows.Count; a++)
+                        DataSet consumedCoupons = Maticsoft.DBUtility.DbHelperSQL.Query("select * from Coupon where Order_id=" + ordermodel.Id + " and Consume='Y'");
+                        int consumedCount = 0;
+                        for (int a = 0; a < consumedCoupons.Tables[0].Rows.Count; a++)
                         {
-                            conum = conum + 1;
+                            consumedCount = consumedCount + 1;
                         }
-                        decimal couponprice = ordermodel.Origin - ordermodel.Price * conum;   /*消耗券款*/
+                        decimal couponprice = ordermodel.Origin - ordermodel.Price * consumedCount;   /*消耗券款*/
                         if (ordermodel.Refundtype == 1)
                         {
                             tbodystr.Append(@"<td><span class='money'></span>账户余额</td>");
@@ -683,11 +682,11 @@ namespace Maticsoft.Web
                             {
                                 if (ordermodel.Express_id != 0)
                                 {
-                                    Maticsoft.BLL.Category cbll = new Maticsoft.BLL.Category();
-                                    Maticsoft.Model.Category cmodel = cbll.GetModel(ordermodel.Express_id);
-                                    if (cmodel != null)
+                                    Maticsoft.BLL.Category categorybll = new Maticsoft.BLL.Category();
+                                    Maticsoft.Model.Category expressmodel = categorybll.GetModel(ordermodel.Express_id);
+                                    if (expressmodel != null)
                                     {
-                                        tbodystr.Append(@"<td>" + cmodel.Name + "<br>");
+                                        tbodystr.Append(@"<td>" + expressmodel.Name + "<br>");
                                         tbodystr.Append(@"</td>");
                                     }
                                     else
@@ -731,7 +730,7 @@ namespace Maticsoft.Web
         /// </summary>
         void getDingdan()
         {
-            xiazai();
+            bindOrders();
 
         }
         #endregion
@@ -739,13 +738,13 @@ namespace Maticsoft.Web
         #region 获取时间
         public string getTime()
         {
-            StringBuilder tid = new StringBuilder();
-            tid.Append("<option value=''></option>");
+            StringBuilder options = new StringBuilder();
+            options.Append("<option value=''></option>");
             for (int i = 0; i < 24; i++)
             {
-                tid.Append("<option value='" + i + "'>" + i + "</option>");
+                options.Append("<option value='" + i + "'>" + i + "</option>");
             }
-            return tid.ToString();
+            return options.ToString();
         }
         #endregion
     }
