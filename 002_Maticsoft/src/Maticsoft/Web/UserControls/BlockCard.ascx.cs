@@ -28,13 +28,11 @@ namespace Maticsoft.Web.UserControls
                     decimal card = Utils.Helper.GetDecimal(system["card"], 0);
                     string cardcode=Utils.Helper.GetString(Request.Form["cardcode"],string.Empty);
                     Maticsoft.BLL.Order orderBLL = new Maticsoft.BLL.Order();
-                    Maticsoft.Model.Order orderModel = new Maticsoft.Model.Order();
 
                     Maticsoft.BLL.Card cardBLL = new Maticsoft.BLL.Card();
-                    Maticsoft.Model.Card cardModel = new Maticsoft.Model.Card();
+                    Maticsoft.Model.Card cardModel = cardBLL.GetModel(Request["cardcode"].ToString());
 
-                    cardModel = cardBLL.GetModel(Request["cardcode"].ToString());
-                    orderModel = orderBLL.GetModel(order_id);
+                    Maticsoft.Model.Order orderModel = orderBLL.GetModel(order_id);
                     if (orderModel != null && orderModel.User_id == AsUser.Id && orderModel.State == "unpay")
                     {
                         if (orderModel.Card > 0)
@@ -44,15 +42,13 @@ namespace Maticsoft.Web.UserControls
                             Response.End();
                             return;
                         }
-                        Maticsoft.Model.Team teamModel = new Maticsoft.Model.Team();
                         Maticsoft.BLL.Team teamBLL = new Maticsoft.BLL.Team();
-                        teamModel = teamBLL.GetModel(orderModel.Team_id);
+                        Maticsoft.Model.Team teamModel = teamBLL.GetModel(orderModel.Team_id);
 
-                        Maticsoft.Model.Card card1Model = new Maticsoft.Model.Card();
                         Maticsoft.BLL.Card card1BLL = new Maticsoft.BLL.Card();
-                        card1Model = card1BLL.GetModel(cardcode);
+                        Maticsoft.Model.Card enteredCard = card1BLL.GetModel(cardcode);
                         //不存在的代金券
-                        if (card1Model == null)
+                        if (enteredCard == null)
                         {
                             this.SetError("您输入的代金券不存在");
                             Response.Redirect(this.Request.Url.AbsoluteUri);
@@ -60,7 +56,7 @@ namespace Maticsoft.Web.UserControls
                             return;
                         }
                         //商户不同
-                        if (card1Model.Partner_id != teamModel.Partner_id && card1Model.Partner_id > 0)
+                        if (enteredCard.Partner_id != teamModel.Partner_id && enteredCard.Partner_id > 0)
                         {
                             this.SetError("您输入的代金券不存在");
                             Response.Redirect(this.Request.Url.AbsoluteUri);
@@ -69,7 +65,7 @@ namespace Maticsoft.Web.UserControls
                         }
 
                         //不在有效期的代金券
-                        if (card1Model.Begin_time > DateTime.Now || card1Model.End_time < DateTime.Now)
+                        if (enteredCard.Begin_time > DateTime.Now || enteredCard.End_time < DateTime.Now)
                         {
                             this.SetError("您输入的代金券已过期");
                             Response.Redirect(this.Request.Url.AbsoluteUri);
@@ -77,9 +73,9 @@ namespace Maticsoft.Web.UserControls
                             return;
                         }
 
-                        if (card1Model.consume != "Y")
+                        if (enteredCard.consume != "Y")
                         {
-                            decimal preferential = (decimal)Math.Min(card1Model.Credit, teamModel.Card);
+                            decimal preferential = Math.Min(enteredCard.Credit, teamModel.Card);
                             orderModel.Card = preferential;
 
                             if (orderModel.Card >= orderModel.Origin)
@@ -129,9 +125,8 @@ namespace Maticsoft.Web.UserControls
                 team_id = orderModel.Team_id;
             }
             this.order = Utils.Helper.GetObjectProtery(orderModel);
-            Maticsoft.Model.Team teamModel = new Maticsoft.Model.Team();
             Maticsoft.BLL.Team teamBLL = new Maticsoft.BLL.Team();
-            teamModel = teamBLL.GetModel(team_id);
+            Maticsoft.Model.Team teamModel = teamBLL.GetModel(team_id);
             if (teamModel != null)
             {
                 if (teamModel.Card <= 0 || orderModel.Card > 0)
