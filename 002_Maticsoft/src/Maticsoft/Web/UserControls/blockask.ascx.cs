@@ -56,7 +56,7 @@ namespace Maticsoft.Web.UserControls
             {
                 team_id = team.Id.ToString();
             }
-            string nowhere = "comment is not null ";
+            string strWhere = "comment is not null ";
             if (team != null)
             {
                 if (ASSystem != null)
@@ -66,13 +66,13 @@ namespace Maticsoft.Web.UserControls
                     sitename = ASSystem.sitename;//站点名称
                 }
                 if (ASSystem.Teamask == 0 && !show_all)
-                    nowhere += " and team_id=" + team_id;//项目咨询或者首页的产品咨询
+                    strWhere += " and team_id=" + team_id;//项目咨询或者首页的产品咨询
             }
-            Maticsoft.DBUtility.Pagers ms = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("*", nowhere, "Create_time desc", 1, 3,"ask");//按照首页的数量显示咨询次数
+            Maticsoft.DBUtility.Pagers pager = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("*", strWhere, "Create_time desc", 1, 3,"ask");//按照首页的数量显示咨询次数
             teammodel = team;//项目更新
-            askcount = ms.TotalRecords;//咨询数量
+            askcount = pager.TotalRecords;//咨询数量
             Maticsoft.BLL.Ask bll = new Maticsoft.BLL.Ask();
-            asks = bll.DataTableToList(ms.MyData);//转换为咨询列表
+            asks = bll.DataTableToList(pager.MyData);//转换为咨询列表
         }
         /// <summary>
         /// 提交咨询
@@ -80,7 +80,6 @@ namespace Maticsoft.Web.UserControls
         protected void submit_ServerClick(object sender, EventArgs e)
         {
             string strerror = string.Empty;
-            int teamid = 0;
             if (AsUser == null)
             {
                 strerror = "用户名失效,请重新登录！";
@@ -89,7 +88,6 @@ namespace Maticsoft.Web.UserControls
             {
                 if (teammodel != null)
                 {
-                    teamid = teammodel.Id;
                     int cityid = 0;
                     if (CurrentCity != null)
                         cityid = CurrentCity.Id;
