@@ -16,7 +16,7 @@ namespace Maticsoft.Web.UserControls
         private NameValueCollection _system = new NameValueCollection();
         protected Maticsoft.BLL.System systemlist = new Maticsoft.BLL.System();
         protected Maticsoft.Model.System system = new Maticsoft.Model.System();
-        private SystemConfig sysmodel = new SystemConfig();
+        private SystemConfig systemConfig = new SystemConfig();
 
         protected List<Maticsoft.Model.Team> otherteams = new List<Maticsoft.Model.Team>();
         protected int i = 1;
@@ -58,7 +58,7 @@ namespace Maticsoft.Web.UserControls
         }
         public void celanTitle()
         {
-            _system = sysmodel.GetSystem();
+            _system = systemConfig.GetSystem();
             if (_system != null)
             {
                 if (_system["displayTitle"] == "1")
