@@ -184,11 +184,11 @@ namespace Maticsoft.Web.UserControls{
             else
             {
                 twoline = ASSystem.teamwhole != 0 ? 0 : 1;
-                Maticsoft.BLL.Partner pbll = new Maticsoft.BLL.Partner();
+                Maticsoft.BLL.Partner partnerbll = new Maticsoft.BLL.Partner();
                 curtimefix = Helper.GetTimeFix(System.DateTime.Now) * 1000;
                 difftimefix = Helper.GetTimeFix(CurrentTeam.End_time) * 1000;
                 difftimefix -= curtimefix;
-                part = pbll.GetModel(CurrentTeam.Partner_id);
+                part = partnerbll.GetModel(CurrentTeam.Partner_id);
                 partner = Helper.GetObjectProtery(part);
                 state = this.GetState(CurrentTeam);
                 if (state == TeamState.fail || state == TeamState.successtimeover)
@@ -255,16 +255,16 @@ namespace Maticsoft.Web.UserControls{
         public string ListAsk()
         {
             StringBuilder strb = new StringBuilder();
-            string wherenew = "comment is not null";
+            string strWhere = "comment is not null";
             if (ASSystem.Teamask == 0)
             {
-                wherenew += " and team_id=" + CurrentTeam.Id;
+                strWhere += " and team_id=" + CurrentTeam.Id;
             }
-            Maticsoft.DBUtility.Pagers ms = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("*", wherenew, "Create_time desc", 1, 15, "ask");
-            asks = askoper.DataTableToList(ms.MyData);
-            for (int i = 0; i < ms.MyData.Rows.Count; i++)
+            Maticsoft.DBUtility.Pagers pager = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("*", strWhere, "Create_time desc", 1, 15, "ask");
+            asks = askoper.DataTableToList(pager.MyData);
+            for (int i = 0; i < pager.MyData.Rows.Count; i++)
             {
-                System.Data.DataRow dr = ms.MyData.Rows[i];
+                System.Data.DataRow dr = pager.MyData.Rows[i];
                 if (dr["Comment"] != null && dr["Comment"].ToString() != "")
                 {
                     strb.Append("<li id=\"ask-entry-" + dr["id"].ToString() + "\" >");

@@ -164,8 +164,8 @@ namespace Maticsoft.Web.UserControls
             teamid = Helper.GetInt(Request["id"], 0);
             if (teamid > 0)
             {
-                Maticsoft.BLL.Team tbll = new Maticsoft.BLL.Team();
-                CurrentTeam = tbll.GetModel(teamid);
+                Maticsoft.BLL.Team teambll = new Maticsoft.BLL.Team();
+                CurrentTeam = teambll.GetModel(teamid);
             }
             else
             {
@@ -213,20 +213,20 @@ namespace Maticsoft.Web.UserControls
 
         public string type(Team model)
         {
-            string ss = "";
+            string title = "";
             if (model.Team_type == "seconds")
             {
-                ss = "今日秒杀";
+                title = "今日秒杀";
             }
             if (model.Team_type == "goods")
             {
-                ss = "今日热销";
+                title = "今日热销";
             }
             if (model.Team_type == "normal")
             {
-                ss = "今日团购";
+                title = "今日团购";
             }
-            return ss;
+            return title;
         }
 
 
@@ -235,11 +235,11 @@ namespace Maticsoft.Web.UserControls
         /// </summary>
         public void UpdateView()
         {
-            int consalenum = 0;
+            int sideteamcount = 0;
             if (ASSystem != null)
             {
-                consalenum = ASSystem.Sideteam;
-                if (consalenum != 0)
+                sideteamcount = ASSystem.Sideteam;
+                if (sideteamcount != 0)
                 {
                     string strwhere = " 1=1  ";
                     if (CurrentCity != null)
@@ -249,9 +249,9 @@ namespace Maticsoft.Web.UserControls
                     }
                     strwhere += " and Team_type='normal' and Begin_time<='" + DateTime.Now.ToString() + "' and end_time>='" + DateTime.Now.ToString() + "' ";
                     //产品(团购、秒杀、热销)侧边栏产品数量统计
-                    System.Data.DataTable dt = Maticsoft.DBUtility.DbHelperSQL.SelectByFilter("*", "", "sort_order desc,Begin_time desc,id desc", "(select top " + consalenum + " * from team where " + strwhere + " order by  sort_order desc,Begin_time desc,id desc ) as t1");
-                    Maticsoft.BLL.Team tbll = new Maticsoft.BLL.Team();
-                    otherteams = tbll.DataTableToList(dt);
+                    System.Data.DataTable dt = Maticsoft.DBUtility.DbHelperSQL.SelectByFilter("*", "", "sort_order desc,Begin_time desc,id desc", "(select top " + sideteamcount + " * from team where " + strwhere + " order by  sort_order desc,Begin_time desc,id desc ) as t1");
+                    Maticsoft.BLL.Team teambll = new Maticsoft.BLL.Team();
+                    otherteams = teambll.DataTableToList(dt);
                     if (CurrentTeam != null)
                         blockask1.UpdateView(CurrentTeam, true);
                 }

@@ -110,11 +110,11 @@ namespace Maticsoft.Web.UserControls
 
 
             twoline = ((ASSystem.teamwhole == 0) ? 1 : 0);
-            Maticsoft.BLL.Partner pbll = new Maticsoft.BLL.Partner();
+            Maticsoft.BLL.Partner partnerbll = new Maticsoft.BLL.Partner();
             curtimefix = Utils.Helper.GetTimeFix(System.DateTime.Now) * 1000;
             difftimefix = Utils.Helper.GetTimeFix(CurrentTeam.End_time) * 1000;
             difftimefix = difftimefix - curtimefix;
-            part = pbll.GetModel(CurrentTeam.Partner_id);
+            part = partnerbll.GetModel(CurrentTeam.Partner_id);
             this.partner = Utils.Helper.GetObjectProtery(part);
             state = GetState(CurrentTeam);
             if (state == TeamState.fail || state == TeamState.successtimeover)
@@ -151,10 +151,10 @@ namespace Maticsoft.Web.UserControls
             {
 
                 Maticsoft.BLL.Order orderbll = new Maticsoft.BLL.Order();
-                System.Collections.Generic.List<Maticsoft.Model.Order> orderlist =
+                System.Collections.Generic.List<Maticsoft.Model.Order> unpaidorders =
                     orderbll.GetModelList("Team_id=" + CurrentTeam.Id + " and User_id=" + AsUser.Id + " and State='unpay'");
-                if (orderlist.Count > 0)
-                    this.order = Utils.Helper.GetObjectProtery(orderlist[0]);
+                if (unpaidorders.Count > 0)
+                    this.order = Utils.Helper.GetObjectProtery(unpaidorders[0]);
 
             }
             this.team = Utils.Helper.GetObjectProtery(CurrentTeam);
@@ -177,11 +177,11 @@ namespace Maticsoft.Web.UserControls
         public string GetTeamTypeName(Maticsoft.Model.Team model)
         {
 
-            string str1 = "";
-            if (model.Team_type == "seconds") { str1 = "今日秒杀"; }
-            if (model.Team_type == "goods") { str1 = "今日热销"; }
-            if (model.Team_type == "normal") { str1 = "今日团购"; }
-            return str1;
+            string title = "";
+            if (model.Team_type == "seconds") { title = "今日秒杀"; }
+            if (model.Team_type == "goods") { title = "今日热销"; }
+            if (model.Team_type == "normal") { title = "今日团购"; }
+            return title;
         }
 
         public void UpdateView(int teamid)
@@ -198,19 +198,19 @@ namespace Maticsoft.Web.UserControls
 
 
 
-                    string sqltemp = " 1=1  ";
+                    string teamwhere = " 1=1  ";
                     if (CurrentCity != null)
                     {
-                        sqltemp += " and (City_id=" + CurrentCity.Id + " or city_id=0)";
+                        teamwhere += " and (City_id=" + CurrentCity.Id + " or city_id=0)";
                     }
-                    sqltemp += " and Team_type='normal' and id<>" + teamid + " and Begin_time<='" + System.DateTime.Now.ToString() + "' and end_time>='" + System.DateTime.Now.ToString() + "'";
+                    teamwhere += " and Team_type='normal' and id<>" + teamid + " and Begin_time<='" + System.DateTime.Now.ToString() + "' and end_time>='" + System.DateTime.Now.ToString() + "'";
                     string fields = "*";
-                    string orderby = "";
-                    string idlist = "";
-                    System.Data.DataTable dt = Maticsoft.DBUtility.DbHelperSQL.SelectByFilter(fields, orderby, idlist,
-                    "(select top " + sidecount + " * from team where " + sqltemp + " order by  sort_order desc,Begin_time desc,id desc ) as t1");
-                    Maticsoft.BLL.Team tbll = new Maticsoft.BLL.Team();
-                    otherteams = tbll.DataTableToList(dt);
+                    string outerwhere = "";
+                    string outerorder = "";
+                    System.Data.DataTable dt = Maticsoft.DBUtility.DbHelperSQL.SelectByFilter(fields, outerwhere, outerorder,
+                    "(select top " + sidecount + " * from team where " + teamwhere + " order by  sort_order desc,Begin_time desc,id desc ) as t1");
+                    Maticsoft.BLL.Team teambll = new Maticsoft.BLL.Team();
+                    otherteams = teambll.DataTableToList(dt);
                     if (base.CurrentTeam != null) blockask1.UpdateView(base.CurrentTeam, false);
                 }
             }

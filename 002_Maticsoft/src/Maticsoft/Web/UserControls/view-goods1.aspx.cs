@@ -70,8 +70,8 @@ namespace Maticsoft.Web.UserControls
             teamid = Utils.Helper.GetInt(Request["id"], 0);
             if (teamid > 0)
             {
-                var bg = new Maticsoft.BLL.Team();
-                CurrentTeam = bg.GetModel(teamid);
+                var teamBLL = new Maticsoft.BLL.Team();
+                CurrentTeam = teamBLL.GetModel(teamid);
             }
             else
                 CurrentTeam = base.CurrentTeam;
@@ -195,7 +195,7 @@ namespace Maticsoft.Web.UserControls
 
         public string ListAsk()
         {
-            System.Text.StringBuilder strDate = new System.Text.StringBuilder();
+            System.Text.StringBuilder askHtml = new System.Text.StringBuilder();
             string where = "comment is not null";
             if (ASSystem.Teamask == 0)
             {
@@ -210,20 +210,20 @@ namespace Maticsoft.Web.UserControls
                 DataRow item = pager.MyData.Rows[i];
                 if (item["Comment"] != null && item["Comment"].ToString() != "")
                 {
-                    strDate.Append("<li id=\"ask-entry-" + item["id"].ToString() + "\" >");
+                    askHtml.Append("<li id=\"ask-entry-" + item["id"].ToString() + "\" >");
 
-                    strDate.Append("<div class=\"item\">");
-                    Maticsoft.BLL.UserInfo u_bll = new Maticsoft.BLL.UserInfo();
-                    Maticsoft.Model.UserInfo u_model = u_bll.GetModel(int.Parse(item["User_id"].ToString()));
-                    strDate.Append("<p class=\"user\"><strong>" + HttpUtility.HtmlEncode(u_model.Username) + "</strong><span>" + DateTime.Parse(item["Create_time"].ToString()).ToString("yy-MM-dd") + "</span></p>");
-                    strDate.Append("<div class=\"clear\"></div>");
-                    strDate.Append("<p class=\"text\">" + HttpUtility.HtmlEncode(item["Content"].ToString()) + "</p>");
-                    strDate.Append("<p class=\"reply\"><strong>回复：</strong>" + item["Comment"] + "</p>");
-                    strDate.Append("</div>");
-                    strDate.Append("</li>");
+                    askHtml.Append("<div class=\"item\">");
+                    Maticsoft.BLL.UserInfo userBLL = new Maticsoft.BLL.UserInfo();
+                    Maticsoft.Model.UserInfo userModel = userBLL.GetModel(int.Parse(item["User_id"].ToString()));
+                    askHtml.Append("<p class=\"user\"><strong>" + HttpUtility.HtmlEncode(userModel.Username) + "</strong><span>" + DateTime.Parse(item["Create_time"].ToString()).ToString("yy-MM-dd") + "</span></p>");
+                    askHtml.Append("<div class=\"clear\"></div>");
+                    askHtml.Append("<p class=\"text\">" + HttpUtility.HtmlEncode(item["Content"].ToString()) + "</p>");
+                    askHtml.Append("<p class=\"reply\"><strong>回复：</strong>" + item["Comment"] + "</p>");
+                    askHtml.Append("</div>");
+                    askHtml.Append("</li>");
                 }
             }
-            return strDate.ToString();
+            return askHtml.ToString();
         }
     }
 }
