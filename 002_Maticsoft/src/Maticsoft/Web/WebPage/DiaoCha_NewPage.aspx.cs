@@ -11,7 +11,7 @@ namespace Maticsoft.Web.WebPage
         protected UserControls_HeaderControl HeaderControl1;
         protected Maticsoft.Web.WebPage.UserControls.DiaoCha DiaoCha1;
         protected UserControls_FooterControl FooterControl1;
-        private Maticsoft.BLL.vote_question nvq = new Maticsoft.BLL.vote_question();
+        private Maticsoft.BLL.vote_question questionBll = new Maticsoft.BLL.vote_question();
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
@@ -32,7 +32,7 @@ namespace Maticsoft.Web.WebPage
             vote_QuestionModel.Type = Request.Form["type"].ToString();
             vote_QuestionModel.is_show = Convert.ToInt32(Request.Form["is_show"].ToString());
             vote_QuestionModel.order = Convert.ToInt32(Request.Form[BasePage.order].ToString());
-            nvq.Add(vote_QuestionModel);
+            questionBll.Add(vote_QuestionModel);
             Response.Redirect("DiaoCha_Wenti.aspx");
 
         }

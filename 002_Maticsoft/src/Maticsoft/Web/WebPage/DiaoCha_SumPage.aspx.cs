@@ -11,7 +11,7 @@ namespace Maticsoft.Web.WebPage
 {
     public partial class DiaoCha_SumPage : Maticsoft.Web.SystemBBasePage
     {
-        private Maticsoft.BLL.vote_question vq = new Maticsoft.BLL.vote_question();
+        private Maticsoft.BLL.vote_question questionBll = new Maticsoft.BLL.vote_question();
 
         protected override void OnLoad(EventArgs e)
         {
@@ -38,7 +38,7 @@ namespace Maticsoft.Web.WebPage
             bufHeader.Append("</tr>");
 
             int i = 0;
-            foreach (Maticsoft.Model.vote_question item in vq.GetModelList(""))
+            foreach (Maticsoft.Model.vote_question item in questionBll.GetModelList(""))
             {
                 if (i % 2 != 0)
                 {
@@ -87,19 +87,19 @@ namespace Maticsoft.Web.WebPage
         }
 
 
-        private void setShow(int id,int id1)
+        private void setShow(int isShow,int questionId)
         {
-            Maticsoft.Model.vote_question vqs1 = new Maticsoft.Model.vote_question();
-            foreach (Maticsoft.Model.vote_question item in vq.GetModelList("id="+id1))
+            Maticsoft.Model.vote_question question = new Maticsoft.Model.vote_question();
+            foreach (Maticsoft.Model.vote_question item in questionBll.GetModelList("id="+questionId))
             {
-                vqs1.id = item.id;
-                vqs1.Title = item.Title;
-                vqs1.Type = item.Type;
-                vqs1.order = item.order;
-                vqs1.is_show = id;
+                question.id = item.id;
+                question.Title = item.Title;
+                question.Type = item.Type;
+                question.order = item.order;
+                question.is_show = isShow;
 
             }
-            vq.Update(vqs1);
+            questionBll.Update(question);
             SetSuccess("更新成功！");
         }
         

@@ -37,38 +37,37 @@ namespace Maticsoft.Web.WebPage
         private void getValue(int id)
         {
 
-            Maticsoft.Model.vote_question m = new Maticsoft.Model.vote_question();
-            Maticsoft.BLL.vote_question b = new Maticsoft.BLL.vote_question();
+            Maticsoft.BLL.vote_question questionBll = new Maticsoft.BLL.vote_question();
             StringBuilder strType = new StringBuilder();
-            StringBuilder strType1 = new StringBuilder();
+            StringBuilder strShow = new StringBuilder();
 
-            foreach (Maticsoft.Model.vote_question mm in b.GetModelList("id="+id.ToString()))
+            foreach (Maticsoft.Model.vote_question question in questionBll.GetModelList("id="+id.ToString()))
             {
-                title1.Value = mm.Title;
-                if (mm.Type == "radio")
+                title1.Value = question.Title;
+                if (question.Type == "radio")
                 {
                     strType.Append("  <input type='radio' name='type' value='radio' checked/>单选");
                     strType.Append(" <input type='radio' name='type' value='checkbox' />多选");
                 }
-                else if (mm.Type=="checkbox")
+                else if (question.Type=="checkbox")
                 {
                     strType.Append("  <input type='radio' name='type' value='radio' />单选");
                     strType.Append(" <input type='radio' name='type' value='checkbox' checked />多选");
                 }
 
 
-                if (mm.is_show==1)
+                if (question.is_show==1)
                 {
-                    strType1.Append("<input type='radio' name='is_show' value='1' checked/>显示 ");
-                    strType1.Append("<input type='radio' name='is_show' value='0' />隐藏");
+                    strShow.Append("<input type='radio' name='is_show' value='1' checked/>显示 ");
+                    strShow.Append("<input type='radio' name='is_show' value='0' />隐藏");
                 }
-                else if (mm.is_show==0)
+                else if (question.is_show==0)
                 {
-                    strType1.Append("<input type='radio' name='is_show' value='1' />显示 ");
-                    strType1.Append("<input type='radio' name='is_show' value='0' checked/>隐藏");
+                    strShow.Append("<input type='radio' name='is_show' value='1' />显示 ");
+                    strShow.Append("<input type='radio' name='is_show' value='0' checked/>隐藏");
                 }
-                order_name.Value = mm.order.ToString();
-                update.Value = mm.id.ToString();
+                order_name.Value = question.order.ToString();
+                update.Value = question.id.ToString();
 
             }
 
@@ -76,27 +75,27 @@ namespace Maticsoft.Web.WebPage
 
 
             Literal1.Text = strType.ToString();
-            Literal2.Text = strType1.ToString();
+            Literal2.Text = strShow.ToString();
         }
 
 
         private void setValue()
         {
-            Maticsoft.Model.vote_question m = new Maticsoft.Model.vote_question();
-            Maticsoft.BLL.vote_question b = new Maticsoft.BLL.vote_question();
+            Maticsoft.Model.vote_question question = new Maticsoft.Model.vote_question();
+            Maticsoft.BLL.vote_question questionBll = new Maticsoft.BLL.vote_question();
 
-            m.id =  int.Parse(update.Value);
-            m.is_show = int.Parse(Request.Form["is_show"].ToString());
+            question.id =  int.Parse(update.Value);
+            question.is_show = int.Parse(Request.Form["is_show"].ToString());
             try
             {
-                m.order = int.Parse(order_name.Value);
+                question.order = int.Parse(order_name.Value);
             }
             catch (Exception)
             {
             }
-            m.Title = title1.Value;
-            m.Type = Request.Form["type"].ToString();
-            b.Update(m);
+            question.Title = title1.Value;
+            question.Type = Request.Form["type"].ToString();
+            questionBll.Update(question);
             Response.Redirect("DiaoCha_Wenti.aspx");
         }
 

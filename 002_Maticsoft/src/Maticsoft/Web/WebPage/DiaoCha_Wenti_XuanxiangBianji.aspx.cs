@@ -25,8 +25,8 @@ namespace Maticsoft.Web.WebPage
         protected System.Web.UI.WebControls.Literal Literal4;
         protected UserControls_FooterControl FooterControl1;
 
-        Maticsoft.BLL.vote_question voqs = new Maticsoft.BLL.vote_question();
-        Maticsoft.BLL.vote_options vops = new Maticsoft.BLL.vote_options();
+        Maticsoft.BLL.vote_question questionBll = new Maticsoft.BLL.vote_question();
+        Maticsoft.BLL.vote_options optionBll = new Maticsoft.BLL.vote_options();
 
 
 
@@ -52,93 +52,93 @@ namespace Maticsoft.Web.WebPage
 
         private void getEdit()
         {
-            Maticsoft.Model.vote_question voq = new Maticsoft.Model.vote_question();
-            Maticsoft.Model.vote_options vop = new Maticsoft.Model.vote_options();
+            Maticsoft.Model.vote_question question = new Maticsoft.Model.vote_question();
+            Maticsoft.Model.vote_options option = new Maticsoft.Model.vote_options();
 
-            StringBuilder yesorno = new StringBuilder();
-            StringBuilder shuruorno = new StringBuilder();
-            StringBuilder showorhide = new StringBuilder();
-            StringBuilder bt = new StringBuilder();
-            StringBuilder hiddents = new StringBuilder();
+            StringBuilder breakRadios = new StringBuilder();
+            StringBuilder inputRadios = new StringBuilder();
+            StringBuilder showRadios = new StringBuilder();
+            StringBuilder heading = new StringBuilder();
+            StringBuilder hiddenFields = new StringBuilder();
 
             if (Request.QueryString["question_id"] != null)
             {
-                voq = voqs.GetModel(Convert.ToInt32(Request.QueryString["question_id"].ToString()));
+                question = questionBll.GetModel(Convert.ToInt32(Request.QueryString["question_id"].ToString()));
 
-                if (voq != null)
+                if (question != null)
                 {
-                    bt.Append("   <h2>'" + HttpUtility.HtmlEncode(voq.Title) + "</h2>");
+                    heading.Append("   <h2>'" + HttpUtility.HtmlEncode(question.Title) + "</h2>");
                 }
-                hiddents.Append("<input type='hidden' name='question_id' value='" + HttpUtility.HtmlAttributeEncode(Request.QueryString["question_id"]) + "' />");
+                hiddenFields.Append("<input type='hidden' name='question_id' value='" + HttpUtility.HtmlAttributeEncode(Request.QueryString["question_id"]) + "' />");
             }
 
             if (Request.QueryString["id"] != null)
             {
-                vop = vops.GetModel(Convert.ToInt32(Request.QueryString["id"].ToString()));
+                option = optionBll.GetModel(Convert.ToInt32(Request.QueryString["id"].ToString()));
 
-                if (vop != null)
+                if (option != null)
                 {
-                    name.Value = vop.name;
+                    name.Value = option.name;
 
 
-                    if (vop.is_br == 1)
+                    if (option.is_br == 1)
                     {
-                        yesorno.Append("<input type='radio' name='is_br' value='1' checked />换行");
-                        yesorno.Append("<input type='radio' name='is_br' value='0' />不换行");
+                        breakRadios.Append("<input type='radio' name='is_br' value='1' checked />换行");
+                        breakRadios.Append("<input type='radio' name='is_br' value='0' />不换行");
                     }
                     else
                     {
-                        yesorno.Append("<input type='radio' name='is_br' value='1' />换行");
-                        yesorno.Append("<input type='radio' name='is_br' value='0' checked />不换行");
+                        breakRadios.Append("<input type='radio' name='is_br' value='1' />换行");
+                        breakRadios.Append("<input type='radio' name='is_br' value='0' checked />不换行");
                     }
 
-                    if (vop.is_input == 1)
+                    if (option.is_input == 1)
                     {
-                        shuruorno.Append("<input type='radio' name='is_input' value='1' checked />有");
-                        shuruorno.Append(" <input type='radio' name='is_input' value='0' />无");
+                        inputRadios.Append("<input type='radio' name='is_input' value='1' checked />有");
+                        inputRadios.Append(" <input type='radio' name='is_input' value='0' />无");
                     }
                     else
                     {
-                        shuruorno.Append("<input type='radio' name='is_input' value='1' />有");
-                        shuruorno.Append(" <input type='radio' name='is_input' value='0' checked/>无");
+                        inputRadios.Append("<input type='radio' name='is_input' value='1' />有");
+                        inputRadios.Append(" <input type='radio' name='is_input' value='0' checked/>无");
                     }
 
-                    if (vop.is_show == 1)
+                    if (option.is_show == 1)
                     {
-                        showorhide.Append(" <input type='radio' name='is_show' value='1' checked/>显示");
-                        showorhide.Append(" <input type='radio' name='is_show' value='0' />隐藏");
+                        showRadios.Append(" <input type='radio' name='is_show' value='1' checked/>显示");
+                        showRadios.Append(" <input type='radio' name='is_show' value='0' />隐藏");
                     }
                     else 
                     {
-                        showorhide.Append(" <input type='radio' name='is_show' value='1' />显示");
-                        showorhide.Append(" <input type='radio' name='is_show' value='0' checked/>隐藏");
+                        showRadios.Append(" <input type='radio' name='is_show' value='1' />显示");
+                        showRadios.Append(" <input type='radio' name='is_show' value='0' checked/>隐藏");
                     }
 
-                    ordername.Value = vop.order.ToString();
-                    hiddents.Append("<input type='hidden' name='options_id' value='" + HttpUtility.HtmlAttributeEncode(Request.QueryString["id"]) + "' />");
+                    ordername.Value = option.order.ToString();
+                    hiddenFields.Append("<input type='hidden' name='options_id' value='" + HttpUtility.HtmlAttributeEncode(Request.QueryString["id"]) + "' />");
                 }
             }
 
 
-            bianji.Text = bt.ToString();
-            Literal1.Text = yesorno.ToString();
-            Literal2.Text = shuruorno.ToString();
-            Literal3.Text = showorhide.ToString();
-            Literal4.Text = hiddents.ToString();
+            bianji.Text = heading.ToString();
+            Literal1.Text = breakRadios.ToString();
+            Literal2.Text = inputRadios.ToString();
+            Literal3.Text = showRadios.ToString();
+            Literal4.Text = hiddenFields.ToString();
         }
         
         private void setEdit()
         {
-            Maticsoft.Model.vote_options vop = new Maticsoft.Model.vote_options();
-            vop.id = int.Parse(Request.Form["options_id"].ToString());
-            vop.question_id = int.Parse(Request.Form["question_id"].ToString());
-            vop.name = name.Value;
-            vop.is_br = int.Parse(Request.Form["is_br"].ToString());
-            vop.is_input =int.Parse(Request.Form["is_input"].ToString());
-            vop.is_show = int.Parse(Request.Form["is_show"].ToString());
-            vop.order = int.Parse(ordername.Value);
+            Maticsoft.Model.vote_options option = new Maticsoft.Model.vote_options();
+            option.id = int.Parse(Request.Form["options_id"].ToString());
+            option.question_id = int.Parse(Request.Form["question_id"].ToString());
+            option.name = name.Value;
+            option.is_br = int.Parse(Request.Form["is_br"].ToString());
+            option.is_input =int.Parse(Request.Form["is_input"].ToString());
+            option.is_show = int.Parse(Request.Form["is_show"].ToString());
+            option.order = int.Parse(ordername.Value);
 
-            vops.Update(vop);
+            optionBll.Update(option);
             Response.Redirect("DiaoCha_Wenti_Xuanxiang.aspx?id=" + Request.Form["question_id"].ToString());
         }
     }

@@ -19,15 +19,15 @@ namespace Maticsoft.Web.WebPage
             DiaoCha1.Select = "Wenti";
             if (Request.HttpMethod == "POST")
             {
-                Maticsoft.Model.vote_options vop = new Maticsoft.Model.vote_options();
-                vop.question_id = int.Parse(Request.QueryString["add"]);
-                vop.name = Request.Form["name"];
-                vop.is_br = int.Parse(Request.Form["is_br"]);
-                vop.is_input = int.Parse(Request.Form["is_input"]);
-                vop.is_show = int.Parse(Request.Form["is_show"]);
-                vop.order = int.Parse(Request.Form[BasePage.order]);
-                new Maticsoft.BLL.vote_options().Add(vop);
-                Response.Redirect("DiaoCha_Wenti_Xuanxiang.aspx?id=" + vop.question_id);
+                Maticsoft.Model.vote_options option = new Maticsoft.Model.vote_options();
+                option.question_id = int.Parse(Request.QueryString["add"]);
+                option.name = Request.Form["name"];
+                option.is_br = int.Parse(Request.Form["is_br"]);
+                option.is_input = int.Parse(Request.Form["is_input"]);
+                option.is_show = int.Parse(Request.Form["is_show"]);
+                option.order = int.Parse(Request.Form[BasePage.order]);
+                new Maticsoft.BLL.vote_options().Add(option);
+                Response.Redirect("DiaoCha_Wenti_Xuanxiang.aspx?id=" + option.question_id);
             }
         }
     }

@@ -8,8 +8,8 @@ namespace Maticsoft.Web.WebPage
 {
     public partial class DiaoCha_Bianji : SystemBBasePage
     {
-        Maticsoft.BLL.vote_question vqu = new Maticsoft.BLL.vote_question();
-        Maticsoft.Model.vote_question vq = new Maticsoft.Model.vote_question();
+        Maticsoft.BLL.vote_question questionBll = new Maticsoft.BLL.vote_question();
+        Maticsoft.Model.vote_question question = new Maticsoft.Model.vote_question();
        
         protected override void OnLoad(EventArgs e)
         {
@@ -27,14 +27,14 @@ namespace Maticsoft.Web.WebPage
                 if (Request.Form["id"] != null)
                 {
 
-                    vq.id = int.Parse(Request.Form["id"].ToString());
-                    vq.Title = Request.Form["title"].ToString();
-                    vq.Type = Request.Form["type"].ToString();
-                    vq.is_show = int.Parse(Request.Form["is_show"].ToString());
+                    question.id = int.Parse(Request.Form["id"].ToString());
+                    question.Title = Request.Form["title"].ToString();
+                    question.Type = Request.Form["type"].ToString();
+                    question.is_show = int.Parse(Request.Form["is_show"].ToString());
                   
-                    vq.order = int.Parse(Request.Form[Maticsoft.Web.BasePage.order].ToString());
+                    question.order = int.Parse(Request.Form[Maticsoft.Web.BasePage.order].ToString());
 
-                    vqu.Update(vq);
+                    questionBll.Update(question);
                     this.SetSuccess("更新成功！");
                 }
             }
@@ -49,7 +49,7 @@ namespace Maticsoft.Web.WebPage
             StringBuilder editIs_show = new StringBuilder();
             StringBuilder editOrder_id = new StringBuilder();
             StringBuilder editId = new StringBuilder();
-            foreach (Maticsoft.Model.vote_question model in vqu.GetModelList("id="+id))
+            foreach (Maticsoft.Model.vote_question model in questionBll.GetModelList("id="+id))
             {
 
                 editTitle.Append("<input type='text' size='30' name='title' class='f-input' value='"+Server.HtmlEncode(model.Title)+"'/>");
