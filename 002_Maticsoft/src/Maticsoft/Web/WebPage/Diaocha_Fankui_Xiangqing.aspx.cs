@@ -50,9 +50,7 @@ namespace Maticsoft.Web.WebPage
 		/// </summary>
 		private void getXiangqing()
 		{
-			BLL.vote_options option = new BLL.vote_options();
-			Model.vote_options op = new Maticsoft.Model.vote_options();
-			BLL.vote_feedback_question fee = new BLL.vote_feedback_question();
+			BLL.vote_feedback_question feedbackQuestionBll = new BLL.vote_feedback_question();
 
 			StringBuilder strTableHeader = new StringBuilder();
 			StringBuilder sb = new StringBuilder();
@@ -68,14 +66,14 @@ namespace Maticsoft.Web.WebPage
 			strTableHeader.Append("</tr>");
 			string sql = "question_id=" + Convert.ToInt32(Request.QueryString["xiangqing"].ToString());//sql条件
 			//分页处理主要语句
-			DBUtility.Pagers p = DBUtility.DbHelperSQL.SelectByPager("*", sql, "Id desc", this.AspNetPager1.CurrentPageIndex, this.AspNetPager1.PageSize, "vote_options", "", "");
-			if (p != null && p.MyData.Rows.Count > 0)
+			DBUtility.Pagers pager = DBUtility.DbHelperSQL.SelectByPager("*", sql, "Id desc", this.AspNetPager1.CurrentPageIndex, this.AspNetPager1.PageSize, "vote_options", "", "");
+			if (pager != null && pager.MyData.Rows.Count > 0)
 			{
-				AspNetPager1.RecordCount = p.TotalRecords;
-				for (int i = 0; i < p.MyData.Rows.Count; i++)
+				AspNetPager1.RecordCount = pager.TotalRecords;
+				for (int i = 0; i < pager.MyData.Rows.Count; i++)
 				{
 
-					DataRow row = p.MyData.Rows[i];
+					DataRow row = pager.MyData.Rows[i];
 					if (i % 2 != 0)
 					{
 						sb.Append("<tr>");
@@ -88,9 +86,9 @@ namespace Maticsoft.Web.WebPage
 					sb.Append("<td>" + HttpUtility.HtmlEncode(row["name"].ToString()) + "</td>");
 
 					//获取已反馈人次总数
-					if (fee.GetModelList("options_id=" + row["id"].ToString()).Count >= 0)
+					if (feedbackQuestionBll.GetModelList("options_id=" + row["id"].ToString()).Count >= 0)
 					{
-						sb.Append("<td>" + fee.GetModelList("options_id=" + row["id"].ToString()).Count + "(人次)</td>");
+						sb.Append("<td>" + feedbackQuestionBll.GetModelList("options_id=" + row["id"].ToString()).Count + "(人次)</td>");
 					}
 					else { sb.Append("<td>0(人次)</td>"); }
 					

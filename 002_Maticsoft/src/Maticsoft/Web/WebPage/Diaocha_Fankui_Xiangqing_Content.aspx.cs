@@ -26,12 +26,12 @@ namespace Maticsoft.Web.WebPage
         protected Wuqi.Webdiyer.AspNetPager AspNetPager1;
         protected UserControls_FooterControl FooterControl1;
 
-        Maticsoft.BLL.vote_question voqs = new Maticsoft.BLL.vote_question();
-        Maticsoft.BLL.vote_options vops = new Maticsoft.BLL.vote_options();
-        Maticsoft.BLL.vote_feedback_input vfbs = new Maticsoft.BLL.vote_feedback_input();
-        Maticsoft.Model.vote_question voq = new Maticsoft.Model.vote_question();
-        Maticsoft.Model.vote_options vop = new Maticsoft.Model.vote_options();
-        Maticsoft.BLL.vote_feedback_question vfq = new Maticsoft.BLL.vote_feedback_question();
+        Maticsoft.BLL.vote_question questionBll = new Maticsoft.BLL.vote_question();
+        Maticsoft.BLL.vote_options optionBll = new Maticsoft.BLL.vote_options();
+        Maticsoft.BLL.vote_feedback_input feedbackInputBll = new Maticsoft.BLL.vote_feedback_input();
+        Maticsoft.Model.vote_question question = new Maticsoft.Model.vote_question();
+        Maticsoft.Model.vote_options option = new Maticsoft.Model.vote_options();
+        Maticsoft.BLL.vote_feedback_question feedbackQuestionBll = new Maticsoft.BLL.vote_feedback_question();
         Maticsoft.Model.UserInfo usermodel = new Maticsoft.Model.UserInfo();
         Maticsoft.BLL.UserInfo userbll = new Maticsoft.BLL.UserInfo();
         protected override void OnLoad(EventArgs e)
@@ -46,21 +46,21 @@ namespace Maticsoft.Web.WebPage
 
         private void getValue()
         {
-            StringBuilder top = new StringBuilder();
-            StringBuilder bottom = new StringBuilder();
+            StringBuilder questionHeading = new StringBuilder();
+            StringBuilder optionHeading = new StringBuilder();
             // A missing or non-numeric query value throws on int.Parse.
-            voq = voqs.GetModel(int.Parse(Request.QueryString["xiangqing"].ToString()));
-            vop = vops.GetModel(int.Parse(Request.QueryString["content"].ToString()));
-            if (voq != null)
+            question = questionBll.GetModel(int.Parse(Request.QueryString["xiangqing"].ToString()));
+            option = optionBll.GetModel(int.Parse(Request.QueryString["content"].ToString()));
+            if (question != null)
             {
-                top.Append("<h2>”" + HttpUtility.HtmlEncode(voq.Title) + "“</h2>");
+                questionHeading.Append("<h2>”" + HttpUtility.HtmlEncode(question.Title) + "“</h2>");
             }
-            if (vop != null)
+            if (option != null)
             {
-                bottom.Append("<h3>" + HttpUtility.HtmlEncode(vop.name) + "</h3>");
+                optionHeading.Append("<h3>" + HttpUtility.HtmlEncode(option.name) + "</h3>");
             }
-            Literal1.Text = top.ToString();
-            Literal2.Text = bottom.ToString();
+            Literal1.Text = questionHeading.ToString();
+            Literal2.Text = optionHeading.ToString();
         }
 
         private void getTitle()
@@ -80,39 +80,39 @@ namespace Maticsoft.Web.WebPage
             getTitle();
             // These are loaded again after getValue already loaded them. A null question or option
             // throws on .id here, even though getValue tolerated it.
-            voq = voqs.GetModel(int.Parse(Request.QueryString["xiangqing"].ToString()));
-            vop = vops.GetModel(int.Parse(Request.QueryString["content"].ToString()));
+            question = questionBll.GetModel(int.Parse(Request.QueryString["xiangqing"].ToString()));
+            option = optionBll.GetModel(int.Parse(Request.QueryString["content"].ToString()));
 
             // This picks the feedback entries whose answers chose this option for this question.
-            string strWhere = "feedback_id in (select feedback_id from vote_feedback_question where options_id=" + vop.id + " and question_id=" + voq.id + ")";
-            Maticsoft.DBUtility.Pagers pages = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("*", strWhere, "Id desc", AspNetPager1.CurrentPageIndex, AspNetPager1.PageSize, "vote_feedback_input", "", "");
+            string strWhere = "feedback_id in (select feedback_id from vote_feedback_question where options_id=" + option.id + " and question_id=" + question.id + ")";
+            Maticsoft.DBUtility.Pagers pager = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("*", strWhere, "Id desc", AspNetPager1.CurrentPageIndex, AspNetPager1.PageSize, "vote_feedback_input", "", "");
             // With no rows, RecordCount is left unchanged and Literal5 keeps whatever it held
             // before.
-            if (pages != null && pages.MyData.Rows.Count > 0)
+            if (pager != null && pager.MyData.Rows.Count > 0)
             {
-                AspNetPager1.RecordCount = pages.TotalRecords;
-                StringBuilder bottom = new StringBuilder();
-                for (int i = 0; i < pages.MyData.Rows.Count; i++)
+                AspNetPager1.RecordCount = pager.TotalRecords;
+                StringBuilder rows = new StringBuilder();
+                for (int i = 0; i < pager.MyData.Rows.Count; i++)
                 {
-                    DataRow dr = pages.MyData.Rows[i];
+                    DataRow dr = pager.MyData.Rows[i];
                     if (i % 2 != 0)
                     {
-                        bottom.Append("<tr>");
+                        rows.Append("<tr>");
                     }
                     else
                     {
-                        bottom.Append("<tr class='alt'>");
+                        rows.Append("<tr class='alt'>");
                     }
-                    bottom.Append("<td>" + dr["Id"] + "</td>");
+                    rows.Append("<td>" + dr["Id"] + "</td>");
                     usermodel = userbll.GetModel(Convert.ToInt32(dr["feedback_id"].ToString()));
                     if (usermodel != null)
-                        bottom.Append("<td>" + HttpUtility.HtmlEncode(usermodel.Username) + "</td>");
+                        rows.Append("<td>" + HttpUtility.HtmlEncode(usermodel.Username) + "</td>");
                     else
-                        bottom.Append("<td>&nbsp;</td>");
-                    bottom.Append("<td>" + HttpUtility.HtmlEncode(Convert.ToString(dr["value"])) + "</td>");
-                    bottom.Append("</tr>");
+                        rows.Append("<td>&nbsp;</td>");
+                    rows.Append("<td>" + HttpUtility.HtmlEncode(Convert.ToString(dr["value"])) + "</td>");
+                    rows.Append("</tr>");
                 }
-                Literal5.Text = bottom.ToString();
+                Literal5.Text = rows.ToString();
             }
         }
         protected void AspNetPager1_PageChanged(object sender, EventArgs e)
