@@ -111,7 +111,7 @@ namespace Maticsoft.Web.WebPage
                     }
                 }
             }
-            getType();
+            getHeader();
             getWeifu();
         }
         private string time;
@@ -155,14 +155,14 @@ namespace Maticsoft.Web.WebPage
             ordermodel.Admin_id = AsUser.Id;
             ordermodel.Pay_time = DateTime.Now;
             orderbll.Update(ordermodel);
-            getType();
+            getHeader();
             getWeifu();
 
         }
         /// <summary>
         /// 表格展示
         /// </summary>
-        private void getType()
+        private void getHeader()
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("<tr >");
@@ -201,121 +201,119 @@ namespace Maticsoft.Web.WebPage
             {
                 sqlwhere += " and Team_id=" + teamId + "";
             }
-            string sqlwhere2 = sqlwhere + " and (pay_time between '" + SqlText(time) + " 00:00:00' and '" + SqlText(time) + " 23:59:59')";
-            StringBuilder ssb = new StringBuilder();
+            string daywhere = sqlwhere + " and (pay_time between '" + SqlText(time) + " 00:00:00' and '" + SqlText(time) + " 23:59:59')";
+            StringBuilder rows = new StringBuilder();
             Maticsoft.Model.Team teammodel = new Maticsoft.Model.Team();
             Maticsoft.BLL.Team teambll = new Maticsoft.BLL.Team();
             Maticsoft.Model.UserInfo usermodel = new Maticsoft.Model.UserInfo();
             Maticsoft.BLL.UserInfo userbll = new Maticsoft.BLL.UserInfo();
-            Maticsoft.BLL.Order orderbll = new Maticsoft.BLL.Order();
-            Maticsoft.Model.Order ordermodel = new Maticsoft.Model.Order();
             if (pagenum == 0)
             {
                 pagenum = AspNetPager1.CurrentPageIndex;
             }
-            string panduansql = "(select [order].*,[user].email,Username from [order] inner join [user] on([order].User_id=[user].id)) ttt1";
+            string ordertable = "(select [order].*,[user].email,Username from [order] inner join [user] on([order].User_id=[user].id)) ttt1";
             int recordCount = 0;
-            DataSet ds = DbHelperSQL.Page(AspNetPager1.PageSize, pagenum, panduansql, sqlwhere2, " pay_time desc, Id desc", "*", ref recordCount);
+            DataSet ds = DbHelperSQL.Page(AspNetPager1.PageSize, pagenum, ordertable, daywhere, " pay_time desc, Id desc", "*", ref recordCount);
             if (ds.Tables.Count > 0)
             {
                 if (ds.Tables[0].Rows.Count > 0)
                 {
-                    int PreParentID = 0;
+                    int previousOrderId = 0;
                     int i = 0;
                     for (int k = 0; k < ds.Tables[0].Rows.Count; k++)
                     {
                         DataRow dr = ds.Tables[0].Rows[k];
-                        if (Convert.ToInt32(dr["Id"].ToString()) != PreParentID)
+                        if (Convert.ToInt32(dr["Id"].ToString()) != previousOrderId)
                         {
                             if (i % 2 == 0)
                             {
-                                ssb.Append("<tr>");
+                                rows.Append("<tr>");
                             }
                             else
                             {
-                                ssb.Append("<tr class='alt'>");
+                                rows.Append("<tr class='alt'>");
                             }
-                            ssb.Append("<td>" + dr["Id"].ToString() + "</td>");
-                            PreParentID = Convert.ToInt32(dr["Id"].ToString());
+                            rows.Append("<td>" + dr["Id"].ToString() + "</td>");
+                            previousOrderId = Convert.ToInt32(dr["Id"].ToString());
                             teammodel = teambll.GetModel(int.Parse(dr["Team_id"].ToString()));
                             if (teammodel == null) //多种分类
                             {
                                 detaillist = detailbll.Searchorderdetail(Convert.ToInt32(dr["Id"].ToString()));
-                                ssb.Append("<td>&nbsp;");
-                                int s = 0;
-                                foreach (Maticsoft.Model.orderdetail mm in detaillist)
+                                rows.Append("<td>&nbsp;");
+                                int detailNo = 0;
+                                foreach (Maticsoft.Model.orderdetail detail in detaillist)
                                 {
-                                    s++;
-                                    ssb.Append("(<a class='deal-title' href='../team.aspx?id=" + mm.Teamid + "' target='_blank'>" + s + ":");
-                                    ssb.Append(teambll.GetModel(Convert.ToInt32(mm.Teamid)) == null ? "" : HttpUtility.HtmlEncode(teambll.GetModel(Convert.ToInt32(mm.Teamid)).Title));
-                                    ssb.Append("</a>)<br>");
+                                    detailNo++;
+                                    rows.Append("(<a class='deal-title' href='../team.aspx?id=" + detail.Teamid + "' target='_blank'>" + detailNo + ":");
+                                    rows.Append(teambll.GetModel(detail.Teamid) == null ? "" : HttpUtility.HtmlEncode(teambll.GetModel(detail.Teamid).Title));
+                                    rows.Append("</a>)<br>");
                                 }
-                                ssb.Append("</td>");
+                                rows.Append("</td>");
                             }
                             else  //单种分类
                             {
-                                ssb.Append("<td>" + dr["Team_id"] + "&nbsp;(<a class='deal-title' href='/team.aspx?id=" + dr["Team_id"].ToString() + "' target='_blank'>" + HttpUtility.HtmlEncode(teammodel.Title) + "</a>)</td>");
+                                rows.Append("<td>" + dr["Team_id"] + "&nbsp;(<a class='deal-title' href='/team.aspx?id=" + dr["Team_id"].ToString() + "' target='_blank'>" + HttpUtility.HtmlEncode(teammodel.Title) + "</a>)</td>");
                             }
 
                             usermodel = userbll.GetModel(int.Parse(dr["User_id"].ToString()));
                             if (usermodel != null)
                             {
-                                ssb.Append("<td><a href='/ajax/manage.aspx?action=userview&id=" + dr["User_id"] + "' class='ajaxlink'>" + HttpUtility.HtmlEncode(usermodel.Email) + "<br/>" + HttpUtility.HtmlEncode(usermodel.Username) + "</a>&nbsp;&raquo;&nbsp;<a href='/ajax/misc.aspx?action=sms&v=" + HttpUtility.HtmlAttributeEncode(HttpUtility.UrlEncode(usermodel.Mobile)) + "' class='ajaxlink'>短信</a></td>");
+                                rows.Append("<td><a href='/ajax/manage.aspx?action=userview&id=" + dr["User_id"] + "' class='ajaxlink'>" + HttpUtility.HtmlEncode(usermodel.Email) + "<br/>" + HttpUtility.HtmlEncode(usermodel.Username) + "</a>&nbsp;&raquo;&nbsp;<a href='/ajax/misc.aspx?action=sms&v=" + HttpUtility.HtmlAttributeEncode(HttpUtility.UrlEncode(usermodel.Mobile)) + "' class='ajaxlink'>短信</a></td>");
                             }
                             else
                             {
-                                ssb.Append("<td>&nbsp;</td>");
+                                rows.Append("<td>&nbsp;</td>");
                             }
-                            ssb.Append("<td>" + dr["Quantity"] + "</td>");
+                            rows.Append("<td>" + dr["Quantity"] + "</td>");
                             string Currency = "¥";
                             if (ASSystem != null)
                             {
                                 Currency = ASSystem.Currency;
                             }
-                            ssb.Append("<td><span class='money'>" + Currency + "</span>" + dr["Origin"] + "</td>");
+                            rows.Append("<td><span class='money'>" + Currency + "</span>" + dr["Origin"] + "</td>");
                             if (dr["Service"].ToString().ToLower() == "yeepay")
                             {
-                                ssb.Append("<td><span class='money'>&nbsp;</span>易宝</td>");
+                                rows.Append("<td><span class='money'>&nbsp;</span>易宝</td>");
                             }
                             else if (dr["Service"].ToString().ToLower() == "alipay")
                             {
-                                ssb.Append("<td><span class='money'>&nbsp;</span>支付宝</td>");
+                                rows.Append("<td><span class='money'>&nbsp;</span>支付宝</td>");
                             }
                             else if (dr["Service"].ToString().ToLower() == "tenpay")
                             {
-                                ssb.Append("<td><span class='money'>&nbsp;</span>财富通</td>");
+                                rows.Append("<td><span class='money'>&nbsp;</span>财富通</td>");
                             }
                             else if (dr["Service"].ToString().ToLower() == "chinamobilepay")
                             {
-                                ssb.Append("<td><span class='money'>&nbsp;</span>移动支付</td>");
+                                rows.Append("<td><span class='money'>&nbsp;</span>移动支付</td>");
                             }
                             else if (dr["Service"].ToString().ToLower() == "chinabank")
                             {
-                                ssb.Append("<td><span class='money'>&nbsp;</span>网银在线</td>");
+                                rows.Append("<td><span class='money'>&nbsp;</span>网银在线</td>");
                             }
                             else if (dr["Service"].ToString().ToLower() == "credit")
                             {
-                                ssb.Append("<td><span class='money'>&nbsp;</span>余额付款</td>");
+                                rows.Append("<td><span class='money'>&nbsp;</span>余额付款</td>");
                             }
                             else if (dr["Service"].ToString().ToLower() == "cash")
                             {
-                                ssb.Append("<td><span class='money'>&nbsp;</span>线下支付</td>");
+                                rows.Append("<td><span class='money'>&nbsp;</span>线下支付</td>");
                             }
                             else
                             {
-                                ssb.Append("<td><span class='money'>&nbsp;</span>未支付</td>");
+                                rows.Append("<td><span class='money'>&nbsp;</span>未支付</td>");
                             }
-                            ssb.Append("<td><span class='money'>" + Currency + "</span>" + dr["Credit"] + "</td>");
-                            ssb.Append("<td><span class='money'>" + Currency + "</span>" + dr["Money"] + "</td>");
-                            ssb.Append("<td class='op' nowrap><a class='ajaxlink' href='/ajax/manage.aspx?action=orderview&orderview=" + dr["id"] + "&pagenum=1'>详情</a></td>");
-                            ssb.Append("</tr>");
+                            rows.Append("<td><span class='money'>" + Currency + "</span>" + dr["Credit"] + "</td>");
+                            rows.Append("<td><span class='money'>" + Currency + "</span>" + dr["Money"] + "</td>");
+                            rows.Append("<td class='op' nowrap><a class='ajaxlink' href='/ajax/manage.aspx?action=orderview&orderview=" + dr["id"] + "&pagenum=1'>详情</a></td>");
+                            rows.Append("</tr>");
                             i++;
                         }
                     }
                 }
             }
             AspNetPager1.RecordCount = recordCount;
-            Literal2.Text = ssb.ToString();
+            Literal2.Text = rows.ToString();
         }
         /// <summary>
         /// 删除未支付的订单
@@ -323,8 +321,8 @@ namespace Maticsoft.Web.WebPage
         /// <param name="id"></param>
         private void deleteOrder(int id)
         {
-            Maticsoft.BLL.Order ss = new Maticsoft.BLL.Order();
-            ss.Delete(id);
+            Maticsoft.BLL.Order bll = new Maticsoft.BLL.Order();
+            bll.Delete(id);
         }
         /// <summary>
         /// 获取时间
@@ -332,13 +330,13 @@ namespace Maticsoft.Web.WebPage
         /// <returns></returns>
         public string getTime()
         {
-            StringBuilder ssb = new StringBuilder();
-            ssb.Append("<option value=''></option>");
+            StringBuilder options = new StringBuilder();
+            options.Append("<option value=''></option>");
             for (int i = 0; i < 24; i++)
             {
-                ssb.Append("<option value='" + i + "'>" + i + "</option>");
+                options.Append("<option value='" + i + "'>" + i + "</option>");
             }
-            return ssb.ToString();
+            return options.ToString();
         }
 
         protected void AspNetPager1_PageChanged(object sender, EventArgs e)
