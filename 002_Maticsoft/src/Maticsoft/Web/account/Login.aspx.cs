@@ -57,7 +57,7 @@ namespace Maticsoft.Web.account
 
             string strPasswordConfirm = Request.Form["passwordconfirm"].ToString().Trim();
             string strMobile = Request.Form["mobile"].ToString().Trim();
-            int strCityID = Utils.Helper.GetInt(Request.Form["city"],0);
+            int cityId = Utils.Helper.GetInt(Request.Form["city"],0);
 
             string nextpage = Utils.Helper.GetString(Request.Form["username"], "login");
             if (nextpage == "login")
@@ -90,7 +90,7 @@ namespace Maticsoft.Web.account
             user.Password = FormsAuthentication.HashPasswordForStoringInConfigFile(strPassword + PassWordKey, "md5");
             user.Mobile = Server.HtmlEncode(strMobile);
             user.Email = Server.HtmlEncode(strEmail);
-            user.City_id = strCityID;
+            user.City_id = cityId;
             user.Gender = "M";
             user.Create_time = DateTime.Now;
             user.IP = Page.Request.UserHostAddress;
@@ -149,15 +149,15 @@ namespace Maticsoft.Web.account
             int ifSubscribe = Utils.Helper.GetInt(Request["subscribe"], 0);
             if (ifSubscribe == 1)
             {
-                BLL.Mailer b = new BLL.Mailer();
-                List<Model.Mailer> list = b.GetModelList("email='" + strEmail.Replace("'", "''") + "' and city_id=" + strCityID);
+                BLL.Mailer mailerBll = new BLL.Mailer();
+                List<Model.Mailer> list = mailerBll.GetModelList("email='" + strEmail.Replace("'", "''") + "' and city_id=" + cityId);
                 if (list.Count == 0)
                 {
-                    Model.Mailer m = new Model.Mailer();
-                    m.City_id = strCityID;
-                    m.Email = Server.HtmlEncode(strEmail);
-                    m.Secret = Utils.Helper.GetRandomString(32);
-                    b.Add(m);
+                    Model.Mailer mailer = new Model.Mailer();
+                    mailer.City_id = cityId;
+                    mailer.Email = Server.HtmlEncode(strEmail);
+                    mailer.Secret = Utils.Helper.GetRandomString(32);
+                    mailerBll.Add(mailer);
                 }
             }
             if (iConfirm > 0)
@@ -208,12 +208,12 @@ namespace Maticsoft.Web.account
             string strSiteName = "";
             string strWwwPrefix = "";
             strWwwPrefix = Request.Url.GetLeftPart(UriPartial.Authority);
-            NameValueCollection ht = new NameValueCollection();
-            ht.Add("username", strUserName);
-            ht.Add("sitename", strSiteName);
-            ht.Add("wwwprefix", strWwwPrefix);
-            ht.Add("recode", Recode);
-            string sHTML = Utils.WebSiteHelper.LoadTemplate("~/template/mail_verify.html", ht);
+            NameValueCollection templateValues = new NameValueCollection();
+            templateValues.Add("username", strUserName);
+            templateValues.Add("sitename", strSiteName);
+            templateValues.Add("wwwprefix", strWwwPrefix);
+            templateValues.Add("recode", Recode);
+            string sHTML = Utils.WebSiteHelper.LoadTemplate("~/template/mail_verify.html", templateValues);
 
             //邮件内容
             string strSubject = "感谢注册" + ASSystem.sitename + "，请验证Email以获取更多服务";

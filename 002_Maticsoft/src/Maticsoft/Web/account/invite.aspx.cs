@@ -156,13 +156,13 @@ namespace Maticsoft.Web.account
                 }
             }
             strWwwPrefix = Request.Url.GetLeftPart(UriPartial.Authority);
-            NameValueCollection ht = new NameValueCollection();
-            ht.Add("name", strRealName);
-            ht.Add("sitename", strSiteName);
-            ht.Add("wwwprefix", strWwwPrefix);
-            ht.Add("content", Request.Form["invitation_content"].ToString());
-            ht.Add("user_id", strUserID);
-            string sHTML = Utils.WebSiteHelper.LoadTemplate("~/template/mail_invite.HTML", ht);
+            NameValueCollection templateValues = new NameValueCollection();
+            templateValues.Add("name", strRealName);
+            templateValues.Add("sitename", strSiteName);
+            templateValues.Add("wwwprefix", strWwwPrefix);
+            templateValues.Add("content", Request.Form["invitation_content"].ToString());
+            templateValues.Add("user_id", strUserID);
+            string sHTML = Utils.WebSiteHelper.LoadTemplate("~/template/mail_invite.HTML", templateValues);
 
             //邮件内容
             string strSubject = "您的好友[" + strUserName + "]邀请您注册" + ASSystemArr["abbreviation"];

@@ -63,12 +63,12 @@ namespace Maticsoft.Web.account
                         strRecode = Utils.Helper.GetRandomString(32);
                         bll.UpdateSecret(int.Parse(strUserID), strRecode);
                         //发送设置密码的邮件
-                        NameValueCollection ht = new NameValueCollection();
-                        ht.Add("username", strUsername);
-                        ht.Add("sitename", strSiteName);
-                        ht.Add("wwwprefix", strWwwPrefix);
-                        ht.Add("recode", strRecode);
-                        string sHTML = Utils.WebSiteHelper.LoadTemplate("~/template/mail_repass.html", ht);
+                        NameValueCollection templateValues = new NameValueCollection();
+                        templateValues.Add("username", strUsername);
+                        templateValues.Add("sitename", strSiteName);
+                        templateValues.Add("wwwprefix", strWwwPrefix);
+                        templateValues.Add("recode", strRecode);
+                        string sHTML = Utils.WebSiteHelper.LoadTemplate("~/template/mail_repass.html", templateValues);
 
                         //邮件内容
                         string strSubject = ASSystem.sitename + "重设密码";

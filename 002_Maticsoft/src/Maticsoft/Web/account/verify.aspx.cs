@@ -46,14 +46,14 @@ namespace Maticsoft.Web.account
             }
         }
         //发送邮件
-        private void initSendEmail(Maticsoft.BLL.UserInfo user)
+        private void initSendEmail(Maticsoft.BLL.UserInfo userBll)
         {
             string sitename = "";
             string wwwprefix = "";
             string mailfrom = "";
             string mailhost = "";
             string email = Request["email"].ToString();
-            DataSet ds_email = user.GetList("Email='" + email.Replace("'", "''") + "'");
+            DataSet ds_email = userBll.GetList("Email='" + email.Replace("'", "''") + "'");
             if (ds_email != null)
             {
                 if (ds_email.Tables.Count > 0)
@@ -71,19 +71,19 @@ namespace Maticsoft.Web.account
                             mailhost = ASSystem.mailhost;
                         }
                         wwwprefix = Request.Url.GetLeftPart(UriPartial.Authority);
-                        NameValueCollection nvc = new NameValueCollection();
+                        NameValueCollection templateValues = new NameValueCollection();
 
 
-                        nvc.Add("username", username);
-                        nvc.Add("sitename", sitename);
-                        nvc.Add("wwwprefix", wwwprefix);
-                        nvc.Add("recode", recode);
+                        templateValues.Add("username", username);
+                        templateValues.Add("sitename", sitename);
+                        templateValues.Add("wwwprefix", wwwprefix);
+                        templateValues.Add("recode", recode);
 
 
 
 
 
-                        string body = WebSiteHelper.LoadTemplate("~/template/mail_verify.html", nvc);
+                        string body = WebSiteHelper.LoadTemplate("~/template/mail_verify.html", templateValues);
                         string Subject = "感谢注册" + ASSystem.sitename + "，请验证Email以获取更多服务";
                         string Body = body;
                         List<string> tos = new List<string>();
@@ -107,10 +107,10 @@ namespace Maticsoft.Web.account
         }
 
         //开通账户
-        private void initRecod(Maticsoft.BLL.UserInfo user)
+        private void initRecod(Maticsoft.BLL.UserInfo userBll)
         {
             string recode = Request["code"].ToString();
-            DataSet ds_recode = user.GetList("Recode='" + recode.Replace("'", "''") + "'");
+            DataSet ds_recode = userBll.GetList("Recode='" + recode.Replace("'", "''") + "'");
             if (ds_recode != null)
             {
                 if (ds_recode.Tables.Count > 0)
@@ -121,15 +121,15 @@ namespace Maticsoft.Web.account
                         string password = ds_recode.Tables[0].Rows[0]["Password"].ToString();
                         string id = ds_recode.Tables[0].Rows[0]["id"].ToString();
                         string manager = ds_recode.Tables[0].Rows[0]["Manager"].ToString();
-                        user.UpdateEnable(int.Parse(id), "Y");
+                        userBll.UpdateEnable(int.Parse(id), "Y");
                         //激活码只能用一次
-                        Maticsoft.Model.UserInfo model = user.GetModel(int.Parse(id));
+                        Maticsoft.Model.UserInfo model = userBll.GetModel(int.Parse(id));
                         model.Recode = "";
-                        user.Update(model);
+                        userBll.Update(model);
                         FormsAuthentication.SetAuthCookie(username, true);
                         Session["UserName"] = username;
                         string userIP = Request.UserHostAddress;
-                        user.UpdateLoginInfo(int.Parse(id), userIP, System.DateTime.Now.ToString());
+                        userBll.UpdateLoginInfo(int.Parse(id), userIP, System.DateTime.Now.ToString());
                         if (manager.ToUpper() == "Y")
                         {
                             Session[admin] = id;
