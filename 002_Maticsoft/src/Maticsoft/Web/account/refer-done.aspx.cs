@@ -70,7 +70,6 @@ namespace Maticsoft.Web.account
             strbList.Append("<th width=\"150\">购买时间</th>");
             strbList.Append("<th width=\"40\">返利</th>");
             strbList.Append("</tr>");
-            BLL.Invite bll = new BLL.Invite();
             BLL.UserInfo bllUser = new BLL.UserInfo();
             BLL.Team bllTeam = new BLL.Team();
             int itotalrecords = 0;
@@ -86,21 +85,21 @@ namespace Maticsoft.Web.account
                         for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                         {
                             //取出每用户信息
-                            DataRow TeamRow = ds.Tables[0].Rows[i];
+                            DataRow inviteRow = ds.Tables[0].Rows[i];
 
                             //如果是单数行
                             if (i % 2 != 0)
                             {
-                                strbList.Append("<tr  id='team-list-id-" + TeamRow["id"] + "'>");
+                                strbList.Append("<tr  id='team-list-id-" + inviteRow["id"] + "'>");
                             }
                             //如果是双数行
                             else
                             {
-                                strbList.Append("<tr class=\"alt\"  id='team-list-id-" + TeamRow["id"] + "'>");
+                                strbList.Append("<tr class=\"alt\"  id='team-list-id-" + inviteRow["id"] + "'>");
                             }
 
                             #region 用户
-                            Model.UserInfo modelUserInfo = bllUser.GetModel(int.Parse(TeamRow["Other_user_id"].ToString()));
+                            Model.UserInfo modelUserInfo = bllUser.GetModel(int.Parse(inviteRow["Other_user_id"].ToString()));
                             if (modelUserInfo != null)
                             {
                                 strbList.Append("<td class=\"style1\">" + Server.HtmlEncode(modelUserInfo.Username) + "</td>");
@@ -112,7 +111,7 @@ namespace Maticsoft.Web.account
                             #endregion
 
                             #region 项目
-                            Model.Team modelTeam = bllTeam.GetModel(int.Parse(TeamRow["Team_id"].ToString()));
+                            Model.Team modelTeam = bllTeam.GetModel(int.Parse(inviteRow["Team_id"].ToString()));
                             if (modelTeam != null)
                             {
                                 strbList.Append("<td>" + Server.HtmlEncode(modelTeam.Title) + "</td>");
@@ -123,8 +122,8 @@ namespace Maticsoft.Web.account
                             }
                             #endregion
 
-                            strbList.Append("<td>" + TeamRow["Buy_time"].ToString() + "</td>");
-                            strbList.Append("<td>" + TeamRow["Credit"].ToString()+ "</td>");
+                            strbList.Append("<td>" + inviteRow["Buy_time"].ToString() + "</td>");
+                            strbList.Append("<td>" + inviteRow["Credit"].ToString()+ "</td>");
                             strbList.Append("</tr>");
                         }
                     }

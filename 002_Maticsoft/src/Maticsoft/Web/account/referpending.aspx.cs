@@ -73,16 +73,13 @@ namespace Maticsoft.Web.account
             strList.Append("<th width=\"200\">过期时间</th>");
             strList.Append("</tr>");
 
-            Maticsoft.BLL.Invite invitebll = new Maticsoft.BLL.Invite();
-            Maticsoft.Model.Invite invitemodel = new Maticsoft.Model.Invite();
-
             Maticsoft.BLL.UserInfo ubll = new Maticsoft.BLL.UserInfo();
 
             int totalCount;
             string sqlWhere = " Pay='N' and User_id=" + strUserID;
             // Fetches 10 unpaid invitations per page, newest first, for the page index the pager
             // currently shows.
-            DataSet ds = DbHelperSQL.Page(Convert.ToInt32(10), pager.CurrentPageIndex, "Invite", sqlWhere, " Create_time desc", "*", out totalCount);
+            DataSet ds = DbHelperSQL.Page(10, pager.CurrentPageIndex, "Invite", sqlWhere, " Create_time desc", "*", out totalCount);
             if (ds != null)
             {
                 if (ds.Tables.Count > 0)
@@ -100,9 +97,9 @@ namespace Maticsoft.Web.account
                                 strList.Append("<tr class=\"alt\"  id='team-list-id-" + dr["id"] + "'>");
 
                             //绑定用户名
-                            Maticsoft.Model.UserInfo userCountModel = ubll.GetModel(int.Parse(dr["Other_user_id"].ToString()));
-                            if (userCountModel != null)
-                            { strList.Append("<td class=\"style1\">" + HttpUtility.HtmlEncode(userCountModel.Username) + "</td>"); }
+                            Maticsoft.Model.UserInfo invitedUser = ubll.GetModel(int.Parse(dr["Other_user_id"].ToString()));
+                            if (invitedUser != null)
+                            { strList.Append("<td class=\"style1\">" + HttpUtility.HtmlEncode(invitedUser.Username) + "</td>"); }
                             else
                             { strList.Append("<td class=\"style1\"></td>"); }
                             strList.Append("<td>" + dr["Create_time"].ToString() + "</td>");
