@@ -181,8 +181,7 @@ namespace Maticsoft.Web.account
             {
                 Response.Redirect("Login.aspx");
             }
-            Maticsoft.Model.UserInfo umodel = new Model.UserInfo();
-            umodel = userbll.GetModel(AsUser.Id);
+            Maticsoft.Model.UserInfo umodel = userbll.GetModel(AsUser.Id);
             umodel.Username = username.Value;//网站登陆用户名
             if (upload_image.PostedFile.ContentLength > 512000)
             {
@@ -210,9 +209,9 @@ namespace Maticsoft.Web.account
                         System.IO.Directory.CreateDirectory(folder);
                     }
                     string[] limitType = {".gif",".png",".bmp",".jpg",".jpeg"};
-                    foreach (string s in limitType)
+                    foreach (string extension in limitType)
                     {
-                        if (shortName == s)
+                        if (shortName == extension)
                             fileok = true;
                     }
 
