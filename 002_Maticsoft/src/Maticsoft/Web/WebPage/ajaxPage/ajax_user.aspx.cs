@@ -32,12 +32,12 @@ namespace Maticsoft.Web.WebPage.ajaxPage
             }
             if (base.Request.HttpMethod == "POST")
             {
-                string str = base.Request["inputmoeny"].ToString();
-                if (!this.IsNumeric(str))
+                string strMoney = base.Request["inputmoeny"].ToString();
+                if (!this.IsNumeric(strMoney))
                 {
                     try
                     {
-                        Convert.ToDecimal(str);
+                        Convert.ToDecimal(strMoney);
                     }
                     catch
                     {
@@ -47,18 +47,17 @@ namespace Maticsoft.Web.WebPage.ajaxPage
                         return;
                     }
                 }
-                decimal num = Helper.GetDecimal(base.Request["inputmoeny"], 0M);
-                this.inputMoney(int.Parse(this.user_Id.Value), Convert.ToDecimal(num));
+                decimal amount = Helper.GetDecimal(base.Request["inputmoeny"], 0M);
+                this.inputMoney(int.Parse(this.user_Id.Value), amount);
             }
         }
 
         private void inputMoney(int uid, decimal money)
         {
-            Maticsoft.Model.UserInfo model = new Maticsoft.Model.UserInfo();
-            model = this.userInfos.GetModel(uid);
+            Maticsoft.Model.UserInfo model = this.userInfos.GetModel(uid);
             model.Money += money;
             this.userInfos.Update(model);
-            Maticsoft.BLL.Flow info = new Maticsoft.BLL.Flow();
+            Maticsoft.BLL.Flow flowBll = new Maticsoft.BLL.Flow();
             Maticsoft.Model.Flow flow = new Maticsoft.Model.Flow();
             flow.Action = "store";
             flow.Admin_id = this.ASUser.Id;
@@ -67,7 +66,7 @@ namespace Maticsoft.Web.WebPage.ajaxPage
             flow.Direction = "income";
             flow.Money = money;
             flow.User_id = uid;
-            info.Add(flow);
+            flowBll.Add(flow);
             if (money.ToString().IndexOf('-') >= 0)
             {
                 money = decimal.Parse(money.ToString().Substring(1));
@@ -91,9 +90,9 @@ namespace Maticsoft.Web.WebPage.ajaxPage
             {
                 str = str.Substring(1);
             }
-            foreach (byte num in new ASCIIEncoding().GetBytes(str))
+            foreach (byte charCode in new ASCIIEncoding().GetBytes(str))
             {
-                if ((num < 0x30) || (num > 0x39))
+                if ((charCode < 0x30) || (charCode > 0x39))
                 {
                     return false;
                 }
@@ -121,7 +120,7 @@ namespace Maticsoft.Web.WebPage.ajaxPage
             decimal cost = 0M;
             foreach (Maticsoft.Model.Flow flow in flowBll.GetModelList("User_id=" + id + " and Direction='expense'"))
             {
-                cost += Convert.ToDecimal(flow.Money);
+                cost += flow.Money;
             }
             this.user_cost.InnerText = cost.ToString();
         }
