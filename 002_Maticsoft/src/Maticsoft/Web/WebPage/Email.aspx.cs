@@ -59,7 +59,7 @@ namespace Maticsoft.Web.WebPage
             Literal1.Text = strCity.ToString();
         }
 
-        private void xiazai(string citys, string type)
+        private void xiazai(string citys, string sources)
         {
             StringBuilder strList = new StringBuilder();
             int i = 1;
@@ -76,7 +76,7 @@ namespace Maticsoft.Web.WebPage
             }
             citys = cityIds.ToString();
             // When no part parses as a number the list is empty and the request is refused.
-            if (citys == "" || type == "")
+            if (citys == "" || sources == "")
             {
                 SetError("-ERR ERR_NO_DATA");
                 Response.Redirect("YingXiao_ShujuXiazai_Email.aspx");
@@ -92,7 +92,7 @@ namespace Maticsoft.Web.WebPage
                 strList.Append("</tr>");
                 // Sources match by substring; with both "user" and "subscribe", both lists are
                 // written one after another.
-                if (type.IndexOf("user") >= 0)
+                if (sources.IndexOf("user") >= 0)
                 {
                     Maticsoft.BLL.UserInfo ubll = new Maticsoft.BLL.UserInfo();
                     foreach (Maticsoft.Model.UserInfo model in ubll.GetModelList("City_id in (" + citys + ")"))
@@ -105,7 +105,7 @@ namespace Maticsoft.Web.WebPage
                         strList.Append("</tr>");
                     }
                 }
-                if (type.IndexOf("subscribe") >= 0)
+                if (sources.IndexOf("subscribe") >= 0)
                 {
                     Maticsoft.BLL.Mailer mbll = new Maticsoft.BLL.Mailer();
                     foreach (Maticsoft.Model.Mailer model in mbll.GetModelList("city_id in (" + citys + ")"))

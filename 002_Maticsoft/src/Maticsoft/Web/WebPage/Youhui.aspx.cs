@@ -65,20 +65,20 @@ namespace Maticsoft.Web.WebPage
                 strList.Append("<td>状态</td>");
                 strList.Append("</tr>");
                 int i = 1;
-                string[] _consume = consume.Split(',');
-                string strCons = "";
-                for (int j = 0; j < _consume.Length; j++)
+                string[] consumes = consume.Split(',');
+                string strConsumeList = "";
+                for (int j = 0; j < consumes.Length; j++)
                 {
                     // Each status is quoted with its quotes doubled, e.g. "Y,N" builds "'Y','N',".
-                    strCons += "'" + _consume[j].Replace("'", "''") + "',";
+                    strConsumeList += "'" + consumes[j].Replace("'", "''") + "',";
                 }
                 // Removes the trailing comma, giving "'Y','N'" for the IN list.
-                strCons = strCons.Substring(0, strCons.Length - 1);
+                strConsumeList = strConsumeList.Substring(0, strConsumeList.Length - 1);
                 int teamIdValue;
                 // A team id that is not a number leaves teamIdValue at 0.
                 int.TryParse(teamid, out teamIdValue);
                 Maticsoft.BLL.Coupon couponBll = new Maticsoft.BLL.Coupon();
-                foreach (Maticsoft.Model.Coupon model in couponBll.GetModelList(" Team_id=" + teamIdValue + " and Consume in (" + strCons + ")"))
+                foreach (Maticsoft.Model.Coupon model in couponBll.GetModelList(" Team_id=" + teamIdValue + " and Consume in (" + strConsumeList + ")"))
                 {
                     strList.Append("<tr>");
                     strList.Append("<td>" + i++ + "</td>");
