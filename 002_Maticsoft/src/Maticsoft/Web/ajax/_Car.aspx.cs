@@ -100,8 +100,8 @@ namespace Maticsoft.Web.ajax
         /// <param name="teamid"></param>
         public void Judge(int teamid)
         {
-            int state = Utils.Helper.GetInt(Maticsoft.DBUtility.DbHelperSQL.Query("select count(*) from [orderdetail] inner join [order] on(orderdetail.order_id=[order].id) where [order].user_id=" + ASUser.Id + " and teamid=" + teamid + " and state='pay'").Tables[0].Rows[0][0], 0);
-            int state1 = Utils.Helper.GetInt(Maticsoft.DBUtility.DbHelperSQL.Query("select count(*) from [order] where user_id=" + ASUser.Id + " and team_id=" + teamid + " and state='pay'").Tables[0].Rows[0][0], 0);
+            int paidDetailCount = Utils.Helper.GetInt(Maticsoft.DBUtility.DbHelperSQL.Query("select count(*) from [orderdetail] inner join [order] on(orderdetail.order_id=[order].id) where [order].user_id=" + ASUser.Id + " and teamid=" + teamid + " and state='pay'").Tables[0].Rows[0][0], 0);
+            int paidOrderCount = Utils.Helper.GetInt(Maticsoft.DBUtility.DbHelperSQL.Query("select count(*) from [order] where user_id=" + ASUser.Id + " and team_id=" + teamid + " and state='pay'").Tables[0].Rows[0][0], 0);
 
             teammodel = teambll.GetModel(teamid);
 
@@ -113,7 +113,7 @@ namespace Maticsoft.Web.ajax
             }
             else if (teammodel.Buyonce == "Y")
             {
-                if (state + state1 > 0)
+                if (paidDetailCount + paidOrderCount > 0)
                 {
                     this.SetError("您已经购买过此项目，当前项目只允许购买一次");
                     Response.Redirect("~/team.aspx?id=" + teamid);
@@ -133,7 +133,7 @@ namespace Maticsoft.Web.ajax
         public decimal GetFarfee(string teamid, int n, string f)
         {
             decimal fee = 0;
-            int num = 0;
+            int totalQuantity = 0;
             try
             {
                 carlist = Utils.CookieCar.GetCarData();
@@ -142,14 +142,14 @@ namespace Maticsoft.Web.ajax
                 {
                     if (carlist[i].Qid == teamid)
                     {
-                        num += n;
+                        totalQuantity += n;
                         fees[i] = decimal.Parse(f);
                     }
                     else
                     {
                         fees[i] = decimal.Parse(carlist[i].Fee);
 
-                        num += System.Convert.ToInt32(Utils.CookieCar.GetProductInfo(carlist[i].Qid).Split(',')[1]);
+                        totalQuantity += System.Convert.ToInt32(Utils.CookieCar.GetProductInfo(carlist[i].Qid).Split(',')[1]);
                     }
                 }
 
@@ -159,7 +159,7 @@ namespace Maticsoft.Web.ajax
 
                 int free = System.Convert.ToInt32(Utils.CookieCar.GetProid(fee.ToString()));
 
-                if (num >= free)
+                if (totalQuantity >= free)
                 {
                     fee = 0;
                 }
