@@ -32,7 +32,7 @@ namespace Maticsoft.Web.ajax
             int cityid = Utils.Helper.GetInt(Request["city_id"], 0);
             string secretcode = Utils.Helper.GetString(Request["secretcode"], string.Empty);
             string html = string.Empty;
-            bool boll = false;
+            bool codeInvalid = false;
             switch (action)
             {
                 case "subscribe":
@@ -46,13 +46,13 @@ namespace Maticsoft.Web.ajax
                 case "unsubscribecheck":
                     if (Session["checkcode"] != null && verifycode != string.Empty)
                     {
-                        boll = Session["checkcode"].ToString().ToUpper() != verifycode.ToUpper();
+                        codeInvalid = Session["checkcode"].ToString().ToUpper() != verifycode.ToUpper();
                     }
                     else
                     {
-                        boll = true;
+                        codeInvalid = true;
                     }
-                    if (!boll)
+                    if (!codeInvalid)
                     {
                         Session["checkcode"] = null;
                         smsmodel = smsbll.GetMobile(mobile);
@@ -91,13 +91,13 @@ namespace Maticsoft.Web.ajax
                     {
                         if (Session["checkcode"] != null)
                         {
-                            boll = !smsbll.isverifycode(verifycode, Session["checkcode"].ToString());
+                            codeInvalid = !smsbll.isverifycode(verifycode, Session["checkcode"].ToString());
                         }
                         else
                         {
-                            boll = true;
+                            codeInvalid = true;
                         }
-                        if (!boll)
+                        if (!codeInvalid)
                         {
                             Session["checkcode"] = null;
                             smsmodel = smsbll.GetMobile(mobile);
