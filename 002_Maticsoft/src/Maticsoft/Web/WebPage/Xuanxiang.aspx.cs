@@ -6,10 +6,10 @@ namespace Maticsoft.Web.WebPage
     {
         string sql = "1=1 ";
 
-        Maticsoft.BLL.vote_options voo = new Maticsoft.BLL.vote_options();
-        Maticsoft.BLL.vote_question voq = new Maticsoft.BLL.vote_question();
+        Maticsoft.BLL.vote_options optionBll = new Maticsoft.BLL.vote_options();
+        Maticsoft.BLL.vote_question questionBll = new Maticsoft.BLL.vote_question();
         Maticsoft.Model.vote_question vq = new Maticsoft.Model.vote_question();
-        Maticsoft.Model.vote_options vo = new Maticsoft.Model.vote_options();
+        Maticsoft.Model.vote_options option = new Maticsoft.Model.vote_options();
         private int Id
         {
             get { return Int32.Parse(this.ViewState["_Id"].ToString()); }
@@ -24,7 +24,7 @@ namespace Maticsoft.Web.WebPage
             DiaoCha1.Select = "Wenti";
             if (Request.QueryString["del"] != null && IsToken)
             {
-                voo.Delete(int.Parse(Request.QueryString["del"].ToString()));
+                optionBll.Delete(int.Parse(Request.QueryString["del"].ToString()));
                 this.SetSuccess("删除成功！");
                 Response.Redirect("DiaoCha_Wenti_Xuanxiang.aspx?id="+Request.QueryString["id"].ToString());
             }
@@ -37,9 +37,9 @@ namespace Maticsoft.Web.WebPage
                 {
                   
                     Id = int.Parse(Request.QueryString["id"].ToString());
-                    getQuationTitleAndNewTitle(Id);
+                    getQuestionTitleAndNewTitle(Id);
                     sql += " and question_id='" + int.Parse(Request.QueryString["id"].ToString()) + "' ";
-                    getQuationContent();
+                    getQuestionContent();
                 }
         }
         /// <summary>
@@ -48,30 +48,30 @@ namespace Maticsoft.Web.WebPage
         /// <param name="ishow"></param>
         public void Upoption(int ishow)
         {
-            vo = voo.GetModel(Convert.ToInt32(Request["opid"]));
-            vo.is_show = ishow;
-            voo.Update(vo);
+            option = optionBll.GetModel(Convert.ToInt32(Request["opid"]));
+            option.is_show = ishow;
+            optionBll.Update(option);
         }
         /// <summary>
         /// 获取调查问题标题、新建调查问题
         /// </summary>
-        private void getQuationTitleAndNewTitle(int id)
+        private void getQuestionTitleAndNewTitle(int id)
         {
-            System.Text.StringBuilder str = new System.Text.StringBuilder();
-            System.Text.StringBuilder op = new System.Text.StringBuilder();
-            foreach (Maticsoft.Model.vote_question vq in voq.GetModelList("id="+id))
+            System.Text.StringBuilder titleHtml = new System.Text.StringBuilder();
+            System.Text.StringBuilder addLinkHtml = new System.Text.StringBuilder();
+            foreach (Maticsoft.Model.vote_question question in questionBll.GetModelList("id="+id))
             {
-                str.Append("<h2>'" + vq.Title + "'选项列表</h2>");
-                op.Append("<a href='DiaoCha_Wenti_Xuanxiang_Tianjia.aspx?add=" + id + "'>添加新选项</a>");
+                titleHtml.Append("<h2>'" + question.Title + "'选项列表</h2>");
+                addLinkHtml.Append("<a href='DiaoCha_Wenti_Xuanxiang_Tianjia.aspx?add=" + id + "'>添加新选项</a>");
             }
-            Literal1.Text = str.ToString();
-            Literal2.Text = op.ToString();
+            Literal1.Text = titleHtml.ToString();
+            Literal2.Text = addLinkHtml.ToString();
         }
 
         /// <summary>
         /// 调查问题内容
         /// </summary>
-        private void getQuationContent()
+        private void getQuestionContent()
         {
             //表头
             System.Text.StringBuilder headerbuilder = new System.Text.StringBuilder();
@@ -85,14 +85,14 @@ namespace Maticsoft.Web.WebPage
             headerbuilder.Append("</tr>");
 
             System.Text.StringBuilder contentbuilder = new System.Text.StringBuilder();
-            Maticsoft.DBUtility.Pagers pagere = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("*", sql, "Id desc", AspNetPager1.CurrentPageIndex, AspNetPager1.PageSize, "vote_options", "", "");
-            if (pagere != null && pagere.MyData.Rows.Count > 0)
+            Maticsoft.DBUtility.Pagers pageResult = Maticsoft.DBUtility.DbHelperSQL.SelectByPager("*", sql, "Id desc", AspNetPager1.CurrentPageIndex, AspNetPager1.PageSize, "vote_options", "", "");
+            if (pageResult != null && pageResult.MyData.Rows.Count > 0)
             {
-                AspNetPager1.RecordCount = pagere.TotalRecords;
+                AspNetPager1.RecordCount = pageResult.TotalRecords;
                 //表内容
-                for (int i = 0; i < pagere.MyData.Rows.Count; i++)
+                for (int i = 0; i < pageResult.MyData.Rows.Count; i++)
                 {
-                    System.Data.DataRow dr = pagere.MyData.Rows[i];
+                    System.Data.DataRow dr = pageResult.MyData.Rows[i];
                     if (i % 2 != 0)
                     {
                         contentbuilder.Append("<tr>");
@@ -136,7 +136,7 @@ namespace Maticsoft.Web.WebPage
 
         protected void AspNetPager1_PageChanged(object sender, EventArgs e)
         {
-            this.getQuationContent();
+            this.getQuestionContent();
         }
 
     }
