@@ -32,9 +32,9 @@ namespace Maticsoft.Web.WebPage
                 if (Request.Form["city_id"] != null && Request.Form["newbie"] != null && Request.Form["gender"] != null)
                 {
                     string city_id = Request.Form["city_id"].ToString();
-                    string type = Request.Form["newbie"].ToString();
+                    string newbie = Request.Form["newbie"].ToString();
                     string gender = Request.Form["gender"].ToString();
-                    downshuju(city_id, type, gender);
+                    downshuju(city_id, newbie, gender);
                 }
                 else
                 {
@@ -47,19 +47,19 @@ namespace Maticsoft.Web.WebPage
         {
             Maticsoft.BLL.Category bll = new Maticsoft.BLL.Category();
             StringBuilder strHTML = new StringBuilder();
-            foreach (Maticsoft.Model.Category mod in bll.GetModelList("Zone='city'"))
+            foreach (Maticsoft.Model.Category city in bll.GetModelList("Zone='city'"))
             {
 
-                strHTML.Append("<input type='checkbox' name='city_id' value='" + mod.Id + "' checked />&nbsp;" + mod.Name + "&nbsp;&nbsp;");
+                strHTML.Append("<input type='checkbox' name='city_id' value='" + city.Id + "' checked />&nbsp;" + city.Name + "&nbsp;&nbsp;");
 
             }
             Literal1.Text = strHTML.ToString();
         }
 
-        private void downshuju(string city, string type, string gender)
+        private void downshuju(string city, string newbie, string gender)
         {
-            StringBuilder aol = new StringBuilder();
-            if (city == "" || type == "" || gender == "")
+            StringBuilder strList = new StringBuilder();
+            if (city == "" || newbie == "" || gender == "")
             {
                 SetError("-ERR ERR_NO_DATA");
 
@@ -67,38 +67,38 @@ namespace Maticsoft.Web.WebPage
             }
             else
             {
-                aol.Append("<html>");
-                aol.Append("<meta http-equiv=content-type content=\"text/html; charset=UTF-8\">");
-                aol.Append("<body><table border='1'>");
+                strList.Append("<html>");
+                strList.Append("<meta http-equiv=content-type content=\"text/html; charset=UTF-8\">");
+                strList.Append("<body><table border='1'>");
 
-                aol.Append("<tr>");
-                aol.Append("<td>ID</td>");
-                aol.Append("<td align='left'>用户ID</td>");
-                aol.Append("<td>邮件</td>");
-                aol.Append("<td>用户名</td>");
-                aol.Append("<td>真实姓名</td>");
-                aol.Append("<td>性别</td>");
-                aol.Append("<td>QQ号码</td>");
-                aol.Append("<td>手机号码</td>");
-                aol.Append("<td>邮编</td>");
-                aol.Append("<td>地址</td>");
-                aol.Append("<td>购买</td>");
-                aol.Append("</tr>");
+                strList.Append("<tr>");
+                strList.Append("<td>ID</td>");
+                strList.Append("<td align='left'>用户ID</td>");
+                strList.Append("<td>邮件</td>");
+                strList.Append("<td>用户名</td>");
+                strList.Append("<td>真实姓名</td>");
+                strList.Append("<td>性别</td>");
+                strList.Append("<td>QQ号码</td>");
+                strList.Append("<td>手机号码</td>");
+                strList.Append("<td>邮编</td>");
+                strList.Append("<td>地址</td>");
+                strList.Append("<td>购买</td>");
+                strList.Append("</tr>");
                 int i = 1;
-                string[] temp = type.Split(',');
-                string t = "";
-                for (int s = 0; s < temp.Length; s++)
+                string[] newbies = newbie.Split(',');
+                string strNewbieList = "";
+                for (int j = 0; j < newbies.Length; j++)
                 {
-                    t = t + "'" + temp[s].Replace("'", "''") + "',";
+                    strNewbieList = strNewbieList + "'" + newbies[j].Replace("'", "''") + "',";
                 }
-                t = t.Substring(0, t.Length - 1);
-                string[] temp2 = gender.Split(',');
-                string t2 = "";
-                for (int s = 0; s < temp2.Length; s++)
+                strNewbieList = strNewbieList.Substring(0, strNewbieList.Length - 1);
+                string[] genders = gender.Split(',');
+                string strGenderList = "";
+                for (int j = 0; j < genders.Length; j++)
                 {
-                    t2 = t2 + "'" + temp2[s].Replace("'", "''") + "',";
+                    strGenderList = strGenderList + "'" + genders[j].Replace("'", "''") + "',";
                 }
-                t2 = t2.Substring(0, t2.Length - 1);
+                strGenderList = strGenderList.Substring(0, strGenderList.Length - 1);
                 List<string> cityIds = new List<string>();
                 foreach (string cityPart in city.Split(','))
                 {
@@ -110,37 +110,37 @@ namespace Maticsoft.Web.WebPage
                 }
                 city = cityIds.Count > 0 ? string.Join(",", cityIds) : "0";
                 Maticsoft.BLL.UserInfo bll = new Maticsoft.BLL.UserInfo();
-                foreach (Maticsoft.Model.UserInfo mod in bll.GetModelList(" City_id in (" + city + ") and Newbie in (" + t + ") and Gender in (" + t2 + ")"))
+                foreach (Maticsoft.Model.UserInfo user in bll.GetModelList(" City_id in (" + city + ") and Newbie in (" + strNewbieList + ") and Gender in (" + strGenderList + ")"))
                 {
-                    aol.Append("<tr>");
-                    aol.Append("<td>" + i++.ToString() + "</td>");
-                    aol.Append("<td align='left'>" + mod.Id + "</td>");
-                    aol.Append("<td>" + mod.Email + "</td>");
-                    aol.Append("<td>" + mod.Username + "</td>");
-                    aol.Append("<td>" + mod.Realname + "</td>");
-                    if (mod.Gender.ToUpper() == "M")
+                    strList.Append("<tr>");
+                    strList.Append("<td>" + i++.ToString() + "</td>");
+                    strList.Append("<td align='left'>" + user.Id + "</td>");
+                    strList.Append("<td>" + user.Email + "</td>");
+                    strList.Append("<td>" + user.Username + "</td>");
+                    strList.Append("<td>" + user.Realname + "</td>");
+                    if (user.Gender.ToUpper() == "M")
                     {
-                        aol.Append("<td>男</td>");
+                        strList.Append("<td>男</td>");
                     }
-                    if (mod.Gender.ToUpper() == "F")
+                    if (user.Gender.ToUpper() == "F")
                     {
-                        aol.Append("<td>女</td>");
+                        strList.Append("<td>女</td>");
                     }
-                    aol.Append("<td>" + mod.Qq + "</td>");
-                    aol.Append("<td>" + mod.Mobile + "</td>");
-                    aol.Append("<td>" + mod.Zipcode + "</td>");
-                    aol.Append("<td>" + mod.Address + "</td>");
-                    if (mod.Newbie.ToUpper() == "Y")
+                    strList.Append("<td>" + user.Qq + "</td>");
+                    strList.Append("<td>" + user.Mobile + "</td>");
+                    strList.Append("<td>" + user.Zipcode + "</td>");
+                    strList.Append("<td>" + user.Address + "</td>");
+                    if (user.Newbie.ToUpper() == "Y")
                     {
-                        aol.Append("<td>购买过</td>");
+                        strList.Append("<td>购买过</td>");
                     }
-                    if (mod.Newbie.ToUpper() == "N")
+                    if (user.Newbie.ToUpper() == "N")
                     {
-                        aol.Append("<td>未购买</td>");
+                        strList.Append("<td>未购买</td>");
                     }
-                    aol.Append("</tr>");
+                    strList.Append("</tr>");
                 }
-                aol.Append("</table></body></html>");
+                strList.Append("</table></body></html>");
                 Response.ClearHeaders();
                 Response.Clear();
                 Response.Expires = 0;
@@ -149,7 +149,7 @@ namespace Maticsoft.Web.WebPage
                 Response.AddHeader("content-disposition", "attachment; filename=" + HttpUtility.UrlEncode("user_" + DateTime.Now.ToString("yyyy-MM-dd") + ".xls", System.Text.Encoding.UTF8));
                 Response.ContentType = "Application/octet-stream";
 
-                Response.Write(aol.ToString());
+                Response.Write(strList.ToString());
                 Response.End();
             }
         }
