@@ -91,8 +91,8 @@ namespace Maticsoft.Web.WebPage
 
         private void deleteOrder(int id)
         {
-            Maticsoft.BLL.Order order = new Maticsoft.BLL.Order();
-            order.Delete(id);
+            Maticsoft.BLL.Order orderBll = new Maticsoft.BLL.Order();
+            orderBll.Delete(id);
         }
 
         public string getTime()
@@ -113,23 +113,23 @@ namespace Maticsoft.Web.WebPage
 
         private void getWeifu()
         {
-            string str = " 1=1 ";
+            string strFilter = " 1=1 ";
             if (this.uname.Value != "")
             {
-                str = str + "and username like '" + EscapeSql(this.uname.Value) + "%'";
+                strFilter = strFilter + "and username like '" + EscapeSql(this.uname.Value) + "%'";
             }
             if (this.uemail.Value != "")
             {
-                str = str + " and Email like '" + EscapeSql(this.uemail.Value) + "%'";
+                strFilter = strFilter + " and Email like '" + EscapeSql(this.uemail.Value) + "%'";
             }
             if (this.team_id.Value != "")
             {
-                str = str + " and Team_id=" + Convert.ToInt32(this.team_id.Value);
+                strFilter = strFilter + " and Team_id=" + Convert.ToInt32(this.team_id.Value);
             }
-            string strWhere = str + " and State='" + EscapeSql(this.typeValue) + "' and Create_time between '" + EscapeSql(this.time) + " 00:00:00' and '" + EscapeSql(this.time) + " 23:59:59'";
-            strWhere = "(" + strWhere + ")or(" + str + " and create_time between '" + EscapeSql(this.time) + " 00:00:00' and '" + EscapeSql(this.time) + " 23:59:59' and pay_time>'" + EscapeSql(this.time) + " 23:59:59')";
+            string strWhere = strFilter + " and State='" + EscapeSql(this.typeValue) + "' and Create_time between '" + EscapeSql(this.time) + " 00:00:00' and '" + EscapeSql(this.time) + " 23:59:59'";
+            strWhere = "(" + strWhere + ")or(" + strFilter + " and create_time between '" + EscapeSql(this.time) + " 00:00:00' and '" + EscapeSql(this.time) + " 23:59:59' and pay_time>'" + EscapeSql(this.time) + " 23:59:59')";
             StringBuilder builder = new StringBuilder();
-            StringBuilder builder2 = new StringBuilder();
+            StringBuilder rowsBuilder = new StringBuilder();
             builder.Append("<tr >");
             builder.Append("<th width='40'>ID</th>");
             builder.Append("<th class='xiangmu'>项目</th>");
@@ -150,70 +150,70 @@ namespace Maticsoft.Web.WebPage
             Pagers pagers = DbHelperSQL.SelectByPager("*", strWhere, " Id desc, pay_time desc ", this.AspNetPager1.CurrentPageIndex, this.AspNetPager1.PageSize, tableName, "", "");
             if (pagers.MyData.Rows.Count > 0)
             {
-                int num = 0;
+                int orderIndex = 0;
                 int lastId = 0;
                 for (int i = 0; i < pagers.MyData.Rows.Count; i++)
                 {
                     DataRow row = pagers.MyData.Rows[i];
                     if (Convert.ToInt32(row["Id"].ToString()) != lastId)
                     {
-                        if ((num % 2) != 0)
+                        if ((orderIndex % 2) != 0)
                         {
-                            builder2.Append("<tr class='alt'>");
+                            rowsBuilder.Append("<tr class='alt'>");
                         }
                         else
                         {
-                            builder2.Append("<tr>");
+                            rowsBuilder.Append("<tr>");
                         }
-                        builder2.Append("<td>" + row["Id"].ToString() + "</td>");
+                        rowsBuilder.Append("<td>" + row["Id"].ToString() + "</td>");
                         lastId = Convert.ToInt32(row["Id"].ToString());
                         team = teamBll.GetModel(int.Parse(row["Team_id"].ToString()));
                         if (team == null)
                         {
                             this.detaillist = this.detailbll.Searchorderdetail(Convert.ToInt32(row["Id"].ToString()));
-                            builder2.Append("<td>&nbsp;");
-                            int num2 = 0;
+                            rowsBuilder.Append("<td>&nbsp;");
+                            int detailNo = 0;
                             foreach (Maticsoft.Model.orderdetail detail in this.detaillist)
                             {
-                                num2++;
-                                builder2.Append("(<a class='deal-title' href='../team.aspx?id=" + detail.Teamid + "' target='_blank'>" + num2 + ":");
-                                builder2.Append((this.teambll.GetModel(Convert.ToInt32(detail.Teamid)) == null) ? "" : this.teambll.GetModel(Convert.ToInt32(detail.Teamid)).Title);
-                                builder2.Append("</a>)<br>");
+                                detailNo++;
+                                rowsBuilder.Append("(<a class='deal-title' href='../team.aspx?id=" + detail.Teamid + "' target='_blank'>" + detailNo + ":");
+                                rowsBuilder.Append((this.teambll.GetModel(detail.Teamid) == null) ? "" : this.teambll.GetModel(detail.Teamid).Title);
+                                rowsBuilder.Append("</a>)<br>");
                             }
-                            builder2.Append("</td>");
+                            rowsBuilder.Append("</td>");
                         }
                         else
                         {
-                            builder2.Append("<td>" + row["Team_id"] + "&nbsp;(<a class='deal-title' href='/team.aspx?id=" + row["Team_id"].ToString() + "' target='_blank'>" + team.Title + "</a>)</td>");
+                            rowsBuilder.Append("<td>" + row["Team_id"] + "&nbsp;(<a class='deal-title' href='/team.aspx?id=" + row["Team_id"].ToString() + "' target='_blank'>" + team.Title + "</a>)</td>");
                         }
                         user = userBll.GetModel(int.Parse(row["User_id"].ToString()));
                         if (user != null)
                         {
-                            builder2.Append("<td><a href='/ajax/manage.aspx?action=userview&id=" + row["User_id"] + "' class='ajaxlink'>" + HttpUtility.HtmlEncode(user.Email) + "<br/>" + HttpUtility.HtmlEncode(user.Username) + "</a>&nbsp;&raquo;&nbsp;<a href='/ajax/misc.aspx?action=sms&v=" + HttpUtility.UrlEncode(user.Mobile) + "' class='ajaxlink'>短信</a></td>");
+                            rowsBuilder.Append("<td><a href='/ajax/manage.aspx?action=userview&id=" + row["User_id"] + "' class='ajaxlink'>" + HttpUtility.HtmlEncode(user.Email) + "<br/>" + HttpUtility.HtmlEncode(user.Username) + "</a>&nbsp;&raquo;&nbsp;<a href='/ajax/misc.aspx?action=sms&v=" + HttpUtility.UrlEncode(user.Mobile) + "' class='ajaxlink'>短信</a></td>");
                         }
                         else
                         {
-                            builder2.Append("<td>&nbsp;</td>");
+                            rowsBuilder.Append("<td>&nbsp;</td>");
                         }
                         order = orderBll.GetModel(int.Parse(row["Id"].ToString()));
-                        builder2.Append("<td>" + row["Quantity"] + "</td>");
-                        string str3 = "¥";
+                        rowsBuilder.Append("<td>" + row["Quantity"] + "</td>");
+                        string currency = "¥";
                         if (this.ASSystem != null)
                         {
-                            str3 = this.ASSystem.Currency;
+                            currency = this.ASSystem.Currency;
                         }
-                        builder2.Append("<td><span class='money'>" + str3 + "</span>" + row["Origin"] + "</td>");
-                        builder2.Append("<td><span class='money'>" + str3 + "</span>" + row["Credit"] + "</td>");
-                        builder2.Append("<td><span class='money'>" + str3 + "</span>" + row["Money"] + "</td>");
-                        builder2.Append("<td class='op' nowrap><a ask='确定本单为现金付款?' href='Dingdan_Unpay.aspx?id=" + row["Id"] + "'>现金</a>｜<a href='Dingdan_Unpay.aspx?delete=" + row["Id"] + "&token=" + base.Token + "' class=''>删除</a></td>");
-                        builder2.Append("</tr>");
-                        num++;
+                        rowsBuilder.Append("<td><span class='money'>" + currency + "</span>" + row["Origin"] + "</td>");
+                        rowsBuilder.Append("<td><span class='money'>" + currency + "</span>" + row["Credit"] + "</td>");
+                        rowsBuilder.Append("<td><span class='money'>" + currency + "</span>" + row["Money"] + "</td>");
+                        rowsBuilder.Append("<td class='op' nowrap><a ask='确定本单为现金付款?' href='Dingdan_Unpay.aspx?id=" + row["Id"] + "'>现金</a>｜<a href='Dingdan_Unpay.aspx?delete=" + row["Id"] + "&token=" + base.Token + "' class=''>删除</a></td>");
+                        rowsBuilder.Append("</tr>");
+                        orderIndex++;
                     }
                 }
             }
             this.AspNetPager1.RecordCount = pagers.TotalRecords;
             this.Literal1.Text = builder.ToString();
-            this.Literal2.Text = builder2.ToString();
+            this.Literal2.Text = rowsBuilder.ToString();
         }
 
         protected void AspNetPager1_PageChanged(object sender, EventArgs e)
@@ -223,7 +223,7 @@ namespace Maticsoft.Web.WebPage
 
         public void Updateorder(int id)
         {
-            int num;
+            int i;
             this.ordermodel = this.orderbll.GetModel(id);
             this.teammodel = this.teambll.GetModel(this.ordermodel.Team_id);
             this.usermodel = this.userbll.GetModel(this.ordermodel.User_id);
@@ -232,7 +232,7 @@ namespace Maticsoft.Web.WebPage
                 Maticsoft.BLL.Order.UpdateNumber(this.ordermodel.Team_id, this.ordermodel.Quantity);
                 if (this.teammodel.Delivery == "coupon")
                 {
-                    for (num = 0; num < this.ordermodel.Quantity; num++)
+                    for (i = 0; i < this.ordermodel.Quantity; i++)
                     {
                         this.coupmodel.Team_id = this.ordermodel.Team_id;
                         this.coupmodel.Order_id = id;
@@ -263,7 +263,7 @@ namespace Maticsoft.Web.WebPage
             {
                 foreach (Maticsoft.Model.orderdetail detail in this.detailbll.Searchorderdetail(this.ordermodel.Id))
                 {
-                    Maticsoft.BLL.Order.UpdateNumber(Convert.ToInt32(detail.Teamid), Convert.ToInt32(detail.Num));
+                    Maticsoft.BLL.Order.UpdateNumber(detail.Teamid, detail.Num);
                 }
             }
             this.ordermodel.State = "pay";
