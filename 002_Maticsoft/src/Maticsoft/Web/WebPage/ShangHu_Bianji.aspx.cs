@@ -77,7 +77,7 @@ namespace Maticsoft.Web.WebPage
 		#region 共有变量
 
 		bool result = false;
-		Model.Partner patn = new Model.Partner();//实例化商户
+		Model.Partner partnerModel = new Model.Partner();//实例化商户
 		BLL.Partner partner = new BLL.Partner();
 		BLL.Category category = new BLL.Category();
 		Model.Category categorymodel = new Model.Category();
@@ -92,29 +92,26 @@ namespace Maticsoft.Web.WebPage
 		/// <param name="id">id</param>
 		private void getContent(int id)
 		{
-			StringBuilder select = new StringBuilder();
-			StringBuilder group = new StringBuilder();
-
 			//定义变量
-			patn = partner.GetModel(id) ?? new Model.Partner();//Id=0: 新建商户
-			if (patn != null)
+			partnerModel = partner.GetModel(id) ?? new Model.Partner();//Id=0: 新建商户
+			if (partnerModel != null)
 			{
-				categorymodel = category.GetModel(patn.City_id);
+				categorymodel = category.GetModel(partnerModel.City_id);
 				if (categorymodel == null)
 				{
-					ListItem list = new ListItem();
-					list.Value = "0";
-					list.Text = "全部城市";
-					list.Selected = true;
+					ListItem allCitiesItem = new ListItem();
+					allCitiesItem.Value = "0";
+					allCitiesItem.Text = "全部城市";
+					allCitiesItem.Selected = true;
 
-					this.SelectOne.Items.Add(list);
+					this.SelectOne.Items.Add(allCitiesItem);
 				}
 				else
 				{
-					ListItem list = new ListItem();
-					list.Value = "0";
-					list.Text = "全部城市";
-					this.SelectOne.Items.Add(list);
+					ListItem allCitiesItem = new ListItem();
+					allCitiesItem.Value = "0";
+					allCitiesItem.Text = "全部城市";
+					this.SelectOne.Items.Add(allCitiesItem);
 				}
 
 				foreach (Model.Category cat in category.GetModelList("Zone='city'"))
@@ -123,7 +120,7 @@ namespace Maticsoft.Web.WebPage
 					Model.Category model = cat;
 
 					ListItem item = new ListItem();
-					if (patn.City_id == model.Id)
+					if (partnerModel.City_id == model.Id)
 					{
 						item.Value = model.Id.ToString();
 						item.Text = model.Name.ToString();
@@ -150,7 +147,7 @@ namespace Maticsoft.Web.WebPage
 					Model.Category model = cat;
 
 					ListItem newitem = new ListItem();
-					if (patn.Group_id == model.Id)
+					if (partnerModel.Group_id == model.Id)
 					{
 						newitem.Value = model.Id.ToString();
 						newitem.Text = model.Name;
@@ -171,35 +168,35 @@ namespace Maticsoft.Web.WebPage
 				SelectOne.DataBind();
 				SelectTwo.DataBind();
 
-				Hidden1.Value = patn.Id.ToString();//传回ID
-				username.Value = patn.Username;
-				shangwuxiu.Value = patn.Open;
-				ImageSet.InnerText = patn.Image;
+				Hidden1.Value = partnerModel.Id.ToString();//传回ID
+				username.Value = partnerModel.Username;
+				shangwuxiu.Value = partnerModel.Open;
+				ImageSet.InnerText = partnerModel.Image;
 
-				if (patn.Image1 != "")
+				if (partnerModel.Image1 != "")
 				{
-					hfimg1.Value = patn.Image1;
-					this.lblImg1.InnerHtml = patn.Image1 + "<span>&nbsp;&nbsp;</span><a href='ShangHu_Bianji.aspx?del=" + patn.Id + "&image=1&token=" + Token + "'>删除</a>";
+					hfimg1.Value = partnerModel.Image1;
+					this.lblImg1.InnerHtml = partnerModel.Image1 + "<span>&nbsp;&nbsp;</span><a href='ShangHu_Bianji.aspx?del=" + partnerModel.Id + "&image=1&token=" + Token + "'>删除</a>";
 				}
-				if (patn.Image2 != "")
+				if (partnerModel.Image2 != "")
 				{
-					hfimg2.Value = patn.Image2;
-					this.lblImg2.InnerHtml = patn.Image2 + "<span>&nbsp;&nbsp;</span><a href='ShangHu_Bianji.aspx?del=" + patn.Id + "&image=2&token=" + Token + "'>删除</a>";
+					hfimg2.Value = partnerModel.Image2;
+					this.lblImg2.InnerHtml = partnerModel.Image2 + "<span>&nbsp;&nbsp;</span><a href='ShangHu_Bianji.aspx?del=" + partnerModel.Id + "&image=2&token=" + Token + "'>删除</a>";
 				}
-				shangwuMingcheng.Value = patn.Title;
-				homepage.Value = patn.Homepage;
-				contact.Value = patn.Contact;
-				phone.Value = patn.Phone;
-				address.Value = patn.Address;
-				mobile.Value = patn.Mobile;
-				location.Value = patn.Location;
-				other.Value = patn.Other;
-				bankname.Value = patn.Bank_name;
-				bankno.Value = patn.Bank_no;
-				bankuser.Value = patn.Bank_user;
-				hdPwd.Value = patn.Password;
-				hdUID.Value = patn.User_id.ToString();
-				hdHead.Value = patn.Head.ToString();
+				shangwuMingcheng.Value = partnerModel.Title;
+				homepage.Value = partnerModel.Homepage;
+				contact.Value = partnerModel.Contact;
+				phone.Value = partnerModel.Phone;
+				address.Value = partnerModel.Address;
+				mobile.Value = partnerModel.Mobile;
+				location.Value = partnerModel.Location;
+				other.Value = partnerModel.Other;
+				bankname.Value = partnerModel.Bank_name;
+				bankno.Value = partnerModel.Bank_no;
+				bankuser.Value = partnerModel.Bank_user;
+				hdPwd.Value = partnerModel.Password;
+				hdUID.Value = partnerModel.User_id.ToString();
+				hdHead.Value = partnerModel.Head.ToString();
 			}
 
 		}
@@ -250,7 +247,7 @@ namespace Maticsoft.Web.WebPage
 			model.Bank_user = bankuser.Value;//银行卡户名
 			model.User_id = int.Parse(hdUID.Value); //所属用户id
 			model.Head = int.Parse(hdHead.Value);   //是否通过审核
-			string uploadUrl, filename;
+			string uploadPath, filename;
 			if (FileUpload1.FileName != null && FileUpload1.FileName.ToString() != "")
 			{
 				//只能上传指定大小的图片
@@ -264,20 +261,20 @@ namespace Maticsoft.Web.WebPage
 					SetError("上传图片类型不合法!");
 					return;
 				}
-				string source_File = FileUpload1.FileName;
-				string type = "";
+				string sourceFileName = FileUpload1.FileName;
+				string savedFileName = "";
 				if (FileUpload1.FileName != "")
 				{
-					int i = source_File.LastIndexOf(".");
-					string filename1 = source_File.Substring(i);
-					type = System.DateTime.Now.Ticks.ToString() + 1 + filename1;
+					int i = sourceFileName.LastIndexOf(".");
+					string extension = sourceFileName.Substring(i);
+					savedFileName = System.DateTime.Now.Ticks.ToString() + 1 + extension;
 				}
 				try
 				{
-					if (source_File != "")
+					if (sourceFileName != "")
 					{
-						uploadUrl = Server.MapPath("~/upfile/user/");//这里是图片的存储位置
-						FileUpload1.PostedFile.SaveAs(uploadUrl + type);  //将图片保存到指定目录
+						uploadPath = Server.MapPath("~/upfile/user/");//这里是图片的存储位置
+						FileUpload1.PostedFile.SaveAs(uploadPath + savedFileName);  //将图片保存到指定目录
 					}
 				}
 				catch (System.Exception ex)
@@ -285,7 +282,7 @@ namespace Maticsoft.Web.WebPage
 					SetError("上传图片失败!");   //捕捉异常
 					return;
 				}
-				model.Image = "/upfile/user/" + type; ;//头像	
+				model.Image = "/upfile/user/" + savedFileName; ;//头像	
 			}
 			else
 			{
@@ -304,20 +301,20 @@ namespace Maticsoft.Web.WebPage
 					SetError("上传图片类型不合法!");
 					return;
 				}
-				string source_File = FileUpload2.FileName;
-				string type = "";
+				string sourceFileName = FileUpload2.FileName;
+				string savedFileName = "";
 				if (FileUpload2.FileName != "")
 				{
-					int i = source_File.LastIndexOf(".");
-					string filename1 = source_File.Substring(i);
-					type = System.DateTime.Now.Ticks.ToString() + 2 + filename1;
+					int i = sourceFileName.LastIndexOf(".");
+					string extension = sourceFileName.Substring(i);
+					savedFileName = System.DateTime.Now.Ticks.ToString() + 2 + extension;
 				}
 				try
 				{
-					if (source_File != "")
+					if (sourceFileName != "")
 					{
-						uploadUrl = Server.MapPath("~/upfile/user/");//这里是图片的存储位置
-						FileUpload2.PostedFile.SaveAs(uploadUrl + type);  //将图片保存到指定目录
+						uploadPath = Server.MapPath("~/upfile/user/");//这里是图片的存储位置
+						FileUpload2.PostedFile.SaveAs(uploadPath + savedFileName);  //将图片保存到指定目录
 					}
 				}
 				catch (System.Exception ex)
@@ -325,7 +322,7 @@ namespace Maticsoft.Web.WebPage
 					SetError("上传图片失败!");   //捕捉异常
 					return;
 				}
-				model.Image1 = "/upfile/user/" + type; ;//头像	
+				model.Image1 = "/upfile/user/" + savedFileName; ;//头像	
 			}
 			else
 			{
@@ -344,20 +341,20 @@ namespace Maticsoft.Web.WebPage
 					SetError("上传图片类型不合法!");
 					return;
 				}
-				string source_File = FileUpload3.FileName;
-				string type = "";
+				string sourceFileName = FileUpload3.FileName;
+				string savedFileName = "";
 				if (FileUpload3.FileName != "")
 				{
-					int i = source_File.LastIndexOf(".");
-					string filename1 = source_File.Substring(i);
-					type = System.DateTime.Now.Ticks.ToString() + 3 + filename1;
+					int i = sourceFileName.LastIndexOf(".");
+					string extension = sourceFileName.Substring(i);
+					savedFileName = System.DateTime.Now.Ticks.ToString() + 3 + extension;
 				}
 				try
 				{
-					if (source_File != "")
+					if (sourceFileName != "")
 					{
-						uploadUrl = Server.MapPath("~/upfile/user/");//这里是图片的存储位置
-						FileUpload3.PostedFile.SaveAs(uploadUrl + type);  //将图片保存到指定目录
+						uploadPath = Server.MapPath("~/upfile/user/");//这里是图片的存储位置
+						FileUpload3.PostedFile.SaveAs(uploadPath + savedFileName);  //将图片保存到指定目录
 					}
 				}
 				catch (System.Exception ex)
@@ -365,7 +362,7 @@ namespace Maticsoft.Web.WebPage
 					SetError("上传图片失败!");   //捕捉异常
 					return;
 				}
-				model.Image2 = "/upfile/user/" + type; ;//头像	
+				model.Image2 = "/upfile/user/" + savedFileName; ;//头像	
 			}
 			else
 			{
