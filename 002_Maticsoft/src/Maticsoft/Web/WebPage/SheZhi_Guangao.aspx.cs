@@ -76,9 +76,8 @@ namespace Maticsoft.Web.WebPage
         }
         public void Getlocation(int id)
         {
-            Maticsoft.Model.Location model = new Maticsoft.Model.Location();
             Maticsoft.BLL.Location bll = new Maticsoft.BLL.Location();
-            model = bll.GetModel(id);
+            Maticsoft.Model.Location model = bll.GetModel(id);
 
             locationname.Value = model.locationname;
             pageurl = model.pageurl;
@@ -86,8 +85,8 @@ namespace Maticsoft.Web.WebPage
             ddllocation.SelectedValue = model.location.ToString();
             ddldisplay.SelectedValue = model.visibility.ToString();
             txtheight.Text = model.height;
-            DateTime kssj = model.Begintime;
-            if (kssj.ToString() == "" || kssj.ToString() == "0001-1-1 0:00:00")
+            DateTime beginTime = model.Begintime;
+            if (beginTime.ToString() == "" || beginTime.ToString() == "0001-1-1 0:00:00")
             {
 
                 DateTime nowTime = DateTime.Now;
@@ -99,8 +98,8 @@ namespace Maticsoft.Web.WebPage
             {
                 strStartTime = model.Begintime.ToString("yyyy-MM-dd");
             }
-            DateTime jssj = model.Endtime;
-            if (jssj.ToString() == "" || jssj.ToString() == "0001-1-1 0:00:00")
+            DateTime endTime = model.Endtime;
+            if (endTime.ToString() == "" || endTime.ToString() == "0001-1-1 0:00:00")
             {
 
                 DateTime nowTime = DateTime.Now;
@@ -146,9 +145,8 @@ namespace Maticsoft.Web.WebPage
         }
         public void Update(int id)
         {
-            Maticsoft.Model.Location model = new Maticsoft.Model.Location();
             Maticsoft.BLL.Location bll = new Maticsoft.BLL.Location();
-            model = bll.GetModel(id);
+            Maticsoft.Model.Location model = bll.GetModel(id);
 
             string locationname = Request["locationname"];
             string pageurl = "";
