@@ -65,47 +65,47 @@ namespace Maticsoft.Web.WebPage.ajaxPage
         }
 
 
-        private string setMing(string name)
+        private string setMing(string zoneName)
         {
-            string mingcheng = "";
-            if (name == "public")
+            string title = "";
+            if (zoneName == "public")
             {
-                mingcheng = "讨论区分类";
+                title = "讨论区分类";
             }
-            else if (name == "city")
+            else if (zoneName == "city")
             {
-                mingcheng = "城市分类";
+                title = "城市分类";
             }
-            else if (name == "express")
+            else if (zoneName == "express")
             {
-                mingcheng = "快递公司分类";
+                title = "快递公司分类";
             }
-            else if (name == "partner")
+            else if (zoneName == "partner")
             {
-                mingcheng = "商户分类";
+                title = "商户分类";
             }
-            else if (name == "group")
+            else if (zoneName == "group")
             {
-                mingcheng = "项目分类";
+                title = "项目分类";
             }
-            else if (name == "grade")
+            else if (zoneName == "grade")
             {
-                mingcheng = "用户等级分类";
+                title = "用户等级分类";
             }
 
-            zone = name;
-            return mingcheng;
+            zone = zoneName;
+            return title;
         }
 
         private void setValue(int id)
         {
             IList<Category> list = category.GetModelList("Id=" + id + "");
-            foreach (Category cm in list)
+            foreach (Category model in list)
             {
-                name.Value = cm.Name;
-                ename.Value = cm.Ename;
-                letter.Value = cm.Letter;
-                if (cm.Display == "N")
+                name.Value = model.Name;
+                ename.Value = model.Ename;
+                letter.Value = model.Letter;
+                if (model.Display == "N")
                 {
                     display.Value = "";
                     display.Value = "N";
@@ -115,10 +115,10 @@ namespace Maticsoft.Web.WebPage.ajaxPage
                     display.Value = "";
                     display.Value = "Y";
                 }
-                sort_order.Value = cm.Sort_order.ToString();
-                cid = cm.Id.ToString();
-                czone.Value = cm.Czone;
-                zone = cm.Zone;
+                sort_order.Value = model.Sort_order.ToString();
+                cid = model.Id.ToString();
+                czone.Value = model.Czone;
+                zone = model.Zone;
             }
         }
 
