@@ -103,9 +103,8 @@ namespace Maticsoft.Web.WebPage.ajaxPage
         private void setContent(int id)
         {
             Maticsoft.BLL.UserInfo userBll = new Maticsoft.BLL.UserInfo();
-            Maticsoft.Model.UserInfo model = new Maticsoft.Model.UserInfo();
             Maticsoft.BLL.Flow flowBll = new Maticsoft.BLL.Flow();
-            model = userBll.GetModel(id);
+            Maticsoft.Model.UserInfo model = userBll.GetModel(id);
             this.user_Id.Value = model.Id.ToString();
             this.user_email.InnerText = model.Email;
             this.user_username.InnerText = model.Username;
