@@ -33,12 +33,12 @@ namespace Maticsoft.Web.WebPage
 
             if (Request.HttpMethod == "POST")
             {
-                Maticsoft.BLL.Ask ak = new Maticsoft.BLL.Ask();
-                askm = ak.GetModel(ID);
+                Maticsoft.BLL.Ask askBll = new Maticsoft.BLL.Ask();
+                askm = askBll.GetModel(ID);
                 if (askm != null)
                 {
                     askm.Comment = Request["comment"];
-                    ak.Update(askm);
+                    askBll.Update(askm);
                     SetSuccess("项目答疑答复成功！");
                 }
             }
