@@ -140,24 +140,24 @@ namespace Maticsoft.Web.WebPage.ajaxPage
 
                 DataSet ds = new DataSet();
                 // Usually one user matches; if several did, the last one wins.
-                foreach (var uf in userInfo.GetModelList("Id=" + item.User_id))
+                foreach (var user in userInfo.GetModelList("Id=" + item.User_id))
                 {
 
-                    username.InnerText = uf.Username;
-                    mobile.InnerText = uf.Mobile;
-                    email.InnerText = uf.Email;
-                    qq.InnerText = uf.Qq;
-                    msn.InnerText = uf.MSN;
-                    userarr = Helper.GetObjectProtery(uf);
-                    mobileName.InnerText = uf.Mobile;
-                    mobileName1.InnerText = uf.Mobile;
+                    username.InnerText = user.Username;
+                    mobile.InnerText = user.Mobile;
+                    email.InnerText = user.Email;
+                    qq.InnerText = user.Qq;
+                    msn.InnerText = user.MSN;
+                    userarr = Helper.GetObjectProtery(user);
+                    mobileName.InnerText = user.Mobile;
+                    mobileName1.InnerText = user.Mobile;
 
 
                 }
-                foreach (var t in team.GetModelList("Id=" + item.Team_id))
+                foreach (var orderTeam in team.GetModelList("Id=" + item.Team_id))
                 {
-                    title.InnerText = t.Title;
-                    teamarr = Helper.GetObjectProtery(t);
+                    title.InnerText = orderTeam.Title;
+                    teamarr = Helper.GetObjectProtery(orderTeam);
                 }
                 // This overwrites whatever the loop above put in teamarr, so teamarr always
                 // reflects GetModel for the order's Team_id.
@@ -169,10 +169,10 @@ namespace Maticsoft.Web.WebPage.ajaxPage
                 // is whatever the order's property gives, and the lookup simply finds no row so no
                 // tracking line is shown.
                 string cond = " Zone='express' and id=" + orderarr["Express_id"] + "";
-                DataSet cate = ctbll.GetList(cond);
-                if (cate.Tables[0].Rows.Count > 0)
+                DataSet dsExpress = ctbll.GetList(cond);
+                if (dsExpress.Tables[0].Rows.Count > 0)
                 {
-                    wuliu = "<tr><td><b>物流信息：</b></td><td style='color:red'>" + Maticsoft.BLL.Order.Getxml(cate.Tables[0].Rows[0]["Ename"].ToString(), orderarr["Express_no"], "1") + "</td></tr>";
+                    wuliu = "<tr><td><b>物流信息：</b></td><td style='color:red'>" + Maticsoft.BLL.Order.Getxml(dsExpress.Tables[0].Rows[0]["Ename"].ToString(), orderarr["Express_no"], "1") + "</td></tr>";
                 }
 
                 // An order with a team gets that team's title; an order without one is a
@@ -194,7 +194,7 @@ namespace Maticsoft.Web.WebPage.ajaxPage
                         title.InnerHtml += count + ":";
                         // A detail whose team no longer exists still gets a numbered line, with an
                         // empty title.
-                        title.InnerHtml += HttpUtility.HtmlEncode(team.GetModel(Convert.ToInt32(detail.Teamid)) == null ? "" : team.GetModel(Convert.ToInt32(detail.Teamid)).Title);
+                        title.InnerHtml += HttpUtility.HtmlEncode(team.GetModel(detail.Teamid) == null ? "" : team.GetModel(detail.Teamid).Title);
                         title.InnerHtml += "<font style='color:red'>(" + detail.Num + "件)</font>";
                         title.InnerHtml += "<br>";
                     }
