@@ -163,19 +163,19 @@ namespace Maticsoft.Web.WebPage
                        
                         if (detaillist.Count > 0)
                         {
-                            int num = 0;
+                            int teamNo = 0;
                             StringBuilder sbteam = new StringBuilder();
                             
-                            foreach (Maticsoft.Model.orderdetail mod in detaillist)
+                            foreach (Maticsoft.Model.orderdetail detail in detaillist)
                             {
                                 if (teamid != "0")
                                 {
-                                    if (int.Parse(teamid) == mod.Teamid)
+                                    if (int.Parse(teamid) == detail.Teamid)
                                     {
-                                        num++;
-                                        sbteam.Append(num + "、");
+                                        teamNo++;
+                                        sbteam.Append(teamNo + "、");
 
-                                        teamModel = teambll.GetModel(Convert.ToInt32(mod.Teamid));
+                                        teamModel = teambll.GetModel(detail.Teamid);
                                         if (teamModel != null)
                                         {
                                             sbteam.Append("项目" + teamModel.Id.ToString() + "：" + teamModel.Title);
@@ -189,10 +189,10 @@ namespace Maticsoft.Web.WebPage
                                 }
                                 else
                                 {
-                                    num++;
-                                    sbteam.Append(num + "、");
+                                    teamNo++;
+                                    sbteam.Append(teamNo + "、");
 
-                                    teamModel = teambll.GetModel(Convert.ToInt32(mod.Teamid));
+                                    teamModel = teambll.GetModel(detail.Teamid);
                                     if (teamModel != null)
                                     {
                                         sbteam.Append("项目" + teamModel.Id.ToString() + "：" + teamModel.Title);
@@ -275,15 +275,15 @@ namespace Maticsoft.Web.WebPage
                         sb.Append("<td>" + dr["Price"].ToString() + "</td>");
                         sb.Append("<td>");
                         sb.Append("购买了" + dr["Quantity"].ToString() + "件");
-                        int c = 1;
+                        int detailNo = 1;
                         detaillist = detailbll.GetModelList("Order_id=" + dr["Id"].ToString());
                         if (detaillist.Count > 0)
                         {
                             sb.Append("(");
-                            foreach (Maticsoft.Model.orderdetail mod in detaillist)
+                            foreach (Maticsoft.Model.orderdetail detail in detaillist)
                             {
-                                sb.Append(c + ".项目" + mod.Teamid + ":购买" + mod.Num + "件&nbsp;");
-                                c++;
+                                sb.Append(detailNo + ".项目" + detail.Teamid + ":购买" + detail.Num + "件&nbsp;");
+                                detailNo++;
                             }
                             sb.Append(")");
                         }
