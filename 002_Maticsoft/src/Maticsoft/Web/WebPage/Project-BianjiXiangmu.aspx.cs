@@ -34,7 +34,7 @@ namespace Maticsoft.Web.WebPage
         protected string begin = "";
         protected string endCss;
         protected string beginCss;
-        Maticsoft.BLL.Team teams = new Maticsoft.BLL.Team();
+        Maticsoft.BLL.Team teamBll = new Maticsoft.BLL.Team();
         Maticsoft.BLL.Coupon couponbll = new Maticsoft.BLL.Coupon();
         ListItem teamType = null;
         string[] imageTypes = { ".gif", ".png", ".bmp", ".jpg", ".jpeg" };
@@ -51,11 +51,11 @@ namespace Maticsoft.Web.WebPage
                 }
                 if (Request.QueryString["del"] != null && Request.QueryString["image"] != null && IsToken)
                 {
-                    Maticsoft.Model.Team team = teams.GetModel(int.Parse(Request.QueryString["del"].ToString()));
+                    Maticsoft.Model.Team team = teamBll.GetModel(int.Parse(Request.QueryString["del"].ToString()));
                     int image = int.Parse(Request.QueryString["image"].ToString());
                     if (team != null)
                     {
-                        teams.UpdateImg(team.Id, image);
+                        teamBll.UpdateImg(team.Id, image);
                         SetSuccess("删除成功!");
                         Response.Redirect("Project_BianjiXiangmu.aspx?id=" + team.Id);
                     }
@@ -81,7 +81,7 @@ namespace Maticsoft.Web.WebPage
         /// </summary>
         private void getContent()
         {
-            Maticsoft.Model.Team model = teams.GetModel(Convert.ToInt32(Request.QueryString["id"].ToString())) ?? new Maticsoft.Model.Team { Summary = "", Begin_time = DateTime.Today, End_time = DateTime.Today.AddDays(1), Expire_time = DateTime.Today.AddDays(1) };//id=0: 新建项目
+            Maticsoft.Model.Team model = teamBll.GetModel(Convert.ToInt32(Request.QueryString["id"].ToString())) ?? new Maticsoft.Model.Team { Summary = "", Begin_time = DateTime.Today, End_time = DateTime.Today.AddDays(1), Expire_time = DateTime.Today.AddDays(1) };//id=0: 新建项目
             if (model != null)
             {
                 this.Literal1.Text = model.Title;
@@ -132,92 +132,92 @@ namespace Maticsoft.Web.WebPage
             Maticsoft.BLL.Category cbll = new Maticsoft.BLL.Category();
             //处理城市下拉框Start
 
-            ListItem first = new ListItem();
-            first.Text = "全部城市";
-            first.Value = "0";
-            this.city.Items.Add(first);
+            ListItem allCitiesItem = new ListItem();
+            allCitiesItem.Text = "全部城市";
+            allCitiesItem.Value = "0";
+            this.city.Items.Add(allCitiesItem);
             foreach (Maticsoft.Model.Category city in cbll.GetModelList("Zone='city'"))
             {
                 //放到下拉框里
-                ListItem citems = new ListItem();
-                citems.Text = city.Name;
-                citems.Value = city.Id.ToString();
+                ListItem cityItem = new ListItem();
+                cityItem.Text = city.Name;
+                cityItem.Value = city.Id.ToString();
                 if (model != null && city.Id == model.City_id)
                 {
-                    first.Selected = true;
+                    allCitiesItem.Selected = true;
                 }
-                this.city.Items.Add(citems);
+                this.city.Items.Add(cityItem);
             }
             this.city.DataBind();//下拉框数据绑定
             //处理城市下拉框End
-            ListItem firstgroup = new ListItem();
-            firstgroup.Text = "====请选择分类=====";
-            firstgroup.Value = "-1";
-            groupType.Items.Add(firstgroup);
+            ListItem noGroupItem = new ListItem();
+            noGroupItem.Text = "====请选择分类=====";
+            noGroupItem.Value = "-1";
+            groupType.Items.Add(noGroupItem);
             foreach (Maticsoft.Model.Category group in cbll.GetModelList("Zone='group'"))
             {
-                ListItem groups = new ListItem();
-                groups.Text = group.Name;
-                groups.Value = group.Id.ToString();
+                ListItem groupItem = new ListItem();
+                groupItem.Text = group.Name;
+                groupItem.Value = group.Id.ToString();
                 if (group.Id == model.Group_id)
                 {
-                    groups.Selected = true;
+                    groupItem.Selected = true;
                 }
-                groupType.Items.Add(groups);
+                groupType.Items.Add(groupItem);
             }
             groupType.DataBind();
-            Maticsoft.BLL.Partner partner = new Maticsoft.BLL.Partner();
-            ListItem firstshanghu = new ListItem();
-            firstshanghu.Text = "===========请选择商户============";
-            firstshanghu.Value = "-1";
-            shanghu.Items.Add(firstshanghu);
-            foreach (Maticsoft.Model.Partner _partner in partner.GetModelList(""))
+            Maticsoft.BLL.Partner partnerBll = new Maticsoft.BLL.Partner();
+            ListItem noPartnerItem = new ListItem();
+            noPartnerItem.Text = "===========请选择商户============";
+            noPartnerItem.Value = "-1";
+            shanghu.Items.Add(noPartnerItem);
+            foreach (Maticsoft.Model.Partner partner in partnerBll.GetModelList(""))
             {
-                ListItem shanghus = new ListItem();
-                shanghus.Text = _partner.Username;
-                shanghus.Value = _partner.Id.ToString();
-                if (model != null && _partner.Id == model.Partner_id)
+                ListItem partnerItem = new ListItem();
+                partnerItem.Text = partner.Username;
+                partnerItem.Value = partner.Id.ToString();
+                if (model != null && partner.Id == model.Partner_id)
                 {
-                    shanghus.Selected = true;
+                    partnerItem.Selected = true;
                 }
-                shanghu.Items.Add(shanghus);
+                shanghu.Items.Add(partnerItem);
             }
 
-            ListItem conduser = new ListItem();
-            conduser.Text = "以购买成功人数成团";
-            conduser.Value = "Y";
-            ListItem conduser1 = new ListItem();
-            conduser1.Text = "以产品购买数量成团";
-            conduser1.Value = "N";
+            ListItem byBuyersItem = new ListItem();
+            byBuyersItem.Text = "以购买成功人数成团";
+            byBuyersItem.Value = "Y";
+            ListItem byQuantityItem = new ListItem();
+            byQuantityItem.Text = "以产品购买数量成团";
+            byQuantityItem.Value = "N";
             if (model.Conduser == "Y")
             {
-                conduser.Selected = true;
+                byBuyersItem.Selected = true;
             }
             else
             {
-                conduser1.Selected = true;
+                byQuantityItem.Selected = true;
             }
-            Conduse.Items.Add(conduser);
-            Conduse.Items.Add(conduser1);
+            Conduse.Items.Add(byBuyersItem);
+            Conduse.Items.Add(byQuantityItem);
             Conduse.DataBind();
 
 
-            ListItem buyonce = new ListItem();
-            buyonce.Text = "仅购买一次";
-            buyonce.Value = "Y";
-            ListItem buyonce1 = new ListItem();
-            buyonce1.Text = "可购买多次";
-            buyonce1.Value = "N";
+            ListItem onceItem = new ListItem();
+            onceItem.Text = "仅购买一次";
+            onceItem.Value = "Y";
+            ListItem repeatItem = new ListItem();
+            repeatItem.Text = "可购买多次";
+            repeatItem.Value = "N";
             if (model.Buyonce == "Y")
             {
-                buyonce.Selected = true;
+                onceItem.Selected = true;
             }
             else
             {
-                buyonce1.Selected = true;
+                repeatItem.Selected = true;
             }
-            Buyonce.Items.Add(buyonce);
-            Buyonce.Items.Add(buyonce1);
+            Buyonce.Items.Add(onceItem);
+            Buyonce.Items.Add(repeatItem);
             Buyonce.DataBind();
             shanghu.DataBind();
             HiddenField1.Value = Request.QueryString["id"].ToString();
@@ -287,12 +287,12 @@ namespace Maticsoft.Web.WebPage
                 this.groupType.SelectedValue = model.Group_id.ToString();
                 this.Reach_time.Value = model.Reach_time.ToString();
             }
-            ListItem youhuiquan = new ListItem();
-            youhuiquan.Text = "优惠券";
-            youhuiquan.Value = "coupon";
-            ListItem kuaidi = new ListItem();
-            kuaidi.Text = "快递";
-            kuaidi.Value = "express";
+            ListItem couponItem = new ListItem();
+            couponItem.Text = "优惠券";
+            couponItem.Value = "coupon";
+            ListItem expressItem = new ListItem();
+            expressItem.Text = "快递";
+            expressItem.Value = "express";
             if (model != null && model.Delivery == "coupon")
             {
                 this.youhuiquan1 = "checked=\"checked\"";
@@ -313,9 +313,9 @@ namespace Maticsoft.Web.WebPage
         /// </summary>
         private void updateContent()
         {
-            Maticsoft.Web.upLoad.Upload up = new Maticsoft.Web.upLoad.Upload();
-            string strSeahPath = "";
-            Maticsoft.Model.Team item = teams.GetModel(Convert.ToInt32(HiddenField1.Value)) ?? new Maticsoft.Model.Team();
+            Maticsoft.Web.upLoad.Upload upload = new Maticsoft.Web.upLoad.Upload();
+            string strUploadPath = "";
+            Maticsoft.Model.Team item = teamBll.GetModel(Convert.ToInt32(HiddenField1.Value)) ?? new Maticsoft.Model.Team();
             item.Id = int.Parse(HiddenField1.Value);
             item.User_id = Convert.ToInt32(GetCookie(admin).ToString());
             if (projectType.SelectedItem.Value != "")
@@ -338,17 +338,17 @@ namespace Maticsoft.Web.WebPage
             item.Min_number = int.Parse(minnumber.Value);
             item.Max_number = int.Parse(maxnumber.Value);
             item.Per_number = int.Parse(pernumber.Value);
-            DateTime begine = Helper.GetDateTime(begintime.Value, DateTime.MinValue);
-            DateTime finset = Helper.GetDateTime(endtime.Value, DateTime.MinValue);
-            if (begine == DateTime.MinValue)
+            DateTime parsedBegin = Helper.GetDateTime(begintime.Value, DateTime.MinValue);
+            DateTime parsedEnd = Helper.GetDateTime(endtime.Value, DateTime.MinValue);
+            if (parsedBegin == DateTime.MinValue)
             {
             }
-            else if (finset == DateTime.MinValue)
+            else if (parsedEnd == DateTime.MinValue)
             {
             }
             else
             {
-                TimeSpan dateCha = finset - begine;
+                TimeSpan duration = parsedEnd - parsedBegin;
                 if (expiretime.Value != "")
                 {
 
@@ -387,7 +387,7 @@ namespace Maticsoft.Web.WebPage
 
             if (Image.FileName != null || Image1.FileName != null || Image2.FileName != null)
             {
-                strSeahPath = up.setUpload();
+                strUploadPath = upload.setUpload();
             }
             if (Image.FileName != null && Image.FileName.ToString() != "")
             {
@@ -405,17 +405,17 @@ namespace Maticsoft.Web.WebPage
                     return;
                 }
                 string filename = Image.FileName;
-                string fileName1 = "";
-                int strNumber = filename.LastIndexOf(".");
-                string strPostFix = filename.Substring(strNumber);
-                fileName1 = DateTime.Now.Ticks.ToString() + strPostFix;
+                string savedFileName = "";
+                int dotIndex = filename.LastIndexOf(".");
+                string strPostFix = filename.Substring(dotIndex);
+                savedFileName = DateTime.Now.Ticks.ToString() + strPostFix;
                 try
                 {
                     if (filename != "")
                     {
-                        path = Server.MapPath(strSeahPath);
+                        path = Server.MapPath(strUploadPath);
 
-                        Image.PostedFile.SaveAs(path + fileName1);
+                        Image.PostedFile.SaveAs(path + savedFileName);
                     }
                 }
                 catch (Exception e2)
@@ -424,8 +424,8 @@ namespace Maticsoft.Web.WebPage
                     return;
                 }
 
-                strSeahPath = strSeahPath.Replace("~", "");
-                item.Image = strSeahPath + fileName1;
+                strUploadPath = strUploadPath.Replace("~", "");
+                item.Image = strUploadPath + savedFileName;
             }
             else
             {
@@ -450,17 +450,17 @@ namespace Maticsoft.Web.WebPage
                     return;
                 }
                 string filename = Image1.FileName;
-                string fileName1 = "";
-                int strNumber = filename.LastIndexOf(".");
-                string strPostFix = filename.Substring(strNumber);
-                fileName1 = DateTime.Now.Ticks.ToString() + 1 + strPostFix;
+                string savedFileName = "";
+                int dotIndex = filename.LastIndexOf(".");
+                string strPostFix = filename.Substring(dotIndex);
+                savedFileName = DateTime.Now.Ticks.ToString() + 1 + strPostFix;
                 try
                 {
                     if (filename != "")
                     {
-                        string path = Server.MapPath(strSeahPath);
+                        string path = Server.MapPath(strUploadPath);
 
-                        Image1.PostedFile.SaveAs(path + fileName1);
+                        Image1.PostedFile.SaveAs(path + savedFileName);
                     }
                 }
                 catch (Exception e2)
@@ -469,8 +469,8 @@ namespace Maticsoft.Web.WebPage
                     return;
                 }
 
-                strSeahPath = strSeahPath.Replace("~", "");
-                item.Image1 = strSeahPath + fileName1;
+                strUploadPath = strUploadPath.Replace("~", "");
+                item.Image1 = strUploadPath + savedFileName;
             }
             else
             {
@@ -493,17 +493,17 @@ namespace Maticsoft.Web.WebPage
                     return;
                 }
                 string filename = Image2.FileName;
-                string fileName1 = "";
-                int strNumber = filename.LastIndexOf(".");
-                string strPostFix = filename.Substring(strNumber);
-                fileName1 = DateTime.Now.Ticks.ToString() + 2 + strPostFix;
+                string savedFileName = "";
+                int dotIndex = filename.LastIndexOf(".");
+                string strPostFix = filename.Substring(dotIndex);
+                savedFileName = DateTime.Now.Ticks.ToString() + 2 + strPostFix;
                 try
                 {
                     if (filename != "")
                     {
-                        string path = Server.MapPath(strSeahPath);
+                        string path = Server.MapPath(strUploadPath);
 
-                        Image2.PostedFile.SaveAs(path + fileName1);
+                        Image2.PostedFile.SaveAs(path + savedFileName);
                     }
                 }
                 catch (Exception e2)
@@ -512,8 +512,8 @@ namespace Maticsoft.Web.WebPage
                     return;
                 }
 
-                strSeahPath = strSeahPath.Replace("~", "");
-                item.Image2 = strSeahPath + fileName1;
+                strUploadPath = strUploadPath.Replace("~", "");
+                item.Image2 = strUploadPath + savedFileName;
             }
             else
             {
@@ -607,13 +607,13 @@ namespace Maticsoft.Web.WebPage
             {
                 item.Manualupdate = 0;
                 Maticsoft.BLL.Order odrBLL = new Maticsoft.BLL.Order();
-                int n = odrBLL.GetModelList("State='pay' and Team_id=" + item.Id).Count;
-                item.Now_number = n;
+                int paidOrderCount = odrBLL.GetModelList("State='pay' and Team_id=" + item.Id).Count;
+                item.Now_number = paidOrderCount;
 
                 if (item.Conduser == "Y")
                     if (System.DateTime.Now > Convert.ToDateTime(endtime.Value))
                     {
-                        if (n > item.Min_number && item.State != "soldout")
+                        if (paidOrderCount > item.Min_number && item.State != "soldout")
                         {
                             item.State = "success";
                         }
@@ -624,7 +624,7 @@ namespace Maticsoft.Web.WebPage
                     }
                     else
                     {
-                        if (n > item.Max_number && item.Max_number != 0)
+                        if (paidOrderCount > item.Max_number && item.Max_number != 0)
                         {
                             item.State = "soldout";
                         }
@@ -635,17 +635,17 @@ namespace Maticsoft.Web.WebPage
                     }
                 else
                 {
-                    int num = 0;
-                    foreach (Maticsoft.Model.Order odr in odrBLL.GetModelList("State='pay' and Team_id=" + item.Id))
+                    int paidQuantity = 0;
+                    foreach (Maticsoft.Model.Order paidOrder in odrBLL.GetModelList("State='pay' and Team_id=" + item.Id))
                     {
 
-                        num += odr.Quantity;
+                        paidQuantity += paidOrder.Quantity;
                     }
-                    item.Now_number = num;
+                    item.Now_number = paidQuantity;
                     if (System.DateTime.Now > Convert.ToDateTime(endtime.Value))
                     {
 
-                        if (num > item.Min_number && item.State != "soldout")
+                        if (paidQuantity > item.Min_number && item.State != "soldout")
                         {
                             item.State = "success";
                         }
@@ -656,7 +656,7 @@ namespace Maticsoft.Web.WebPage
                     }
                     else
                     {
-                        if (num > item.Max_number && item.Max_number != 0)
+                        if (paidQuantity > item.Max_number && item.Max_number != 0)
                         {
                             item.State = "soldout";
                         }
@@ -667,8 +667,8 @@ namespace Maticsoft.Web.WebPage
                     }
                 }
             }
-            if (item.Id == 0) item.Id = teams.Add(item);
-            teams.Update(item);
+            if (item.Id == 0) item.Id = teamBll.Add(item);
+            teamBll.Update(item);
             SetSuccess("更新成功");
             Response.Redirect("Project_BianjiXiangmu.aspx?id=" + item.Id);
 
