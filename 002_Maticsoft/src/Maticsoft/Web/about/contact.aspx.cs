@@ -35,16 +35,16 @@ namespace Maticsoft.Web.about
 
         private void initNavigation()
         {
-            string strAb = "";
+            string strAbbreviation = "";
             // ASSystem may be null, and then the "about" link shows no site abbreviation.
             if (ASSystem != null)
             {
-                strAb = ASSystem.abbreviation;
+                strAbbreviation = ASSystem.abbreviation;
             }
 
             StringBuilder strNavigation = new StringBuilder();
             strNavigation.Append("<li>");
-            strNavigation.Append("<a href=\"/about/us.aspx\">关于" + strAb + "</a><span></span>");
+            strNavigation.Append("<a href=\"/about/us.aspx\">关于" + strAbbreviation + "</a><span></span>");
             strNavigation.Append("</li>");
             strNavigation.Append("<li class=\"current\">");
             strNavigation.Append("<a href=\"/about/contact.aspx\">联系方式</a><span></span>");
