@@ -227,7 +227,7 @@ namespace Maticsoft.Web.biz
             strHtml.Append("</table></body>");
             strHtml.Append("</html>");
 
-            string FileName = strHtml.ToString();
+            string fileContent = strHtml.ToString();
 
             Response.ClearHeaders();
             Response.Clear();
@@ -237,7 +237,7 @@ namespace Maticsoft.Web.biz
             Response.AddHeader("content-disposition", "attachment; filename=" + HttpUtility.UrlEncode("Order_" + DateTime.Now.ToString("yyyy-MM-dd") + ".xls", System.Text.Encoding.UTF8));
 
             Response.ContentType = "Application/octet-stream";
-            Response.Write(FileName);
+            Response.Write(fileContent);
             Response.End();
         }
     }
