@@ -92,9 +92,8 @@ namespace Maticsoft.Web.coupon
         public string GetTeam(string id)
         {
             string title = "";
-            Maticsoft.Model.Team teammodel = new Maticsoft.Model.Team();
             Maticsoft.BLL.Team teambll = new Maticsoft.BLL.Team();
-            teammodel = teambll.GetModel(Convert.ToInt32(id));
+            Maticsoft.Model.Team teammodel = teambll.GetModel(Convert.ToInt32(id));
             if (teammodel != null)
             {
                 title = teammodel.Title;

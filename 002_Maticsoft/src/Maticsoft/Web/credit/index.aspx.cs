@@ -106,9 +106,8 @@ namespace Maticsoft.Web.credit
         public string GetTeam(string id,string orderid)
         {
             string team="";
-            Maticsoft.Model.Team teammodel = new Maticsoft.Model.Team();
             Maticsoft.BLL.Team teambll=new Maticsoft.BLL.Team();
-           teammodel= teambll.GetModel(Convert.ToInt32(id));
+           Maticsoft.Model.Team teammodel= teambll.GetModel(Convert.ToInt32(id));
            if (teammodel != null)
            {
                team = "<a href='../team.aspx?id=" + teammodel.Id + "' target=_blank>" + teammodel.Title + "</a>";
@@ -120,7 +119,7 @@ namespace Maticsoft.Web.credit
                foreach (var item in detaillist)
                {
                    k++;
-                   team = team + "<a href='../team.aspx?id=" + item.Teamid + "' target=_blank>"+k+":"+ (teambll.GetModel(Convert.ToInt32(item.Teamid)) == null ? "" : teambll.GetModel(Convert.ToInt32(item.Teamid)).Title) + "</a><br>"; 
+                   team = team + "<a href='../team.aspx?id=" + item.Teamid + "' target=_blank>"+k+":"+ (teambll.GetModel(item.Teamid) == null ? "" : teambll.GetModel(item.Teamid).Title) + "</a><br>"; 
                }
            }
            return team;			  
@@ -136,7 +135,7 @@ namespace Maticsoft.Web.credit
             string username = string.Empty;
             if (orderbll.GetOrderid(orderid) != null)
             {
-                int userid = int.Parse(orderbll.GetOrderid(orderid).User_id.ToString());
+                int userid = orderbll.GetOrderid(orderid).User_id;
                 Maticsoft.Model.UserInfo userinfo = userbll.GetModel(userid);
                 if (userinfo != null)
                 {
