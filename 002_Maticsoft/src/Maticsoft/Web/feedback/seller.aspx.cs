@@ -37,9 +37,9 @@ namespace Maticsoft.Web.feedback
             string email = "";
             string username = Page.User.Identity.Name;
             Maticsoft.BLL.UserInfo bll = new Maticsoft.BLL.UserInfo();
-            string id = "";
-            id = string.Format(" Username='{0}'", username.Replace("'", "''"));
-            DataSet ds = bll.GetList(id);
+            string strWhere = "";
+            strWhere = string.Format(" Username='{0}'", username.Replace("'", "''"));
+            DataSet ds = bll.GetList(strWhere);
             if (ds != null)
             {
                 if (ds.Tables.Count > 0)
