@@ -54,31 +54,30 @@ namespace Maticsoft.Web.forum
         public string Gettype(string id)
         {
             Maticsoft.BLL.Category bll = new Maticsoft.BLL.Category();
-            Maticsoft.Model.Category m = new Maticsoft.Model.Category();
-            string flag = "";
+            Maticsoft.Model.Category category = new Maticsoft.Model.Category();
+            string zoneLabel = "";
             if (id != "0")
             {
-                m = bll.GetModel(Convert.ToInt32(id));
-                if (m.Zone == "city")
+                category = bll.GetModel(Convert.ToInt32(id));
+                if (category.Zone == "city")
                 {
-                    flag = "本地";
+                    zoneLabel = "本地";
                 }
                 else
                 {
-                    flag = "公共";
+                    zoneLabel = "公共";
                 }
             }
             else
             {
-                flag = "";
+                zoneLabel = "";
             }
-            return flag;
+            return zoneLabel;
         }
         public void Get_Bbs()
         {
             int totalCount = 0;
             Maticsoft.BLL.topic topic = new Maticsoft.BLL.topic();
-            Maticsoft.BLL.Category CategoryBLL = new Maticsoft.BLL.Category();
             string ename = "";
             if (CurrentCity != null)
             {

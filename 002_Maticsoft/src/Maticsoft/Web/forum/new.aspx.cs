@@ -47,10 +47,10 @@ namespace Maticsoft.Web.forum
 
         public string Get_name(string ename)
         {
-            string Query_string = "";
+            string name = "";
             Maticsoft.BLL.Category bllCategory = new Maticsoft.BLL.Category();
-            Query_string = bllCategory.Get_name(ename);
-            return Query_string;
+            name = bllCategory.Get_name(ename);
+            return name;
 
         }
 
@@ -68,14 +68,13 @@ namespace Maticsoft.Web.forum
 
         public void AddBBs()
         {
-            Maticsoft.Model.UserInfo model = new Maticsoft.Model.UserInfo();
-            Maticsoft.BLL.UserInfo bll1 = new Maticsoft.BLL.UserInfo();
+            Maticsoft.BLL.UserInfo userBll = new Maticsoft.BLL.UserInfo();
 
             int Public_id = Convert.ToInt32(Request["category"]);
             string Title = Request["title"];
             string Content = Request["content"];
             string ParentId = "0";
-            string UserId = bll1.Getuserid(UserName).ToString();
+            string UserId = userBll.Getuserid(UserName).ToString();
             if (Title.IndexOf("<") != -1 || Title.IndexOf(">") != -1 || Content.IndexOf("<") != -1 || Content.IndexOf(">") != -1)
             {
                 SetError("您输入了非法参数，提交失败"); 

@@ -139,8 +139,7 @@ namespace Maticsoft.Web.forum
             TimeSpan ts_2 = ts_now.Subtract(ts_1).Duration();
             int sec = ts_2.Minutes;
             Maticsoft.BLL.topic bll = new Maticsoft.BLL.topic();
-            Maticsoft.Model.topic model = new Maticsoft.Model.topic();
-            model = bll.GetModel(id);
+            Maticsoft.Model.topic model = bll.GetModel(id);
 
             if (model.Head!=0)
             {
@@ -162,9 +161,8 @@ namespace Maticsoft.Web.forum
 
         public string Gettime(int id)
         {
-            Maticsoft.Model.topic model = new Maticsoft.Model.topic();
             Maticsoft.BLL.topic bll = new Maticsoft.BLL.topic();
-            model = bll.GetModel(id);
+            Maticsoft.Model.topic model = bll.GetModel(id);
             return model.create_time.ToString();
         }
 
@@ -232,7 +230,6 @@ namespace Maticsoft.Web.forum
         /// </summary>
         public void AddReplay()
         {
-            Maticsoft.Model.UserInfo umodel = new Maticsoft.Model.UserInfo();
             Maticsoft.BLL.UserInfo ubll = new Maticsoft.BLL.UserInfo();
             int  bbsid = Convert.ToInt32(hidbbsid.Value);
             string content = Request["content"];
