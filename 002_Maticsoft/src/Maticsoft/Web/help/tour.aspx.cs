@@ -42,14 +42,14 @@ namespace Maticsoft.Web.help
         private void initNavigation()
         {
             StringBuilder sb = new StringBuilder();
-            string web = "";
+            string abbreviation = "";
             if (ASSystem != null)
             {
-                web = ASSystem.abbreviation;
+                abbreviation = ASSystem.abbreviation;
             }
-            sb.Append("<li  class=\"current\"  ><a href=\"/help/tour.aspx\">玩转"+web+"</a><span></span></li>");
+            sb.Append("<li  class=\"current\"  ><a href=\"/help/tour.aspx\">玩转"+abbreviation+"</a><span></span></li>");
             sb.Append("<li ><a href=\"/help/faqs.aspx\">常见问题</a><span></span></li>");
-            sb.Append("<li><a href=\"/help/dallavan.aspx\">什么是" + web + "</a><span></span></li>");
+            sb.Append("<li><a href=\"/help/dallavan.aspx\">什么是" + abbreviation + "</a><span></span></li>");
             sb.Append("<li><a href=\"/help/api.aspx\">开发api</a><span></span></li>");
             strNav = sb.ToString();
         }
