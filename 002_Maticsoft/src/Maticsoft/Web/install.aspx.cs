@@ -69,7 +69,7 @@ namespace Maticsoft.Web
                 else
                 {
                     //生成新的数据库连接字符串
-                    bool r = true;
+                    bool succeeded = true;
                     string connstr = string.Format("server={0};database={1};uid={2};pwd={3}", host, name, user, pass);
                     using (SqlConnection conn = new SqlConnection(connstr))
                     {
@@ -127,7 +127,7 @@ namespace Maticsoft.Web
                         }
                         catch
                         {
-                            r = false;
+                            succeeded = false;
                             SetError(stat);
                         }
                         finally
@@ -135,7 +135,7 @@ namespace Maticsoft.Web
                             conn.Close();
                         }
                     }
-                    if (!r) { return; }
+                    if (!succeeded) { return; }
                     else
                     {
                         Response.Redirect("~/index.aspx");
