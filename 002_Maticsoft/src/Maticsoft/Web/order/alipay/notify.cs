@@ -28,7 +28,7 @@ namespace Maticsoft.Web.order.alipay
 
             SystemConfig sysConfig = new SystemConfig();
             NameValueCollection syscol = sysConfig.GetSystem();
-            ArrayList sArrary = GetRequestPost();
+            ArrayList sArray = GetRequestPost();
             string payid = ASSystem.alipaymid;//从数据库获取
             string key = ASSystem.Alipaysec;//从数据库获取
             string inputcharset = "utf-8";
@@ -36,10 +36,10 @@ namespace Maticsoft.Web.order.alipay
             string transport = "https";
             //transport 的取值  http  https  如果你的服务器不可访问https 你必须修改成http
             //z https 支持的更好  http有时不支持
-            if (sArrary.Count > 0)//判断是否有带返回参数
+            if (sArray.Count > 0)//判断是否有带返回参数
             {
                 //初始支付宝
-                AlipayNotify aliNotify = new AlipayNotify(sArrary, Request.Form["notify_id"], payid, key, inputcharset, signtype, transport);
+                AlipayNotify aliNotify = new AlipayNotify(sArray, Request.Form["notify_id"], payid, key, inputcharset, signtype, transport);
 
 
 
@@ -80,11 +80,11 @@ namespace Maticsoft.Web.order.alipay
                             {
                                 Response.Write("success");
 
-                                log(sArrary, "\r\n通知成功,发货也成功responseTxt=" + responseTxt + ",sign=" + sign + ",mysign=" + mysign + "\r\n");
+                                log(sArray, "\r\n通知成功,发货也成功responseTxt=" + responseTxt + ",sign=" + sign + ",mysign=" + mysign + "\r\n");
                             }
                             else
                             {
-                                log(sArrary, "\r\n通知成功,发货失败" + sendresult + theDoc.OuterXml + "responseTxt=" + responseTxt + ",sign=" + sign + ",mysign=" + mysign + "\r\n");
+                                log(sArray, "\r\n通知成功,发货失败" + sendresult + theDoc.OuterXml + "responseTxt=" + responseTxt + ",sign=" + sign + ",mysign=" + mysign + "\r\n");
                             }
                         }
                         else//交易成功 且不需要发货
@@ -98,7 +98,7 @@ namespace Maticsoft.Web.order.alipay
 
 
                             Response.Write("success");
-                            log(sArrary, "\r\n通知成功,responseTxt=" + responseTxt + ",sign=" + sign + ",mysign=" + mysign + "\r\n");
+                            log(sArray, "\r\n通知成功,responseTxt=" + responseTxt + ",sign=" + sign + ",mysign=" + mysign + "\r\n");
 
                         }
                     }
@@ -111,7 +111,7 @@ namespace Maticsoft.Web.order.alipay
                 else//验证失败
                 {
 
-                    log(sArrary, "\r\n通知失败,responseTxt=" + responseTxt + ",sign=" + sign + ",mysign=" + mysign + "\r\n");
+                    log(sArray, "\r\n通知失败,responseTxt=" + responseTxt + ",sign=" + sign + ",mysign=" + mysign + "\r\n");
                     Response.Write("fail");
                 }
             }
@@ -121,31 +121,31 @@ namespace Maticsoft.Web.order.alipay
             }
             Response.End();
         }
-        private void log(ArrayList sArrary, string result)
+        private void log(ArrayList sArray, string result)
         {
             //记录信息
-            string diranyin = Server.MapPath("~/alipaylog");
+            string logDir = Server.MapPath("~/alipaylog");
             object objlogFile = new object();
             object objlogFileLayer = new object();
             lock (objlogFile)
             {
-                if (!Directory.Exists(diranyin))
+                if (!Directory.Exists(logDir))
                 {
-                    Directory.CreateDirectory(diranyin);
+                    Directory.CreateDirectory(logDir);
                 }
             }
-            string diranyinpath = Server.MapPath("~/alipaylog/" + DateTime.Now.ToString("yyyyMMdd") + ".config");
+            string logFilePath = Server.MapPath("~/alipaylog/" + DateTime.Now.ToString("yyyyMMdd") + ".config");
             StringBuilder sWord = new StringBuilder();
 
 
-            for (int i = 0; i < sArrary.Count; i++)
+            for (int i = 0; i < sArray.Count; i++)
             {
-                sWord.Append("&" + sArrary[i]);
+                sWord.Append("&" + sArray[i]);
             }
 
             lock (objlogFileLayer)
             {
-                File.AppendAllText(diranyinpath, sWord.ToString() + result);
+                File.AppendAllText(logFilePath, sWord.ToString() + result);
             }
 
         }
