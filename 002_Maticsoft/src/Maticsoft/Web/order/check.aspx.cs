@@ -117,10 +117,8 @@ namespace Maticsoft.Web.order
         }
         public void ConfirmOrder()
         {
-            Maticsoft.Model.Order model = new Maticsoft.Model.Order();
-            Maticsoft.Model.UserInfo uinfo = new Maticsoft.Model.UserInfo();
-            uinfo = userbll.GetModel(userbll.Getuserid(UserName));
-            model = orderbll.GetModel(Convert.ToInt32(hiorderid.Value));
+            Maticsoft.Model.UserInfo uinfo = userbll.GetModel(userbll.Getuserid(UserName));
+            Maticsoft.Model.Order model = orderbll.GetModel(Convert.ToInt32(hiorderid.Value));
             if (model != null)
             {
                     if (uinfo.Money < model.Origin)
@@ -175,11 +173,11 @@ namespace Maticsoft.Web.order
                 if (detaillist != null)
                 {
                     int i = 0;
-                    foreach (Maticsoft.Model.orderdetail d in detaillist)
+                    foreach (Maticsoft.Model.orderdetail detail in detaillist)
                     {
                         i++;
-                        strcontent += "<a href='/team.aspx?id=" + d.Teamid + "' target=_blank>" + i + ":";
-                        strcontent += teambll.GetModel(Convert.ToInt32(d.Teamid)) == null ? "" : teambll.GetModel(Convert.ToInt32(d.Teamid)).Title;
+                        strcontent += "<a href='/team.aspx?id=" + detail.Teamid + "' target=_blank>" + i + ":";
+                        strcontent += teambll.GetModel(detail.Teamid) == null ? "" : teambll.GetModel(detail.Teamid).Title;
                         strcontent += "</a><br>";
                     }
 
@@ -194,7 +192,6 @@ namespace Maticsoft.Web.order
         }
         public void GetOrder()
         {
-            Maticsoft.Model.UserInfo uinfo = new Maticsoft.Model.UserInfo();
             ordermodel = orderbll.GetModel(Convert.ToInt32(hiorderid.Value));
             blockcard1.UpdateView(Convert.ToInt32(hiorderid.Value));
         }
