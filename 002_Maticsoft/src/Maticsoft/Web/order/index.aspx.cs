@@ -52,40 +52,38 @@ namespace Maticsoft.Web.order
 
         public string GetStyle(string s, string style)
         {
-            string Query_string = "";
+            string cssClass = "";
             if (s == style)
             {
-                Query_string = "class='current'";
+                cssClass = "class='current'";
             }
-            return Query_string;
+            return cssClass;
         }
 
         public bool Gettuan(int Id, string pay)
         {
-            bool QueryString = false;
-            Maticsoft.Model.Team modTeam = new Maticsoft.Model.Team();
+            bool expired = false;
             Maticsoft.BLL.Team bllTeam = new Maticsoft.BLL.Team();
-            modTeam = bllTeam.GetModel(Id);
+            Maticsoft.Model.Team modTeam = bllTeam.GetModel(Id);
             if (modTeam != null)
             {
                 if (modTeam.End_time < DateTime.Now && pay == "unpay")
                 {
-                    QueryString = true;
+                    expired = true;
                 }
             }
-            return QueryString;
+            return expired;
         }
 
         public string GetTeam(string id, string orderid)
         {
-            string QueryString = "";
-            Maticsoft.Model.Team modTeam = new Maticsoft.Model.Team();
+            string teamLinks = "";
             Maticsoft.BLL.Team bllTeam = new Maticsoft.BLL.Team();
-            modTeam = bllTeam.GetModel(Convert.ToInt32(id));
+            Maticsoft.Model.Team modTeam = bllTeam.GetModel(Convert.ToInt32(id));
             if (modTeam != null)
             {
                 getResultTeam(modTeam.Id);
-                QueryString = "<a class='deal-title' href='/team.aspx?id=" + modTeam.Id + "' target='_blank'>" + modTeam.Title + "</a>";
+                teamLinks = "<a class='deal-title' href='/team.aspx?id=" + modTeam.Id + "' target='_blank'>" + modTeam.Title + "</a>";
             }
             else
             {
@@ -95,24 +93,23 @@ namespace Maticsoft.Web.order
                     int i = 0;
                     foreach (Maticsoft.Model.orderdetail orderdetail in detaillist)
                     {
-                        getResultTeam(Convert.ToInt32(orderdetail.Teamid));
+                        getResultTeam(orderdetail.Teamid);
                         i++;
-                        QueryString = QueryString + "<a class='deal-title' href='../team.aspx?id=" + orderdetail.Teamid + "' target='_blank'>" + i + ":";
-                        QueryString = QueryString + (bllTeam.GetModel(Convert.ToInt32(orderdetail.Teamid)) == null ? "" : bllTeam.GetModel(Convert.ToInt32(orderdetail.Teamid)).Title);
-                        QueryString = QueryString + "</a><br>";
+                        teamLinks = teamLinks + "<a class='deal-title' href='../team.aspx?id=" + orderdetail.Teamid + "' target='_blank'>" + i + ":";
+                        teamLinks = teamLinks + (bllTeam.GetModel(orderdetail.Teamid) == null ? "" : bllTeam.GetModel(orderdetail.Teamid).Title);
+                        teamLinks = teamLinks + "</a><br>";
                     }
                 }
                 else
                 {
-                    QueryString = "";
+                    teamLinks = "";
                 }
             }
-            return QueryString;
+            return teamLinks;
         }
 
         public void GetOrder()
         {
-            Maticsoft.Model.UserInfo modUser = new Maticsoft.Model.UserInfo();
             int rowNum;
             string strWhere = "User_id=" + userbll.Getuserid(UserName) + " and State!='cancel' and State!='refund'";
             if (Request["pay"] != null && Request["pay"] != "")
@@ -136,9 +133,8 @@ namespace Maticsoft.Web.order
         }
         public void getResultTeam(int teamId)
         {
-            Maticsoft.Model.Team modTeam = new Maticsoft.Model.Team();
             Maticsoft.BLL.Team bllTeam = new Maticsoft.BLL.Team();
-            modTeam = bllTeam.GetModel(teamId);
+            Maticsoft.Model.Team modTeam = bllTeam.GetModel(teamId);
             if (modTeam != null)
             {
                 if (modTeam.End_time < DateTime.Now)
