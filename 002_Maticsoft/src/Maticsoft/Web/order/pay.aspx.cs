@@ -46,7 +46,7 @@ namespace Maticsoft.Web.order
 
                 GetMoney(Request["orderid"].ToString());
                 orderid = Request["orderid"].ToString();
-                if (Convert.ToInt32(ordermodel.User_id) != Convert.ToInt32(userbll.Getuserid(UserName)))
+                if (ordermodel.User_id != userbll.Getuserid(UserName))
                 {
                     Response.Redirect("/account/Login.aspx");
                 }
@@ -79,9 +79,8 @@ namespace Maticsoft.Web.order
         /// <param name="orderid"></param>
         public void GetMoney(string orderid)
         {
-            Maticsoft.Model.Team teammodel = new Maticsoft.Model.Team();
             ordermodel = orderbll.GetModel( Convert.ToInt32(orderid));
-            teammodel = teambll.GetModel(Convert.ToInt32(ordermodel.Team_id));
+            Maticsoft.Model.Team teammodel = teambll.GetModel(ordermodel.Team_id);
             Maticsoft.BLL.UserInfo userbll = new Maticsoft.BLL.UserInfo();
             Maticsoft.Model.UserInfo usermodel =userbll.GetModel(ordermodel.User_id);
             service = ordermodel.Service;

@@ -68,9 +68,8 @@ namespace Maticsoft.Web.order
 
 
             string teamtitle = "";
-            Maticsoft.BLL.Team Bteam = new Maticsoft.BLL.Team();
-            Maticsoft.Model.Team team = new Maticsoft.Model.Team();
-            team = Bteam.GetModel(Convert.ToInt32(id));
+            Maticsoft.BLL.Team teamBll = new Maticsoft.BLL.Team();
+            Maticsoft.Model.Team team = teamBll.GetModel(Convert.ToInt32(id));
             if (team != null)
             {
 
@@ -86,7 +85,7 @@ namespace Maticsoft.Web.order
                     {
                         i++;
                         teamtitle = teamtitle + "<u><a href='/team.aspx?id=" + item.Teamid + "'>" + i + ":";
-                        teamtitle += Bteam.GetModel(Convert.ToInt32(item.Teamid)) == null ? "" : Bteam.GetModel(Convert.ToInt32(item.Teamid)).Title;
+                        teamtitle += teamBll.GetModel(item.Teamid) == null ? "" : teamBll.GetModel(item.Teamid).Title;
                         teamtitle += "</a><br></u>";
 
                     }

@@ -41,7 +41,7 @@ namespace Maticsoft.Web.shopcart
             {
                 GetMoney(Request["orderid"].ToString());
                 orderid = Request["orderid"].ToString();
-                if (Convert.ToInt32(ordermodel.User_id) != Convert.ToInt32(userbll.Getuserid(UserName)))
+                if (ordermodel.User_id != userbll.Getuserid(UserName))
                 {
                     Response.Redirect("/account/Login.aspx");
                 }
@@ -73,12 +73,11 @@ namespace Maticsoft.Web.shopcart
 
         public void GetMoney(string orderid)
         {
-            Maticsoft.Model.Team teammod = new Maticsoft.Model.Team();
           
 
             ordermodel = orderbll.GetModel(Convert.ToInt32(orderid));
 
-            teammod = teambll.GetModel(Convert.ToInt32(ordermodel.Team_id));
+            Maticsoft.Model.Team teammod = teambll.GetModel(ordermodel.Team_id);
 
             Maticsoft.BLL.UserInfo ubll = new Maticsoft.BLL.UserInfo();
             Maticsoft.Model.UserInfo usermod = ubll.GetModel(ordermodel.User_id);
