@@ -62,9 +62,8 @@ namespace Maticsoft.Web.order
         public string GetTeam(string id)
         {
             string title = "";
-            Maticsoft.Model.Team model = new Maticsoft.Model.Team();
             Maticsoft.BLL.Team bll = new Maticsoft.BLL.Team();
-            model = bll.GetModel(Convert.ToInt32(id));
+            Maticsoft.Model.Team model = bll.GetModel(Convert.ToInt32(id));
             if (model != null)
             {
                 title = model.Title;
@@ -178,8 +177,8 @@ namespace Maticsoft.Web.order
             strWrite.Append("");
             if (mOrder.Express_id > 0)
             {
-                Maticsoft.BLL.Category Expressname = new Maticsoft.BLL.Category();
-                DataSet expressname_ds = Expressname.GetList(" Zone='express' and id=" + mOrder.Express_id);
+                Maticsoft.BLL.Category categoryBll = new Maticsoft.BLL.Category();
+                DataSet expressname_ds = categoryBll.GetList(" Zone='express' and id=" + mOrder.Express_id);
                 if (expressname_ds.Tables.Count > 0)
                 {
                     if (expressname_ds.Tables[0].Rows.Count > 0)
@@ -196,8 +195,8 @@ namespace Maticsoft.Web.order
             strWrite.Append("</tr>");
             if (mOrder.Express_id > 0)
             {
-                Maticsoft.BLL.Category Expressname = new Maticsoft.BLL.Category();
-                DataSet expressname_ds = Expressname.GetList(" Zone='express' and id=" + mOrder.Express_id);
+                Maticsoft.BLL.Category categoryBll = new Maticsoft.BLL.Category();
+                DataSet expressname_ds = categoryBll.GetList(" Zone='express' and id=" + mOrder.Express_id);
                 if (expressname_ds.Tables[0].Rows.Count > 0)
                 {
                     strWrite.Append(Maticsoft.BLL.Order.Getxml(expressname_ds.Tables[0].Rows[0]["Ename"].ToString(), mOrder.Express_no, "0"));
@@ -224,10 +223,9 @@ namespace Maticsoft.Web.order
             strWrite.Append("<table cellspacing=\"0\" cellpadding=\"0\" border=\"0\" class=\"data-table\">");
             strWrite.Append("<tr>");
             strWrite.Append(" <th>优惠券：</th>");
-            Maticsoft.Model.Team model = new Maticsoft.Model.Team();
             Maticsoft.BLL.Team bll = new Maticsoft.BLL.Team();
-            model = bll.GetModel(Convert.ToInt32(strTeamID));
-            if (Maticsoft.BLL.Team.istuan(Convert.ToInt32(model.Now_number.ToString()), Convert.ToInt32(model.Min_number)))
+            Maticsoft.Model.Team model = bll.GetModel(Convert.ToInt32(strTeamID));
+            if (Maticsoft.BLL.Team.istuan(model.Now_number, model.Min_number))
             {
 
                 Maticsoft.BLL.Coupon Couponbll = new Maticsoft.BLL.Coupon();
@@ -276,12 +274,11 @@ namespace Maticsoft.Web.order
             ltState.Text = strWrite.ToString();
 
         }
-        private void initExpress(int TeamID)
+        private void initExpress(int orderId)
         {
             StringBuilder strWrite = new StringBuilder();
             Maticsoft.BLL.Order bll = new Maticsoft.BLL.Order();
-            Maticsoft.Model.Order model = new Maticsoft.Model.Order();
-            model = bll.GetModel(TeamID);
+            Maticsoft.Model.Order model = bll.GetModel(orderId);
             strWrite.Append("<tr>");
             strWrite.Append("<td class=\"left\">快递</td>");
             strWrite.Append("<td>" + model.Fare.ToString() + "</td>");
