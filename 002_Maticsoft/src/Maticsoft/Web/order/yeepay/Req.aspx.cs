@@ -60,13 +60,13 @@ namespace Maticsoft.Web.order.yeepay
             //应答机制为必须设置
             pr_NeedResponse = "1";
 
-            string keyValue = ASSystem.yeepaymid;
-            string keyValue1 = ASSystem.yeepaysec;
+            string p1_MerId = ASSystem.yeepaymid;
+            string keyValue = ASSystem.yeepaysec;
 
             //调用 Buy 方法生成表单请求url
             string yeepayCommonReqURL_POST = "https://www.yeepay.com/app-merchant-proxy/node";
 
-            string url = com.yeepay.bank.Buy.CreateBuyUrl(p2_Order, p3_Amt, p4_Cur, p5_Pid, p6_Pcat, p7_Pdesc, p8_Url, p9_SAF, pa_MP, pd_FrpId, pr_NeedResponse, keyValue, keyValue1, yeepayCommonReqURL_POST);
+            string url = com.yeepay.bank.Buy.CreateBuyUrl(p2_Order, p3_Amt, p4_Cur, p5_Pid, p6_Pcat, p7_Pdesc, p8_Url, p9_SAF, pa_MP, pd_FrpId, pr_NeedResponse, p1_MerId, keyValue, yeepayCommonReqURL_POST);
             Response.Redirect(url);
         }
     }

@@ -17,15 +17,14 @@ namespace Maticsoft.Web.order.yeepay
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            string strProduct = string.Empty;
+            string merchantId = string.Empty;
             string sec = string.Empty;
-            string str4 = string.Empty;
             string path = base.Server.MapPath("~/yeepaylog");
-            object obj2 = new object();
-            object obj3 = new object();
+            object dirLock = new object();
+            object fileLock = new object();
             // These lock objects are created fresh on each request, so the locks do not serialize
             // requests against each other.
-            lock (obj2)
+            lock (dirLock)
             {
                 if (!Directory.Exists(path))
                 {
@@ -39,13 +38,13 @@ namespace Maticsoft.Web.order.yeepay
             {
                 builder.Append("&" + base.Request.QueryString.Keys[i] + "=" + base.Request.QueryString[i]);
             }
-            lock (obj3)
+            lock (fileLock)
             {
                 File.AppendAllText(file, builder.ToString());
             }
             if (this.ASSystem != null)
             {
-                strProduct = this.ASSystem.yeepaymid;
+                merchantId = this.ASSystem.yeepaymid;
                 sec = this.ASSystem.yeepaysec;
             }
             if (!base.IsPostBack)
