@@ -53,17 +53,17 @@ namespace Maticsoft.Web.partner
 
         private void initPage()
         {
-            string str = "";
+            string partnerId = "";
             if ((base.Request["id"] != null) && (base.Request["id"].ToString() != ""))
             {
-                str = base.Request["id"].ToString();
-                if (!Utils.Utility.IsNum(str))
+                partnerId = base.Request["id"].ToString();
+                if (!Utils.Utility.IsNum(partnerId))
                 {
                     this.SetError("参数错误！");
                 }
                 else
                 {
-                    this.m_partner = this.b_partner.GetModel(int.Parse(str));
+                    this.m_partner = this.b_partner.GetModel(int.Parse(partnerId));
                     if (this.m_partner == null)
                     {
                         this.SetError("参数错误！");
@@ -77,52 +77,52 @@ namespace Maticsoft.Web.partner
                     this.strImg = this.m_partner.Image;
                     string open = this.m_partner.Open;
                     StringBuilder builder = new StringBuilder();
-                    StringBuilder builder2 = new StringBuilder();
+                    StringBuilder indexBuilder = new StringBuilder();
                     // The extra image links are numbered 2 and 3 to follow the main image as 1.
                     // Image2 keeps the label 3 even when Image1 is empty.
                     if (this.m_partner.Image1 != "")
                     {
                         this.strImg1 = this.m_partner.Image1;
                         builder.Append("<li><img src=\"" + this.strImg1 + "\"/></li>");
-                        builder2.Append("<a ref=\"2\" >2</a>");
+                        indexBuilder.Append("<a ref=\"2\" >2</a>");
                     }
                     if (this.m_partner.Image2 != "")
                     {
                         this.strImg2 = this.m_partner.Image2;
                         builder.Append("<li><img src=\"" + this.strImg2 + "\"/></li>");
-                        builder2.Append("<a ref=\"3\" >3</a>");
+                        indexBuilder.Append("<a ref=\"3\" >3</a>");
                     }
-                    this.ltIndex.Text = builder2.ToString();
+                    this.ltIndex.Text = indexBuilder.ToString();
                     this.ltImg.Text = builder.ToString();
                     Maticsoft.BLL.Team team = new Maticsoft.BLL.Team();
-                    this.strTeamCount = team.GetCount("count(*)", "Partner_id =" + str).ToString();
+                    this.strTeamCount = team.GetCount("count(*)", "Partner_id =" + partnerId).ToString();
                     // The buyer total uses the Now_number sum on the deals, but the saving loop
                     // below uses the sold Quantity from orders. The two figures can differ.
-                    this.strJoinNumber = team.GetCount("sum(Now_number)", "Partner_id =" + str).ToString();
-                    float num = 0f;
-                    DataSet set = team.GetList(" Partner_id=" + str);
-                    if ((set != null) && (set.Tables.Count > 0))
+                    this.strJoinNumber = team.GetCount("sum(Now_number)", "Partner_id =" + partnerId).ToString();
+                    float saved = 0f;
+                    DataSet deals = team.GetList(" Partner_id=" + partnerId);
+                    if ((deals != null) && (deals.Tables.Count > 0))
                     {
-                        if (set.Tables[0].Rows.Count > 0)
+                        if (deals.Tables[0].Rows.Count > 0)
                         {
-                            for (int i = 0; i < set.Tables[0].Rows.Count; i++)
+                            for (int i = 0; i < deals.Tables[0].Rows.Count; i++)
                             {
-                                DataRow row = set.Tables[0].Rows[i];
-                                float num3 = float.Parse(row["Market_price"].ToString());
-                                float num4 = float.Parse(row["Team_price"].ToString());
-                                float num5 = num3 - num4;
+                                DataRow row = deals.Tables[0].Rows[i];
+                                float marketPrice = float.Parse(row["Market_price"].ToString());
+                                float teamPrice = float.Parse(row["Team_price"].ToString());
+                                float unitSaving = marketPrice - teamPrice;
                                 Maticsoft.BLL.Order order = new Maticsoft.BLL.Order();
                                 // int.Parse throws if the sum comes back empty, for a deal with no
                                 // orders, unless GetCount returns "0".
-                                int num6 = int.Parse(order.GetCount("sum(Quantity)", "Team_id=" + row["id"].ToString()));
+                                int quantity = int.Parse(order.GetCount("sum(Quantity)", "Team_id=" + row["id"].ToString()));
                                 // Each deal adds its unit saving times the quantity sold. For
                                 // example, (80 - 50) × 4 adds 120.
-                                num += num5 * num6;
+                                saved += unitSaving * quantity;
                             }
                         }
                     }
-                    this.strSaveNumber = num.ToString();
-                    this.initPro(int.Parse(str));
+                    this.strSaveNumber = saved.ToString();
+                    this.initPro(int.Parse(partnerId));
                 }
             }
         }
@@ -131,26 +131,26 @@ namespace Maticsoft.Web.partner
         /// Loads one page of four deals for the merchant and reloads the profile fields. Called
         /// both on first load and on page change.
         /// </summary>
-        private void initPro(int PartnerID)
+        private void initPro(int partnerId)
         {
-            string str = "";
+            string currency = "";
             Maticsoft.BLL.System system = new Maticsoft.BLL.System();
             // The currency symbol comes from the first system row. It stays empty when there is
             // none.
-            DataSet set = system.GetList("");
-            if ((set != null) && (set.Tables.Count > 0))
+            DataSet systemSet = system.GetList("");
+            if ((systemSet != null) && (systemSet.Tables.Count > 0))
             {
-                if (set.Tables[0].Rows.Count > 0)
+                if (systemSet.Tables[0].Rows.Count > 0)
                 {
-                    str = set.Tables[0].Rows[0]["Currency"].ToString();
+                    currency = systemSet.Tables[0].Rows[0]["Currency"].ToString();
                 }
             }
             StringBuilder builder = new StringBuilder();
             Maticsoft.BLL.Team team = new Maticsoft.BLL.Team();
-            string strWhere = " Partner_id=" + PartnerID;
+            string strWhere = " Partner_id=" + partnerId;
             int totalCount = 0;
-            DataSet set2 = DbHelperSQL.Page(4, this.pager.CurrentPageIndex, "Team", strWhere, "  Begin_time desc", "*", ref totalCount);
-            this.m_partner = this.b_partner.GetModel(PartnerID);
+            DataSet deals = DbHelperSQL.Page(4, this.pager.CurrentPageIndex, "Team", strWhere, "  Begin_time desc", "*", ref totalCount);
+            this.m_partner = this.b_partner.GetModel(partnerId);
             if (this.m_partner != null)
             {
                 this.strTitile = this.m_partner.Title;
@@ -160,29 +160,29 @@ namespace Maticsoft.Web.partner
                 this.strHomePage = this.m_partner.Homepage;
                 this.strImg = this.m_partner.Image;
             }
-            if ((set2 != null) && (set2.Tables.Count > 0))
+            if ((deals != null) && (deals.Tables.Count > 0))
             {
-                if (set2.Tables[0].Rows.Count > 0)
+                if (deals.Tables[0].Rows.Count > 0)
                 {
-                    for (int i = 0; i < set2.Tables[0].Rows.Count; i++)
+                    for (int i = 0; i < deals.Tables[0].Rows.Count; i++)
                     {
-                        string str3 = set2.Tables[0].Rows[i]["ID"].ToString();
-                        string str4 = set2.Tables[0].Rows[i]["Title"].ToString();
-                        string str5 = set2.Tables[0].Rows[i]["Begin_time"].ToString();
-                        string str6 = set2.Tables[0].Rows[i]["Mobile"].ToString();
-                        string str7 = set2.Tables[0].Rows[i]["Image"].ToString();
-                        string str8 = set2.Tables[0].Rows[i]["Now_number"].ToString();
-                        string str9 = set2.Tables[0].Rows[i]["Team_price"].ToString();
-                        string str10 = set2.Tables[0].Rows[i]["Market_price"].ToString();
-                        string discount = WebSiteHelper.GetDiscount(Helper.GetDecimal(str10, 0M), Helper.GetDecimal(str9, 0M));
+                        string id = deals.Tables[0].Rows[i]["ID"].ToString();
+                        string title = deals.Tables[0].Rows[i]["Title"].ToString();
+                        string beginTime = deals.Tables[0].Rows[i]["Begin_time"].ToString();
+                        string mobile = deals.Tables[0].Rows[i]["Mobile"].ToString();
+                        string image = deals.Tables[0].Rows[i]["Image"].ToString();
+                        string nowNumber = deals.Tables[0].Rows[i]["Now_number"].ToString();
+                        string teamPrice = deals.Tables[0].Rows[i]["Team_price"].ToString();
+                        string marketPrice = deals.Tables[0].Rows[i]["Market_price"].ToString();
+                        string discount = WebSiteHelper.GetDiscount(Helper.GetDecimal(marketPrice, 0M), Helper.GetDecimal(teamPrice, 0M));
                         builder.Append("<li>");
-                        builder.Append("<p class=\"time\">" + DateTime.Parse(str5).ToString("yyyy-MM-dd") + "</p>");
-                        builder.Append("<h4><a href=\"/team.aspx?id=" + str3 + "\" title=\"" + str4 + "\" target=\"_blank\">" + str4 + "</a></h4>");
+                        builder.Append("<p class=\"time\">" + DateTime.Parse(beginTime).ToString("yyyy-MM-dd") + "</p>");
+                        builder.Append("<h4><a href=\"/team.aspx?id=" + id + "\" title=\"" + title + "\" target=\"_blank\">" + title + "</a></h4>");
                         builder.Append("<div class=\"pic\">");
                         builder.Append("<div></div>");
-                        builder.Append("<a href=\"/team.aspx?id=" + str3 + "\" title=\"" + str4 + "\" target=\"_blank\"><img alt=\"" + str4 + "\" src=\"" + str7 + "\" width=\"200\" height=\"121\"></a>");
+                        builder.Append("<a href=\"/team.aspx?id=" + id + "\" title=\"" + title + "\" target=\"_blank\"><img alt=\"" + title + "\" src=\"" + image + "\" width=\"200\" height=\"121\"></a>");
                         builder.Append("</div>");
-                        builder.Append("<div class=\"info\"><p class=\"total\"><strong class=\"count\">" + str8 + "</strong>人购买</p><p class=\"price\">原价：<strong class=\"old\"><span class=\"money\">" + str + "</span>" + str10 + "</strong><br />折扣：<strong class=\"discount\">" + discount + "</strong><br />现价：<strong><span class=\"money\">" + str + "</span>" + str9 + "</strong><br />节省：<strong><span class=\"money\">" + str + "</span>" + (float.Parse(str10) - float.Parse(str9)).ToString() + "</strong><br /></p></div>");
+                        builder.Append("<div class=\"info\"><p class=\"total\"><strong class=\"count\">" + nowNumber + "</strong>人购买</p><p class=\"price\">原价：<strong class=\"old\"><span class=\"money\">" + currency + "</span>" + marketPrice + "</strong><br />折扣：<strong class=\"discount\">" + discount + "</strong><br />现价：<strong><span class=\"money\">" + currency + "</span>" + teamPrice + "</strong><br />节省：<strong><span class=\"money\">" + currency + "</span>" + (float.Parse(marketPrice) - float.Parse(teamPrice)).ToString() + "</strong><br /></p></div>");
                         builder.Append("</li>");
                     }
                 }
