@@ -138,12 +138,12 @@ namespace Maticsoft.Web.shopcart
             ordermodel.Address = Request["address"];
             ordermodel.Zipcode = Request["zipcode"];
 
-            string Message_str = txtremark.Value;
-            if (Message_str.IndexOf("\\") > 0)
+            string remark = txtremark.Value;
+            if (remark.IndexOf("\\") > 0)
             {
-                Message_str = Message_str.Replace("\\", "\\\\");
+                remark = remark.Replace("\\", "\\\\");
             }
-            ordermodel.Remark = Message_str;
+            ordermodel.Remark = remark;
             orderbll.Update(ordermodel);
 
         }
@@ -162,14 +162,12 @@ namespace Maticsoft.Web.shopcart
         /// </summary>
         public void ConfirmOrder()
         {
-            Maticsoft.Model.Order ordermodels = new Maticsoft.Model.Order();
-            Maticsoft.Model.UserInfo usermodel = new Maticsoft.Model.UserInfo();
-            usermodel = userbll.GetModel(userbll.Getuserid(UserName));
+            Maticsoft.Model.UserInfo usermodel = userbll.GetModel(userbll.Getuserid(UserName));
 
-            ordermodels = orderbll.GetModel(Convert.ToInt32(hiorderid.Value));
-            if (ordermodels != null && ordermodels.User_id == usermodel.Id)
+            Maticsoft.Model.Order userOrder = orderbll.GetModel(Convert.ToInt32(hiorderid.Value));
+            if (userOrder != null && userOrder.User_id == usermodel.Id)
             {
-                if (usermodel.Money < ordermodels.Origin)
+                if (usermodel.Money < userOrder.Origin)
                 {
                     if (service == "" || service == null)
                     {
@@ -191,19 +189,19 @@ namespace Maticsoft.Web.shopcart
                     if (service == "")
                     {
                         SetError("请您选择支付方式");
-                        Response.Redirect("confirmation.aspx?orderid=" + ordermodels.Id);
+                        Response.Redirect("confirmation.aspx?orderid=" + userOrder.Id);
                     }
                     else
                     {
-                        orderbll.updatebyservice(hiorderid.Value, service, orderbll.Getorder(ordermodels.User_id, ordermodels.Team_id, Convert.ToInt32(hiorderid.Value)), ordermodels.Origin);
-                        Response.Redirect("pay.aspx?orderid=" + ordermodels.Id + "&pd_FrpId=" + Request["pd_FrpId"]);
+                        orderbll.updatebyservice(hiorderid.Value, service, orderbll.Getorder(userOrder.User_id, userOrder.Team_id, Convert.ToInt32(hiorderid.Value)), userOrder.Origin);
+                        Response.Redirect("pay.aspx?orderid=" + userOrder.Id + "&pd_FrpId=" + Request["pd_FrpId"]);
 
                     }
                 }
                 else
                 {
                     service = "credit";
-                    orderbll.updatebyservice(hiorderid.Value, service, orderbll.Getorder(ordermodels.User_id, ordermodels.Team_id, Convert.ToInt32(hiorderid.Value)), ordermodels.Origin);
+                    orderbll.updatebyservice(hiorderid.Value, service, orderbll.Getorder(userOrder.User_id, userOrder.Team_id, Convert.ToInt32(hiorderid.Value)), userOrder.Origin);
                     Response.Redirect("pay.aspx?orderid=" + hiorderid.Value + "&pd_FrpId=" + Request["pd_FrpId"]);
                 }
             }
@@ -244,8 +242,6 @@ namespace Maticsoft.Web.shopcart
         /// </summary>
         public void GetOrder()
         {
-            Maticsoft.Model.UserInfo usermodel = new Maticsoft.Model.UserInfo();
- 
             ordermodel = orderbll.GetModel(Convert.ToInt32(hiorderid.Value));
            
             blockcard1.UpdateView(Convert.ToInt32(hiorderid.Value));
