@@ -80,11 +80,11 @@ namespace Maticsoft.Web.shopcart
             carlist = CookieCar.GetCarData();    //获取团购购物车商品
             if (carlist != null)
             {
-                foreach (Car m in carlist)
+                foreach (Car car in carlist)
                 {
-                    price = price + m.Price * m.Quantity;
-                    quantity = quantity + m.Quantity;
-                    if (m.Quantity < 0)
+                    price = price + car.Price * car.Quantity;
+                    quantity = quantity + car.Quantity;
+                    if (car.Quantity < 0)
                     {
                         err = true;
                     }
@@ -116,13 +116,13 @@ namespace Maticsoft.Web.shopcart
                     ordermodel.Ip_Address = CookieHelper.GetCookieValue("gourl");
                     ordermodel.Id = orderbll.Add(ordermodel);
 
-                    foreach (Car m in carlist)
+                    foreach (Car car in carlist)
                     {
 
                         //保存订单详细
-                        orderdemodel.Num = m.Quantity;//订单的数量
-                        orderdemodel.Teamid = Convert.ToInt32(m.Qid);       //订单团购编号
-                        orderdemodel.Teamprice = m.Price;   //订单团购价格
+                        orderdemodel.Num = car.Quantity;//订单的数量
+                        orderdemodel.Teamid = Convert.ToInt32(car.Qid);       //订单团购编号
+                        orderdemodel.Teamprice = car.Price;   //订单团购价格
                         orderdemodel.Order_id = ordermodel.Id; //订单编号
                         
                         orderdebll.Add(orderdemodel);
@@ -161,7 +161,7 @@ namespace Maticsoft.Web.shopcart
                 for (int i = 0; i < carlist.Count; i++)
                 {
                     feeall[i] = decimal.Parse(carlist[i].Fee);
-                    count = count + Convert.ToInt32(carlist[i].Quantity);
+                    count = count + carlist[i].Quantity;
 
                 }
 
@@ -228,8 +228,8 @@ namespace Maticsoft.Web.shopcart
                 pagecount = 30;
             }
 
-            int totalr;
-            teamlist = teambll.SearchTodayTeam(pagecount, Convert.ToInt32(pagenum), "*", "sort_order desc,id asc", sqlWhere, out totalr);
+            int totalCount;
+            teamlist = teambll.SearchTodayTeam(pagecount, Convert.ToInt32(pagenum), "*", "sort_order desc,id asc", sqlWhere, out totalCount);
 
             if (teamlist.Count == 0)
             {
@@ -238,9 +238,9 @@ namespace Maticsoft.Web.shopcart
             else
             {
 
-                if (totalr >= pagecount)
+                if (totalCount >= pagecount)
                 {
-                    strpage = GetBBsPageStr(totalr, Convert.ToInt32(pagenum), pagecount);
+                    strpage = GetBBsPageStr(totalCount, Convert.ToInt32(pagenum), pagecount);
                 }
             }
 
