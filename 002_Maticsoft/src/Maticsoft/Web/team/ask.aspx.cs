@@ -115,8 +115,8 @@ namespace Maticsoft.Web.team
                 strWhere = "  Comment is not null ";
             }
             StringBuilder strHtml = new StringBuilder();
-            int pageCount = 0;
-            DataSet ds = DbHelperSQL.Page(10, pager.CurrentPageIndex, "ask", strWhere, " Create_time desc", "*", out pageCount);
+            int recordCount = 0;
+            DataSet ds = DbHelperSQL.Page(10, pager.CurrentPageIndex, "ask", strWhere, " Create_time desc", "*", out recordCount);
 
             if (ds != null)
             {
@@ -131,8 +131,8 @@ namespace Maticsoft.Web.team
                             {
                                 strHtml.Append("<li id=\"ask-entry-" + dr["id"].ToString() + "\" >");
                                 strHtml.Append("<div class=\"item\">");
-                                Maticsoft.BLL.UserInfo userbll1 = new Maticsoft.BLL.UserInfo();
-                                Maticsoft.Model.UserInfo usermodel = userbll1.GetModel(int.Parse(dr["User_id"].ToString()));
+                                Maticsoft.BLL.UserInfo userInfoBll = new Maticsoft.BLL.UserInfo();
+                                Maticsoft.Model.UserInfo usermodel = userInfoBll.GetModel(int.Parse(dr["User_id"].ToString()));
                                 strHtml.Append("<p class=\"user\"><strong>" + usermodel.Username + "</strong><span>" + DateTime.Parse(dr["Create_time"].ToString()).ToString("yy-MM-dd") + "</span></p>");
                                 strHtml.Append("<div class=\"clear\"></div>");
                                 strHtml.Append("<p class=\"text\">" + Server.HtmlEncode(dr["Content"].ToString()) + "</p>");
@@ -145,7 +145,7 @@ namespace Maticsoft.Web.team
                 }
             }
             ltAsk.Text = strHtml.ToString();
-            pager.RecordCount = pageCount;
+            pager.RecordCount = recordCount;
         }
         private void initWebName()
         {
