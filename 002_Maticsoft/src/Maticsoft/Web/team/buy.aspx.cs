@@ -94,20 +94,20 @@ namespace Maticsoft.Web.team
             }
             else
             {
-                int flag = 0;
-                bool check = false;
+                int boughtCount = 0;
+                bool hasUnpaidOrder = false;
                 int orderId = 0;
                 for (int i = 0; i < orderlist.Count; i++)
                 {
                     if (orderlist[i].State == "unpay")
                     {
-                        check = true;
+                        hasUnpaidOrder = true;
                         orderId = orderlist[i].Id;
                         break;
                     }
-                    flag++;
+                    boughtCount++;
                 }
-                if (check)
+                if (hasUnpaidOrder)
                 {
                     Response.Redirect("~/order/check.aspx?orderid=" + orderId);
                     Response.End();
@@ -122,7 +122,7 @@ namespace Maticsoft.Web.team
 
                 if (teammodel.Buyonce == "Y")
                 {
-                    if (flag > 0)
+                    if (boughtCount > 0)
                     {
                         SetError("您已经购买过此项目，当前项目只允许购买一次");
                         Response.Redirect("~/team.aspx?id=" + teamid);
@@ -159,8 +159,8 @@ namespace Maticsoft.Web.team
                         Response.Redirect("/index.aspx");
                         return;
                     }
-                    Maticsoft.BLL.Order model1 = new Maticsoft.BLL.Order();
-                    Maticsoft.Model.Order model = model1.GetModel(int.Parse(Request["orderid"].ToString()));
+                    Maticsoft.BLL.Order orderBll = new Maticsoft.BLL.Order();
+                    Maticsoft.Model.Order model = orderBll.GetModel(int.Parse(Request["orderid"].ToString()));
                     if (model != null && model.User_id == AsUser.Id)
                     {
                         quantity = model.Quantity.ToString();
@@ -189,8 +189,8 @@ namespace Maticsoft.Web.team
             else
                 id = Request["id"].ToString();
             Maticsoft.BLL.Team bll = new Maticsoft.BLL.Team();
-            Maticsoft.Model.Team model2 = bll.GetModel(int.Parse(id));
-            if (model2 == null)
+            Maticsoft.Model.Team team = bll.GetModel(int.Parse(id));
+            if (team == null)
             {
                 SetError("没有该项目信息");
                 Response.Redirect("/index.aspx");
@@ -198,7 +198,7 @@ namespace Maticsoft.Web.team
             }
             else
             {
-                TeamState ts = GetState(model2);
+                TeamState ts = GetState(team);
                 if (ts != TeamState.begin && ts != TeamState.successbuy)
                 {
                     SetError("该项目不能购买");
@@ -208,11 +208,11 @@ namespace Maticsoft.Web.team
                 }
 
                 //初始化数据
-                strFarefree = model2.Farefree.ToString();
-                Farefree = model2.Farefree;
-                strDelivery = model2.Delivery;
-                this.strExpress = model2.Express;
-                strPrice = model2.Team_price.ToString();
+                strFarefree = team.Farefree.ToString();
+                Farefree = team.Farefree;
+                strDelivery = team.Delivery;
+                this.strExpress = team.Express;
+                strPrice = team.Team_price.ToString();
                 if (strDelivery == "express")
                 {
                     pExpress.Visible = true;
@@ -220,93 +220,93 @@ namespace Maticsoft.Web.team
                 if (int.Parse(quantity) < int.Parse(strFarefree))
                 {
                     // 不满足包邮件数
-                    strFee = model2.Fare.ToString();
+                    strFee = team.Fare.ToString();
                 }
                 else
                 {
                     if (quantity == "1" || strFarefree == "0")
                     {
-                        strFee = model2.Fare.ToString();
+                        strFee = team.Fare.ToString();
                     }
                     else
                     {
                         strFee = "0";
                     }
                 }
-                strPer_number = model2.Per_number.ToString();
+                strPer_number = team.Per_number.ToString();
                 strCurrency = this.GetCurrency();
                 //初始化团购网数据
-                float FlagPriceTotal = float.Parse(quantity) * float.Parse(model2.Team_price.ToString());
+                float priceTotal = float.Parse(quantity) * float.Parse(team.Team_price.ToString());
 
                 if (int.Parse(quantity) < int.Parse(strFarefree))
                 {
                     // 不满足包邮件数
-                    strOrigin = (FlagPriceTotal + float.Parse(strFee)).ToString();
+                    strOrigin = (priceTotal + float.Parse(strFee)).ToString();
                 }
                 else
                 {
                     if (quantity == "1" || strFarefree == "0")
                     {
-                        strOrigin = (FlagPriceTotal + float.Parse(strFee)).ToString();
+                        strOrigin = (priceTotal + float.Parse(strFee)).ToString();
                     }
                     else
                     {
-                        strOrigin = FlagPriceTotal.ToString();
+                        strOrigin = priceTotal.ToString();
                     }
                 }
 
-                this.strToTal = FlagPriceTotal.ToString();
-                strPrice = model2.Team_price.ToString();
+                this.strToTal = priceTotal.ToString();
+                strPrice = team.Team_price.ToString();
 
-                teamarr = Helper.GetObjectProtery(model2);
+                teamarr = Helper.GetObjectProtery(team);
                 strProShow.Append("<tr>");
-                strProShow.Append(" <td class=\"deal-buy-desc\">" + model2.Title + "</td>");
+                strProShow.Append(" <td class=\"deal-buy-desc\">" + team.Title + "</td>");
                 strProShow.Append("<td class=\"deal-buy-quantity\">");
-                string flag = model2.Per_number == 1 ? "readonly" : "";
-                strProShow.Append(" <input type=\"text\" runat=\"server\" id='deal-buy-quantity-input'   class=\"input-text f-input\" maxlength=\"4\" name=\"quantity\" value=\"" + quantity + "\" ff=\"" + model2.Farefree + "\" " + flag + " />");
+                string readonlyAttr = team.Per_number == 1 ? "readonly" : "";
+                strProShow.Append(" <input type=\"text\" runat=\"server\" id='deal-buy-quantity-input'   class=\"input-text f-input\" maxlength=\"4\" name=\"quantity\" value=\"" + quantity + "\" ff=\"" + team.Farefree + "\" " + readonlyAttr + " />");
                 strProShow.Append("<br /><span style=\"font-size:12px;color:gray;\">");
-                if (model2.Per_number == 0)
+                if (team.Per_number == 0)
                 {
                     strProShow.Append("最多9999件");
                 }
                 else
                 {
-                    strProShow.Append("最多" + model2.Per_number.ToString() + "件" + "<input id=\"num\" type=\"hidden\" value='" + model2.Per_number.ToString() + "' />");
+                    strProShow.Append("最多" + team.Per_number.ToString() + "件" + "<input id=\"num\" type=\"hidden\" value='" + team.Per_number.ToString() + "' />");
                 }
                 strProShow.Append("</span></td>");
                 strProShow.Append("<td class=\"deal-buy-multi\">x</td>");
-                strProShow.Append("<td class=\"deal-buy-price\"><span class=\"money\">" + this.GetCurrency() + "</span><span id=\"deal-buy-price\">" + model2.Team_price.ToString() + "</span></td>");
+                strProShow.Append("<td class=\"deal-buy-price\"><span class=\"money\">" + this.GetCurrency() + "</span><span id=\"deal-buy-price\">" + team.Team_price.ToString() + "</span></td>");
                 strProShow.Append("<td class=\"deal-buy-equal\">=</td>");
-                strProShow.Append("<td class=\"deal-buy-total\"><span class=\"money\">" + this.GetCurrency() + "</span><span id=\"deal-buy-total\">" + FlagPriceTotal.ToString() + "</span></td>");
+                strProShow.Append("<td class=\"deal-buy-total\"><span class=\"money\">" + this.GetCurrency() + "</span><span id=\"deal-buy-total\">" + priceTotal.ToString() + "</span></td>");
                 strProShow.Append("</tr> ");
                 ltPro.Text = strProShow.ToString();
                 //快递
-                string FlagExpressFee = "0";
+                string expressFee = "0";
                 StringBuilder strExpress = new StringBuilder();
                 if (int.Parse(quantity) < int.Parse(strFarefree))
                 {// 不满足包邮件数
-                    FlagExpressFee = model2.Fare.ToString();
+                    expressFee = team.Fare.ToString();
                 }
                 else
                 {
                     if ((quantity == "1" && strFarefree != "1") || strFarefree == "0")
                     {
-                        FlagExpressFee = model2.Fare.ToString();
+                        expressFee = team.Fare.ToString();
                     }
                     else
                     {
-                        FlagExpressFee = "0";
+                        expressFee = "0";
                     }
                 }
-                if (model2.Delivery == "express")
+                if (team.Delivery == "express")
                 {
                     strExpress.Append("<tr>");
                     strExpress.Append("<td class=\"deal-buy-desc\">快递</td>");
                     strExpress.Append("<td class=\"deal-buy-quantity\"></td>");
                     strExpress.Append("<td class=\"deal-buy-multi\"></td>");
-                    strExpress.Append("<td class=\"deal-buy-price\"><span class=\"money\">" + GetCurrency() + "</span><span id=\"deal-express-price\" v=\"" + strFee + "\">" + FlagExpressFee + "</span></td>"); //团购价格
+                    strExpress.Append("<td class=\"deal-buy-price\"><span class=\"money\">" + GetCurrency() + "</span><span id=\"deal-express-price\" v=\"" + strFee + "\">" + expressFee + "</span></td>"); //团购价格
                     strExpress.Append("<td class=\"deal-buy-equal\">=</td>");
-                    strExpress.Append("<td class=\"deal-buy-total\"><span class=\"money\">" + GetCurrency() + "</span><span id=\"deal-express-total\" v=\"" + strFee + "\">" + FlagExpressFee + "</span></td>");
+                    strExpress.Append("<td class=\"deal-buy-total\"><span class=\"money\">" + GetCurrency() + "</span><span id=\"deal-express-total\" v=\"" + strFee + "\">" + expressFee + "</span></td>");
                     strExpress.Append("</tr>");
                 }
                 ltExpress.Text = strExpress.ToString();
@@ -318,13 +318,13 @@ namespace Maticsoft.Web.team
                 strToTal.Append("<td class=\"deal-buy-multi\"></td>");
                 strToTal.Append("<td class=\"deal-buy-price\"></td>");
                 strToTal.Append("<td class=\"deal-buy-equal\">=</td>");
-                if (model2.Delivery == "express")
+                if (team.Delivery == "express")
                 {
-                    strToTal.Append("<td class=\"deal-buy-total\"><span class=\"money\">" + GetCurrency() + "</span><strong id=\"deal-buy-total-t\">" + (FlagPriceTotal + float.Parse(FlagExpressFee)).ToString() + "</strong></td>");
+                    strToTal.Append("<td class=\"deal-buy-total\"><span class=\"money\">" + GetCurrency() + "</span><strong id=\"deal-buy-total-t\">" + (priceTotal + float.Parse(expressFee)).ToString() + "</strong></td>");
                 }
                 else
                 {
-                    strToTal.Append("<td class=\"deal-buy-total\"><span class=\"money\">" + GetCurrency() + "</span><strong id=\"deal-buy-total-t\">" + FlagPriceTotal.ToString() + "</strong></td>");
+                    strToTal.Append("<td class=\"deal-buy-total\"><span class=\"money\">" + GetCurrency() + "</span><strong id=\"deal-buy-total-t\">" + priceTotal.ToString() + "</strong></td>");
                 }
                 strToTal.Append("</tr>");
                 ltTotal.Text = strToTal.ToString();
@@ -395,8 +395,8 @@ namespace Maticsoft.Web.team
                     return;
                 }
                 string orderid = Request["orderid"].ToString();
-                Maticsoft.BLL.Order model1 = new Maticsoft.BLL.Order();
-                Maticsoft.Model.Order model = model1.GetModel(int.Parse(orderid));
+                Maticsoft.BLL.Order orderBll = new Maticsoft.BLL.Order();
+                Maticsoft.Model.Order model = orderBll.GetModel(int.Parse(orderid));
                 if (model != null && model.User_id == AsUser.Id)
                 {
                     team_id = model.Team_id.ToString();
@@ -421,53 +421,53 @@ namespace Maticsoft.Web.team
                 Judge(Convert.ToInt32(Request["id"].ToString()));
             }
             Maticsoft.BLL.Team bll = new Maticsoft.BLL.Team();
-            Maticsoft.Model.Team model2 = bll.GetModel(int.Parse(team_id));
-            if (model2 == null)
+            Maticsoft.Model.Team team = bll.GetModel(int.Parse(team_id));
+            if (team == null)
             {
                 SetError("没有该项目信息！");
             }
             else
             {
                 //初始化数据
-                this.strFarefree = model2.Farefree.ToString();
-                this.strDelivery = model2.Delivery;
-                this.strExpress = model2.Express;
-                this.strPrice = model2.Team_price.ToString();
-                this.strFee = model2.Fare.ToString();
+                this.strFarefree = team.Farefree.ToString();
+                this.strDelivery = team.Delivery;
+                this.strExpress = team.Express;
+                this.strPrice = team.Team_price.ToString();
+                this.strFee = team.Fare.ToString();
                 if (!Utility.IsNum(Request.Form["quantity"]) || Request.Form["quantity"] == "")
                 {
                     SetError("友情提示：请输入正确的数字");
                     Response.Redirect(Request.RawUrl);
                     return;
                 }
-                float FlagPriceTotal = int.Parse(Request.Form["quantity"].ToString()) * float.Parse(model2.Team_price.ToString());
-                if (model2.Delivery == "express")
+                float priceTotal = int.Parse(Request.Form["quantity"].ToString()) * float.Parse(team.Team_price.ToString());
+                if (team.Delivery == "express")
                 {
                     if (int.Parse(Request.Form["quantity"].ToString()) < int.Parse(strFarefree))
                     {
-                        strOrigin = (FlagPriceTotal + model2.Fare).ToString();
+                        strOrigin = (priceTotal + team.Fare).ToString();
                     }
                     else
                     {
                         if (Request["quantity"] == "1" && strFarefree != "1")
                         {
-                            strOrigin = (FlagPriceTotal + model2.Fare).ToString();
+                            strOrigin = (priceTotal + team.Fare).ToString();
                         }
                         else
                         {
                             if (strFarefree == "0")
                             {
-                                strOrigin = (FlagPriceTotal + model2.Fare).ToString();
+                                strOrigin = (priceTotal + team.Fare).ToString();
                             }
                             else
-                                strOrigin = FlagPriceTotal.ToString();
+                                strOrigin = priceTotal.ToString();
                         }
                     }
                 }
                 else
                 {
                     strFee = "0";
-                    strOrigin = FlagPriceTotal.ToString();
+                    strOrigin = priceTotal.ToString();
                 }
 
                 //新增order入库
@@ -484,9 +484,9 @@ namespace Maticsoft.Web.team
                             return;
                         }
                         order_id = int.Parse(Request["orderid"].ToString());
-                        if (model2.Per_number > 0 && model2.Per_number < int.Parse(Request.Form["quantity"].ToString()))
+                        if (team.Per_number > 0 && team.Per_number < int.Parse(Request.Form["quantity"].ToString()))
                         {
-                            SetError("每人限购数量" + model2.Per_number.ToString());
+                            SetError("每人限购数量" + team.Per_number.ToString());
                             Response.Redirect("buy.aspx?orderid=" + order_id);
                             Response.End();
                             return;
@@ -495,7 +495,7 @@ namespace Maticsoft.Web.team
                     }
                     else
                     {
-                        Maticsoft.BLL.Order model1 = new Maticsoft.BLL.Order();
+                        Maticsoft.BLL.Order orderBll = new Maticsoft.BLL.Order();
                         Maticsoft.Model.Order model = new Maticsoft.Model.Order();
                         model.Address = settingsaddress.Value;
                         model.Quantity = int.Parse(Request.Form["quantity"].ToString());
@@ -534,18 +534,18 @@ namespace Maticsoft.Web.team
                                 }
                             }
                         }
-                        int numl = 0;//每人限购数量
-                        if (model2.Per_number == 0)
+                        int perUserLimit = 0;//每人限购数量
+                        if (team.Per_number == 0)
                         {
-                            numl = 9999;
+                            perUserLimit = 9999;
                         }
                         else
                         {
-                            numl = int.Parse(model2.Per_number.ToString());
+                            perUserLimit = team.Per_number;
                         }
-                        if (numl<model.Quantity)
+                        if (perUserLimit<model.Quantity)
                         {
-                            SetError("每人限购数量"+numl.ToString());
+                            SetError("每人限购数量"+perUserLimit.ToString());
                             Response.Redirect("buy.aspx?id="+team_id);
                             Response.End();
                             return;
@@ -555,7 +555,7 @@ namespace Maticsoft.Web.team
                             model.City_id = CurrentCity.Id;
                         }
                         model.Ip_Address = CookieHelper.GetCookieValue("gourl");
-                        order_id = model1.Add(model);//赋值订单id
+                        order_id = orderBll.Add(model);//赋值订单id
                     }
 
                     Response.Redirect("~/order/check.aspx?orderid=" + order_id);
