@@ -55,20 +55,19 @@ namespace Maticsoft.Web.team
                 strWhere = strWhere + " and id=" + base.Request["id"].ToString();
             }
             int totalCount = 0;
-            Maticsoft.BLL.Team team = new Maticsoft.BLL.Team();
             StringBuilder builder = new StringBuilder();
-            DataSet set = DbHelperSQL.Page(8, this.pager.CurrentPageIndex, "Team", strWhere, " Sort_order  desc", "*", ref totalCount);
-            if ((set.Tables.Count > 0) && (set.Tables[0].Rows.Count > 0))
+            DataSet ds = DbHelperSQL.Page(8, this.pager.CurrentPageIndex, "Team", strWhere, " Sort_order  desc", "*", ref totalCount);
+            if ((ds.Tables.Count > 0) && (ds.Tables[0].Rows.Count > 0))
             {
-                for (int i = 0; i < set.Tables[0].Rows.Count; i++)
+                for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
-                    DataRow row = set.Tables[0].Rows[i];
-                    string str2 = "";
-                    int num3 = 0;
+                    DataRow row = ds.Tables[0].Rows[i];
+                    string currency = "";
+                    int moneySave = 0;
                     if (this.ASSystem != null)
                     {
-                        str2 = this.ASSystem.Currency;
-                        num3 = int.Parse(float.Parse(this.ASSystem.Moneysave.ToString()).ToString());
+                        currency = this.ASSystem.Currency;
+                        moneySave = int.Parse(float.Parse(this.ASSystem.Moneysave.ToString()).ToString());
                     }
                     builder.Append("<li class=\" first\">");
                     builder.Append("<p class=\"time\">" + DateTime.Parse(row["Begin_time"].ToString()).ToString("yyyy-MM-dd").ToString() + "</p>");
@@ -81,11 +80,11 @@ namespace Maticsoft.Web.team
                     builder.Append("<p class=\"total\"><strong class=\"count\">" + row["Now_number"] + "</strong>人购买</p>");
                     builder.Append("<p class=\"price\">原价：<strong class=\"old\"><span class=\"money\">¥</span>" + row["Market_price"].ToString() + "</strong><br />折扣：<strong class=\"discount\">" + Utils.WebSiteHelper.GetDiscount(Utils.Helper.GetDecimal(row["Market_price"], 0M), Utils.Helper.GetDecimal(row["Team_price"], 0M)) + "</strong><br />现价：<strong><span class=\"money\">¥</span>" + row["Team_price"].ToString() + "</strong><br />节省：<strong><span class=\"money\">¥</span>" + (float.Parse(row["Market_price"].ToString()) - float.Parse(row["Team_price"].ToString())).ToString() + "</strong><br /></p>");
                     builder.Append("</div>");
-                    if (num3 == 1)
+                    if (moneySave == 1)
                     {
-                        float num4 = (float.Parse(row["Market_price"].ToString()) - float.Parse(row["Team_price"].ToString())) * float.Parse(row["Now_number"].ToString());
+                        float totalSaved = (float.Parse(row["Market_price"].ToString()) - float.Parse(row["Team_price"].ToString())) * float.Parse(row["Now_number"].ToString());
                         // The total saving is printed as a raw float, without GetMoney formatting.
-                        builder.Append("<div id=\"info_a\">共为用户节省:<strong class=\"count\">" + num4 + "</strong></div>");
+                        builder.Append("<div id=\"info_a\">共为用户节省:<strong class=\"count\">" + totalSaved + "</strong></div>");
                     }
                     builder.Append("</li>");
                 }

@@ -115,7 +115,6 @@ namespace Maticsoft.Web.team
             int teamId;
             if (Request["id"] != null && Request["id"].ToString()!="") { where += " and id=" + (int.TryParse(Request["id"].ToString(), out teamId) ? teamId : -1); }
             int totalCount = 0;
-            Maticsoft.BLL.Team bll = new Maticsoft.BLL.Team();
             StringBuilder sb = new StringBuilder();
             // Eight teams per page, latest End_time first. totalCount is filled through ref for
             // the pager.

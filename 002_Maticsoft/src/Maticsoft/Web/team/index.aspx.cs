@@ -35,7 +35,7 @@ namespace Maticsoft.Web.team
         /// </summary>
         private DateTime beginTime = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd") + " 00:00:00");
         private DateTime endTime = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd 23:59:59"));
-        private bool result = false;
+        private bool showFailures = false;
 
         protected override void OnLoad(EventArgs e)
         {
@@ -53,12 +53,12 @@ namespace Maticsoft.Web.team
         private void initNav()
         {
             StringBuilder sb = new StringBuilder();
-            string str = "";
+            string gid = "";
             // The gid branch marks the category tab as current, while the other branch marks the
             // "所有" tab unless a typeid tab is chosen.
             if ((base.Request["gid"] != null) && (base.Request["gid"].ToString() != ""))
             {
-                str = base.Request["gid"].ToString();
+                gid = base.Request["gid"].ToString();
                 sb.Append("<li ><a href=\"/team/index.aspx\">所有</a><span></span></li>");
                 // The state tabs are appended before the category tabs, which fixes their order in
                 // the nav bar.
@@ -68,18 +68,18 @@ namespace Maticsoft.Web.team
                 {
                     if (this.ASSystem.Displayfailure == 1)
                     {
-                        this.result = true;
+                        this.showFailures = true;
                     }
                     if (this.ASSystem.cateteam == 1)
                     {
-                        DataSet set = category.GetList(" Zone='group' and Display='Y' order by Sort_order desc");
-                        if ((set.Tables.Count > 0) && (set.Tables[0].Rows.Count > 0))
+                        DataSet categories = category.GetList(" Zone='group' and Display='Y' order by Sort_order desc");
+                        if ((categories.Tables.Count > 0) && (categories.Tables[0].Rows.Count > 0))
                         {
-                            for (int i = 0; i < set.Tables[0].Rows.Count; i++)
+                            for (int i = 0; i < categories.Tables[0].Rows.Count; i++)
                             {
-                                DataRow row = set.Tables[0].Rows[i];
+                                DataRow row = categories.Tables[0].Rows[i];
                                 sb.Append("<li ");
-                                if (str == row["id"].ToString())
+                                if (gid == row["id"].ToString())
                                 {
                                     sb.Append("class=\"current\" ");
                                     this.strTitle = row["Name"].ToString() + "往期团购";
@@ -92,9 +92,9 @@ namespace Maticsoft.Web.team
             }
             else
             {
-                // With no gid, str stays empty, so no category row can match it and none is marked
+                // With no gid parameter, gid stays empty, so no category row can match it and none is marked
                 // current.
-                str = "";
+                gid = "";
                 if ((base.Request["typeid"] == null) || (base.Request["typeid"].ToString() == ""))
                 {
                     sb.Append("<li class=\"current\"><a href=\"/team/index.aspx\">所有</a><span></span></li>");
@@ -106,27 +106,27 @@ namespace Maticsoft.Web.team
                 // This title is overwritten by initNav(sb) when a typeid is present.
                 this.strTitle = "所有往期团购";
                 this.initNav(sb);
-                Maticsoft.BLL.Category category2 = new Maticsoft.BLL.Category();
+                Maticsoft.BLL.Category category = new Maticsoft.BLL.Category();
                 if (this.ASSystem != null)
                 {
                     if (this.ASSystem.Displayfailure == 1)
                     {
-                        this.result = true;
+                        this.showFailures = true;
                     }
                     if (this.ASSystem.cateteam == 1)
                     {
-                        DataSet set2 = category2.GetList(" Zone='group' and Display='Y' order by Sort_order desc");
-                        if ((set2.Tables.Count > 0) && (set2.Tables[0].Rows.Count > 0))
+                        DataSet categories = category.GetList(" Zone='group' and Display='Y' order by Sort_order desc");
+                        if ((categories.Tables.Count > 0) && (categories.Tables[0].Rows.Count > 0))
                         {
-                            for (int j = 0; j < set2.Tables[0].Rows.Count; j++)
+                            for (int j = 0; j < categories.Tables[0].Rows.Count; j++)
                             {
-                                DataRow row2 = set2.Tables[0].Rows[j];
+                                DataRow row = categories.Tables[0].Rows[j];
                                 sb.Append("<li ");
-                                if (str == row2["id"].ToString())
+                                if (gid == row["id"].ToString())
                                 {
                                     sb.Append("class=\"current\" ");
                                 }
-                                sb.Append(" ><a href=\"/team/index.aspx?gid=" + row2["id"].ToString() + "\">" + row2["Name"].ToString() + "</a><span></span></li>");
+                                sb.Append(" ><a href=\"/team/index.aspx?gid=" + row["id"].ToString() + "\">" + row["Name"].ToString() + "</a><span></span></li>");
                             }
                         }
                     }
@@ -207,25 +207,25 @@ namespace Maticsoft.Web.team
         private void initPage()
         {
             string strWhere = "  Team_type='normal' and team.begin_time <='" + this.beginTime + "' ";
-            string str2 = "";
+            string gid = "";
             if ((base.Request["gid"] != null) && (base.Request["gid"].ToString() != ""))
             {
-                str2 = base.Request["gid"].ToString();
+                gid = base.Request["gid"].ToString();
             }
             // An empty gid is accepted here only if IsNum treats an empty string as numeric;
             // otherwise the page always errors when gid is missing.
-            if (!Utils.Utility.IsNum(str2))
+            if (!Utils.Utility.IsNum(gid))
             {
                 this.SetError("参数有误！");
             }
             else
             {
-                string str3;
+                string typeId;
                 int totalCount = 0;
                 if ((base.Request["typeid"] != null) && (base.Request["typeid"].ToString() != ""))
                 {
-                    str3 = base.Request["typeid"].ToString();
-                    switch (str3)
+                    typeId = base.Request["typeid"].ToString();
+                    switch (typeId)
                     {
                         // typeid 1 keeps deals still running at the end of today. Types 3 and 2
                         // both keep deals that ended by then; the success/failure split comes only
@@ -243,41 +243,40 @@ namespace Maticsoft.Web.team
                 }
                 // Unless failures are shown, this drops deals that ended short of their minimum
                 // buyers. For example, min 50, now 30, ended: hidden.
-                if (!this.result)
+                if (!this.showFailures)
                 {
                     strWhere = strWhere + "  and not(team.min_number>team.now_number and team.end_time <='" + this.endTime + "' ) ";
                 }
                 // gid was checked by IsNum above, and id is checked here, before either is
                 // concatenated into the SQL.
-                if (str2 != "")
+                if (gid != "")
                 {
-                    strWhere = strWhere + " and Group_id=" + str2;
+                    strWhere = strWhere + " and Group_id=" + gid;
                 }
                 if ((base.Request["id"] != null) && (base.Request["id"].ToString() != "") && Utils.Utility.IsNum(base.Request["id"].ToString()))
                 {
                     strWhere = strWhere + " and id=" + base.Request["id"].ToString();
                 }
-                Maticsoft.BLL.Team team = new Maticsoft.BLL.Team();
                 StringBuilder builder = new StringBuilder();
                 // Ten rows per page. CurrentPageIndex comes from the pager, so a page change must
                 // call initPage again to reload.
-                DataSet set = DbHelperSQL.Page(10, this.pager.CurrentPageIndex, "Team", strWhere, " begin_time desc", "*", ref totalCount);
-                if ((set != null) && (set.Tables.Count > 0))
+                DataSet ds = DbHelperSQL.Page(10, this.pager.CurrentPageIndex, "Team", strWhere, " begin_time desc", "*", ref totalCount);
+                if ((ds != null) && (ds.Tables.Count > 0))
                 {
-                    if (set.Tables[0].Rows.Count > 0)
+                    if (ds.Tables[0].Rows.Count > 0)
                     {
-                        for (int i = 0; i < set.Tables[0].Rows.Count; i++)
+                        for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                         {
-                            DataRow row = set.Tables[0].Rows[i];
+                            DataRow row = ds.Tables[0].Rows[i];
                             string unit = "";
-                            int num4 = 0;
+                            int moneySave = 0;
                             if (this.ASSystem != null)
                             {
                                 unit = this.ASSystem.Currency;
                                 // Moneysave is round-tripped through float to int, so a value like
                                 // "1.5" throws in int.Parse. Only exactly 1 turns on the
                                 // total-savings line.
-                                num4 = int.Parse(float.Parse(this.ASSystem.Moneysave.ToString()).ToString());
+                                moneySave = int.Parse(float.Parse(this.ASSystem.Moneysave.ToString()).ToString());
                             }
                             builder.Append("<li class=\" first\">");
                             builder.Append("<p class=\"time\">" + DateTime.Parse(row["Begin_time"].ToString()).ToString("yyyy-MM-dd").ToString() + "</p>");
@@ -319,12 +318,12 @@ namespace Maticsoft.Web.team
                             string discount = WebSiteHelper.GetDiscount(Helper.GetDecimal(row["Market_price"], 0M), Helper.GetDecimal(row["Team_price"], 0M));
                             builder.Append("<p class=\"price\">原价：<strong class=\"old\"><span class=\"money\">¥</span>" + GetMoney(row["Market_price"]) + "</strong><br />折扣：<strong class=\"discount\">" + discount + "</strong><br />现价：<strong><span class=\"money\">¥</span>" + GetMoney(row["Team_price"]) + "</strong><br />节省：<strong><span class=\"money\">¥</span>" + GetMoney((float.Parse(row["Market_price"].ToString()) - float.Parse(row["Team_price"].ToString()))) + "</strong><br /></p>");
                             builder.Append("</div>");
-                            if (num4 == 1)
+                            if (moneySave == 1)
                             {
                                 // Total saved is the unit saving times buyers. For example, (100 -
                                 // 60) × 25 = 1000.
-                                float number = (float.Parse(row["Market_price"].ToString()) - float.Parse(row["Team_price"].ToString())) * float.Parse(row["Now_number"].ToString());
-                                builder.Append("<div id=\"info_a\">共为用户节省:<strong class=\"count\">" + GetMoney(number) + "</strong></div>");
+                                float totalSaved = (float.Parse(row["Market_price"].ToString()) - float.Parse(row["Team_price"].ToString())) * float.Parse(row["Now_number"].ToString());
+                                builder.Append("<div id=\"info_a\">共为用户节省:<strong class=\"count\">" + GetMoney(totalSaved) + "</strong></div>");
                             }
                             builder.Append("</li>");
                         }

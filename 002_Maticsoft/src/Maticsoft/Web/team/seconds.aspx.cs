@@ -41,20 +41,20 @@ namespace Maticsoft.Web.team
         ////初始化导航
         private void initNav()
         {
-            StringBuilder str = new StringBuilder();
+            StringBuilder sb = new StringBuilder();
             string gid = "";
 
             if (Request["gid"] == null || Request["gid"].ToString() == "")
             {
                 gid = "";
 
-                str.Append("<li class=\"current\"><a href=\"/team/seconds.aspx\">所有</a><span></span></li>");
+                sb.Append("<li class=\"current\"><a href=\"/team/seconds.aspx\">所有</a><span></span></li>");
             }
             else
             {
                 gid = Request["gid"].ToString();
 
-                str.Append("<li ><a href=\"/team/seconds.aspx\">所有</a><span></span></li>");
+                sb.Append("<li ><a href=\"/team/seconds.aspx\">所有</a><span></span></li>");
             }
 
 
@@ -73,20 +73,20 @@ namespace Maticsoft.Web.team
                             {
                                 DataRow dr = ds.Tables[0].Rows[i];
 
-                                str.Append("<li ");
+                                sb.Append("<li ");
 
                                 if (gid == dr["id"].ToString())
                                 {
-                                    str.Append("class=\"current\" ");
+                                    sb.Append("class=\"current\" ");
                                 }
-                                str.Append(" ><a href=\"/team/seconds.aspx?gid=" + dr["id"].ToString() + "\">" + dr["Name"].ToString() + "</a><span></span></li>");
+                                sb.Append(" ><a href=\"/team/seconds.aspx?gid=" + dr["id"].ToString() + "\">" + dr["Name"].ToString() + "</a><span></span></li>");
                             }
 
                         }
                     }
                 }
             }
-            strNav = str.ToString();
+            strNav = sb.ToString();
         }
 
         //初始化数据
@@ -117,11 +117,10 @@ namespace Maticsoft.Web.team
             }
 
 
-            int pagenum;
-            Team teams = new Team();
-            StringBuilder str = new StringBuilder();
+            int totalCount;
+            StringBuilder sb = new StringBuilder();
 
-            DataSet ds = DbHelperSQL.Page(8, pager.CurrentPageIndex, "Team", sql, " End_time desc", "*", out pagenum);
+            DataSet ds = DbHelperSQL.Page(8, pager.CurrentPageIndex, "Team", sql, " End_time desc", "*", out totalCount);
             if (ds != null)
             {
                 if (ds.Tables.Count > 0)
@@ -132,45 +131,45 @@ namespace Maticsoft.Web.team
                         for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                         {
                             DataRow dr = ds.Tables[0].Rows[i];
-                            str.Append("<li class=\" first\">");
-                            str.Append("<p class=\"time\">" + DateTime.Parse(dr["Begin_time"].ToString()).ToString("yyyy-MM-dd HH:mm:ss").ToString() + "</p>");
-                            str.Append("<h4><a href=\"/team.aspx?id=" + dr["id"].ToString() + "\" title=\"" + dr["Title"].ToString() + "\" target=\"_blank\">" + dr["Title"].ToString() + "</a></h4>");
-                            str.Append("<div class=\"pic\">");
+                            sb.Append("<li class=\" first\">");
+                            sb.Append("<p class=\"time\">" + DateTime.Parse(dr["Begin_time"].ToString()).ToString("yyyy-MM-dd HH:mm:ss").ToString() + "</p>");
+                            sb.Append("<h4><a href=\"/team.aspx?id=" + dr["id"].ToString() + "\" title=\"" + dr["Title"].ToString() + "\" target=\"_blank\">" + dr["Title"].ToString() + "</a></h4>");
+                            sb.Append("<div class=\"pic\">");
                             if (System.Convert.ToDateTime(dr["Begin_time"].ToString()) > beginTime && System.Convert.ToDateTime(dr["End_time"].ToString()) > beginTime)
                             {
-                                str.Append("<div class='seconds_wait'></div>");
+                                sb.Append("<div class='seconds_wait'></div>");
                             }
                             else if (System.Convert.ToDateTime(dr["Begin_time"].ToString()) <= beginTime && System.Convert.ToDateTime(dr["End_time"].ToString()) > beginTime)
                             {
                                 if (System.Convert.ToInt32(dr["Max_number"].ToString()) != 0 && System.Convert.ToInt32(dr["Now_number"].ToString()) >= System.Convert.ToInt32(dr["Max_number"].ToString()))
                                 {
-                                    str.Append("<div class='isopen'></div>");
+                                    sb.Append("<div class='isopen'></div>");
                                 }
                                 else
                                 {
-                                    str.Append("<div class='seconds_on'></div>");
+                                    sb.Append("<div class='seconds_on'></div>");
                                 }
                             }
                             else if (System.Convert.ToDateTime(dr["End_time"].ToString()) < beginTime)
                             {
-                                str.Append("<div class='seconds_off'></div>");
+                                sb.Append("<div class='seconds_off'></div>");
                             }
 
-                            str.Append("<a class=\"isopenlink\" href=\"/team.aspx?id=" + dr["id"].ToString() + "\" title=\"" + dr["Title"].ToString() + "\" target=\"_blank\"></a>");
-                            str.Append("<a href=\"/team.aspx?id=" + dr["id"].ToString() + "\" title=\"" + dr["Title"].ToString() + "\" target=\"_blank\"><img alt=\"" + dr["Title"].ToString() + "\" src=\"" + dr["Image"].ToString() + "\" width=\"200\" height=\"121\"></a>");
-                            str.Append("</div>");
-                            str.Append("<div class=\"info\">");
-                            str.Append("<p class=\"total\"><strong class=\"count\">" + dr["Now_number"] + "</strong>人购买</p>");
+                            sb.Append("<a class=\"isopenlink\" href=\"/team.aspx?id=" + dr["id"].ToString() + "\" title=\"" + dr["Title"].ToString() + "\" target=\"_blank\"></a>");
+                            sb.Append("<a href=\"/team.aspx?id=" + dr["id"].ToString() + "\" title=\"" + dr["Title"].ToString() + "\" target=\"_blank\"><img alt=\"" + dr["Title"].ToString() + "\" src=\"" + dr["Image"].ToString() + "\" width=\"200\" height=\"121\"></a>");
+                            sb.Append("</div>");
+                            sb.Append("<div class=\"info\">");
+                            sb.Append("<p class=\"total\"><strong class=\"count\">" + dr["Now_number"] + "</strong>人购买</p>");
                             string strDiscount = Utils.WebSiteHelper.GetDiscount(Utils.Helper.GetDecimal(dr["Market_price"], (decimal)0), Utils.Helper.GetDecimal(dr["Team_price"], (decimal)0));
-                            str.Append("<p class=\"price\">原价：<strong class=\"old\"><span class=\"money\">¥</span>" + double.Parse(dr["Market_price"].ToString()).ToString("F1") + "</strong><br />折扣：<strong class=\"discount\">" + strDiscount + "</strong><br />现价：<strong><span class=\"money\">¥</span>" + double.Parse(dr["Team_price"].ToString()).ToString("F1") + "</strong><br />节省：<strong><span class=\"money\">¥</span>" + double.Parse((float.Parse(dr["Market_price"].ToString()) - float.Parse(dr["Team_price"].ToString())).ToString().ToString()).ToString("F1") + "</strong><br /></p>");
-                            str.Append("</div>");
-                            str.Append("</li>");
+                            sb.Append("<p class=\"price\">原价：<strong class=\"old\"><span class=\"money\">¥</span>" + double.Parse(dr["Market_price"].ToString()).ToString("F1") + "</strong><br />折扣：<strong class=\"discount\">" + strDiscount + "</strong><br />现价：<strong><span class=\"money\">¥</span>" + double.Parse(dr["Team_price"].ToString()).ToString("F1") + "</strong><br />节省：<strong><span class=\"money\">¥</span>" + double.Parse((float.Parse(dr["Market_price"].ToString()) - float.Parse(dr["Team_price"].ToString())).ToString().ToString()).ToString("F1") + "</strong><br /></p>");
+                            sb.Append("</div>");
+                            sb.Append("</li>");
                         }
                     }
                 }
             }
-            ltTeam.Text = str.ToString();
-            pager.RecordCount = pagenum;
+            ltTeam.Text = sb.ToString();
+            pager.RecordCount = totalCount;
         }
 
         protected void pager_PageChanged(object sender, EventArgs e)
