@@ -12,11 +12,10 @@ namespace Maticsoft.Web.upLoad
         //分页设置：设置每页显示条数
         public static PagedDataSource setPage(int pageSize,PagedDataSource pds)
         {
-            PagedDataSource pp = new PagedDataSource();        
-            pp = pds;
-            pp.PageSize = pageSize;
-            pp.AllowPaging = true;//用该符号属性进行对数据进行分页
-            return pp;
+            PagedDataSource paged = pds;
+            paged.PageSize = pageSize;
+            paged.AllowPaging = true;//用该符号属性进行对数据进行分页
+            return paged;
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Maticsoft.Web.upLoad
 
         private List<string> fileNames = new List<string>();
 
-        private string getText(string url)
+        private string getPhysicalPath(string url)
         {
             string path = HttpContext.Current.Server.MapPath(url);
             return path;
@@ -30,7 +30,7 @@ namespace Maticsoft.Web.upLoad
         /// </summary>
         /// <param name="srcPath"></param>
         /// <returns></returns>
-        private List<string> getNextTest(string srcPath)
+        private List<string> getSubfolders(string srcPath)
         {
             List<string> nodesInTree = new List<string>();
             string[] fileNames = Directory.GetFileSystemEntries(srcPath);

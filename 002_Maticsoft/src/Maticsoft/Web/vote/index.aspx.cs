@@ -23,7 +23,7 @@ namespace Maticsoft.Web.vote
        protected HtmlInputSubmit submit;
        protected UserControls_CFooterControl CFooterControl1;
        public string strAbbreviation = string.Empty;
-       private bool result = false;
+       private bool alreadyAnswered = false;
        protected override void OnLoad(EventArgs e) {
            base.OnLoad(e);           
            if (ASSystem != null)
@@ -136,9 +136,9 @@ namespace Maticsoft.Web.vote
                    vote_feedback_question fqsql = new vote_feedback_question();
                    if (fqsql.GetModelList("feedback_id=" + iUserId + " and question_id=" + iQID).Count > 0)
                    {
-                       result = true;
+                       alreadyAnswered = true;
                    }
-                   if (!result)
+                   if (!alreadyAnswered)
                    {
                        string[] strOptions = Request.Form["op" + iQID].ToString().Split(new char[] { ',' });
                        for (int i = 0; i < strOptions.Length; i++)
