@@ -108,77 +108,74 @@ public class Project_WeiKaishixiangmu : TeamBBasePage
 
 
         Literal1.Text = "<tr ><th width='40'>ID</th><th width='400'>项目名称</th><th width='80' nowrap>类别</th><th width='80' nowrap>排序</th><th width='100'>日期</th><th width='50'>成交</th><th width='60' nowrap>价格</th><th width='140'>操作</th></tr>";
-        StringBuilder s = new StringBuilder();        
-        Maticsoft.BLL.Category bc = new Maticsoft.BLL.Category();
+        StringBuilder sb = new StringBuilder();        
+        Maticsoft.BLL.Category categoryBll = new Maticsoft.BLL.Category();
         int count;
-        List<Maticsoft.Model.Team> ls = new List<Maticsoft.Model.Team>();
-        ls = teams.SearchTeam(AspNetPager1.PageSize, pages, "*", "order by Sort_order desc,id desc", sqlWhere + sql, out count);
+        List<Maticsoft.Model.Team> teamList = teams.SearchTeam(AspNetPager1.PageSize, pages, "*", "order by Sort_order desc,id desc", sqlWhere + sql, out count);
 
 
         AspNetPager1.RecordCount = count;
         
-        int x = 0;
-        foreach (Maticsoft.Model.Team t in ls)
+        int rowIndex = 0;
+        foreach (Maticsoft.Model.Team team in teamList)
         {           
-            if (x % 2 != 0)
+            if (rowIndex % 2 != 0)
             {
-                s.Append("<tr>");
+                sb.Append("<tr>");
             }
             else
             {
-                s.Append("<tr class='alt'>");
+                sb.Append("<tr class='alt'>");
             }
-            x++;
-            s.Append("<td>" + t.Id + "</a></td>");
-            if (t.Team_type == "normal")
+            rowIndex++;
+            sb.Append("<td>" + team.Id + "</a></td>");
+            if (team.Team_type == "normal")
             {
-                s.Append("<td>[团购]\t<a class='deal-title' href='/team.aspx?id=" + t.Id + "' target='_blank'>" + t.Title + "</a></td>");
+                sb.Append("<td>[团购]\t<a class='deal-title' href='/team.aspx?id=" + team.Id + "' target='_blank'>" + team.Title + "</a></td>");
             }
-            else if (t.Team_type == "seconds")
+            else if (team.Team_type == "seconds")
             {
-                s.Append("<td>[秒杀]\t<a class='deal-title' href='/team.aspx?id=" + t.Id + "' target='_blank'>" + t.Title + "</a></td>");
+                sb.Append("<td>[秒杀]\t<a class='deal-title' href='/team.aspx?id=" + team.Id + "' target='_blank'>" + team.Title + "</a></td>");
             }
-            else if (t.Team_type == "goods")
+            else if (team.Team_type == "goods")
             {
-                s.Append("<td>[热销]\t<a class='deal-title' href='/team.aspx?id=" + t.Id + "' target='_blank'>" + t.Title + "</a></td>");
+                sb.Append("<td>[热销]\t<a class='deal-title' href='/team.aspx?id=" + team.Id + "' target='_blank'>" + team.Title + "</a></td>");
             }
 
-            s.Append("<td nowrap>");
-            Maticsoft.Model.Category bcmodel = new Maticsoft.Model.Category();
-            bcmodel = bc.GetModel(t.City_id);
-            if (bcmodel != null)
+            sb.Append("<td nowrap>");
+            Maticsoft.Model.Category city = categoryBll.GetModel(team.City_id);
+            if (city != null)
             {
-                s.Append(bcmodel.Name);
+                sb.Append(city.Name);
             }
             else
             {
-                s.Append("全部城市");
+                sb.Append("全部城市");
             }
-            s.Append("<br/>");
+            sb.Append("<br/>");
            
-            Maticsoft.Model.Category bcmodels = new Maticsoft.Model.Category();
-            bcmodels = bc.GetModel(t.Group_id);
-            if (bcmodels != null)
+            Maticsoft.Model.Category group = categoryBll.GetModel(team.Group_id);
+            if (group != null)
             {
-                s.Append(bcmodels.Name);
+                sb.Append(group.Name);
             }
             else
             {
-                s.Append("");
+                sb.Append("");
             }
-            s.Append("</td>");
-            s.Append("<td>"+ t.Sort_order+"</td>");
-            s.Append("<td nowrap>" + t.Begin_time + "<br/>" + t.End_time + "</td>");
-            s.Append("<td nowrap>" + t.Now_number + "/" + t.Min_number + "</td>");
-            s.Append("<td nowrap><span class='money'>¥</span>" + t.Market_price + "<br/><span class='money'>¥</span>" + t.Team_price + "</td>");
-            s.Append("<td class='op' nowrap>");
-            s.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=teamdetail&id=" + t.Id + "'>详情</a>｜");
-            s.Append("<a href='Project_BianjiXiangmu.aspx?id=" + t.Id + "'>编辑</a>｜");
-            s.Append("<a href='Project_DangqianXiangmu.aspx?remove=" + t.Id + "&token=" + Token + "&pagenum=" + pages + "'  ask='确定删除本项目吗？' >删除</a>");
-            s.Append("</td>");
-            s.Append("</tr>");
+            sb.Append("</td>");
+            sb.Append("<td>"+ team.Sort_order+"</td>");
+            sb.Append("<td nowrap>" + team.Begin_time + "<br/>" + team.End_time + "</td>");
+            sb.Append("<td nowrap>" + team.Now_number + "/" + team.Min_number + "</td>");
+            sb.Append("<td nowrap><span class='money'>¥</span>" + team.Market_price + "<br/><span class='money'>¥</span>" + team.Team_price + "</td>");
+            sb.Append("<td class='op' nowrap>");
+            sb.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=teamdetail&id=" + team.Id + "'>详情</a>｜");
+            sb.Append("<a href='Project_BianjiXiangmu.aspx?id=" + team.Id + "'>编辑</a>｜");
+            sb.Append("<a href='Project_DangqianXiangmu.aspx?remove=" + team.Id + "&token=" + Token + "&pagenum=" + pages + "'  ask='确定删除本项目吗？' >删除</a>");
+            sb.Append("</td>");
+            sb.Append("</tr>");
         }
-        Literal2.Text = s.ToString();
+        Literal2.Text = sb.ToString();
 
     }
 
@@ -189,19 +186,18 @@ public class Project_WeiKaishixiangmu : TeamBBasePage
     /// <returns></returns>
     public bool isExist(int id)
     {
-        bool falg = false;
+        bool sold = false;
         DataSet ds = Maticsoft.DBUtility.DbHelperSQL.Query("select o.*,d.id from orderdetail as d,[Order] as o where d.Teamid='" + id + "' and d.Order_id=o.Id and o.State='pay'");
         if (order.GetModelList("Team_id=" + id + " and State='pay'").Count > 0 || ds.Tables[0].Rows.Count > 0)
         {
-            falg = true;
+            sold = true;
         }
 
-        return falg;
+        return sold;
     }
     private void addProject(int id)
     {
-        Maticsoft.Model.Team model = new Maticsoft.Model.Team();
-        model = teams.GetModel(id);
+        Maticsoft.Model.Team model = teams.GetModel(id);
     }
     /// <summary>
     /// 删除
@@ -209,9 +205,9 @@ public class Project_WeiKaishixiangmu : TeamBBasePage
     /// <param name="id"></param>
     private void delProject(int id)
     {
-        bool falg = false;
-        falg = isExist(id);
-        if (falg)
+        bool sold = false;
+        sold = isExist(id);
+        if (sold)
         {
             SetError("项目已成交，不能删除,删除失败");
         }

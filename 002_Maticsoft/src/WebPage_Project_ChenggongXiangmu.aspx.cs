@@ -100,104 +100,103 @@ public partial class WebPage_Project_ChenggongXiangmu : TeamBBasePage
     #region 获取成功项目
     private void getProjectChenggong()
     {
-        StringBuilder str = new StringBuilder();
-        str.Append("<tr >");
+        StringBuilder header = new StringBuilder();
+        header.Append("<tr >");
 
-            str.Append("<th width='40' style='height: 42px'>ID</th>");
-            str.Append("<th width='400' style='height: 42px'>项目名称</th>");
-            str.Append("<th width='80' nowrap style='height: 42px'>类别</th>");
-            str.Append("<th width='100' style='height: 42px'>日期</th>");
-            str.Append("<th width='50' style='height: 42px'>成交</th>");
-            str.Append("<th width='60' nowrap style='height: 42px'>价格</th>");
-            str.Append("<th width='60' nowrap style='height: 42px'>操作</th>");
+            header.Append("<th width='40' style='height: 42px'>ID</th>");
+            header.Append("<th width='400' style='height: 42px'>项目名称</th>");
+            header.Append("<th width='80' nowrap style='height: 42px'>类别</th>");
+            header.Append("<th width='100' style='height: 42px'>日期</th>");
+            header.Append("<th width='50' style='height: 42px'>成交</th>");
+            header.Append("<th width='60' nowrap style='height: 42px'>价格</th>");
+            header.Append("<th width='60' nowrap style='height: 42px'>操作</th>");
 
-            str.Append("</tr>");
+            header.Append("</tr>");
 
-        StringBuilder str_row = new StringBuilder();
-        Maticsoft.BLL.Category c_dal = new Maticsoft.BLL.Category();
-        Maticsoft.Model.Category cm = new Maticsoft.Model.Category();
+        StringBuilder rows = new StringBuilder();
+        Maticsoft.BLL.Category categoryBll = new Maticsoft.BLL.Category();
+        Maticsoft.Model.Category category = new Maticsoft.Model.Category();
         int count = 0;
 
-        List<Maticsoft.Model.Team> lt = new List<Maticsoft.Model.Team>();
-         lt = teams.SearchTeam(AspNetPager1.PageSize, AspNetPager1.CurrentPageIndex, "*", "order by Sort_order desc,End_time desc", sqlWhere, ref count);
+         List<Maticsoft.Model.Team> teamList = teams.SearchTeam(AspNetPager1.PageSize, AspNetPager1.CurrentPageIndex, "*", "order by Sort_order desc,End_time desc", sqlWhere, ref count);
          AspNetPager1.RecordCount = count;
          pages = AspNetPager1.CurrentPageIndex;
-         int j = 0;
+         int rowIndex = 0;
 
-         foreach (Maticsoft.Model.Team tms in lt)
+         foreach (Maticsoft.Model.Team team in teamList)
          {
-             foreach (Maticsoft.Model.Team m in teams.GetModelList("Id=" + tms.Id + " and Now_number>=Min_number"))
+             foreach (Maticsoft.Model.Team m in teams.GetModelList("Id=" + team.Id + " and Now_number>=Min_number"))
              {
-                 if ((j % 2) != 0)
+                 if ((rowIndex % 2) != 0)
                  {
-                     str_row.Append("<tr>");
+                     rows.Append("<tr>");
                  }
                  else
                  {
-                     str_row.Append("<tr class='alt'>");
+                     rows.Append("<tr class='alt'>");
                  }
 
-                 j++;
+                 rowIndex++;
 
-                 str_row.Append("<td>" + tms.Id + "</a></td>");
+                 rows.Append("<td>" + team.Id + "</a></td>");
 
-                 if (tms.Team_type == "normal")
+                 if (team.Team_type == "normal")
                  {
-                     str_row.Append("<td>[团购]	<a class='deal-title' href='/team.aspx?id=" + tms.Id + "' target='_blank'>" + tms.Title + "</a></td>");
+                     rows.Append("<td>[团购]	<a class='deal-title' href='/team.aspx?id=" + team.Id + "' target='_blank'>" + team.Title + "</a></td>");
                  }
-                 else if (tms.Team_type == "seconds")
+                 else if (team.Team_type == "seconds")
                  {
-                     str_row.Append("<td>[秒杀]	<a class='deal-title' href='/team.aspx?id=" + tms.Id + "' target='_blank'>" + tms.Title + "</a></td>");
+                     rows.Append("<td>[秒杀]	<a class='deal-title' href='/team.aspx?id=" + team.Id + "' target='_blank'>" + team.Title + "</a></td>");
                  }
-                 else if (tms.Team_type == "goods")
+                 else if (team.Team_type == "goods")
                  {
-                     str_row.Append("<td>[热销]	<a class='deal-title' href='/team.aspx?id=" + tms.Id + "' target='_blank'>" + tms.Title + "</a></td>");
+                     rows.Append("<td>[热销]	<a class='deal-title' href='/team.aspx?id=" + team.Id + "' target='_blank'>" + team.Title + "</a></td>");
                  }
 
 
-                 str_row.Append("<td nowrap>");
-                 cm = c_dal.GetModel(tms.City_id);
-                 if (cm != null)
+                 rows.Append("<td nowrap>");
+                 category = categoryBll.GetModel(team.City_id);
+                 if (category != null)
                  {
-                     str_row.Append(cm.Name);
+                     rows.Append(category.Name);
                  }
                  else
                  {
-                     str_row.Append("全部城市");
+                     rows.Append("全部城市");
                  }
-                 str_row.Append("<br/>");
+                 rows.Append("<br/>");
 
-                 cm = c_dal.GetModel(tms.Group_id);
-                if (cm != null)
+                 category = categoryBll.GetModel(team.Group_id);
+                if (category != null)
                 {
-                    str_row.Append(cm.Name);
+                    rows.Append(category.Name);
                 }
 
                 else
                 {
-                    str_row.Append("&nbsp;");
+                    rows.Append("&nbsp;");
                 }
-                str_row.Append("</td>");
+                rows.Append("</td>");
 
-                str_row.Append("<td nowrap>" + tms.Begin_time + "<br/>" + tms.End_time + "</td>");
-                str_row.Append("<td nowrap>" + tms.Now_number + "/" + tms.Min_number + "</td>");
-                str_row.Append("<td nowrap><span class='money'>¥</span>" + tms.Market_price + "<br/><span class='money'>¥</span>" + tms.Team_price + "</td>");
-                str_row.Append("<td class='op' nowrap>");
+                rows.Append("<td nowrap>" + team.Begin_time + "<br/>" + team.End_time + "</td>");
+                rows.Append("<td nowrap>" + team.Now_number + "/" + team.Min_number + "</td>");
+                rows.Append("<td nowrap><span class='money'>¥</span>" + team.Market_price + "<br/><span class='money'>¥</span>" + team.Team_price + "</td>");
+                rows.Append("<td class='op' nowrap>");
 
-                str_row.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=teamdetail&id=" + tms.Id + "'>详情</a>｜");
+                rows.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=teamdetail&id=" + team.Id + "'>详情</a>｜");
 
-                str_row.Append("<a href='Project_BianjiXiangmu.aspx?id=" + tms.Id + "'>编辑</a>｜");
+                rows.Append("<a href='Project_BianjiXiangmu.aspx?id=" + team.Id + "'>编辑</a>｜");
 
-                str_row.Append("<a href='Project_ChenggongXiangmu.aspx?remove=" + tms.Id + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + (Request.QueryString["team_type"] != null ? "&team_type=" + HttpUtility.UrlEncode(Request.QueryString["team_type"].ToString()) : "") + "' ask='确定删除本项目吗？' >删除</a>");
+                rows.Append("<a href='Project_ChenggongXiangmu.aspx?remove=" + team.Id + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + (Request.QueryString["team_type"] != null ? "&team_type=" + HttpUtility.UrlEncode(Request.QueryString["team_type"].ToString()) : "") + "' ask='确定删除本项目吗？' >删除</a>");
 
-                str_row.Append("</td>");
+                rows.Append("</td>");
 
-                str_row.Append("</tr>");
+                rows.Append("</tr>");
             }
         }
         
-        Literal1.Text = str.ToString();
-        Literal2.Text = str_row.ToString();
+        Literal1.Text = header.ToString();
+        Literal2.Text = rows.ToString();
 
     }
     #endregion
