@@ -14,7 +14,7 @@ public class WebPage_Type_BBSfenLei : Maticsoft.Web.SystemBBasePage
     protected UserControls_FooterControl FooterControl1;
 
     string sql = "1=1 and Zone='public' ";
-    int text = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
+    int pageSize = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
     Maticsoft.BLL.Category cate = new Maticsoft.BLL.Category();
     protected override void OnLoad(EventArgs e)
     {
@@ -35,63 +35,63 @@ public class WebPage_Type_BBSfenLei : Maticsoft.Web.SystemBBasePage
     #region bbsFenlei
     private void bbsFenlei()
     {
-        StringBuilder all1 = new StringBuilder();
-        all1.Append("<tr>");
-        all1.Append("<th width='50' style='height: 63px'>ID</th>");
-        all1.Append("<th width='250' style='height: 63px'>中文名称</th>");
-        all1.Append("<th width='250' style='height: 63px'>英文名称</th>");
-        all1.Append("<th width='60' style='height: 63px'>首字母</th>");
-        all1.Append("<th width='150' style='height: 63px'>自定义分组</th>");
-        all1.Append("<th width='40' nowrap style='height: 63px'>导航</th>");
-        all1.Append("<th width='40' nowrap style='height: 63px'>排序</th>");
-        all1.Append("<th width='100' style='height: 63px'>操作</th></tr>");
-        Literal1.Text = all1.ToString();
-        StringBuilder all2 = new StringBuilder();
-        int jishu = 0;
-        int TotalCount = 0;
-        AspNetPager1.PageSize = text;
-        DataSet set1 = Maticsoft.DBUtility.DbHelperSQL.Page(text, AspNetPager1.CurrentPageIndex, "Category", sql, "Sort_order desc, Id desc", "*", out TotalCount);
-        AspNetPager1.RecordCount = TotalCount;
-        if (set1.Tables.Count > 0)
+        StringBuilder header = new StringBuilder();
+        header.Append("<tr>");
+        header.Append("<th width='50' style='height: 63px'>ID</th>");
+        header.Append("<th width='250' style='height: 63px'>中文名称</th>");
+        header.Append("<th width='250' style='height: 63px'>英文名称</th>");
+        header.Append("<th width='60' style='height: 63px'>首字母</th>");
+        header.Append("<th width='150' style='height: 63px'>自定义分组</th>");
+        header.Append("<th width='40' nowrap style='height: 63px'>导航</th>");
+        header.Append("<th width='40' nowrap style='height: 63px'>排序</th>");
+        header.Append("<th width='100' style='height: 63px'>操作</th></tr>");
+        Literal1.Text = header.ToString();
+        StringBuilder rows = new StringBuilder();
+        int rowIndex = 0;
+        int totalCount = 0;
+        AspNetPager1.PageSize = pageSize;
+        DataSet ds = Maticsoft.DBUtility.DbHelperSQL.Page(pageSize, AspNetPager1.CurrentPageIndex, "Category", sql, "Sort_order desc, Id desc", "*", out totalCount);
+        AspNetPager1.RecordCount = totalCount;
+        if (ds.Tables.Count > 0)
         {
-            if (set1.Tables[0].Rows.Count > 0)
+            if (ds.Tables[0].Rows.Count > 0)
             {
-                for (int i = 0; i < set1.Tables[0].Rows.Count; i++)
+                for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
-                    DataRow dr = set1.Tables[0].Rows[i];
-                    if (jishu % 2 != 0)
+                    DataRow dr = ds.Tables[0].Rows[i];
+                    if (rowIndex % 2 != 0)
                     {
-                        all2.Append("<tr>");
+                        rows.Append("<tr>");
                     }
                     else
                     {
-                        all2.Append("<tr class='alt'>");
+                        rows.Append("<tr class='alt'>");
                     }
-                    jishu++;
+                    rowIndex++;
 
-                    all2.Append("<td>" + dr["Id"] + "</td>");
-                    all2.Append("<td>" + dr["Name"] + "</td>");
-                    all2.Append("<td>" + dr["Ename"] + "</td>");
-                    all2.Append("<td>" + dr["Letter"] + "</td>");
-                    all2.Append("<td>" + dr["Czone"] + "</td>");
+                    rows.Append("<td>" + dr["Id"] + "</td>");
+                    rows.Append("<td>" + dr["Name"] + "</td>");
+                    rows.Append("<td>" + dr["Ename"] + "</td>");
+                    rows.Append("<td>" + dr["Letter"] + "</td>");
+                    rows.Append("<td>" + dr["Czone"] + "</td>");
                     if (dr["Display"].ToString() == "Y")
                     {
-                        all2.Append("<td> 显示</td>");
+                        rows.Append("<td> 显示</td>");
                     }
                     else
                     {
-                        all2.Append("<td>隐藏</td>");
+                        rows.Append("<td>隐藏</td>");
                     }
-                    all2.Append("<td>" + dr["Sort_order"] + "</td>");
-                    all2.Append("<td class='op'>");
-                    all2.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=categoryedit&zone=" + dr["Zone"] + "&update=" + dr["Id"] + "'>编辑</a>｜");
-                    all2.Append("<a class=\"remove-record\" href='Type_BBSfenLei.aspx?remove=" + dr["Id"] + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "'>删除</a>");
-                    all2.Append("</td>");
-                    all2.Append("</tr>");
+                    rows.Append("<td>" + dr["Sort_order"] + "</td>");
+                    rows.Append("<td class='op'>");
+                    rows.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=categoryedit&zone=" + dr["Zone"] + "&update=" + dr["Id"] + "'>编辑</a>｜");
+                    rows.Append("<a class=\"remove-record\" href='Type_BBSfenLei.aspx?remove=" + dr["Id"] + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "'>删除</a>");
+                    rows.Append("</td>");
+                    rows.Append("</tr>");
                 }
             }
         }
-        Literal2.Text = all2.ToString();
+        Literal2.Text = rows.ToString();
     }
     #endregion
 

@@ -21,7 +21,7 @@ public class WebPage_Type_ShanghuFenlei : Maticsoft.Web.SystemBBasePage
 
 
     string sql = "";
-    int text = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
+    int pageSize = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
     Category cate = new Category();
 
     protected override void OnLoad(EventArgs e)
@@ -61,12 +61,12 @@ public class WebPage_Type_ShanghuFenlei : Maticsoft.Web.SystemBBasePage
         #endregion
 
         #region 列表内容
-        StringBuilder strTmp = new StringBuilder();
+        StringBuilder rows = new StringBuilder();
         int i = 0;
 
-        AspNetPager1.PageSize = text;
+        AspNetPager1.PageSize = pageSize;
         int recordcount;
-        DataSet ds = Maticsoft.DBUtility.DbHelperSQL.Page(text, AspNetPager1.CurrentPageIndex, "Category", sql, " Sort_order desc,Id desc", "*", out recordcount);
+        DataSet ds = Maticsoft.DBUtility.DbHelperSQL.Page(pageSize, AspNetPager1.CurrentPageIndex, "Category", sql, " Sort_order desc,Id desc", "*", out recordcount);
         AspNetPager1.RecordCount = recordcount;
         if (ds.Tables.Count > 0)
         {
@@ -79,38 +79,38 @@ public class WebPage_Type_ShanghuFenlei : Maticsoft.Web.SystemBBasePage
 
                     if (i % 2 != 0)
                     {
-                        strTmp.Append("<tr>");
+                        rows.Append("<tr>");
                     }
                     else
                     {
-                        strTmp.Append("<tr class='alt'>");
+                        rows.Append("<tr class='alt'>");
                     }
                     i++;
-                    strTmp.Append("<td>" + dr["Id"] + "</td>");
-                    strTmp.Append("<td>" + dr["Name"] + "</td>");
-                    strTmp.Append("<td>" + dr["Ename"] + "</td>");
-                    strTmp.Append("<td>" + dr["Letter"] + "</td>");
-                    strTmp.Append("<td>" + dr["Czone"] + "</td>");
+                    rows.Append("<td>" + dr["Id"] + "</td>");
+                    rows.Append("<td>" + dr["Name"] + "</td>");
+                    rows.Append("<td>" + dr["Ename"] + "</td>");
+                    rows.Append("<td>" + dr["Letter"] + "</td>");
+                    rows.Append("<td>" + dr["Czone"] + "</td>");
                     if (dr["Display"].ToString().ToUpper() == "Y")
                     {
-                        strTmp.Append("<td>" + "显示" + "</td>");
+                        rows.Append("<td>" + "显示" + "</td>");
                     }
                     else
                     {
-                        strTmp.Append("<td>" + "隐藏" + "</td>");
+                        rows.Append("<td>" + "隐藏" + "</td>");
                     }
-                    strTmp.Append("<td>" + dr["Sort_order"] + "</td>");
-                    strTmp.Append("<td class='op'>");
-                    strTmp.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=categoryedit&zone=" + dr["Zone"] + "&update=" + dr["Id"] + "'>编辑</a>｜");
-                    strTmp.Append("<a class=\"remove-record\" href='Type_ShanghuFenlei.aspx?remove=" + dr["Id"] + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "&where=" + Maticsoft.DBUtility.DESEncrypt.Encrypt(sql, "type") + "'>" + "删除" + "</a>");
+                    rows.Append("<td>" + dr["Sort_order"] + "</td>");
+                    rows.Append("<td class='op'>");
+                    rows.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=categoryedit&zone=" + dr["Zone"] + "&update=" + dr["Id"] + "'>编辑</a>｜");
+                    rows.Append("<a class=\"remove-record\" href='Type_ShanghuFenlei.aspx?remove=" + dr["Id"] + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "&where=" + Maticsoft.DBUtility.DESEncrypt.Encrypt(sql, "type") + "'>" + "删除" + "</a>");
 
-                    strTmp.Append("</td>");
-                    strTmp.Append("</tr>");
+                    rows.Append("</td>");
+                    rows.Append("</tr>");
                 }
             }
         }
 
-        Literal2.Text = strTmp.ToString();
+        Literal2.Text = rows.ToString();
         #endregion
     }
 
