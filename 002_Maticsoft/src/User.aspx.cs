@@ -26,7 +26,7 @@ public class WebPage_User : Maticsoft.Web.SystemBBasePage
     protected UserControls_FooterControl FooterControl1;
 
     public UserInfo user=new UserInfo();
-    Order orderlist = new Order();
+    Order orderBll = new Order();
     protected override void OnLoad(EventArgs e)
     {
         base.OnLoad(e);
@@ -90,7 +90,7 @@ public class WebPage_User : Maticsoft.Web.SystemBBasePage
 
         #region 列表内容
         int recordCount;
-        StringBuilder strTmp = new StringBuilder();
+        StringBuilder rows = new StringBuilder();
         DataSet ds = Maticsoft.DBUtility.DbHelperSQL.Page(50, pager.CurrentPageIndex, "[User]", sql, "  Create_time desc", "*", out  recordCount);
         if (ds != null && ds.Tables.Count > 0)
         {
@@ -103,41 +103,41 @@ public class WebPage_User : Maticsoft.Web.SystemBBasePage
                     Maticsoft.Model.Category cityModel = cityBll.GetModel(int.Parse(dr["City_id"].ToString()));
                     if (i % 2 != 0)
                     {
-                        strTmp.Append("<tr  id='team-list-id-" + dr["id"] + "'>");
+                        rows.Append("<tr  id='team-list-id-" + dr["id"] + "'>");
                     }
                     else
                     {
-                        strTmp.Append("<tr class=\"alt\"  id='team-list-id-" + dr["id"] + "'>");
+                        rows.Append("<tr class=\"alt\"  id='team-list-id-" + dr["id"] + "'>");
                     }
 
 
-                    strTmp.Append("<td>" + dr["Id"].ToString() + "</td>");
-                    strTmp.Append("<td>" + Server.HtmlEncode(dr["Email"].ToString()) + "<br/>" + Server.HtmlEncode(dr["Username"].ToString()) + "</td>");
+                    rows.Append("<td>" + dr["Id"].ToString() + "</td>");
+                    rows.Append("<td>" + Server.HtmlEncode(dr["Email"].ToString()) + "<br/>" + Server.HtmlEncode(dr["Username"].ToString()) + "</td>");
                     if (cityModel != null)
                     {
-                        strTmp.Append("<td>" + Server.HtmlEncode(dr["Realname"].ToString()) + "<br/>" + cityModel.Name + "</td>");
+                        rows.Append("<td>" + Server.HtmlEncode(dr["Realname"].ToString()) + "<br/>" + cityModel.Name + "</td>");
                     }
                     else
                     {
-                        strTmp.Append("<td>" + Server.HtmlEncode(dr["Realname"].ToString()) + "<br/>全部城市</td>");
+                        rows.Append("<td>" + Server.HtmlEncode(dr["Realname"].ToString()) + "<br/>全部城市</td>");
                     }
-                    strTmp.Append("<td><span class='currency'>" + dr["Money"].ToString() + "</span></td>");
-                    strTmp.Append("<td>" + Server.HtmlEncode(dr["Zipcode"].ToString()) + "</td>");
-                    strTmp.Append("<td>" + dr["Sns"].ToString() + "<br/>" + dr["Create_time"].ToString() + "</td>");
-                    strTmp.Append("<td>" + orderlist.GetModelList("State='pay' and User_id=" + dr["id"].ToString()).Count + "</td>");
-                    strTmp.Append("<td>" + Server.HtmlEncode(dr["Mobile"].ToString()) + "</td>");
-                    strTmp.Append("<td class='op'>");
-                    strTmp.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=userview&Id=" + dr["Id"].ToString() + "'>" + "详情" + "</a>｜");
-                    strTmp.Append("<a href='User_Bianji.aspx?id=" + dr["Id"].ToString() + "'>" + "编辑" + "</a>");
-                    strTmp.Append("</td>");
-                    strTmp.Append("</tr>");
+                    rows.Append("<td><span class='currency'>" + dr["Money"].ToString() + "</span></td>");
+                    rows.Append("<td>" + Server.HtmlEncode(dr["Zipcode"].ToString()) + "</td>");
+                    rows.Append("<td>" + dr["Sns"].ToString() + "<br/>" + dr["Create_time"].ToString() + "</td>");
+                    rows.Append("<td>" + orderBll.GetModelList("State='pay' and User_id=" + dr["id"].ToString()).Count + "</td>");
+                    rows.Append("<td>" + Server.HtmlEncode(dr["Mobile"].ToString()) + "</td>");
+                    rows.Append("<td class='op'>");
+                    rows.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=userview&Id=" + dr["Id"].ToString() + "'>" + "详情" + "</a>｜");
+                    rows.Append("<a href='User_Bianji.aspx?id=" + dr["Id"].ToString() + "'>" + "编辑" + "</a>");
+                    rows.Append("</td>");
+                    rows.Append("</tr>");
                 }
             }
         }
 
         #endregion
         pager.RecordCount = recordCount;
-        Literal1.Text = strTmp.ToString();
+        Literal1.Text = rows.ToString();
 
     }
     #endregion
@@ -157,10 +157,10 @@ public class WebPage_User : Maticsoft.Web.SystemBBasePage
         System.Data.DataTable dtCity = CityList;
         ddlcity.Items.Insert(0, new ListItem("全部城市", "0"));
 
-        for (int mm = 0; mm < dtCity.Rows.Count; mm++)
+        for (int i = 0; i < dtCity.Rows.Count; i++)
         {
-            sbr.Append("<option value='" + dtCity.Rows[mm]["id"].ToString() + "' >" + dtCity.Rows[mm]["Name"].ToString() + "</option>");
-            ddlcity.Items.Add(new ListItem(dtCity.Rows[mm]["Name"].ToString(), dtCity.Rows[mm]["id"].ToString()));
+            sbr.Append("<option value='" + dtCity.Rows[i]["id"].ToString() + "' >" + dtCity.Rows[i]["Name"].ToString() + "</option>");
+            ddlcity.Items.Add(new ListItem(dtCity.Rows[i]["Name"].ToString(), dtCity.Rows[i]["id"].ToString()));
         }
 
     }

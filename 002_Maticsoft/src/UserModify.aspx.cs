@@ -85,9 +85,8 @@ public class WebPage_User_Bianji : Maticsoft.Web.SystemBBasePage
     private void updateUser()
     {
         Maticsoft.BLL.UserInfo bll = new Maticsoft.BLL.UserInfo();
-        Maticsoft.Model.UserInfo model = new Maticsoft.Model.UserInfo();
 
-        model=bll.GetModel(ID);
+        Maticsoft.Model.UserInfo model=bll.GetModel(ID);
         model.Email = email.Value;
         model.Username = username.Value;
         model.Realname = realname.Value;
@@ -111,7 +110,6 @@ public class WebPage_User_Bianji : Maticsoft.Web.SystemBBasePage
     private void selectUser()
     {
         Maticsoft.BLL.UserInfo bll = new Maticsoft.BLL.UserInfo();
-        Maticsoft.Model.UserInfo model = new Maticsoft.Model.UserInfo();
         foreach(Maticsoft.Model.UserInfo item in bll.GetModelList("id=" + ID))
         {
             curUser = Utils.Helper.GetObjectProtery(item);

@@ -17,7 +17,7 @@ using Maticsoft.Web;
 
 public partial class WebPage_Index_youjiandingyue : SystemBBasePage
 {
-    private int text = Convert.ToInt32(PageIndex.pageIndex);
+    private int pageSize = Convert.ToInt32(PageIndex.pageIndex);
     private string sql = " 1=1 ";//条件
 
     #region 定义实例
@@ -73,56 +73,56 @@ public partial class WebPage_Index_youjiandingyue : SystemBBasePage
             sql += " and email like '"+txtemail.Text.Replace("'", "''")+"%' ";
         }
 
-        StringBuilder str = new StringBuilder();
-        StringBuilder str_row = new StringBuilder();
-        str.Append("<tr >");
-        str.Append("<th width='350'>邮件地址</th>");
-        str.Append("<th width='80'>城市</th>");
-        str.Append("<th width='350'>密钥</th>");
-        str.Append("<th width='80'>操作</th>");
-        str.Append("</tr>");
-        Maticsoft.BLL.Category c_dal = new Maticsoft.BLL.Category();
+        StringBuilder header = new StringBuilder();
+        StringBuilder rows = new StringBuilder();
+        header.Append("<tr >");
+        header.Append("<th width='350'>邮件地址</th>");
+        header.Append("<th width='80'>城市</th>");
+        header.Append("<th width='350'>密钥</th>");
+        header.Append("<th width='80'>操作</th>");
+        header.Append("</tr>");
+        Maticsoft.BLL.Category categoryBll = new Maticsoft.BLL.Category();
         int count = 0;
-        DataSet set = DbHelperSQL.Page(text, pager.CurrentPageIndex, "Mailer", sql, "", "*", ref count);
-        if (set.Tables.Count > 0)
+        DataSet ds = DbHelperSQL.Page(pageSize, pager.CurrentPageIndex, "Mailer", sql, "", "*", ref count);
+        if (ds.Tables.Count > 0)
         {
-            if (set.Tables[0].Rows.Count > 0)
+            if (ds.Tables[0].Rows.Count > 0)
             {
-                for (int i = 0; i < set.Tables[0].Rows.Count; i++)
+                for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
-                    DataRow set2 = set.Tables[0].Rows[i];
+                    DataRow row = ds.Tables[0].Rows[i];
                     if ((i % 2) != 0)
                     {
-                        str_row.Append("<tr>");
+                        rows.Append("<tr>");
                     }
                     else
                     {
-                        str_row.Append("<tr class='alt'>");
+                        rows.Append("<tr class='alt'>");
                     }
 
 
-                    str_row.Append("<td nowrap>" + set2["Email"].ToString() + "</td>");
+                    rows.Append("<td nowrap>" + row["Email"].ToString() + "</td>");
 
-                    if (c_dal.GetModelList("Id=" + set2["City_id"]).Count > 0)
+                    if (categoryBll.GetModelList("Id=" + row["City_id"]).Count > 0)
                     {
-                        foreach (Maticsoft.Model.Category m in c_dal.GetModelList("Id=" + set2["City_id"].ToString()))
+                        foreach (Maticsoft.Model.Category city in categoryBll.GetModelList("Id=" + row["City_id"].ToString()))
                         {
-                            str_row.Append("<td nowrap>" + m.Name + "</td>");
+                            rows.Append("<td nowrap>" + city.Name + "</td>");
                         }
                     }
                     else
                     {
-                        str_row.Append("<td nowrap>全国</td>");
+                        rows.Append("<td nowrap>全国</td>");
                     }
 
 
-                    str_row.Append("<td nowrap>" + set2["Secret"].ToString() + "</td>");
+                    rows.Append("<td nowrap>" + row["Secret"].ToString() + "</td>");
 
                    
-                    str_row.Append("<td class='op' nowrap>");
-                    str_row.Append("<a class=\"remove-record\" href='Index-youjiandingyue.aspx?remove=" + set2["Id"].ToString() + "&token=" + Token + "&pageIndex=" + pager.CurrentPageIndex + "&city=" + HttpUtility.UrlEncode(txtcity.Text ?? "") + "&email=" + HttpUtility.UrlEncode(txtemail.Text ?? "") + "'  >删除</a>");
-                    str_row.Append("</td>");
-                    str_row.Append("</tr>");
+                    rows.Append("<td class='op' nowrap>");
+                    rows.Append("<a class=\"remove-record\" href='Index-youjiandingyue.aspx?remove=" + row["Id"].ToString() + "&token=" + Token + "&pageIndex=" + pager.CurrentPageIndex + "&city=" + HttpUtility.UrlEncode(txtcity.Text ?? "") + "&email=" + HttpUtility.UrlEncode(txtemail.Text ?? "") + "'  >删除</a>");
+                    rows.Append("</td>");
+                    rows.Append("</tr>");
 
                     
 
@@ -132,8 +132,8 @@ public partial class WebPage_Index_youjiandingyue : SystemBBasePage
             }
            
         }
-        Literal1.Text = str.ToString();
-        Literal2.Text = str_row.ToString();
+        Literal1.Text = header.ToString();
+        Literal2.Text = rows.ToString();
 
         pager.RecordCount = count;
     }
