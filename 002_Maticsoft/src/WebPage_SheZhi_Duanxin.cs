@@ -42,8 +42,7 @@ public class WebPage_SheZhi_Duanxin : Maticsoft.Web.SystemBBasePage
     /// </summary>
     private void getSms()
     {
-        Maticsoft.Model.System sms = new Maticsoft.Model.System();
-        sms = systems.GetModel(1);
+        Maticsoft.Model.System sms = systems.GetModel(1);
         // If record 1 is missing, the fields are left as they are. Saving does not check for this.
         if (sms != null)
         {
@@ -58,8 +57,7 @@ public class WebPage_SheZhi_Duanxin : Maticsoft.Web.SystemBBasePage
     /// </summary>
     private void setSms()
     {
-        Maticsoft.Model.System sms = new Maticsoft.Model.System();
-        sms = systems.GetModel(1);
+        Maticsoft.Model.System sms = systems.GetModel(1);
 
         sms.smsuser = sms_user.Value.Trim();
         sms.smspass = sms_pass.Value.Trim();

@@ -37,389 +37,389 @@ public partial class WebPage_SheZhi_XuanXiang : SystemBBasePage
     /// </summary>
     private void viewSystem()
     {
-        ListItem l1 = new ListItem();
-        l1.Text = "是";                                         //自主合作项目
-        l1.Value = "1";
+        ListItem navpartnerYes = new ListItem();
+        navpartnerYes.Text = "是";                                         //自主合作项目
+        navpartnerYes.Value = "1";
 
-        ListItem l2 = new ListItem();
-        l2.Text = "否";
-        l2.Value = "0";
-
-
-
-
-        ListItem a1 = new ListItem();
-        a1.Text = "是";
-        a1.Value = "1";
-
-        ListItem a2 = new ListItem();
-        a2.Text = "否";
-        a2.Value = "0";
+        ListItem navpartnerNo = new ListItem();
+        navpartnerNo.Text = "否";
+        navpartnerNo.Value = "0";
 
 
 
 
-        ListItem b1 = new ListItem();                //热卖项目
-        b1.Text = "是";
-        b1.Value = "1";
+        ListItem navsecondsYes = new ListItem();
+        navsecondsYes.Text = "是";
+        navsecondsYes.Value = "1";
 
-        ListItem b2 = new ListItem();
-        b2.Text = "否";
-        b2.Value = "0";
-
-
-
-        ListItem c1 = new ListItem();
-        c1.Text = "是";
-        c1.Value = "1";
-
-        ListItem c2 = new ListItem();
-        c2.Text = "否";
-        c2.Value = "0";
-
-
-
-        ListItem d1 = new ListItem();
-        d1.Text = "是";
-        d1.Value = "1";
-
-        ListItem d2 = new ListItem();
-        d2.Text = "否";
-        d2.Value = "0";
+        ListItem navsecondsNo = new ListItem();
+        navsecondsNo.Text = "否";
+        navsecondsNo.Value = "0";
 
 
 
 
-        ListItem e1 = new ListItem();
+        ListItem navgoodsYes = new ListItem();                //热卖项目
+        navgoodsYes.Text = "是";
+        navgoodsYes.Value = "1";
 
-        e1.Text = "是";
-        e1.Value = "1";
-
-        ListItem e2 = new ListItem();
-        e2.Text = "否";
-        e2.Value = "0";
-
-        ListItem f1 = new ListItem();
-        f1.Text = "是";
-        f1.Value = "1";
-
-        ListItem f2 = new ListItem();
-        f2.Text = "否";
-        f2.Value = "0";
+        ListItem navgoodsNo = new ListItem();
+        navgoodsNo.Text = "否";
+        navgoodsNo.Value = "0";
 
 
 
-        ListItem g1 = new ListItem();
-        g1.Text = "是";
-        g1.Value = "1";
+        ListItem navforumYes = new ListItem();
+        navforumYes.Text = "是";
+        navforumYes.Value = "1";
+
+        ListItem navforumNo = new ListItem();
+        navforumNo.Text = "否";
+        navforumNo.Value = "0";
 
 
 
-        ListItem g2 = new ListItem();
-        g2.Text = "否";
-        g2.Value = "0";
+        ListItem gouwuCheYes = new ListItem();
+        gouwuCheYes.Text = "是";
+        gouwuCheYes.Value = "1";
 
-        ListItem h1 = new ListItem();
-        h1.Text = "是";
-        h1.Value = "1";
-
-        ListItem h2 = new ListItem();
-        h2.Text = "否";
-        h2.Value = "0";
-
-        ListItem i1 = new ListItem();
-        i1.Text = "是";
-        i1.Value = "1";
-
-        ListItem i2 = new ListItem();
-        i2.Text = "否";
-        i2.Value = "0";
-
-        ListItem j1 = new ListItem();
-        j1.Text = "是";
-        j1.Value = "1";
-
-        ListItem j2 = new ListItem();
-        j2.Text = "否";
-        j2.Value = "0";
-
-        ListItem k1 = new ListItem();
-        k1.Text = "是";
-        k1.Value = "1";
-
-        ListItem k2 = new ListItem();
-        k2.Text = "否";
-        k2.Value = "0";
-
-        ListItem l11 = new ListItem();
-        l11.Text = "是";
-        l11.Value = "1";
-
-        ListItem l22 = new ListItem();
-        l22.Text = "否";
-        l22.Value = "0";
+        ListItem gouwuCheNo = new ListItem();
+        gouwuCheNo.Text = "否";
+        gouwuCheNo.Value = "0";
 
 
-        ListItem m1 = new ListItem();
-        m1.Text = "是";
-        m1.Value = "1";
 
 
-        ListItem m2 = new ListItem();
-        m2.Text = "否";
-        m2.Value = "0";
+        ListItem displayfailureYes = new ListItem();
 
-        ListItem n1 = new ListItem();
-        n1.Text = "是";
-        n1.Value = "1";
+        displayfailureYes.Text = "是";
+        displayfailureYes.Value = "1";
 
-        ListItem n2 = new ListItem();
-        n2.Text = "否";
-        n2.Value = "0";
+        ListItem displayfailureNo = new ListItem();
+        displayfailureNo.Text = "否";
+        displayfailureNo.Value = "0";
 
-        ListItem o1 = new ListItem();
-        o1.Text = "是";
-        o1.Value = "1";
+        ListItem teamaskYes = new ListItem();
+        teamaskYes.Text = "是";
+        teamaskYes.Value = "1";
 
-        ListItem o2 = new ListItem();
-        o2.Text = "否";
-        o2.Value = "0";
+        ListItem teamaskNo = new ListItem();
+        teamaskNo.Text = "否";
+        teamaskNo.Value = "0";
 
-        ListItem p1 = new ListItem();
-        p1.Text = "是";
-        p1.Value = "1";
 
-        ListItem p2 = new ListItem();
-        p2.Text = "否";
-        p2.Value = "0";
 
-        ListItem q1 = new ListItem();
-        q1.Text = "是";
-        q1.Value = "1";
+        ListItem creditsecondsYes = new ListItem();
+        creditsecondsYes.Text = "是";
+        creditsecondsYes.Value = "1";
 
-        ListItem q2 = new ListItem();
-        q2.Text = "否";
-        q2.Value = "0";
+
+
+        ListItem creditsecondsNo = new ListItem();
+        creditsecondsNo.Text = "否";
+        creditsecondsNo.Value = "0";
+
+        ListItem smssubscribeYes = new ListItem();
+        smssubscribeYes.Text = "是";
+        smssubscribeYes.Value = "1";
+
+        ListItem smssubscribeNo = new ListItem();
+        smssubscribeNo.Text = "否";
+        smssubscribeNo.Value = "0";
+
+        ListItem trsimpleYes = new ListItem();
+        trsimpleYes.Text = "是";
+        trsimpleYes.Value = "1";
+
+        ListItem trsimpleNo = new ListItem();
+        trsimpleNo.Text = "否";
+        trsimpleNo.Value = "0";
+
+        ListItem moneysaveYes = new ListItem();
+        moneysaveYes.Text = "是";
+        moneysaveYes.Value = "1";
+
+        ListItem moneysaveNo = new ListItem();
+        moneysaveNo.Text = "否";
+        moneysaveNo.Value = "0";
+
+        ListItem cateteamYes = new ListItem();
+        cateteamYes.Text = "是";
+        cateteamYes.Value = "1";
+
+        ListItem cateteamNo = new ListItem();
+        cateteamNo.Text = "否";
+        cateteamNo.Value = "0";
+
+        ListItem catepartnerYes = new ListItem();
+        catepartnerYes.Text = "是";
+        catepartnerYes.Value = "1";
+
+        ListItem catepartnerNo = new ListItem();
+        catepartnerNo.Text = "否";
+        catepartnerNo.Value = "0";
+
+
+        ListItem citypartnerYes = new ListItem();
+        citypartnerYes.Text = "是";
+        citypartnerYes.Value = "1";
+
+
+        ListItem citypartnerNo = new ListItem();
+        citypartnerNo.Text = "否";
+        citypartnerNo.Value = "0";
+
+        ListItem catesecondsYes = new ListItem();
+        catesecondsYes.Text = "是";
+        catesecondsYes.Value = "1";
+
+        ListItem catesecondsNo = new ListItem();
+        catesecondsNo.Text = "否";
+        catesecondsNo.Value = "0";
+
+        ListItem categoodsYes = new ListItem();
+        categoodsYes.Text = "是";
+        categoodsYes.Value = "1";
+
+        ListItem categoodsNo = new ListItem();
+        categoodsNo.Text = "否";
+        categoodsNo.Value = "0";
+
+        ListItem emailverifyYes = new ListItem();
+        emailverifyYes.Text = "是";
+        emailverifyYes.Value = "1";
+
+        ListItem emailverifyNo = new ListItem();
+        emailverifyNo.Text = "否";
+        emailverifyNo.Value = "0";
+
+        ListItem needmobileYes = new ListItem();
+        needmobileYes.Text = "是";
+        needmobileYes.Value = "1";
+
+        ListItem needmobileNo = new ListItem();
+        needmobileNo.Text = "否";
+        needmobileNo.Value = "0";
 
 
         foreach (Maticsoft.Model.System model in systems.GetModelList("Id=1"))
         {
             if (model.Navpartner == 1)
             {
-                l1.Selected = true;
+                navpartnerYes.Selected = true;
             }
             else
             {
-                l2.Selected = true;
+                navpartnerNo.Selected = true;
             }
 
             if (model.Navseconds == 1)
             {
-                a1.Selected = true;
+                navsecondsYes.Selected = true;
             }
             else
             {
-                a2.Selected = true;
+                navsecondsNo.Selected = true;
             }
             if (model.Navgoods == 1)
             {
-                b1.Selected = true;
+                navgoodsYes.Selected = true;
             }
             else
             {
-                b2.Selected = true;
+                navgoodsNo.Selected = true;
             }
 
             if (model.navforum == 1)
             {
 
-                c1.Selected = true;
+                navforumYes.Selected = true;
             }
             else
             {
 
-                c2.Selected = true;
+                navforumNo.Selected = true;
             }
             if (model.GouwuChe == 1)
             {
 
-                d1.Selected = true;
+                gouwuCheYes.Selected = true;
             }
             else
             {
 
-                d2.Selected = true;
+                gouwuCheNo.Selected = true;
             }
             if (model.Displayfailure == 1)
             {
-                e1.Selected = true;
+                displayfailureYes.Selected = true;
             }
             else
             {
-                e2.Selected = true;
+                displayfailureNo.Selected = true;
             }
             if (model.Teamask == 1)
             {
-                f1.Selected = true;
+                teamaskYes.Selected = true;
             }
             else
             {
-                f2.Selected = true;
+                teamaskNo.Selected = true;
             }
             if (model.Creditseconds == 1)
             {
-                g1.Selected = true;
+                creditsecondsYes.Selected = true;
             }
             else
             {
-                g2.Selected = true;
+                creditsecondsNo.Selected = true;
             }
 
             if (model.Smssubscribe == 1)
             {
-                h1.Selected = true;
+                smssubscribeYes.Selected = true;
             }
             else
             {
-                h2.Selected = true;
+                smssubscribeNo.Selected = true;
             }
             if (model.Trsimple == 1)
             {
-                i1.Selected = true;
+                trsimpleYes.Selected = true;
             }
             else
             {
-                i2.Selected = true;
+                trsimpleNo.Selected = true;
             }
             if (model.Moneysave == 1)
             {
-                j1.Selected = true;
+                moneysaveYes.Selected = true;
             }
             else
             {
-                j2.Selected = true;
+                moneysaveNo.Selected = true;
             }
 
             if (model.cateteam == 1)
             {
-                k1.Selected = true;
+                cateteamYes.Selected = true;
             }
             else
             {
 
-                k2.Selected = true;
+                cateteamNo.Selected = true;
             }
             if (model.Catepartner == 1)
             {
 
-                l11.Selected = true;
+                catepartnerYes.Selected = true;
             }
             else
             {
 
-                l22.Selected = true;
+                catepartnerNo.Selected = true;
             }
 
             if (model.Citypartner == 1)
             {
 
 
-                m1.Selected = true;
+                citypartnerYes.Selected = true;
             }
             else
             {
 
-                m2.Selected = true;
+                citypartnerNo.Selected = true;
             }
 
             if (model.Cateseconds == 1)
             {
 
-                n1.Selected = true;
+                catesecondsYes.Selected = true;
             }
             else
             {
-                n2.Selected = true;
+                catesecondsNo.Selected = true;
             }
 
             if (model.Categoods == 1)
             {
-                o1.Selected = true;
+                categoodsYes.Selected = true;
             }
             else
             {
-                o2.Selected = true;
+                categoodsNo.Selected = true;
             }
 
             if (model.Emailverify == 1)
             {
-                p1.Selected = true;
+                emailverifyYes.Selected = true;
             }
             else
             {
-                p2.Selected = true;
+                emailverifyNo.Selected = true;
             }
             if (model.Needmobile == 1)
             {
-                q1.Selected = true;
+                needmobileYes.Selected = true;
             }
             else
             {
-                q2.Selected = true;
+                needmobileNo.Selected = true;
             }
         }
 
-        navpartner.Items.Add(l1);
-        navpartner.Items.Add(l2);
-        navseconds.Items.Add(a1);
-        navseconds.Items.Add(a2);
+        navpartner.Items.Add(navpartnerYes);
+        navpartner.Items.Add(navpartnerNo);
+        navseconds.Items.Add(navsecondsYes);
+        navseconds.Items.Add(navsecondsNo);
 
-        navgoods.Items.Add(b1);
-        navgoods.Items.Add(b2);
+        navgoods.Items.Add(navgoodsYes);
+        navgoods.Items.Add(navgoodsNo);
 
-        navforum.Items.Add(c1);
-        navforum.Items.Add(c2);
-        displayfailure.Items.Add(e1);
-        displayfailure.Items.Add(e2);
+        navforum.Items.Add(navforumYes);
+        navforum.Items.Add(navforumNo);
+        displayfailure.Items.Add(displayfailureYes);
+        displayfailure.Items.Add(displayfailureNo);
 
-        teamask.Items.Add(f1);
-        teamask.Items.Add(f2);
+        teamask.Items.Add(teamaskYes);
+        teamask.Items.Add(teamaskNo);
 
-        creditseconds.Items.Add(g1);
-        creditseconds.Items.Add(g2);
+        creditseconds.Items.Add(creditsecondsYes);
+        creditseconds.Items.Add(creditsecondsNo);
 
-        smssubscribe.Items.Add(h1);
-        smssubscribe.Items.Add(h2);
+        smssubscribe.Items.Add(smssubscribeYes);
+        smssubscribe.Items.Add(smssubscribeNo);
 
-        trsimple.Items.Add(i1);
-        trsimple.Items.Add(i2);
+        trsimple.Items.Add(trsimpleYes);
+        trsimple.Items.Add(trsimpleNo);
 
-        moneysave.Items.Add(j1);
-        moneysave.Items.Add(j2);
+        moneysave.Items.Add(moneysaveYes);
+        moneysave.Items.Add(moneysaveNo);
 
-        cateteam.Items.Add(k1);
-        cateteam.Items.Add(k2);
+        cateteam.Items.Add(cateteamYes);
+        cateteam.Items.Add(cateteamNo);
 
-        catepartner.Items.Add(l11);
-        catepartner.Items.Add(l22);
+        catepartner.Items.Add(catepartnerYes);
+        catepartner.Items.Add(catepartnerNo);
 
-        citypartner.Items.Add(m1);
-        citypartner.Items.Add(m2);
+        citypartner.Items.Add(citypartnerYes);
+        citypartner.Items.Add(citypartnerNo);
 
-        cateseconds.Items.Add(n1);
-        cateseconds.Items.Add(n2);
+        cateseconds.Items.Add(catesecondsYes);
+        cateseconds.Items.Add(catesecondsNo);
 
-        categoods.Items.Add(o1);
-        categoods.Items.Add(o2);
+        categoods.Items.Add(categoodsYes);
+        categoods.Items.Add(categoodsNo);
 
-        emailverify.Items.Add(p1);
-        emailverify.Items.Add(p2);
+        emailverify.Items.Add(emailverifyYes);
+        emailverify.Items.Add(emailverifyNo);
 
-        needmobile.Items.Add(q1);
-        needmobile.Items.Add(q2);
+        needmobile.Items.Add(needmobileYes);
+        needmobile.Items.Add(needmobileNo);
 
-        gouwuChe.Items.Add(d1);
-        gouwuChe.Items.Add(d2);
+        gouwuChe.Items.Add(gouwuCheYes);
+        gouwuChe.Items.Add(gouwuCheNo);
 
 
         navpartner.DataBind();
@@ -456,30 +456,29 @@ public partial class WebPage_SheZhi_XuanXiang : SystemBBasePage
 
     protected void commit_Click(object sender, EventArgs e)
     {
-        Maticsoft.Model.System s = new Maticsoft.Model.System();
 
 
-        s = systems.GetModel(1);
+        Maticsoft.Model.System system = systems.GetModel(1);
 
-        s.Navpartner = int.Parse(navpartner.SelectedItem.Value);
-        s.Navseconds = int.Parse(navseconds.SelectedItem.Value);
-        s.Navgoods = int.Parse(navgoods.SelectedItem.Value);
-        s.navforum = int.Parse(navforum.SelectedItem.Value);
-        s.Displayfailure = int.Parse(displayfailure.SelectedItem.Value);
-        s.Teamask = int.Parse(teamask.SelectedItem.Value);
-        s.Creditseconds = int.Parse(creditseconds.SelectedItem.Value);
-        s.Smssubscribe = int.Parse(smssubscribe.SelectedItem.Value);
-        s.Trsimple = int.Parse(trsimple.SelectedItem.Value);
-        s.Moneysave = int.Parse(moneysave.SelectedItem.Value);
-        s.cateteam = int.Parse(cateteam.SelectedItem.Value);
-        s.Catepartner = int.Parse(catepartner.SelectedItem.Value);
-        s.Citypartner = int.Parse(citypartner.SelectedItem.Value);
-        s.Cateseconds = int.Parse(cateseconds.SelectedItem.Value);
-        s.Categoods = int.Parse(categoods.SelectedItem.Value);
-        s.Emailverify = int.Parse(emailverify.SelectedItem.Value);
-        s.Needmobile = int.Parse(needmobile.SelectedItem.Value);
+        system.Navpartner = int.Parse(navpartner.SelectedItem.Value);
+        system.Navseconds = int.Parse(navseconds.SelectedItem.Value);
+        system.Navgoods = int.Parse(navgoods.SelectedItem.Value);
+        system.navforum = int.Parse(navforum.SelectedItem.Value);
+        system.Displayfailure = int.Parse(displayfailure.SelectedItem.Value);
+        system.Teamask = int.Parse(teamask.SelectedItem.Value);
+        system.Creditseconds = int.Parse(creditseconds.SelectedItem.Value);
+        system.Smssubscribe = int.Parse(smssubscribe.SelectedItem.Value);
+        system.Trsimple = int.Parse(trsimple.SelectedItem.Value);
+        system.Moneysave = int.Parse(moneysave.SelectedItem.Value);
+        system.cateteam = int.Parse(cateteam.SelectedItem.Value);
+        system.Catepartner = int.Parse(catepartner.SelectedItem.Value);
+        system.Citypartner = int.Parse(citypartner.SelectedItem.Value);
+        system.Cateseconds = int.Parse(cateseconds.SelectedItem.Value);
+        system.Categoods = int.Parse(categoods.SelectedItem.Value);
+        system.Emailverify = int.Parse(emailverify.SelectedItem.Value);
+        system.Needmobile = int.Parse(needmobile.SelectedItem.Value);
 
-        s.GouwuChe = int.Parse(gouwuChe.SelectedItem.Value);
+        system.GouwuChe = int.Parse(gouwuChe.SelectedItem.Value);
 
         try
         {
@@ -488,7 +487,7 @@ public partial class WebPage_SheZhi_XuanXiang : SystemBBasePage
             result = true;
 
 
-            s.Guowushu = int.Parse((Request["txtshu"]));
+            system.Guowushu = int.Parse((Request["txtshu"]));
 
         }
         catch (Exception )
@@ -501,7 +500,7 @@ public partial class WebPage_SheZhi_XuanXiang : SystemBBasePage
         if (result)
         {
 
-            systems.Update(s);
+            systems.Update(system);
             SetSuccess("设置成功");
             Response.Redirect("~/webpage/SheZhi_XuanXiang.aspx");
             Response.End();

@@ -53,10 +53,9 @@ public class WebPage_SheZhi_Youjian : Maticsoft.Web.SystemBBasePage
     private void getEmail()
     {
         StringBuilder sb = new StringBuilder();
-        Maticsoft.Model.System system = new Maticsoft.Model.System();
         // All settings live in the single System record with id 1. Both reading and saving use
         // this one row.
-        system = systems.GetModel(1);
+        Maticsoft.Model.System system = systems.GetModel(1);
 
         mail_host.Value = system.mailhost;
         mail_port.Value = system.mailport;
@@ -76,8 +75,7 @@ public class WebPage_SheZhi_Youjian : Maticsoft.Web.SystemBBasePage
     /// </summary>
     private void setEmail()
     {
-        Maticsoft.Model.System system = new Maticsoft.Model.System();
-        system = systems.GetModel(1);
+        Maticsoft.Model.System system = systems.GetModel(1);
 
         system.mailhost = mail_host.Value.Trim();
         system.mailport = mail_port.Value.Trim();
