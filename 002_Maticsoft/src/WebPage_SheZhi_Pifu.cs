@@ -30,14 +30,14 @@ public class WebPage_SheZhi_Pifu : Maticsoft.Web.SystemBBasePage
         base.OnLoad(e);
         this.HeaderControl1.Select = "shezhi";
 
-        // The save runs before setText, so the list is built after the update. The newly chosen
+        // The save runs before showThemes, so the list is built after the update. The newly chosen
         // theme is therefore the one marked selected.
         if (Request.HttpMethod == "POST")
         {
-            TextAdd();
+            saveTheme();
         }
         //加载当前皮肤
-        setText();
+        showThemes();
     }
 
     private string[] filenames;
@@ -45,13 +45,13 @@ public class WebPage_SheZhi_Pifu : Maticsoft.Web.SystemBBasePage
     /// 获取所有皮肤的文件夹
     /// </summary>
     /// <returns></returns>
-    private string getText()
+    private string getThemeFolder()
     {
         string filesPath = System.Web.HttpContext.Current.Server.MapPath("/upfile/theme");
         return filesPath;
     }
 
-    private List<string> getNextTest(string srcPath)
+    private List<string> getSubfolders(string srcPath)
     {
         List<string> dir = new List<string>();
         // Only subdirectories count as themes. Plain files in the theme folder are skipped.
@@ -67,42 +67,42 @@ public class WebPage_SheZhi_Pifu : Maticsoft.Web.SystemBBasePage
         return dir;
     }
 
-    private void setText()
+    private void showThemes()
     {
 
-        fileNames = getNextTest(getText());
+        fileNames = getSubfolders(getThemeFolder());
         StringBuilder sb = new StringBuilder();
 
-        string s = string.Empty;
-        if (ASSystem != null) s = ASSystem.skintheme;
+        string currentTheme = string.Empty;
+        if (ASSystem != null) currentTheme = ASSystem.skintheme;
         if (fileNames != null)
         {
             system = systems.GetModel(1);
             sb.Append("<select name='theme' class='f-input' style='width:200px;'>");
             for (int i = 0; i < fileNames.Count; i++)
             {
-                string b = fileNames[i];
+                string themePath = fileNames[i];
                 // The theme name is the last segment of the full path, split on either path separator.
-                string[] fileDir = b.Split('\\', '/');
+                string[] pathParts = themePath.Split('\\', '/');
                 // This compares ASSystem.skintheme with the full directory path, while the stored
                 // value is only the folder name. When they match, the option is written with no
                 // selected mark and with a trailing space inside its value.
-                if (s == fileNames[i])
+                if (currentTheme == fileNames[i])
                 {
-                    sb.Append("<option  value='" + fileDir[fileDir.Length - 1].ToString() + " ' >"
-                        + fileDir[fileDir.Length - 1].ToString() + "</option>");
+                    sb.Append("<option  value='" + pathParts[pathParts.Length - 1].ToString() + " ' >"
+                        + pathParts[pathParts.Length - 1].ToString() + "</option>");
                 }
                 else
                 {
-                    if(system.skintheme ==fileDir[fileDir.Length-1].ToString())
+                    if(system.skintheme ==pathParts[pathParts.Length-1].ToString())
                     {
-                        sb.Append("<option  value='" + fileDir[fileDir.Length - 1].ToString() + "' selected>"
-                        + fileDir[fileDir.Length - 1].ToString() + "</option>");
+                        sb.Append("<option  value='" + pathParts[pathParts.Length - 1].ToString() + "' selected>"
+                        + pathParts[pathParts.Length - 1].ToString() + "</option>");
                     }
                     else
                     {
-                        sb.Append("<option  value='" + fileDir[fileDir.Length - 1].ToString() + "' >"
-                        + fileDir[fileDir.Length - 1].ToString() + "</option>");
+                        sb.Append("<option  value='" + pathParts[pathParts.Length - 1].ToString() + "' >"
+                        + pathParts[pathParts.Length - 1].ToString() + "</option>");
                     }
                     
                 }
@@ -122,7 +122,7 @@ public class WebPage_SheZhi_Pifu : Maticsoft.Web.SystemBBasePage
     /// <summary>
     /// 更新记录
     /// </summary>
-    private void TextAdd()
+    private void saveTheme()
     {
         // A posted value of "-1" leaves the stored theme unchanged. A missing theme field makes
         // ToString throw here.

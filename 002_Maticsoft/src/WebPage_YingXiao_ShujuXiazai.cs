@@ -25,7 +25,7 @@ public class WebPage_YingXiao_ShujuXiazai : Maticsoft.Web.MarketBBasePage
         YingXiao1.Select = "shuju";
         if (!IsPostBack)
         {
-            setUpload();
+            showCities();
         }
 
         //下载
@@ -39,15 +39,15 @@ public class WebPage_YingXiao_ShujuXiazai : Maticsoft.Web.MarketBBasePage
         }
     }
 
-    private void setUpload()
+    private void showCities()
     {
         StringBuilder sb = new StringBuilder();
-        Category c = new Category();
-        foreach (Maticsoft.Model.Category index in c.GetModelList("Zone='city'"))
+        Category categoryBll = new Category();
+        foreach (Maticsoft.Model.Category city in categoryBll.GetModelList("Zone='city'"))
         {
             sb.Append("<input type='checkbox' name='city_id' value='"
-                + index.Id + "' checked />&nbsp;" 
-                + index.Name + "&nbsp;&nbsp;" );
+                + city.Id + "' checked />&nbsp;" 
+                + city.Name + "&nbsp;&nbsp;" );
             
         }
         Literal1.Text = sb.ToString();
@@ -72,10 +72,10 @@ public class WebPage_YingXiao_ShujuXiazai : Maticsoft.Web.MarketBBasePage
         return list.Count > 0 ? string.Join(",", list.ToArray()) : "0";
     }
 
-    private void xiazai(string id)
+    private void xiazai(string cityIds)
     {
         StringBuilder sb = new StringBuilder();
-        UserInfo ui = new UserInfo();
+        UserInfo userBll = new UserInfo();
         sb.Append("<html>");
         sb.Append("<meta http-equiv=content-type content=\"text/html; charset=UTF-8\">");
         
@@ -91,7 +91,7 @@ public class WebPage_YingXiao_ShujuXiazai : Maticsoft.Web.MarketBBasePage
         int i = 0;
         // Posted checkboxes that share the name city_id arrive as one comma-joined string. The
         // filter is built only from SafeIdList output and never from the raw form value.
-        foreach (Maticsoft.Model.UserInfo index in ui.GetModelList("City_id in (" + SafeIdList(id) + ")"))
+        foreach (Maticsoft.Model.UserInfo user in userBll.GetModelList("City_id in (" + SafeIdList(cityIds) + ")"))
         {
             // Rows alternate between a plain row and class 'alt'. The header row also uses 'alt',
             // so the first data row (i = 0) is plain.
@@ -104,10 +104,10 @@ public class WebPage_YingXiao_ShujuXiazai : Maticsoft.Web.MarketBBasePage
                 sb.Append("<tr class='alt'>");
             }
             i++;
-            sb.Append("<td align='left'>" + index.Id + "</td>");
-            sb.Append("<td align='left'>" + index.Email + "</td>");
-            sb.Append("<td align='left'>" + index.Realname + "</td>");
-            sb.Append("<td align='left'>" + index.Mobile + "</td>");
+            sb.Append("<td align='left'>" + user.Id + "</td>");
+            sb.Append("<td align='left'>" + user.Email + "</td>");
+            sb.Append("<td align='left'>" + user.Realname + "</td>");
+            sb.Append("<td align='left'>" + user.Mobile + "</td>");
             sb.Append("</tr>");
         }
         sb.Append("</table></body></html>");
