@@ -143,7 +143,7 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
 
     public void setSqlWhere()
     {
-        string str = " state='unpay' ";
+        string strWhere = " state='unpay' ";
 
         if (ddlstate.SelectedValue!=null&&(txtcontent.Text != null)&&(ddlstate.SelectedValue.ToString() != "") && (txtcontent.Text.ToString() != ""))
         {
@@ -151,17 +151,17 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
             {
                 case@"1":
                     Session.Add("Type", false);
-                    str += " and Username like '" + SqlText(txtcontent.Text.ToString().Trim()) +"%' ";
+                    strWhere += " and Username like '" + SqlText(txtcontent.Text.ToString().Trim()) +"%' ";
                     break;
                 case "2":
                     Session.Add("Type", false);
-                    str += " and Email like '" + SqlText(txtcontent.Text.ToString().Trim())+"%' ";
+                    strWhere += " and Email like '" + SqlText(txtcontent.Text.ToString().Trim())+"%' ";
                     break;
                 case "3":
                     Session.Add("Type", false);
                     try
                     {
-                        str += " and [order].Id=" + Convert.ToInt32(txtcontent.Text.ToString());
+                        strWhere += " and [order].Id=" + Convert.ToInt32(txtcontent.Text.ToString());
                     }
                     catch (Exception)
                     {
@@ -173,7 +173,7 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
                     try
                     {
                         Session.Add("Type", true);
-                        str += " and ((teamid=" + Convert.ToInt32(txtcontent.Text.ToString()) + ") or (team_id=" + Convert.ToInt32(txtcontent.Text.ToString()) + ")) ";
+                        strWhere += " and ((teamid=" + Convert.ToInt32(txtcontent.Text.ToString()) + ") or (team_id=" + Convert.ToInt32(txtcontent.Text.ToString()) + ")) ";
                     }
                     catch (Exception)
                     {
@@ -184,7 +184,7 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
                     try
                     {
                         Session.Add("Type", false);
-                        str += " and Pay_id like '" + SqlText(txtcontent.Text.ToString().Substring(0, txtcontent.Text.ToString().LastIndexOf("as"))) + "%' ";
+                        strWhere += " and Pay_id like '" + SqlText(txtcontent.Text.ToString().Substring(0, txtcontent.Text.ToString().LastIndexOf("as"))) + "%' ";
                     }
                     catch (Exception)
                     {
@@ -198,12 +198,12 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
                 case "6":
                     Session.Add("Type", false);
 
-                    str += " and Express_no='" + SqlText(txtcontent.Text.ToString().Trim()) + "' ";
+                    strWhere += " and Express_no='" + SqlText(txtcontent.Text.ToString().Trim()) + "' ";
 
                     break;
                 case "7":
                     Session.Add("Type", false);
-                    str += " and [order].Mobile like '"+ SqlText(txtcontent.Text.ToString().Trim())+"%' ";
+                    strWhere += " and [order].Mobile like '"+ SqlText(txtcontent.Text.ToString().Trim())+"%' ";
                     break;
 
                 default:
@@ -228,7 +228,7 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
         {
             try
             {
-                DateTime tempbegin = Convert.ToDateTime(endTime.Text);
+                DateTime templast = Convert.ToDateTime(endTime.Text);
             }
             catch (Exception)
             {
@@ -255,14 +255,14 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
         
             if (Request.Form["time"] != null && Request.Form["time"].ToString() != "")
             {
-                str += " and ([order].create_time BETWEEN '" + SqlText(firstTime.Text) + " " + SqlText(Request.Form["time"].ToString()) + ":00:00'" + " and " + "'" + SqlText(endTime.Text) + " "+SqlText(Request.Form["time"].ToString())+":59:59' " + " ) ";
+                strWhere += " and ([order].create_time BETWEEN '" + SqlText(firstTime.Text) + " " + SqlText(Request.Form["time"].ToString()) + ":00:00'" + " and " + "'" + SqlText(endTime.Text) + " "+SqlText(Request.Form["time"].ToString())+":59:59' " + " ) ";
             }
             else
             {
-                str += " and ([order].create_time BETWEEN '" + SqlText(firstTime.Text) + " 00:00:00'" + " and " + "'" + SqlText(endTime.Text) + " 23:59:59' " + " ) ";
+                strWhere += " and ([order].create_time BETWEEN '" + SqlText(firstTime.Text) + " 00:00:00'" + " and " + "'" + SqlText(endTime.Text) + " 23:59:59' " + " ) ";
             }
         }
-        SqlWhere = str;
+        SqlWhere = strWhere;
     }
 
     //点击未付订单支付后调用方法更新
@@ -279,7 +279,7 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
                 teammodel = teambll.GetModel(ordermodel.Team_id);
                 if (teammodel.Delivery == "coupon")
                 {
-                    if (Maticsoft.BLL.Team.istuan(Convert.ToInt32(teammodel.Now_number.ToString()), Convert.ToInt32(teammodel.Min_number)))
+                    if (Maticsoft.BLL.Team.istuan(teammodel.Now_number, teammodel.Min_number))
                     {
                         for (int i = 0; i < ordermodel.Quantity; i++)
                         {
@@ -295,15 +295,15 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
                             coupmodel.Id = Helper.GetRandomString(12);
                             coupmodel.Secret = Utils.Utility.GetCouponpass();
                             coupbll.Add(coupmodel);
-                            int teamnumber = teammodel.Min_number;
-                            int teamlocnum = teammodel.Max_number;
-                            int nownum = teammodel.Now_number;
-                            if (nownum >= teamlocnum && 
+                            int minNumber = teammodel.Min_number;
+                            int maxNumber = teammodel.Max_number;
+                            int nowNumber = teammodel.Now_number;
+                            if (nowNumber >= maxNumber && 
                                 (!teammodel.Close_time.HasValue || teammodel.Close_time.ToString() == ""))
                             {
                                 teambll.updateValue(ordermodel.Team_id.ToString(), "Close_time", DateTime.Now.ToString());
                             }
-                            if (nownum >= teamnumber &&
+                            if (nowNumber >= minNumber &&
                                 (!teammodel.Reach_time.HasValue || teammodel.Reach_time.ToString() == ""))
                             {
                                 teambll.updateValue(ordermodel.Team_id.ToString(), "Reach_time", DateTime.Now.ToString());
@@ -333,16 +333,16 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
                 detaillist = detailbll.Searchorderdetail(ordermodel.Id);
                 foreach (var item in detaillist)
                 {
-                    Maticsoft.BLL.Order.UpdateNumber(Convert.ToInt32(item.Teamid), Convert.ToInt32(item.Num));
-                    teammodel = teambll.GetModel(Convert.ToInt32(item.Teamid));
-                    int teamnumber = teammodel.Min_number;
-                    int teamlocnum = teammodel.Max_number;
-                    int nownum = teammodel.Now_number;
-                    if (nownum >= teamlocnum && (!teammodel.Close_time.HasValue || teammodel.Close_time.ToString() == ""))
+                    Maticsoft.BLL.Order.UpdateNumber(item.Teamid, item.Num);
+                    teammodel = teambll.GetModel(item.Teamid);
+                    int minNumber = teammodel.Min_number;
+                    int maxNumber = teammodel.Max_number;
+                    int nowNumber = teammodel.Now_number;
+                    if (nowNumber >= maxNumber && (!teammodel.Close_time.HasValue || teammodel.Close_time.ToString() == ""))
                     {
                         teambll.updateValue(item.Teamid.ToString(), "Close_time", DateTime.Now.ToString());
                     }
-                    if (nownum >= teamnumber && (!teammodel.Reach_time.HasValue || teammodel.Reach_time.ToString() == ""))
+                    if (nowNumber >= minNumber && (!teammodel.Reach_time.HasValue || teammodel.Reach_time.ToString() == ""))
                     {
                         teambll.updateValue(item.Teamid.ToString(), "Reach_time", DateTime.Now.ToString());
                     }
@@ -413,7 +413,7 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
             int i = 0;
             for (int k = 0; k < pager.MyData.Rows.Count; k++)
             {
-                DataRow rows = pager.MyData.Rows[k];
+                DataRow row = pager.MyData.Rows[k];
                 if (i % 2 != 0)
                 {
                     bufRows.Append("<tr>");
@@ -422,23 +422,23 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
                 {
                     bufRows.Append("<tr class='alt'>");
                 }
-                bufRows.Append("<td>" + rows["Id"].ToString() + "</td>");
+                bufRows.Append("<td>" + row["Id"].ToString() + "</td>");
 
-                ordermodel = orderbll.GetModel(Int32.Parse(rows["Id"].ToString()));
+                ordermodel = orderbll.GetModel(Int32.Parse(row["Id"].ToString()));
                 if ((ordermodel != null))
                 {
                     teamModel = teamBll.GetModel(ordermodel.Team_id);
 
                     if (teamModel == null)
                     {
-                        detaillist = detailbll.Searchorderdetail(Convert.ToInt32(rows["Id"].ToString()));
+                        detaillist = detailbll.Searchorderdetail(Convert.ToInt32(row["Id"].ToString()));
                         bufRows.Append("<td>&nbsp;");
                         int j = 0;
                         foreach (var item in detaillist)
                         {
                             j++;
                             bufRows.Append("(<a class='deal-title' href='../team.aspx?id="+ item.Teamid +"' target='_blank'>" + j + ":");
-                            bufRows.Append(HttpUtility.HtmlEncode(teambll.GetModel(Convert.ToInt32(item.Teamid))!=null?teambll.GetModel(Convert.ToInt32(item.Teamid)).Title : "") + "<font style='color:red'>" + Maticsoft.BLL.Order.Getbulletin(item.Result) +
+                            bufRows.Append(HttpUtility.HtmlEncode(teambll.GetModel(item.Teamid)!=null?teambll.GetModel(item.Teamid).Title : "") + "<font style='color:red'>" + Maticsoft.BLL.Order.Getbulletin(item.Result) +
                                            "</font><font style='color:red'>(" + item.Num + "件)</font>");
                             bufRows.Append("</a>)<br>");
                         }
@@ -467,29 +467,29 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
                         bufRows.Append("<td>&nbsp;</td>");
                     }
 
-                    orderModel = orderBll.GetModel(Int32.Parse(rows["Id"].ToString()));
+                    orderModel = orderBll.GetModel(Int32.Parse(row["Id"].ToString()));
 
 
                     bufRows.Append("<td>" + ordermodel.Quantity + "</td>");
 
-                    string a = "¥";
+                    string currency = "¥";
                     if (ASSystem != null)
                     {
-                        a = ASSystem.Currency;
+                        currency = ASSystem.Currency;
                     }
                     else
                     {
-                        a = "&nbsp;";
+                        currency = "&nbsp;";
                     }
 
-                    bufRows.Append("<td><span class='money'>" + a + "</span>" + ordermodel.Origin + "</td>");
-                    bufRows.Append("<td><span class='money'>" + a + "</span>" + ordermodel.Credit + "</td>");
-                    bufRows.Append("<td><span class='money'>" + a + "</span>" + ordermodel.Money + "</td>");
+                    bufRows.Append("<td><span class='money'>" + currency + "</span>" + ordermodel.Origin + "</td>");
+                    bufRows.Append("<td><span class='money'>" + currency + "</span>" + ordermodel.Credit + "</td>");
+                    bufRows.Append("<td><span class='money'>" + currency + "</span>" + ordermodel.Money + "</td>");
 
-                    bufRows.Append("<td class='op' nowrap><a href='/ajax/manage.aspx?action=orderview&orderview=" + rows["Id"] + "&pagenum=" + pagenum + "&y=" + HttpUtility.UrlEncode(param ?? "") + "' class='ajaxlink'>详情</a>|" +
-                                   "<a ask='确定本单为现金付款?' href='Dingdan_WeifuDingdan.aspx?id=" + rows["Id"] + "'>现金</a> " +
+                    bufRows.Append("<td class='op' nowrap><a href='/ajax/manage.aspx?action=orderview&orderview=" + row["Id"] + "&pagenum=" + pagenum + "&y=" + HttpUtility.UrlEncode(param ?? "") + "' class='ajaxlink'>详情</a>|" +
+                                   "<a ask='确定本单为现金付款?' href='Dingdan_WeifuDingdan.aspx?id=" + row["Id"] + "'>现金</a> " +
                                     "|<a ask='确定删除本单吗?' href='Dingdan_WeifuDingdan.aspx?delete=" +
-                                   rows["Id"] + "&token=" + Token + "&teamid=" + ordermodel.Team_id + "&pagenum=" + pagenum + "&type=" + HttpUtility.UrlEncode(Convert.ToString(Session["Type"])) + "' class=''>删除</a></td>");
+                                   row["Id"] + "&token=" + Token + "&teamid=" + ordermodel.Team_id + "&pagenum=" + pagenum + "&type=" + HttpUtility.UrlEncode(Convert.ToString(Session["Type"])) + "' class=''>删除</a></td>");
                     bufRows.Append("</tr>");
                     i++;
                 }
@@ -509,7 +509,7 @@ public partial class WebPage_Dingdan_WeifuDingdan : Maticsoft.Web.OrderBBasePage
             detaillist = detailbll.Searchorderdetail(orderid);
              foreach (var item in detaillist)
              {
-                 cardmodel = cardbll.GetTeamid(Convert.ToInt32(item.Teamid), Convert.ToInt32(item.Order_id));
+                 cardmodel = cardbll.GetTeamid(item.Teamid, item.Order_id);
                  if (cardmodel != null)
                  {
                      cardmodel.Team_id = 0;
