@@ -19,83 +19,83 @@ public partial class WebPage_SheZhi_YeMian : Maticsoft.Web.SystemBBasePage
     {
         DropDownList1.Items.Clear();
         div1.Visible = false;
-        ListItem l2 = new ListItem();
-        l2.Text = "-----";
-        l2.Value = "-1";
-        DropDownList1.Items.Add(l2);
+        ListItem placeholder = new ListItem();
+        placeholder.Text = "-----";
+        placeholder.Value = "-1";
+        DropDownList1.Items.Add(placeholder);
         Maticsoft.BLL.System sysBll = new Maticsoft.BLL.System();
         Maticsoft.Model.System sysModel = new Maticsoft.Model.System();
         foreach (Maticsoft.Model.Page model in pages.GetModelList(""))
         {
             sysModel = sysBll.GetModel(1);
-            ListItem l = new ListItem();
+            ListItem item = new ListItem();
             if (model.Id == "help_tour")
             {
                 if (sysModel != null)
                 {
-                    l.Text = "玩转" + sysModel.abbreviation;
+                    item.Text = "玩转" + sysModel.abbreviation;
                 }
                 else
                 {
-                    l.Text = "玩转";
+                    item.Text = "玩转";
                 }
-                l.Value = model.Id;
+                item.Value = model.Id;
             }
             if (model.Id == "help_faqs")
             {
-                l.Value = model.Id;
-                l.Text = "常见问题";
+                item.Value = model.Id;
+                item.Text = "常见问题";
             }
             if (model.Id == "help_dallavan")
             {
                 if (sysModel != null)
                 {
-                    l.Text = "什么是" + sysModel.abbreviation;
+                    item.Text = "什么是" + sysModel.abbreviation;
                 }
                 else
                 {
-                    l.Text = "什么是";
+                    item.Text = "什么是";
                 }
-                l.Value = model.Id;
+                item.Value = model.Id;
             }
             if (model.Id == "help_api")
             {
-                l.Value = model.Id;
-                l.Text = "开发API";
+                item.Value = model.Id;
+                item.Text = "开发API";
             }
             if (model.Id == "about_contact")
             {
-                l.Value = model.Id;
-                l.Text = "联系方式";
+                item.Value = model.Id;
+                item.Text = "联系方式";
             }
             if (model.Id == "about_job")
             {
-                l.Value = model.Id;
-                l.Text = "工作机会";
+                item.Value = model.Id;
+                item.Text = "工作机会";
             }
             if (model.Id == "about_us")
             {
                 if (sysModel != null)
                 {
-                    l.Text = "关于" + sysModel.abbreviation;
+                    item.Text = "关于" + sysModel.abbreviation;
                 }
                 else
                 {
-                    l.Text = "关于";
+                    item.Text = "关于";
                 }
-                l.Value = model.Id;
+                item.Value = model.Id;
             }
             if (model.Id == "about_terms")
             {
-                l.Value = model.Id;
-                l.Text = "用户协议";
+                item.Value = model.Id;
+                item.Text = "用户协议";
             }
             if (model.Id == "about_privacy")
             {
-                l.Value = model.Id;
-                l.Text = "隐私声明";
+                item.Value = model.Id;
+                item.Text = "隐私声明";
             }
-            DropDownList1.Items.Add(l);
+            DropDownList1.Items.Add(item);
 
         }
         DropDownList1.DataBind();
@@ -103,9 +103,9 @@ public partial class WebPage_SheZhi_YeMian : Maticsoft.Web.SystemBBasePage
     protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
     {
         div1.Visible = true;
-        foreach (Maticsoft.Model.Page Page in pages.GetModelList("Id='" + DropDownList1.SelectedItem.Value.Replace("'", "''") + "'"))
+        foreach (Maticsoft.Model.Page page in pages.GetModelList("Id='" + DropDownList1.SelectedItem.Value.Replace("'", "''") + "'"))
         {
-            pageContent.Value = Page.Value;
+            pageContent.Value = page.Value;
 
         }
     }

@@ -103,73 +103,72 @@ public partial class Admin_Youhui_YiGou : Maticsoft.Web.SystemBBasePage
 
     private void getYiGou()
     {
-        StringBuilder strList = new StringBuilder();
+        StringBuilder header = new StringBuilder();
 
-        strList.Append("<tr>");
-        strList.Append("<th width='100'>编号</th>");
-        strList.Append("<th width='440'>项目</th>");
-        strList.Append("<th width='180'>用户</th>");
-        strList.Append("<th width='140'>过期日期</th>");
-        strList.Append("</tr>");
+        header.Append("<tr>");
+        header.Append("<th width='100'>编号</th>");
+        header.Append("<th width='440'>项目</th>");
+        header.Append("<th width='180'>用户</th>");
+        header.Append("<th width='140'>过期日期</th>");
+        header.Append("</tr>");
 
-        StringBuilder strList2 = new StringBuilder();
+        StringBuilder rows = new StringBuilder();
         Maticsoft.BLL.UserInfo ubll = new Maticsoft.BLL.UserInfo();
         Maticsoft.BLL.Team teambll = new Maticsoft.BLL.Team();
 
         int totalCount = 0;
-        List<Maticsoft.Model.Coupon> couponList = new List<Maticsoft.Model.Coupon>();
         // Page size and index come from the pager, and totalCount comes back to set its record
         // count.
-        couponList = coup.SearchCoupon(AspNetPager1.PageSize, AspNetPager1.CurrentPageIndex, "*", "order by Id desc", sqlWhere, out totalCount);
+        List<Maticsoft.Model.Coupon> couponList = coup.SearchCoupon(AspNetPager1.PageSize, AspNetPager1.CurrentPageIndex, "*", "order by Id desc", sqlWhere, out totalCount);
 
         AspNetPager1.RecordCount = totalCount;
         pages = AspNetPager1.CurrentPageIndex;
         int i = 0;
-        foreach (Maticsoft.Model.Coupon model in couponList)
+        foreach (Maticsoft.Model.Coupon coupon in couponList)
         {
             // Even-numbered rows (0, 2…) get the "alt" class.
             if (i % 2 != 0)
             {
-                strList2.Append("<tr>");
+                rows.Append("<tr>");
             }
             else
             {
-                strList2.Append("<tr class='alt'>");
+                rows.Append("<tr class='alt'>");
             }
             i++;
-            strList2.Append("<td>" + model.Id + "</td>");
+            rows.Append("<td>" + coupon.Id + "</td>");
             // The team list is queried twice per coupon, once to test for a match and once to
             // print it.
-            if (teambll.GetModelList("Id=" + model.Team_id + "").Count > 0)
+            if (teambll.GetModelList("Id=" + coupon.Team_id + "").Count > 0)
             {
-                foreach (Maticsoft.Model.Team item in teambll.GetModelList("Id=" + model.Team_id + ""))
+                foreach (Maticsoft.Model.Team team in teambll.GetModelList("Id=" + coupon.Team_id + ""))
                 {
-                    strList2.Append("<td>" + item.Id + "&nbsp;(<a class='deal-title' href='/team.aspx?id=ZTNA==' target='_blank'>" + HttpUtility.HtmlEncode(item.Title) + "</a>)</td>");
+                    rows.Append("<td>" + team.Id + "&nbsp;(<a class='deal-title' href='/team.aspx?id=ZTNA==' target='_blank'>" + HttpUtility.HtmlEncode(team.Title) + "</a>)</td>");
                 }
             }
             else
             {
-                strList2.Append("<td>(&nbsp;)</td>");
+                rows.Append("<td>(&nbsp;)</td>");
             }
             // Every matching user is printed in its own cell, so several matches widen the row.
-            if (ubll.GetModelList("Id=" + model.User_id + "").Count > 0)
+            if (ubll.GetModelList("Id=" + coupon.User_id + "").Count > 0)
             {
-                foreach (Maticsoft.Model.UserInfo item in ubll.GetModelList("Id=" + model.User_id + ""))
+                foreach (Maticsoft.Model.UserInfo user in ubll.GetModelList("Id=" + coupon.User_id + ""))
                 {
-                    strList2.Append("<td nowrap>" + HttpUtility.HtmlEncode(item.Email) + "<br/>" + HttpUtility.HtmlEncode(item.Username) + "</td>");
+                    rows.Append("<td nowrap>" + HttpUtility.HtmlEncode(user.Email) + "<br/>" + HttpUtility.HtmlEncode(user.Username) + "</td>");
                 }
             }
             else
             {
-                strList2.Append("<td nowrap>(暂无用户)</td>");
+                rows.Append("<td nowrap>(暂无用户)</td>");
             }
-            strList2.Append("<td nowrap>" + model.Expire_time + "</td>");
+            rows.Append("<td nowrap>" + coupon.Expire_time + "</td>");
 
-            strList2.Append("</tr>");
+            rows.Append("</tr>");
         }
 
-        Literal1.Text = strList.ToString();
-        Literal2.Text = strList2.ToString();
+        Literal1.Text = header.ToString();
+        Literal2.Text = rows.ToString();
     }
 
     /// <summary>

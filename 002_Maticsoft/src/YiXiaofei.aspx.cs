@@ -20,11 +20,11 @@ public class WebPage_Youhui_YiXiaofei : Maticsoft.Web.SystemBBasePage
     protected Wuqi.Webdiyer.AspNetPager AspNetPager1;
     protected UserControls_FooterControl FooterControl1;
 
-    private int text = Convert.ToInt32(PageIndex.pageIndex);
+    private int pageSize = Convert.ToInt32(PageIndex.pageIndex);
     private string sql = " 1=1 and Consume='Y'  ";
-    private Maticsoft.BLL.UserInfo usin = new Maticsoft.BLL.UserInfo();
+    private Maticsoft.BLL.UserInfo userBll = new Maticsoft.BLL.UserInfo();
     private Maticsoft.Model.UserInfo userInfoModel = new Maticsoft.Model.UserInfo();
-    private Maticsoft.BLL.Team team = new Maticsoft.BLL.Team();
+    private Maticsoft.BLL.Team teamBll = new Maticsoft.BLL.Team();
     private Maticsoft.Model.Team teamModel = new Maticsoft.Model.Team();
     private Maticsoft.BLL.Coupon coup = new Maticsoft.BLL.Coupon();
     protected override void OnLoad(EventArgs e)
@@ -68,10 +68,10 @@ public class WebPage_Youhui_YiXiaofei : Maticsoft.Web.SystemBBasePage
         strHead.Append("<th width='80' nowrap>消费时间</th>");
         strHead.Append("</tr>");
 
-        StringBuilder strSql = new StringBuilder();
+        StringBuilder rows = new StringBuilder();
         int count = 0;
-        DataTable dt = DbHelperSQL.GetDataTableByPager(text, AspNetPager1.CurrentPageIndex, "Id desc", sql, "Coupon", ref count);
-        AspNetPager1.PageSize = text;
+        DataTable dt = DbHelperSQL.GetDataTableByPager(pageSize, AspNetPager1.CurrentPageIndex, "Id desc", sql, "Coupon", ref count);
+        AspNetPager1.PageSize = pageSize;
         AspNetPager1.RecordCount = count;
             if (dt.Rows.Count > 0)
             {
@@ -80,48 +80,48 @@ public class WebPage_Youhui_YiXiaofei : Maticsoft.Web.SystemBBasePage
                     DataRow dr = dt.Rows[i];
                     if (i % 2 != 0)
                     {
-                        strSql.Append("<tr>");
+                        rows.Append("<tr>");
                     }
                     else
                     {
-                        strSql.Append("<tr class='alt'>");
+                        rows.Append("<tr class='alt'>");
                     }
-                    strSql.Append("<td>" + dr["Id"] + "</td>");
+                    rows.Append("<td>" + dr["Id"] + "</td>");
                     userInfoModel = null;
                     teamModel = null;
 
                     if (dr["Team_id"] != null && dr["Team_id"].ToString() != "")
                     {
-                        teamModel = team.GetModel(Convert.ToInt32(dr["Team_id"].ToString()));
+                        teamModel = teamBll.GetModel(Convert.ToInt32(dr["Team_id"].ToString()));
                     }
                     if (teamModel != null)
                     {
-                        strSql.Append("<td>" + teamModel.Id + "&nbsp;(<a class='deal-title' href='/team.aspx?id=" + teamModel.Id + "' target='_blank'>" + Server.HtmlEncode(teamModel.Title) + "</a>)</td>");
+                        rows.Append("<td>" + teamModel.Id + "&nbsp;(<a class='deal-title' href='/team.aspx?id=" + teamModel.Id + "' target='_blank'>" + Server.HtmlEncode(teamModel.Title) + "</a>)</td>");
                     }
                     else
                     {
-                        strSql.Append("<td>&nbsp;(&nbsp;)</td>");
+                        rows.Append("<td>&nbsp;(&nbsp;)</td>");
                     }
                     if (dr["User_id"] != null && dr["User_id"].ToString() != "")
                     {
-                        userInfoModel = usin.GetModel(Convert.ToInt32(dr["User_id"].ToString()));
+                        userInfoModel = userBll.GetModel(Convert.ToInt32(dr["User_id"].ToString()));
                     }
                     if (userInfoModel != null)
                     {
-                        strSql.Append("<td nowrap>" + Server.HtmlEncode(userInfoModel.Email) + "<br/>" + Server.HtmlEncode(userInfoModel.Username) + "</td>");
+                        rows.Append("<td nowrap>" + Server.HtmlEncode(userInfoModel.Email) + "<br/>" + Server.HtmlEncode(userInfoModel.Username) + "</td>");
                     }
                     else
                     {
-                        strSql.Append("<td nowrap>(暂无用户)</td>");
+                        rows.Append("<td nowrap>(暂无用户)</td>");
                     }
-                    strSql.Append("<td nowrap>" + dr["Consume_time"] + "</td>");
-                    strSql.Append("</tr>");
+                    rows.Append("<td nowrap>" + dr["Consume_time"] + "</td>");
+                    rows.Append("</tr>");
 
 
                 }
             }
         Literal1.Text = strHead.ToString();
-            Literal2.Text = strSql.ToString();
+            Literal2.Text = rows.ToString();
     }
     protected void AspNetPager1_PageChanged(object sender, EventArgs e)
     {

@@ -36,8 +36,8 @@ public class WebPage_YingXiao_YoujianYingxiao : Maticsoft.Web.MarketBBasePage
         {
             if (Request.Form["title"] != null && Request.Form["emails"] != null)
             {
-                bool b = emailPay(Request.Form["emails"].ToString(), Request.Form["title"].ToString(),  Request.Form["content"].ToString());
-                if (b)
+                bool sent = sendEmails(Request.Form["emails"].ToString(), Request.Form["title"].ToString(),  Request.Form["content"].ToString());
+                if (sent)
                 {
                     SetSuccess("发送成功!");
                 }
@@ -56,18 +56,18 @@ public class WebPage_YingXiao_YoujianYingxiao : Maticsoft.Web.MarketBBasePage
     /// <param name="title">标题</param>
     /// <param name="content">内容</param>
     /// <returns></returns>
-    private bool emailPay(string address, string title, string content)
+    private bool sendEmails(string address, string title, string content)
     {
         if (address.IndexOf("\r\n")>=0)
         {
             address = address.Replace("\r\n", ",");
         }
         String[] emails = address.Split(new char[] { ',' });
-        List<String> Recipient = new List<string>();
+        List<String> recipients = new List<string>();
         for (int i = 0; i < emails.Length; i++)
         {
-            Recipient.Add(emails[i]);
+            recipients.Add(emails[i]);
         }
-        return SendMail(Recipient, title, content,out sendemailerror);
+        return SendMail(recipients, title, content,out sendemailerror);
     }
 }
