@@ -31,12 +31,12 @@ public class WebPage_Youhui_Daijinquan : Maticsoft.Web.SystemBBasePage
     protected AspNetPager AspNetPager1;
     protected UserControls_FooterControl FooterControl1;
 
-    private int pageIndex = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
+    private int pageSize = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
     private string sql = " 1=1 ";
     private Maticsoft.BLL.Card card = new Maticsoft.BLL.Card();
 
-    private Maticsoft.BLL.Partner part = new Maticsoft.BLL.Partner();
-    private Maticsoft.Model.Partner item1 = new Maticsoft.Model.Partner();
+    private Maticsoft.BLL.Partner partnerBll = new Maticsoft.BLL.Partner();
+    private Maticsoft.Model.Partner partner = new Maticsoft.Model.Partner();
 
     /// <summary>
     /// 页面起始
@@ -109,18 +109,18 @@ public class WebPage_Youhui_Daijinquan : Maticsoft.Web.SystemBBasePage
     /// </summary>
     private void getZhuangtai()
     {
-        StringBuilder strhder = new StringBuilder(), strtble = new StringBuilder();
-        strhder.Append("<tr >");
-        strhder.Append("<th width='120'>ID</th>");
-        strhder.Append("<th width='40'>面额</th>");
-        strhder.Append("<th width='120'>代号</th>");
-        strhder.Append("<th width='80'>有效期限</th>");
-        strhder.Append("<th width='100'>状态</th>");
-        strhder.Append("<th width='380'>商户名称</th>");
-        strhder.Append("<th width='40'>操作</th>");
-        strhder.Append("</tr>");
+        StringBuilder header = new StringBuilder(), rows = new StringBuilder();
+        header.Append("<tr >");
+        header.Append("<th width='120'>ID</th>");
+        header.Append("<th width='40'>面额</th>");
+        header.Append("<th width='120'>代号</th>");
+        header.Append("<th width='80'>有效期限</th>");
+        header.Append("<th width='100'>状态</th>");
+        header.Append("<th width='380'>商户名称</th>");
+        header.Append("<th width='40'>操作</th>");
+        header.Append("</tr>");
         int recordCount = 0;
-        DataTable dt = DbHelperSQL.GetDataTableByPager(pageIndex, AspNetPager1.CurrentPageIndex, "Begin_time desc", sql, "card", out recordCount);
+        DataTable dt = DbHelperSQL.GetDataTableByPager(pageSize, AspNetPager1.CurrentPageIndex, "Begin_time desc", sql, "card", out recordCount);
         if (dt.Rows.Count > 0)
         {
             AspNetPager1.RecordCount = recordCount;
@@ -128,49 +128,49 @@ public class WebPage_Youhui_Daijinquan : Maticsoft.Web.SystemBBasePage
             {
                 if (i % 2 != 0)
                 {
-                    strtble.Append("<tr>");
+                    rows.Append("<tr>");
                 }
                 else
                 {
-                    strtble.Append("<tr class='alt'>");
+                    rows.Append("<tr class='alt'>");
                 }
-                strtble.Append("<td>" + dt.Rows[i]["Id"] + "</td>");
-                strtble.Append("<td nowrap>" + dt.Rows[i]["Credit"] + "</td>");
-                strtble.Append("<td nowrap>" + dt.Rows[i]["Code"] + "</td>");
-                strtble.Append("<td nowrap>" + dt.Rows[i]["Begin_time"] + "<br/>" + dt.Rows[i]["End_time"] + "</td>");
-                string str = dt.Rows[i]["consume"].ToString();
-                switch (str)
+                rows.Append("<td>" + dt.Rows[i]["Id"] + "</td>");
+                rows.Append("<td nowrap>" + dt.Rows[i]["Credit"] + "</td>");
+                rows.Append("<td nowrap>" + dt.Rows[i]["Code"] + "</td>");
+                rows.Append("<td nowrap>" + dt.Rows[i]["Begin_time"] + "<br/>" + dt.Rows[i]["End_time"] + "</td>");
+                string consume = dt.Rows[i]["consume"].ToString();
+                switch (consume)
                 {
-                    case "Y": strtble.Append("<td nowrap>已用</td>"); break;
-                    case "N": strtble.Append("<td nowrap>未用</td>"); break;
-                    default: strtble.Append("<td nowrap></td>"); break;
+                    case "Y": rows.Append("<td nowrap>已用</td>"); break;
+                    case "N": rows.Append("<td nowrap>未用</td>"); break;
+                    default: rows.Append("<td nowrap></td>"); break;
                 }
                 if (dt.Rows[i]["Partner_id"] != null && dt.Rows[i]["Partner_id"].ToString() != "")
                 {
-                    item1 = part.GetModel(Convert.ToInt32(dt.Rows[i]["Partner_id"].ToString()));
-                    if (item1 != null)
+                    partner = partnerBll.GetModel(Convert.ToInt32(dt.Rows[i]["Partner_id"].ToString()));
+                    if (partner != null)
                     {
-                        strtble.Append("<td>" + item1.Username + "</td>");
+                        rows.Append("<td>" + partner.Username + "</td>");
                     }
                     else
                     {
-                        strtble.Append("<td>暂未商户</td>");
+                        rows.Append("<td>暂未商户</td>");
                     }
                 }
                 else
                 {
-                    strtble.Append("<td>暂未商户</td>");
+                    rows.Append("<td>暂未商户</td>");
                 }
 
 
-                strtble.Append("<td class='op' nowrap>");
-                strtble.Append("<a class=\"remove-record\" href='Youhui_Daijinquan.aspx?cardremove=" + dt.Rows[i]["Id"] + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "&where=" + Maticsoft.DBUtility.DESEncrypt.Encrypt(sql, "type") + "'>删除</a>");
-                strtble.Append("</td>");
-                strtble.Append("</tr>");
+                rows.Append("<td class='op' nowrap>");
+                rows.Append("<a class=\"remove-record\" href='Youhui_Daijinquan.aspx?cardremove=" + dt.Rows[i]["Id"] + "&token=" + Token + "&pageIndex=" + AspNetPager1.CurrentPageIndex + "&where=" + Maticsoft.DBUtility.DESEncrypt.Encrypt(sql, "type") + "'>删除</a>");
+                rows.Append("</td>");
+                rows.Append("</tr>");
             }
         }
-        this.Literal1.Text = strhder.ToString();
-        this.Literal2.Text = strtble.ToString();
+        this.Literal1.Text = header.ToString();
+        this.Literal2.Text = rows.ToString();
     }
 
     /// <summary>
@@ -215,47 +215,47 @@ public class WebPage_Youhui_Daijinquan : Maticsoft.Web.SystemBBasePage
         sb.Append("<td>面额</td>");
         sb.Append("<td>实际抵用金额</td>");
         sb.Append("</tr>");
-        string strsql = " 1=1 ";
+        string strWhere = " 1=1 ";
         if (teamid != "")
         {
-            strsql = strsql + " and Team_id=" + Helper.GetInt(teamid, 0);
+            strWhere = strWhere + " and Team_id=" + Helper.GetInt(teamid, 0);
         }
         if (partnerid != "")
         {
-            strsql = strsql + " and Partner_id=" + Helper.GetInt(partnerid, 0);
+            strWhere = strWhere + " and Partner_id=" + Helper.GetInt(partnerid, 0);
         }
         if (code != "")
         {
-            strsql = strsql + " and Code='" + code.Replace("'", "''") + "'";
+            strWhere = strWhere + " and Code='" + code.Replace("'", "''") + "'";
         }
         if (state != "")
         {
-            strsql = strsql + " and consume='" + state.Replace("'", "''") + "'";
+            strWhere = strWhere + " and consume='" + state.Replace("'", "''") + "'";
         }
 
         Maticsoft.BLL.Card cardBll = new Maticsoft.BLL.Card();
-        DataSet ds = cardBll.GetList(strsql);
+        DataSet ds = cardBll.GetList(strWhere);
         if (ds.Tables.Count > 0)
         {
             if (ds.Tables[0].Rows.Count > 0)
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
-                    DataRow item = ds.Tables[0].Rows[i];
+                    DataRow row = ds.Tables[0].Rows[i];
                     sb.Append("<tr>");
                     sb.Append("<td>" + (i + 1).ToString() + "</td>");
-                    sb.Append("<td>" + item["id"].ToString() + "</td>");
-                    sb.Append("<td>" + item["Code"].ToString() + "</td>");
-                    sb.Append("<td>" + item["Credit"].ToString() + "</td>");
+                    sb.Append("<td>" + row["id"].ToString() + "</td>");
+                    sb.Append("<td>" + row["Code"].ToString() + "</td>");
+                    sb.Append("<td>" + row["Credit"].ToString() + "</td>");
                     Maticsoft.BLL.Order order = new Maticsoft.BLL.Order();
-                    if (item["Order_id"] == null || item["Order_id"].ToString() == "" || int.Parse(item["Order_id"].ToString()) == 0)
+                    if (row["Order_id"] == null || row["Order_id"].ToString() == "" || int.Parse(row["Order_id"].ToString()) == 0)
                     {
                         sb.Append("<td>未使用</td>");
                     }
                     else
                     {
-                        Maticsoft.Model.Order ordermodel = order.GetModel(int.Parse(item["Order_id"].ToString()));
-                        float creditFloat = float.Parse(item["Credit"].ToString());
+                        Maticsoft.Model.Order ordermodel = order.GetModel(int.Parse(row["Order_id"].ToString()));
+                        float creditFloat = float.Parse(row["Credit"].ToString());
                         float priceFloat = float.Parse(ordermodel.Price.ToString());
                         if (priceFloat >= creditFloat)
                         {

@@ -66,56 +66,55 @@ public class WebPage_Youhui_Weixiaofei : Maticsoft.Web.SystemBBasePage
     }
     private void weiXiaofei()
     {
-        StringBuilder sblist = new StringBuilder();
-        sblist.Append("<tr >");
-        sblist.Append("<th width='100'>编号</th>");
-        sblist.Append("<th width='420'>项目</th>");
-        sblist.Append("<th width='180'>用户</th>");
-        sblist.Append("<th width='80' nowrap>截至日期</th>");
-        sblist.Append("<th width='40' nowrap>短信</th>");
-        sblist.Append("<th width='40' nowrap>操作</th>");
-        sblist.Append("</tr>");
+        StringBuilder header = new StringBuilder();
+        header.Append("<tr >");
+        header.Append("<th width='100'>编号</th>");
+        header.Append("<th width='420'>项目</th>");
+        header.Append("<th width='180'>用户</th>");
+        header.Append("<th width='80' nowrap>截至日期</th>");
+        header.Append("<th width='40' nowrap>短信</th>");
+        header.Append("<th width='40' nowrap>操作</th>");
+        header.Append("</tr>");
 
-        Maticsoft.BLL.UserInfo bllUser = new Maticsoft.BLL.UserInfo();
-        Maticsoft.BLL.Team tb = new Maticsoft.BLL.Team();
+        Maticsoft.BLL.Team teamBll = new Maticsoft.BLL.Team();
         Maticsoft.Model.Team team = new Maticsoft.Model.Team();
-         StringBuilder sbPagetable = new StringBuilder();
+         StringBuilder rows = new StringBuilder();
 
 
 
-         int itotalrecords = 0;
-         DataTable dtpage = DbHelperSQL.GetDataTableByPager(AspNetPager1.PageSize,AspNetPager1.CurrentPageIndex, "id desc", sql, "coupon", ref itotalrecords);
+         int totalCount = 0;
+         DataTable dtpage = DbHelperSQL.GetDataTableByPager(AspNetPager1.PageSize,AspNetPager1.CurrentPageIndex, "id desc", sql, "coupon", ref totalCount);
          if (dtpage.Rows.Count > 0)
          {
-             AspNetPager1.RecordCount = itotalrecords; 
+             AspNetPager1.RecordCount = totalCount; 
              for (int j = 0; j < dtpage.Rows.Count; j++)
             {
                 #region test
                 if (j % 2 != 0)
                 {
-                    sbPagetable.Append("<tr>");
+                    rows.Append("<tr>");
                 }
                 else
                 {
-                    sbPagetable.Append("<tr class='alt'>");
+                    rows.Append("<tr class='alt'>");
                 }
-                sbPagetable.Append("<td>" + dtpage.Rows[j]["Id"] + "</td>");
+                rows.Append("<td>" + dtpage.Rows[j]["Id"] + "</td>");
 
                 team = null;
                 if (dtpage.Rows[j]["Team_id"] != null && dtpage.Rows[j]["Team_id"].ToString() != "")
                 {
-                    team = tb.GetModel(Convert.ToInt32(dtpage.Rows[j]["Team_id"].ToString()));
+                    team = teamBll.GetModel(Convert.ToInt32(dtpage.Rows[j]["Team_id"].ToString()));
                 }
                 if (team != null)
                 {
-                    sbPagetable.Append("<td>" + team.Id + "&nbsp;(<a class='deal-title' href='/team.aspx?id=" + team.Id + "' target='_blank'>" + team.Title + "</a>)</td>");
+                    rows.Append("<td>" + team.Id + "&nbsp;(<a class='deal-title' href='/team.aspx?id=" + team.Id + "' target='_blank'>" + team.Title + "</a>)</td>");
                 }
                 else
                 {
-                    sbPagetable.Append("<td>&nbsp;(<a class='deal-title' href='/team.aspx?id=ZTNA==' target='_blank'>&nbsp;</a>)</td>");
+                    rows.Append("<td>&nbsp;(<a class='deal-title' href='/team.aspx?id=ZTNA==' target='_blank'>&nbsp;</a>)</td>");
                 }
 
-                sbPagetable.Append("<td nowrap>");
+                rows.Append("<td nowrap>");
 
 
                 if (dtpage.Rows[j]["User_id"] != null && dtpage.Rows[j]["User_id"].ToString() != "")
@@ -123,19 +122,19 @@ public class WebPage_Youhui_Weixiaofei : Maticsoft.Web.SystemBBasePage
                     userInfoModel = userInfoBll.GetModel(Convert.ToInt32(dtpage.Rows[j]["User_id"].ToString()));
                     if (userInfoModel != null)
                     {
-                        sbPagetable.Append(Server.HtmlEncode(userInfoModel.Email) + "<br/>" + Server.HtmlEncode(userInfoModel.Username));
+                        rows.Append(Server.HtmlEncode(userInfoModel.Email) + "<br/>" + Server.HtmlEncode(userInfoModel.Username));
                     }
                 }
-                sbPagetable.Append("</td>");
-                sbPagetable.Append("<td nowrap>" + dtpage.Rows[j]["Expire_time"] + "</td>");
-                sbPagetable.Append("<td>" + dtpage.Rows[j]["Sms"] + "</td>");
-                sbPagetable.Append("<td class='op'><a href='/ajax/coupon.aspx?action=sms&id=" + dtpage.Rows[j]["Id"] + "' class='ajaxlink'>短信</a></td>");
-                sbPagetable.Append("</tr>");
+                rows.Append("</td>");
+                rows.Append("<td nowrap>" + dtpage.Rows[j]["Expire_time"] + "</td>");
+                rows.Append("<td>" + dtpage.Rows[j]["Sms"] + "</td>");
+                rows.Append("<td class='op'><a href='/ajax/coupon.aspx?action=sms&id=" + dtpage.Rows[j]["Id"] + "' class='ajaxlink'>短信</a></td>");
+                rows.Append("</tr>");
                 #endregion
              }
          }
-        Literal1.Text = sblist.ToString();
-        Literal2.Text = sbPagetable.ToString();
+        Literal1.Text = header.ToString();
+        Literal2.Text = rows.ToString();
     }
     protected void AspNetPager1_PageChanged(object sender, EventArgs e)
     {
