@@ -13,7 +13,7 @@ using Maticsoft.Web.PageIndex;
 
 public partial class WebPage_Index_YouqingLianjie : Maticsoft.Web.SystemBBasePage
 {
-    private int text = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
+    private int pageSize = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
     private Maticsoft.BLL.Friendlink friendLink = new Maticsoft.BLL.Friendlink();
     private string sql = "";
     protected override void OnLoad(EventArgs e)
@@ -43,8 +43,8 @@ public partial class WebPage_Index_YouqingLianjie : Maticsoft.Web.SystemBBasePag
         head.Append("</tr>");
         StringBuilder data = new StringBuilder();
         int count = 0;
-        DataTable dt = DbHelperSQL.GetDataTableByPager(text, this.AspNetPager1.CurrentPageIndex, "Sort_order desc,Id desc", this.sql, "friendLink", out count);
-        this.AspNetPager1.PageSize = text;
+        DataTable dt = DbHelperSQL.GetDataTableByPager(pageSize, this.AspNetPager1.CurrentPageIndex, "Sort_order desc,Id desc", this.sql, "friendLink", out count);
+        this.AspNetPager1.PageSize = pageSize;
         this.AspNetPager1.RecordCount = count;
         if (dt.Rows.Count > 0)
         {

@@ -42,8 +42,7 @@ public partial class WebPage_SheZhi_Zhifu : Maticsoft.Web.SystemBBasePage
     }
     private void getZhifu()
     {
-        Maticsoft.Model.System model = new Maticsoft.Model.System();
-        model = systems.GetModel(1);
+        Maticsoft.Model.System model = systems.GetModel(1);
         alipay_mid = model.alipaymid;
         alipay_sec = model.Alipaysec;
         alipay_acc = model.alipayacc;
@@ -56,8 +55,7 @@ public partial class WebPage_SheZhi_Zhifu : Maticsoft.Web.SystemBBasePage
     }
     private void setZhifu()
     {
-        Maticsoft.Model.System model = new Maticsoft.Model.System();
-        model = systems.GetModel(1);
+        Maticsoft.Model.System model = systems.GetModel(1);
         model.alipaymid = Request.Form["alipay_mid"].ToString().Trim();
         model.Alipaysec = Request.Form["alipay_sec"].ToString().Trim();
         model.alipayacc = Request.Form["alipay_acc"].ToString().Trim();

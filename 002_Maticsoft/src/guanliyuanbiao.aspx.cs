@@ -14,9 +14,9 @@ using Maticsoft.Model;
 public partial class WebPage_User_guanliyuanbiao : Maticsoft.Web.SystemBBasePage
 {
     private int ID;
-    private Maticsoft.BLL.UserInfo user = new Maticsoft.BLL.UserInfo();
+    private Maticsoft.BLL.UserInfo userBll = new Maticsoft.BLL.UserInfo();
     private string sql = "Manager='Y'";
-    private int text = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
+    private int pageSize = Convert.ToInt32(Maticsoft.Web.PageIndex.PageIndex.pageIndex);
     protected override void OnLoad(EventArgs e)
     {
         base.OnLoad(e);
@@ -35,17 +35,16 @@ public partial class WebPage_User_guanliyuanbiao : Maticsoft.Web.SystemBBasePage
             }
             if (Request.QueryString["action"] != null&&Request.QueryString["id"]!=null)
             {
-                Maticsoft.BLL.UserInfo usr = new Maticsoft.BLL.UserInfo();
 
             }
-            pageSum(sql,text); PdbShow(text, 10, sql);
+            pageSum(sql,pageSize); PdbShow(pageSize, 10, sql);
         }
         HeaderControl1.Select = "user";
     }
     /// <summary>
     /// 数据显示
     /// </summary>
-    private void PdbShow(int sumPage, int index, string where)
+    private void PdbShow(int pageSize, int pageIndex, string where)
     {
        System.Text.StringBuilder headerbuilder = new System.Text.StringBuilder();
         headerbuilder.Append("<tr >");
@@ -58,55 +57,55 @@ public partial class WebPage_User_guanliyuanbiao : Maticsoft.Web.SystemBBasePage
         headerbuilder.Append("<th width='80'>操作</th>");
         headerbuilder.Append("</tr>");
         Literal1.Text = headerbuilder.ToString();
-        System.Text.StringBuilder str = new System.Text.StringBuilder();
+        System.Text.StringBuilder rows = new System.Text.StringBuilder();
 
-        int count = 0;
-        Maticsoft.BLL.UserInfo pu=new Maticsoft.BLL.UserInfo();
+        int rowIndex = 0;
+        Maticsoft.BLL.UserInfo bll=new Maticsoft.BLL.UserInfo();
        
         
-        List<Maticsoft.Model.UserInfo> puList = pu.GetList(sumPage, index, where);
-        foreach (Maticsoft.Model.UserInfo pul in puList)
+        List<Maticsoft.Model.UserInfo> managers = bll.GetList(pageSize, pageIndex, where);
+        foreach (Maticsoft.Model.UserInfo manager in managers)
         {
-            if (count % 2 != 0)
+            if (rowIndex % 2 != 0)
             {
-                str.Append("<tr>");
+                rows.Append("<tr>");
             }
             else
             {
-                str.Append("<tr class='alt'>");
+                rows.Append("<tr class='alt'>");
             }
-            count++;
-            str.Append("<td>" + pul.Id + "</td>");
-            str.Append("<td>" + Server.HtmlEncode(pul.Email) + "</td>");
-            str.Append("<td>" + Server.HtmlEncode(pul.Username) + "</td>");
-            str.Append("<td style='width: 111px'>" + Server.HtmlEncode(pul.Realname) + "</td>");
+            rowIndex++;
+            rows.Append("<td>" + manager.Id + "</td>");
+            rows.Append("<td>" + Server.HtmlEncode(manager.Email) + "</td>");
+            rows.Append("<td>" + Server.HtmlEncode(manager.Username) + "</td>");
+            rows.Append("<td style='width: 111px'>" + Server.HtmlEncode(manager.Realname) + "</td>");
             
-            str.Append("<td>" + pul.Create_time + "</td>");
-            str.Append("<td>" + Server.HtmlEncode(pul.Mobile) + "</td>");
-            str.Append("<td class='op' nowrap>");
-            str.Append("<a href='User_Bianji.aspx?id=" + pul.Id + "'>编辑</a>｜");
-            str.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=authorization&id=" + pul.Id + "'>授权</a>");
-            str.Append("</td>");
-            str.Append("</tr>");
+            rows.Append("<td>" + manager.Create_time + "</td>");
+            rows.Append("<td>" + Server.HtmlEncode(manager.Mobile) + "</td>");
+            rows.Append("<td class='op' nowrap>");
+            rows.Append("<a href='User_Bianji.aspx?id=" + manager.Id + "'>编辑</a>｜");
+            rows.Append("<a class='ajaxlink' href='/ajax/manage.aspx?action=authorization&id=" + manager.Id + "'>授权</a>");
+            rows.Append("</td>");
+            rows.Append("</tr>");
         }
-        Literal2.Text = str.ToString();
+        Literal2.Text = rows.ToString();
     }
     /// <summary>
     /// 分页
     /// </summary>
     /// <param name="where"></param>
-    /// <param name="count"></param>
-    private void pageSum(string where, int count)
+    /// <param name="pageSize"></param>
+    private void pageSum(string where, int pageSize)
     {
         pager.AlwaysShow = true;
         pager.CurrentPageIndex = 1;
-        pager.PageSize = count;        
-        pager.RecordCount = user.GetModelList(where).Count;        
+        pager.PageSize = pageSize;        
+        pager.RecordCount = userBll.GetModelList(where).Count;        
         pager.DataBind();
     }
     protected void pager_PageChanging(object sender, Wuqi.Webdiyer.PageChangingEventArgs e)
     {
-        sql += " and  Id not in(select top " + (e.NewPageIndex - 1) * text + " Id from [User] where " + sql + ") ";
-        PdbShow(text, 10, sql);
+        sql += " and  Id not in(select top " + (e.NewPageIndex - 1) * pageSize + " Id from [User] where " + sql + ") ";
+        PdbShow(pageSize, 10, sql);
     }
 }
