@@ -32,9 +32,8 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
     /// <param name="e"></param>
     protected void save_Click(object sender, EventArgs e)
     {
-        Maticsoft.Model.System model = new Maticsoft.Model.System();
         _system = new System.Collections.Specialized.NameValueCollection();
-        model = systems.GetModel(1);
+        Maticsoft.Model.System model = systems.GetModel(1);
 
         model.sitename = sitename.Value;
         model.sitetitle = sitetitle.Value;
@@ -48,14 +47,14 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
         model.KeyWord = keyword.Value;
         model.Description = description.Value;
         model.Needmoretuan = int.Parse(ddlmore.SelectedItem.Value);
-        string more = Request["more"] as string;
-        string shanhu = Request["shanhu"] as string;
-        _system.Add("moretuan", Request["more"] as string);
-        _system.Add("shanhu", Request["shanhu"] as string);
+        string more = Request["more"];
+        string shanhu = Request["shanhu"];
+        _system.Add("moretuan", Request["more"]);
+        _system.Add("shanhu", Request["shanhu"]);
         sysmodel.CreateSystemByNameCollection(_system);
 
         //文件上传路径
-        Random r = new Random();
+        Random random = new Random();
         string filePath = "/upfile/logo/";
         //文件名
 
@@ -73,12 +72,12 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
             }
 
             string fileName = headlogo.FileName; //取得文件名
-            string newFileName1 = "";//重命名文件名新名字
+            string newFileName = "";//重命名文件名新名字
             if (headlogo.FileName != "")  //如果上传文件路径名不为空
             {
-                int a = fileName.LastIndexOf(".");
-                string b = fileName.Substring(a);
-                newFileName1 = DateTime.Now.Ticks.ToString() + r.Next() + b;
+                int dotIndex = fileName.LastIndexOf(".");
+                string extension = fileName.Substring(dotIndex);
+                newFileName = DateTime.Now.Ticks.ToString() + random.Next() + extension;
             }
             try
             {
@@ -89,7 +88,7 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
                     {
                         System.IO.Directory.CreateDirectory(path);
                     }
-                    headlogo.PostedFile.SaveAs(path + newFileName1);
+                    headlogo.PostedFile.SaveAs(path + newFileName);
                 }
             }
             catch (Exception ex)
@@ -97,7 +96,7 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
                 SetError("上传图片失败!");
                 return;
             }
-            model.headlogo = filePath + newFileName1;
+            model.headlogo = filePath + newFileName;
         }
         if (footlogo.FileName != "")
         {
@@ -113,12 +112,12 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
             }
 
             string fileName = footlogo.FileName; //取得文件名
-            string newFileName1 = "";//重命名文件名新名字
+            string newFileName = "";//重命名文件名新名字
             if (footlogo.FileName != "")  //如果上传文件路径名不为空
             {
-                int a = fileName.LastIndexOf(".");
-                string b = fileName.Substring(a);
-                newFileName1 = DateTime.Now.Ticks.ToString() + r.Next() + b;
+                int dotIndex = fileName.LastIndexOf(".");
+                string extension = fileName.Substring(dotIndex);
+                newFileName = DateTime.Now.Ticks.ToString() + random.Next() + extension;
             }
             try
             {
@@ -129,7 +128,7 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
                     {
                         System.IO.Directory.CreateDirectory(path);
                     }
-                    footlogo.PostedFile.SaveAs(path + newFileName1);
+                    footlogo.PostedFile.SaveAs(path + newFileName);
                 }
             }
             catch (Exception ex)
@@ -137,7 +136,7 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
                 SetError("上传图片失败!");
                 return;
             }
-            model.Footlogo = filePath + newFileName1;
+            model.Footlogo = filePath + newFileName;
         }
         if (printlogo.FileName != "")
         {
@@ -153,12 +152,12 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
             }
 
             string fileName = printlogo.FileName; //取得文件名
-            string newFileName1 = "";//重命名文件名新名字
+            string newFileName = "";//重命名文件名新名字
             if (printlogo.FileName != "")  //如果上传文件路径名不为空
             {
-                int a = fileName.LastIndexOf(".");
-                string b = fileName.Substring(a);
-                newFileName1 = DateTime.Now.Ticks.ToString() + r.Next() + b;
+                int dotIndex = fileName.LastIndexOf(".");
+                string extension = fileName.Substring(dotIndex);
+                newFileName = DateTime.Now.Ticks.ToString() + random.Next() + extension;
             }
             try
             {
@@ -169,7 +168,7 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
                     {
                         System.IO.Directory.CreateDirectory(path);
                     }
-                    printlogo.PostedFile.SaveAs(path + newFileName1);
+                    printlogo.PostedFile.SaveAs(path + newFileName);
                 }
             }
             catch (Exception ex)
@@ -177,7 +176,7 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
                 SetError("上传图片失败!");
                 return;
             }
-            model.Printlogo = filePath + newFileName1;
+            model.Printlogo = filePath + newFileName;
         }
         if (emaillogo.FileName != "")
         {
@@ -193,12 +192,12 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
             }
 
             string fileName = emaillogo.FileName; //取得文件名
-            string newFileName1 = "";//重命名文件名新名字
+            string newFileName = "";//重命名文件名新名字
             if (emaillogo.FileName != "")  //如果上传文件路径名不为空
             {
-                int a = fileName.LastIndexOf(".");
-                string b = fileName.Substring(a);
-                newFileName1 = DateTime.Now.Ticks.ToString() + r.Next() + b;
+                int dotIndex = fileName.LastIndexOf(".");
+                string extension = fileName.Substring(dotIndex);
+                newFileName = DateTime.Now.Ticks.ToString() + random.Next() + extension;
             }
             try
             {
@@ -209,7 +208,7 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
                     {
                         System.IO.Directory.CreateDirectory(path);
                     }
-                    emaillogo.PostedFile.SaveAs(path + newFileName1);
+                    emaillogo.PostedFile.SaveAs(path + newFileName);
                 }
             }
             catch (Exception ex)
@@ -217,7 +216,7 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
                 SetError("上传图片失败!");
                 return;
             }
-            model.Emaillogo = filePath + newFileName1;
+            model.Emaillogo = filePath + newFileName;
         }
 
 
@@ -289,25 +288,25 @@ public partial class WebPage_SheZhi_Jiben : Maticsoft.Web.SystemBBasePage
             }
 
 
-            System.Web.UI.WebControls.ListItem item = new System.Web.UI.WebControls.ListItem();
-            item.Text = "是";
-            item.Value = "1";
+            System.Web.UI.WebControls.ListItem yesItem = new System.Web.UI.WebControls.ListItem();
+            yesItem.Text = "是";
+            yesItem.Value = "1";
 
-            System.Web.UI.WebControls.ListItem item2 = new System.Web.UI.WebControls.ListItem();
-            item2.Text = "否";
-            item2.Value = "0";
+            System.Web.UI.WebControls.ListItem noItem = new System.Web.UI.WebControls.ListItem();
+            noItem.Text = "否";
+            noItem.Value = "0";
 
             if (model.Needmoretuan == 1)
             {
-                item.Selected = true;
+                yesItem.Selected = true;
             }
             else
             {
-                item2.Selected = true;
+                noItem.Selected = true;
             }
 
-            ddlmore.Items.Add(item);
-            ddlmore.Items.Add(item2);
+            ddlmore.Items.Add(yesItem);
+            ddlmore.Items.Add(noItem);
             ddlmore.DataBind();
 
             sitename.Value = model.sitename;
