@@ -132,10 +132,10 @@ namespace Maticsoft.Web.WebPage
             Maticsoft.BLL.Category cbll = new Maticsoft.BLL.Category();
             //处理城市下拉框Start
 
-            ListItem allCitiesItem = new ListItem();
-            allCitiesItem.Text = "全部城市";
-            allCitiesItem.Value = "0";
-            this.city.Items.Add(allCitiesItem);
+            ListItem first = new ListItem();
+            first.Text = "全部城市";
+            first.Value = "0";
+            this.city.Items.Add(first);
             foreach (Maticsoft.Model.Category city in cbll.GetModelList("Zone='city'"))
             {
                 //放到下拉框里
@@ -144,16 +144,16 @@ namespace Maticsoft.Web.WebPage
                 cityItem.Value = city.Id.ToString();
                 if (model != null && city.Id == model.City_id)
                 {
-                    allCitiesItem.Selected = true;
+                    first.Selected = true;
                 }
                 this.city.Items.Add(cityItem);
             }
             this.city.DataBind();//下拉框数据绑定
             //处理城市下拉框End
-            ListItem noGroupItem = new ListItem();
-            noGroupItem.Text = "====请选择分类=====";
-            noGroupItem.Value = "-1";
-            groupType.Items.Add(noGroupItem);
+            ListItem firstgroup = new ListItem();
+            firstgroup.Text = "====请选择分类=====";
+            firstgroup.Value = "-1";
+            groupType.Items.Add(firstgroup);
             foreach (Maticsoft.Model.Category group in cbll.GetModelList("Zone='group'"))
             {
                 ListItem groupItem = new ListItem();
@@ -167,10 +167,10 @@ namespace Maticsoft.Web.WebPage
             }
             groupType.DataBind();
             Maticsoft.BLL.Partner partnerBll = new Maticsoft.BLL.Partner();
-            ListItem noPartnerItem = new ListItem();
-            noPartnerItem.Text = "===========请选择商户============";
-            noPartnerItem.Value = "-1";
-            shanghu.Items.Add(noPartnerItem);
+            ListItem firstshanghu = new ListItem();
+            firstshanghu.Text = "===========请选择商户============";
+            firstshanghu.Value = "-1";
+            shanghu.Items.Add(firstshanghu);
             foreach (Maticsoft.Model.Partner partner in partnerBll.GetModelList(""))
             {
                 ListItem partnerItem = new ListItem();
@@ -287,12 +287,12 @@ namespace Maticsoft.Web.WebPage
                 this.groupType.SelectedValue = model.Group_id.ToString();
                 this.Reach_time.Value = model.Reach_time.ToString();
             }
-            ListItem couponItem = new ListItem();
-            couponItem.Text = "优惠券";
-            couponItem.Value = "coupon";
-            ListItem expressItem = new ListItem();
-            expressItem.Text = "快递";
-            expressItem.Value = "express";
+            ListItem youhuiquan = new ListItem();
+            youhuiquan.Text = "优惠券";
+            youhuiquan.Value = "coupon";
+            ListItem kuaidi = new ListItem();
+            kuaidi.Text = "快递";
+            kuaidi.Value = "express";
             if (model != null && model.Delivery == "coupon")
             {
                 this.youhuiquan1 = "checked=\"checked\"";
@@ -313,7 +313,7 @@ namespace Maticsoft.Web.WebPage
         /// </summary>
         private void updateContent()
         {
-            Maticsoft.Web.upLoad.Upload upload = new Maticsoft.Web.upLoad.Upload();
+            Maticsoft.Web.upLoad.Upload up = new Maticsoft.Web.upLoad.Upload();
             string strUploadPath = "";
             Maticsoft.Model.Team item = teamBll.GetModel(Convert.ToInt32(HiddenField1.Value)) ?? new Maticsoft.Model.Team();
             item.Id = int.Parse(HiddenField1.Value);
@@ -387,7 +387,7 @@ namespace Maticsoft.Web.WebPage
 
             if (Image.FileName != null || Image1.FileName != null || Image2.FileName != null)
             {
-                strUploadPath = upload.setUpload();
+                strUploadPath = up.setUpload();
             }
             if (Image.FileName != null && Image.FileName.ToString() != "")
             {
