@@ -33,10 +33,6 @@ public partial class WebPage_User_guanliyuanbiao : Maticsoft.Web.SystemBBasePage
                     ID = 0;
                 }
             }
-            if (Request.QueryString["action"] != null&&Request.QueryString["id"]!=null)
-            {
-
-            }
             pageSum(sql,pageSize); PdbShow(pageSize, 10, sql);
         }
         HeaderControl1.Select = "user";
